@@ -1,0 +1,3 @@
+using System.Windows.Forms;
+
+namespace Autodesk.AutoCAD.Customization;

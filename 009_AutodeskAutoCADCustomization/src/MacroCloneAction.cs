@@ -1,0 +1,15 @@
+namespace Autodesk.AutoCAD.Customization
+{
+	/// <summary>
+	/// Specify macro action when clone macro
+	/// </summary>
+	internal enum MacroCloneAction {
+		/// <summary>
+		/// How cloning a macro handles a macro that already exists.
+		/// </summary>
+		Replace,
+		Rename,
+		UseExist,
+		Check
+	}
+}

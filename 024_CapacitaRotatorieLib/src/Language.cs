@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace CapacitaRotatorieLib {
+    /// <summary>
+    /// Explicit values 0 and 1 keep stored or cast language codes stable.
+    /// </summary>
+    public enum Language {
+        Italian = 0,
+        English = 1
+    }
+}

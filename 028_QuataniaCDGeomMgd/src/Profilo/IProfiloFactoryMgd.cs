@@ -1,0 +1,24 @@
+using Quatania.CDGeomMgd.Profilo;
+using Quatania.CDGeomMgd;
+
+
+namespace Quatania.CDGeomMgd.Profilo
+{
+	public unsafe abstract class IProfiloFactoryMgd
+	{
+		public abstract object getProfilo(int type);
+		/// <summary>
+		/// Only type 3102 gives a factory; any other value returns null.
+		/// </summary>
+		public static IProfiloFactoryMgd getFactory(int type)
+		{
+		
+			if(type==3102)
+			{
+				return (IProfiloFactoryMgd) new ProfiloFactoryMgd();
+			}
+
+			return null;
+		}	
+	}
+}

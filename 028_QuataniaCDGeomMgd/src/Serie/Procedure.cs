@@ -1,0 +1,20 @@
+using Quatania.CDGeomMgd;
+using SERIE_Namespace;
+
+namespace Quatania.CDGeomMgd.Serie
+{
+	/// <summary>
+	/// Wrapper for a native procedure; the pointer is held in the base _cdObj.
+	/// </summary>
+	internal unsafe class Procedure: CDObjectMgd, IProcedure
+	{
+		public Procedure(ICProcedure* proc): base((ICDObject*)proc)
+		{
+		}
+
+		new public ICProcedure* getPtr()
+		{
+			return (ICProcedure*)this._cdObj;
+		}
+	}
+}
