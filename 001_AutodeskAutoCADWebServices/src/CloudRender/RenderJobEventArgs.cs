@@ -1,0 +1,8 @@
+using System;
+
+namespace Autodesk.AutoCAD.WebServices.CloudRender
+{
+    public class RenderJobEventArgs : EventArgs
+    {
+    }
+}
