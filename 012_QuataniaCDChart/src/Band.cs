@@ -537,11 +537,11 @@ namespace Quatania.CDChart
                     serie.getDato((int)SERIE_DATA.NAME, data);
                     temp.Text = data.stringa;
                     // Histograms get a text-only entry, with no line sample.
-                    if(_procedure.ChartType != CDChartType.HISTOGRAM)
+                    if(_procedure.ChartType != CDChartType.Bar)
                     {
-                        serie.getDato((int)SERIE_DATA.LINE_COLOR, data);
+                        serie.getDato((int)SERIE_DATA.CDCOLOR, data);
                         temp.LineColor = CDConvert.CDColor2GDI((CDColor) data.intero);
-                        serie.getDato((int)SERIE_DATA.LINE_TYPE, data);
+                        serie.getDato((int)SERIE_DATA.LINETYPE, data);
                         temp.LineStyle = CDConvert.CDLineType2GDI((CDLineType) data.intero);
                         temp.DrawLine = true;
                     }

@@ -20,7 +20,7 @@ namespace Quatania.CDChart
 
         public BarChartProcedure()
         {
-            this._chartType = CDChartType.CHART_TYPE_BAR;
+            this._chartType = CDChartType.Bar;
         }
 
         public override void CADDraw()
@@ -55,7 +55,7 @@ namespace Quatania.CDChart
                     _barRects[i][j].Height = (float)heightStep;
                     _barRects[i][j].Y = (float)heightStep * ((i + 1) * 2 - 1);
                     graph.FillRectangle(new SolidBrush(CDConvert.CDColor2GDI(_barColors[i][j])), _barRects[i][j]);
-                    if (this._chartSubType == CDChartSubType.CHART_SUBTYPE_LABELED)
+                    if (this._chartSubType == CDChartSubType.Desc)
                     {
                         // The label goes in the empty band just below the bar.
                         _barRects[i][j].Offset(0, _barRects[i][j].Height);
@@ -121,14 +121,14 @@ namespace Quatania.CDChart
                             // States other than the three handled here leave the default colour.
                             switch (c.State)
                             {
-                                case CDState.CD_STATE_BADNESS:
-                                    _barColors[index][j] = CDColor.CD_COLOR_STATE_BADNESS;
+                                case CDState.NO:
+                                    _barColors[index][j] = CDColor.Red;
                                     break;
-                                case CDState.CD_STATE_GOOD:
-                                    _barColors[index][j] = CDColor.CD_COLOR_STATE_GOOD;
+                                case CDState.OK:
+                                    _barColors[index][j] = CDColor.Green;
                                     break;
-                                case CDState.CD_STATE_WARNING:
-                                    _barColors[index][j] = CDColor.CD_COLOR_STATE_WARNING;
+                                case CDState.Deprecated:
+                                    _barColors[index][j] = CDColor.Yellow;
                                     break;
                             }
 

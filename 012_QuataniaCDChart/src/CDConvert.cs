@@ -16,30 +16,30 @@ namespace Quatania.CDChart
         /// <returns>Il colore in GDI+</returns>
         public static Color CDColor2GDI(CDColor col)
         {
-            // Any CDColor without a case here, NCOLOR included, falls through to black, so the
-            // round trip with GDI2CDColor is not symmetric: black comes back as NCOLOR.
+            // Any CDColor without a case here, None included, falls through to black, so the
+            // round trip with GDI2CDColor is not symmetric: black comes back as None.
             Color gdiColor = Color.Black;
             switch(col)
             {
-                case CDColor.BLUE:
+                case CDColor.Blue:
                     gdiColor = Color.Blue;
                     break;
-                case CDColor.CYAN:
+                case CDColor.Cyan:
                     gdiColor = Color.Cyan;
                     break;
-                case CDColor.GREEN:
+                case CDColor.Green:
                     gdiColor = Color.Green;
                     break;
-                case CDColor.MAGENTA:
+                case CDColor.Magenta:
                     gdiColor = Color.Magenta;
                     break;
-                case CDColor.RED:
+                case CDColor.Red:
                     gdiColor = Color.Red;
                     break;
-                case CDColor.WHITE:
+                case CDColor.White:
                     gdiColor = Color.White;
                     break;
-                case CDColor.YELLOW:
+                case CDColor.Yellow:
                     gdiColor = Color.Yellow;
                     break;
             }
@@ -54,23 +54,23 @@ namespace Quatania.CDChart
         public static CDColor GDI2CDColor(Color col)
         {
             // Only the seven named GDI colours map back; any other colour, black included, yields
-            // NCOLOR. Equality on Color also compares the name, so an ARGB-built blue does not
+            // None. Equality on Color also compares the name, so an ARGB-built blue does not
             // match Color.Blue.
-            CDColor cdgColor = CDColor.NCOLOR;
+            CDColor cdgColor = CDColor.None;
             if(col == Color.Blue)
-                cdgColor = CDColor.BLUE;
+                cdgColor = CDColor.Blue;
             else if(col == Color.Cyan)
-                cdgColor = CDColor.CYAN;
+                cdgColor = CDColor.Cyan;
             else if(col == Color.Green)
-                cdgColor = CDColor.GREEN;
+                cdgColor = CDColor.Green;
             else if(col == Color.Magenta)
-                cdgColor = CDColor.MAGENTA;
+                cdgColor = CDColor.Magenta;
             else if(col == Color.Red)
-                cdgColor = CDColor.RED;
+                cdgColor = CDColor.Red;
             else if(col == Color.White)
-                cdgColor = CDColor.WHITE;
+                cdgColor = CDColor.White;
             else if(col == Color.Yellow)
-                cdgColor = CDColor.YELLOW;
+                cdgColor = CDColor.Yellow;
             return cdgColor;
         }
 
@@ -85,13 +85,13 @@ namespace Quatania.CDChart
             DashStyle lineType = DashStyle.Solid;
             switch(CDLineType)
             {
-                case CDLineType.LINEA_CONTINUA:
+                case CDLineType.Continuous:
                     lineType = DashStyle.Solid;
                     break;
-                case CDLineType.LINEA_TRATTEGGIATA:
+                case CDLineType.Dash:
                     lineType = DashStyle.Dash;
                     break;
-                case CDLineType.LINEA_PUNTEGGIATA:
+                case CDLineType.Dot:
                     lineType = DashStyle.Dot;
                     break;
             }
@@ -107,15 +107,15 @@ namespace Quatania.CDChart
         {
             // DashStyle values other than Solid, Dash and Dot, such as DashDot or Custom, collapse
             // to a continuous line.
-            CDLineType lType = CDLineType.LINEA_CONTINUA;
+            CDLineType lType = CDLineType.Continuous;
             if(lineType == DashStyle.Solid)
-                lType = CDLineType.LINEA_CONTINUA;
+                lType = CDLineType.Continuous;
             else if(lineType == DashStyle.Dash)
-                lType = CDLineType.LINEA_TRATTEGGIATA;
+                lType = CDLineType.Dash;
             else if(lineType == DashStyle.Dot)
-                lType = CDLineType.LINEA_PUNTEGGIATA;
+                lType = CDLineType.Dot;
             else
-                lType = CDLineType.LINEA_CONTINUA;
+                lType = CDLineType.Continuous;
             return lType;
         }
     }

@@ -34,7 +34,7 @@ namespace Quatania.CDChart
 
         public CakeChartProcedure()
         {
-            _chartType = CDChartType.CHART_TYPE_PIE;
+            _chartType = CDChartType.Cake;
         }
 
         public override void CADDraw()
@@ -107,7 +107,7 @@ namespace Quatania.CDChart
                             sectorMinorCorner,
                             sectorSpan);
 
-                        if (this._chartSubType == CDChartSubType.CHART_SUBTYPE_LABELED)
+                        if (this._chartSubType == CDChartSubType.Desc)
                         {
                             // The label sits half a ring width inside the disk edge, at the
                             // sector's middle angle. GDI measures angles clockwise from +X, which

@@ -221,6 +221,20 @@ namespace Quatania.CDChart
             }
         }
 
+        /// <summary>
+        /// Graphics.TransformPoints between World and Device, which libgdiplus (Mono) leaves
+        /// undone: with the identity page transform the world matrix maps the points.
+        /// </summary>
+        protected static void TransformPoints(System.Drawing.Graphics graph, System.Drawing.Drawing2D.CoordinateSpace destSpace, System.Drawing.Drawing2D.CoordinateSpace srcSpace, System.Drawing.PointF[] points)
+        {
+            using (System.Drawing.Drawing2D.Matrix m = graph.Transform)
+            {
+                if (destSpace == System.Drawing.Drawing2D.CoordinateSpace.World)
+                    m.Invert();
+                m.TransformPoints(points);
+            }
+        }
+
         #endregion
 
         #region Miscelaneous

@@ -33,11 +33,11 @@ namespace Quatania.CDChart
             ChartProcedure chartProcedure = null;
             switch (type)
             {
-                case CDChartType.CHART_TYPE_POLYLINE:
+                case CDChartType.Polyline:
                     chartProcedure = new PolylineChartProcedure();
 
                     break;
-                case CDChartType.CHART_TYPE_BAR:
+                case CDChartType.Bar:
                     chartProcedure = new BarChartProcedure();
 
                     break;
@@ -47,21 +47,21 @@ namespace Quatania.CDChart
                     chartProcedure = new PolylineChartProcedure();
 
                     break;
-                case CDChartType.CHART_TYPE_PROGRRESSIVEBAR:
+                case CDChartType.Chainage:
                     chartProcedure = new ProgressiveChartProcedure();
 
                     break;
                 case CDChartType.CHART_TYPE_DIFFVELOCITY:
                     chartProcedure = new PolylineChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_VELOCITY_DIAGRAM;
+                    chartProcedure.ProcedureCode = ProcedureCode.DiagramVel;
                     break;
-                case CDChartType.CHART_TYPE_INFO:
+                case CDChartType.Info:
                     chartProcedure = new InfoChartProcedure();
                     break;
-                case CDChartType.CHART_TYPE_TANGENTTRANS:
+                case CDChartType.Tangent_transition:
                     chartProcedure = new TangentTransChartProcedure();
                     break;
-                case CDChartType.CHART_TYPE_PIE:
+                case CDChartType.Cake:
                     chartProcedure = new CakeChartProcedure();
                     break;
                 case CDChartType.CHART_TYPE_SPECIAL:
@@ -70,7 +70,7 @@ namespace Quatania.CDChart
                     break;
                 default:
                     chartProcedure = new PolylineChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_CHART_PROCEDURE;
+                    chartProcedure.ProcedureCode = ProcedureCode.GenericProcedure;
                     break;
             }
             return chartProcedure;
@@ -93,43 +93,43 @@ namespace Quatania.CDChart
                 case "AND.PLANIMETRICO":
                     chartProcedure = new PolylineChartProcedure();
                     ((PolylineChartProcedure)chartProcedure).HasVerticalTooltipPosition = false;
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_SLOPE_PLAN;
+                    chartProcedure.ProcedureCode = ProcedureCode.AndPlan;
                     break;
                 case "AND.ALTIMETRICO":
                     chartProcedure = new TangentTransChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_SLOPE_ALTIMETRIC;
+                    chartProcedure.ProcedureCode = ProcedureCode.AndAlt;
                     break;
                 case "AND.CIGLI PEND":
                     chartProcedure = new PolylineChartProcedure(true, true);
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_SLOPE;
+                    chartProcedure.ProcedureCode = ProcedureCode.AndamentoCigliSlope;
                     break;
                 case "AND.CIGLI QUOTE":
                     chartProcedure = new PolylineChartProcedure(true, false);
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_SLOPE_LEVEL;
+                    chartProcedure.ProcedureCode = ProcedureCode.AndamentoCigliElev;
                     break;
                 case "DIAGR.VELOCITA'":
                     chartProcedure = new PolylineChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_VELOCITY_DIAGRAM;
+                    chartProcedure.ProcedureCode = ProcedureCode.DiagramVel;
                     break;
                 case "PROGRESSIVE":
                     chartProcedure = new ProgressiveChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_PROGRESSIVE;
+                    chartProcedure.ProcedureCode = ProcedureCode.DiagramChainage;
                     break;
                 case "ETTOMETRICHE":
                     chartProcedure = new HectometerChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CHART_PROCEDURE_HECTOMETER_CODE;
+                    chartProcedure.ProcedureCode = ProcedureCode.DiagramHectometer;
                     break;
                 case "VERIFICA COMPLESSIVA VELOCITA'":
                     chartProcedure = new BarChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_VELOCITY_BAR;
+                    chartProcedure.ProcedureCode = ProcedureCode.VerificaComplessiva1;
                     break;
                 case "Diagrammi VP":
                     chartProcedure = new PolylineChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_VELOCITY_DIAGRAM;
+                    chartProcedure.ProcedureCode = ProcedureCode.DiagramVel;
                     break;
                 case "Verifica rapporto velocità":
                     chartProcedure = new BarChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_CHART_PROCEDURE;
+                    chartProcedure.ProcedureCode = ProcedureCode.GenericProcedure;
                     break;
                 // all'interno del grafico presente al punto S.6 dell'all.C al DM 05/11/2001
                 // al momento:
@@ -142,7 +142,7 @@ namespace Quatania.CDChart
                     break;
                 default:
                     chartProcedure = new PolylineChartProcedure();
-                    chartProcedure.ProcedureCode = ProcedureCode.CODE_CHART_PROCEDURE;
+                    chartProcedure.ProcedureCode = ProcedureCode.GenericProcedure;
                     break;
             }
             return chartProcedure;

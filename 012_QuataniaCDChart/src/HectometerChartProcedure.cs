@@ -14,7 +14,7 @@ namespace Quatania.CDChart
     {
         public HectometerChartProcedure()
         {
-            this._chartType = CDChartType.Hectometric;
+            this._chartType = CDChartType.Hectometer;
         }
         #region Rendering methods
         /// <summary>
@@ -32,7 +32,7 @@ namespace Quatania.CDChart
             float segmentHeight = 0;
 
             Font font = new Font("Verdana", 6);
-                if (this._chartSubType == CDChartSubType.Double)
+                if (this._chartSubType == CDChartSubType.Desc)
                 {
                     segmentHeight = _clipRectangle.Height - font.Height; //La altura de cada segmento.
                     segmentHeight /= 2; //La altura de cada segmento.
@@ -84,7 +84,7 @@ namespace Quatania.CDChart
             string[] stringValues = new string[pointCount + 1];
 
             //Aquí ocupamos cambiar la matriz para transformar los valores de escala de los carteles.
-            if (this._chartSubType == CDChartSubType.Double)
+            if (this._chartSubType == CDChartSubType.Desc)
             {
                 graph.ScaleTransform(1, -1);
                 graph.TranslateTransform(0, -this._clipRectangle.Height);
@@ -100,10 +100,10 @@ namespace Quatania.CDChart
                     i++;
                 }
             }
-            graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, destPoints);
+            TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, destPoints);
             graph.Restore(_gs);
             //Los ponemos.
-            if (this._chartSubType == CDChartSubType.Double)
+            if (this._chartSubType == CDChartSubType.Desc)
                 for (int i = 0; i < destPoints.Length; i++)
                 {
                     graph.DrawString(stringValues[i], font,

@@ -17,7 +17,7 @@ namespace Quatania.CDChart
 
         public InfoChartProcedure()
         {
-            _chartType = CDChartType.CHART_TYPE_INFO;
+            _chartType = CDChartType.Info;
         }
 
         public override void CADDraw()
@@ -43,14 +43,14 @@ namespace Quatania.CDChart
                 // Points are mapped to device space under the chart scale and their Y is forced to
                 // the middle of the clip. The transform is then restored, and the points are
                 // mapped back so the text is drawn unscaled at the same screen spots.
-                graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, _pTable);
+                TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, _pTable);
                 for (int index = 0; index < this._pointsNumber; index++)
                 {
                     _pTable[index].Y = _clipRectangle.Y + (_clipRectangle.Height / 2);
                 }
                 graph.Restore(_gs);
                 _gs = graph.Save();
-                graph.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, _pTable);
+                TransformPoints(graph, CoordinateSpace.World, CoordinateSpace.Device, _pTable);
                 for (int index = 0; index < this._pointsNumber; index++)
                 {
                     graph.DrawString(_pTblsStrings[index], f, new SolidBrush(_textColor), _pTable[index], format);

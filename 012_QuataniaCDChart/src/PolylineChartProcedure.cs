@@ -44,7 +44,7 @@ namespace Quatania.CDChart
 
         public PolylineChartProcedure()
         {
-            this._chartType = CDChartType.Intensity;
+            this._chartType = CDChartType.Polyline;
         }
 
         public PolylineChartProcedure(bool rotateLabels, bool showLabels)
@@ -198,7 +198,7 @@ namespace Quatania.CDChart
 
                 //Escala de dibujado de los datos
                 double yLen = 0;
-                if (this.Serie.Count > 1 && this._chartSubType == CDChartSubType.Double)
+                if (this.Serie.Count > 1 && this._chartSubType == CDChartSubType.Desc)
                 {
                     if (this._rotateLabels)
                         yLen = (this._maxY - this._minY) * 5;
@@ -262,8 +262,8 @@ namespace Quatania.CDChart
 
                 for (j = 0; j < this._pVertexPosition.Length; j++)
                 {
-                    graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, _pLabelPositions[j]);
-                    graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, _pVertexPosition[j]);
+                    TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, _pLabelPositions[j]);
+                    TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, _pVertexPosition[j]);
                 }
 
                 //Las rotaciones
@@ -315,7 +315,7 @@ namespace Quatania.CDChart
                 graph.SetClip(_clipRectangle);
 
                 //Los labels.
-                if (this._chartSubType == CDChartSubType.Double)
+                if (this._chartSubType == CDChartSubType.Desc)
                 {
                     //Calculo de opciones para utilizar las opciones de vrXA
                     //cada label tendrá una StringFormat propia con sus opciones.

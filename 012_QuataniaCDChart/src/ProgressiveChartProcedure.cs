@@ -14,7 +14,7 @@ namespace Quatania.CDChart
     {
         public ProgressiveChartProcedure()
         {
-            this._chartType = CDChartType.CHART_TYPE_PROGRRESSIVEBAR;
+            this._chartType = CDChartType.Chainage;
         }
 
         public override void CADDraw()
@@ -62,7 +62,7 @@ namespace Quatania.CDChart
 
                 // Points go to device space under the chart scale, and their Y is forced to the
                 // middle of the clip.
-                graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, labelPos);
+                TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, labelPos);
                 for (int index = 0; index < pointsNumber; index++)
                 {
                     labelPos[index].Y = _clipRectangle.Y + (_clipRectangle.Height / 2);
@@ -80,10 +80,10 @@ namespace Quatania.CDChart
 
                 graph.RotateTransform(-90);
 
-                graph.TransformPoints(CoordinateSpace.World, CoordinateSpace.Device, labelPos);
+                TransformPoints(graph, CoordinateSpace.World, CoordinateSpace.Device, labelPos);
                 for (int index = 0; index < pointsNumber; index++)
                 {
-                    if (this._chartSubType == CDChartSubType.CHART_SUBTYPE_LABELED)
+                    if (this._chartSubType == CDChartSubType.Desc)
                     {
                         // In rotated space this line is horizontal, so on screen it is a vertical
                         // tick spanning the full clip height.

@@ -31,7 +31,7 @@ namespace Quatania.CDChart
 
         public TangentTransChartProcedure()
         {
-            _chartType = CDChartType.CHART_TYPE_TANGENTTRANS;
+            _chartType = CDChartType.Tangent_transition;
         }
 
         public override void CADDraw()
@@ -70,17 +70,17 @@ namespace Quatania.CDChart
                     {
                         switch (element.Type)
                         {
-                            case CDElemType.CURVE_ELEMENT:
+                            case CDElemType.HTangent:
                                 // Curve labels sit on the axis, and convex and concave labels sit
                                 // one unit above it.
                                 textPoints[i][j] = new PointF((element.xEnd - element.xIni) / 2 + element.xIni, 0);
                                 break;
-                            case CDElemType.CONVEX_ELEMENT:
-                            case CDElemType.CONCAVE_ELEMENT:
+                            case CDElemType.ConvexCirc:
+                            case CDElemType.ConcaveCirc:
                                 textPoints[i][j] = new PointF((element.xEnd - element.xIni) / 2 + element.xIni, -middleY);
                                 break;
-                            case CDElemType.CONVEXANDLOADING_ELEMENT:
-                            case CDElemType.CONCAVEANDLOADING_ELEMENT:
+                            case CDElemType.ConvexParab:
+                            case CDElemType.ConcaveParab:
                                 textPoints[i][j] = new PointF((element.xEnd - element.xIni) / 2 + element.xIni, -middleY);
                                 break;
                         }
@@ -98,17 +98,17 @@ namespace Quatania.CDChart
                     {
                         switch (element.Type)
                         {
-                            case CDElemType.CURVE_ELEMENT:
+                            case CDElemType.HTangent:
                                 graph.DrawLine(_seriePens[i], new PointF(element.xIni, 0), new PointF(element.xEnd, 0));
                                 break;
-                            case CDElemType.CONVEX_ELEMENT:
-                            case CDElemType.CONVEXANDLOADING_ELEMENT:
+                            case CDElemType.ConvexCirc:
+                            case CDElemType.ConvexParab:
                                 // This draws the upper half of an ellipse 4 units tall whose box
                                 // starts at -middleY, so the arc peaks at -middleY.
                                 graph.DrawArc(_seriePens[i], element.xIni, -middleY, element.xEnd - element.xIni, middleY * 4, 180, 180);
                                 break;
-                            case CDElemType.CONCAVE_ELEMENT:
-                            case CDElemType.CONCAVEANDLOADING_ELEMENT:
+                            case CDElemType.ConcaveCirc:
+                            case CDElemType.ConcaveParab:
                                 // This draws the lower half of an ellipse whose box starts at -3
                                 // units, so the arc bottoms out at +middleY.
                                 graph.DrawArc(_seriePens[i], element.xIni, -middleY * 3, element.xEnd - element.xIni, middleY * 4, 0, 180);
@@ -126,7 +126,7 @@ namespace Quatania.CDChart
                 {
                     // Label points are mapped to device space while the chart scale is active. The
                     // transform is then restored so the text is drawn unscaled.
-                    graph.TransformPoints(CoordinateSpace.Device, CoordinateSpace.World, textPoints[k]);
+                    TransformPoints(graph, CoordinateSpace.Device, CoordinateSpace.World, textPoints[k]);
                 }
 
                 // riporta la matrice alle condizioni iniziali

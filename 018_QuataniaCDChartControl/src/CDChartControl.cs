@@ -130,7 +130,7 @@ namespace Quatania.CDChartControl
 					LoadData();
 					// Define o desenho da Legenda
 					ChartDataType dato = new ChartDataType();
-					dato.Type = (int)EChartDataEnum.drawChartLegend;
+					dato.Type = (int)STYLE_DATA.HAS_LEGEND;
 					dato.BooleanVal = _drawLegend;
 					_style.SetDato(dato);
 				}
@@ -186,7 +186,7 @@ namespace Quatania.CDChartControl
 				if (_style != null)
 				{
 					ChartDataType dato = new ChartDataType();
-					dato.Type = (int)EChartDataEnum.drawChartLegend;
+					dato.Type = (int)STYLE_DATA.HAS_LEGEND;
 					dato.BooleanVal = _drawLegend;
 					_style.SetDato(dato);
 				}
@@ -295,11 +295,11 @@ namespace Quatania.CDChartControl
 						string s = "";
 						foreach (IBand band in _bands)
 						{
-							dato.Type = (int)EChartDataEnum.drawBand; 
+							dato.Type = (int)BAND_DATA.IS_ACTIVE; 
 							band.GetDato(dato);
 							if (dato.BooleanVal)
 							{
-								dato.Type = (int)EChartDataEnum.bandText; 
+								dato.Type = (int)BAND_DATA.NAME; 
 								band.GetDato(dato);
 								if (s.Length < dato.Text.Length)
 									s = dato.Text;
@@ -323,22 +323,22 @@ namespace Quatania.CDChartControl
 				float totHeight = 0.0f;
 				foreach (IBand band in _bands)
 				{
-					dato.Type = (int)EChartDataEnum.drawBand; 
+					dato.Type = (int)BAND_DATA.IS_ACTIVE; 
 					band.GetDato(dato);
 					if (dato.BooleanVal)
 					{
-						dato.Type = (int)EChartDataEnum.bandLenght; 
+						dato.Type = (int)BAND_DATA.BAND_HEIGHT; 
 						band.GetDato(dato);
 						totHeight += (float)dato.RealVal;
 					}
 				}
 
 				// Titulo
-				dato.Type = (int)EChartDataEnum.titleHeigth; 
+				dato.Type = (int)STYLE_DATA.TITLE_HEIGHT; 
 				_style.GetDato(dato);
 				float titleHeigth = (float)dato.RealVal;
 				// Titulo
-				dato.Type = (int)EChartDataEnum.titleText; 
+				dato.Type = (int)STYLE_DATA.TITLE; 
 				_style.GetDato(dato);
 				string titleText = dato.Text;
 				
@@ -373,11 +373,11 @@ namespace Quatania.CDChartControl
 
 				foreach (IBand band in _bands)
 				{
-					dato.Type = (int)EChartDataEnum.drawBand; 
+					dato.Type = (int)BAND_DATA.IS_ACTIVE; 
 					band.GetDato(dato);
 					if (dato.BooleanVal)
 					{
-						dato.Type = (int)EChartDataEnum.bandLenght; 
+						dato.Type = (int)BAND_DATA.BAND_HEIGHT; 
 						band.GetDato(dato);
 						// Band height is its share of the summed visible band lengths, scaled to
 						// the plot height: lengths 30 and 70 on a 200 px plot give 60 and 140 px.
@@ -432,16 +432,16 @@ namespace Quatania.CDChartControl
 		{
 			ChartDataType dato = new ChartDataType();
 			// Obtem o numero de faixas do estilo
-			dato.Type = (int)EChartDataEnum.numBands; 
+			dato.Type = (int)STYLE_DATA.BAND_COUNT; 
 			_style.GetDato(dato);
 			_numBands = dato.IntVal;
 
 			// Obtem o valor final e inicial do estilo
-			dato.Type = (int)EChartDataEnum.endProg; 
+			dato.Type = (int)STYLE_DATA.END_PROG; 
 			_style.GetDato(dato);
 			double maxProg = dato.RealVal;
 
-			dato.Type = (int)EChartDataEnum.iniProg; 
+			dato.Type = (int)STYLE_DATA.INIT_PROG; 
 			_style.GetDato(dato);
 			double minProg = dato.RealVal;
 
@@ -560,7 +560,7 @@ namespace Quatania.CDChartControl
 						foreach (IBand band in _bands)
 						{
 							double position = 0;
-							if (band.MousePosition(ref position, e.Location))
+							if (band.MousePosition(out position, e.Location))
 							{
 								ChartMouseClick(this, new CDChartEventArgs(position));
 								break;
