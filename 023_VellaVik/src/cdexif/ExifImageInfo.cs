@@ -42,9 +42,9 @@ namespace cdexif
      			
     		info = new ArrayList();
     		ImgFileName = fileName;
-    		// This keeps the text after the last backslash. With no backslash, LastIndexOf returns
-    		// -1 and the whole name is kept.
-    		ImgName = fileName.Substring (fileName.LastIndexOf ("\\") + 1);
+    		// This keeps the text after the last backslash or slash. With neither, LastIndexOfAny
+    		// returns -1 and the whole name is kept.
+    		ImgName = fileName.Substring (fileName.LastIndexOfAny (new char[] {'\\', '/'}) + 1);
     		GPSLatitudeRef = "";
     		GPSLongitudeRef = "";
     		this.left = diz.TrMsg("Sinistra");
