@@ -9,6 +9,9 @@ namespace Quatania.CADFactoryMgd
 	public enum CadType
 	{
 		Autocad,
+		// CAD che questo programma non gestisce: GetFactory restituisce null.
+		MicroStation_type,
+		FACTORY_CAD_TYPE_QCAD,
 	}
 
 	public class CADFactoryClass
@@ -135,7 +138,7 @@ namespace Quatania.CADFactoryMgd
 		private bool AcadDllExist()
 		{
 			string assemblyPath = Assembly.GetExecutingAssembly().CodeBase;
-            assemblyPath = assemblyPath.Substring(8);
+            assemblyPath = new Uri(assemblyPath).LocalPath.Replace('\\', '/');
             // The path keeps forward slashes, so the folder ends at the last "/"; "C:/dir/x.dll"
             // gives "C:/dir".
             int len = assemblyPath.LastIndexOf("/");
