@@ -5,7 +5,7 @@ namespace Quatania.CDGeomMgd
 	/// <summary>
 	/// Wrapper for a native bit value; getPtr hides the base one to return the typed pointer.
 	/// </summary>
-	internal unsafe class BitDato: CDObjectMgd, IBitDato
+	internal unsafe partial class BitDato: CDObjectMgd, IBitDato
 	{
 		public BitDato(ICBitDato* e):base((ICDObject*)e)
 		{

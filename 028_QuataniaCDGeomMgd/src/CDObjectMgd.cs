@@ -51,7 +51,7 @@ namespace Quatania.CDGeomMgd
 		/// On an invalid wrapper parametriMgd is set to null, because an out parameter must be
 		/// assigned before returning.
 		/// </summary>
-		public virtual int getCodici(ArrayList arrayCodiciMgd, out IParametri parametriMgd)
+		public virtual int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd)
 		{
 			if(!this.isValido())
 			{
@@ -59,7 +59,7 @@ namespace Quatania.CDGeomMgd
 				return 0;
 			}
 			else
-				return getCodici(arrayCodiciMgd,out parametriMgd, 6999);
+				return getCodici(arrayCodiciMgd,ref parametriMgd, 6999);
 		}
 		/// <summary>
 		/// Defaults the description kind to 2; returns null when the wrapper is not valid.

@@ -3,7 +3,7 @@ namespace Quatania.CDGeomMgd
 	/// <summary>
 	/// Holds a native parameter-block pointer without taking ownership of it.
 	/// </summary>
-	internal unsafe class Parametri : IParametri
+	internal unsafe partial class Parametri : IParametri
 	{
 		private ICParametri* _par;
 

@@ -20,7 +20,7 @@ namespace Quatania.CDGeomMgd.DatiTable
 		/// Sets parametri to null and returns 0 when the wrapper is not valid; otherwise uses
 		/// CM_DEFAULT.
 		/// </summary>
-		public virtual int getCodiciRecord(System.Collections.ArrayList arrayCodici, out IParametri parametri)
+		public virtual int getCodiciRecord(System.Collections.ArrayList arrayCodici, ref IParametri parametri)
 		{
 			if (!this.isValido())
 			{
@@ -28,7 +28,7 @@ namespace Quatania.CDGeomMgd.DatiTable
 				return 0;
 			}
 			else
-				return getCodiciRecord(arrayCodici, out parametri, CDCommand.CM_DEFAULT);
+				return getCodiciRecord(arrayCodici, ref parametri, CDCommand.CM_DEFAULT);
 		}
 		public virtual event DatiTableEventHandler RecordChanged;
 		protected virtual void OnRecordChanged(DatiTableEventArgs args)

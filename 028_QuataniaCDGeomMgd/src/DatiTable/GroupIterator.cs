@@ -7,7 +7,7 @@ namespace Quatania.CDGeomMgd.DatiTable
 	/// Record wrapper over a native group member; its events let the owning group follow edits on
 	/// records.
 	/// </summary>
-	internal unsafe class GroupIterator : CDObjectMgd, IGroupIterator
+	internal unsafe partial class GroupIterator : CDObjectMgd, IGroupIterator
 	{
 		public delegate void DatoEventHandler (object sender, DatoEventArgs e);
 		protected bool _isIterator;

@@ -22,8 +22,8 @@ namespace Quatania.CDGeomMgd.DatiTable
         /// The codes are appended to the caller's list; parameters come back through the out
         /// argument.
         /// </summary>
-        int getCodiciRecord(System.Collections.ArrayList arrayCodici, out IParametri parametri);
-        int getCodiciRecord(System.Collections.ArrayList arrayCodiciMgd, out IParametri parametriMgd, CDCommand cmd);
+        int getCodiciRecord(System.Collections.ArrayList arrayCodici, ref IParametri parametri);
+        int getCodiciRecord(System.Collections.ArrayList arrayCodiciMgd, ref IParametri parametriMgd, CDCommand cmd);
 
         event DatiTableEventHandler RecordChanged;
         event DatiTableEventHandler RecordAdded;

@@ -10,7 +10,7 @@ namespace Quatania.CDGeomMgd.DatoViewProperty
 	/// <summary>
 	/// Combo display wrapper; the native pointer is kept in the base _cdObj.
 	/// </summary>
-	internal unsafe class Combo : CDObjectMgd, ICombo
+	internal unsafe partial class Combo : CDObjectMgd, ICombo
 	{
 		public Combo(ICCombo *e) : base((ICDObject*)e)
 		{

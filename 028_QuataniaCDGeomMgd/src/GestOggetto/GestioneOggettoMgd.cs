@@ -31,7 +31,6 @@ namespace Quatania.CDGeomMgd.GestOggetto
 			public void Rilascia()
 			{
 				System.GC.SuppressFinalize(this);
-				this.Finalize();
 			}
 	}
 }

@@ -6,6 +6,7 @@ namespace Quatania.CDGeomMgd.GestOggetto
 {
 	public unsafe abstract	class IGestioneOggettoFactoryMgd
 	{
+		public const int CARTIGLIO = (int)K.GESTIONE_OGGETTO;
 		public abstract object getGestioneOggetto(int type);
 		/// <summary>
 		/// Only type 4 gives a factory; any other value returns null.

@@ -6,6 +6,11 @@ namespace Quatania.CDGeomMgd.Norma
     /// </summary>
     public interface INormaMgd : ICDObjectMgd
     {
+        /// <summary>The description kinds (Desc) of a lane's data: its full description and its value.</summary>
+        public static class NORMA_DESCRIZIONE_INDIRIZZO_MGD
+        {
+            public const int descrizione = (int)Desc.ESTESA, barcode = (int)Desc.STRINGA_VALORE;
+        }
         int SalvaPersonalizzata(int sovrascrivi);
         int getCodNorma();
         int setTipo(int cod);

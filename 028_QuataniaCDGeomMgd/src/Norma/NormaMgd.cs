@@ -42,7 +42,6 @@ namespace Quatania.CDGeomMgd.Norma
 		public void Rilascia()
 		{
 			System.GC.SuppressFinalize(this);
-			this.Finalize();
 		}
 	
 	}

@@ -24,7 +24,6 @@ namespace Quatania.CDGeomMgd.Profilo
         public void Rilascia()
         {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
         }
     }
 }

@@ -4,7 +4,7 @@ using Quatania.CDGeomMgd;
 
 namespace Quatania.CDGeomMgd.Profilo
 {
-	internal unsafe class CVerticeMgd : IVerticeMgd
+	internal unsafe partial class CVerticeMgd : IVerticeMgd
 	{
 		private ICVertice *vert;
 

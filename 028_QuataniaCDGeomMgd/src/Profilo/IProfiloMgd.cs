@@ -13,7 +13,7 @@ namespace Quatania.CDGeomMgd.Profilo
         [return: MarshalAs(UnmanagedType.U1)]
         bool isValido();
         [return: MarshalAs(UnmanagedType.U1)]
-        bool seleziona(ref long profIdLong);
+        bool seleziona(out long profIdLong);
         int caricaDaId(long profIdLong);
         long disegna(string layer);
         /// <summary>

@@ -175,8 +175,8 @@ namespace Quatania
       int setDato(DatoMgd dato);
       int setDato(DatoMgd dato, int ricalcola_tutto);
       int getCodici(ArrayList arrayCodici);
-      int getCodici(ArrayList arrayCodiciMgd, out IParametri parametriMgd); 
-      int getCodici(ArrayList arrayCodiciMgd, out IParametri parametriMgd, int richiedente); 
+      int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd); 
+      int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, int richiedente); 
       String getDescrizioneTipo();
       String getDescrizioneDato(int tipo_dato);
       String getDescrizioneDato(int tipo_dato, int tipo_descrizione);
@@ -403,7 +403,7 @@ namespace Quatania
       int isA(int tipo);
       int getTipo();
       String getDescrizioneTipo();
-      int getCodici(ArrayList arrayCodici, out IParametri parametri);
+      int getCodici(ArrayList arrayCodici, ref IParametri parametri);
       int getElencoCodici(int tipo_CDatoRES, ArrayList arrayCodici);
       int getDato(int tipo_dato, DatoMgd datoMgd);
       String getDescrizioneDato(int tipo_dato);
@@ -412,7 +412,7 @@ namespace Quatania
       int setDato(DatoMgd dato);
       int setDato(DatoMgd dato, int ricalcola_tutto);
       int isAllowed(int enumallowed);
-      int getAllCodici(System.Collections.ArrayList arrayCodiciMgd, out IParametri parametri);
+      int getAllCodici(System.Collections.ArrayList arrayCodiciMgd, ref IParametri parametri);
       int setDatoAt(int index, DatoMgd datoMgd);
 
       public enum TIPO

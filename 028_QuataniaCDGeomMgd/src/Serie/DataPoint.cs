@@ -9,7 +9,7 @@ namespace Quatania.CDGeomMgd.Serie
 	/// <summary>
 	/// Wrapper for a native data point; the pointer is held by the base class.
 	/// </summary>
-	internal unsafe class DataPoint: CDObjectMgd, IDataPoint
+	internal unsafe partial class DataPoint: CDObjectMgd, IDataPoint
 	{
 		public DataPoint(ICDataPoint* serie): base((ICDObject*)serie)
 		{

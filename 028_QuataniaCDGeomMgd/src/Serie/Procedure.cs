@@ -6,7 +6,7 @@ namespace Quatania.CDGeomMgd.Serie
 	/// <summary>
 	/// Wrapper for a native procedure; the pointer is held in the base _cdObj.
 	/// </summary>
-	internal unsafe class Procedure: CDObjectMgd, IProcedure
+	internal unsafe partial class Procedure: CDObjectMgd, IProcedure
 	{
 		public Procedure(ICProcedure* proc): base((ICDObject*)proc)
 		{

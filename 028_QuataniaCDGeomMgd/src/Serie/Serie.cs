@@ -13,7 +13,7 @@ namespace Quatania.CDGeomMgd.Serie
 	/// <summary>
 	/// Wrapper for a native series; its collection members do not enumerate anything.
 	/// </summary>
-	internal unsafe class Serie: CDObjectMgd, ISerie
+	internal unsafe partial class Serie: CDObjectMgd, ISerie
 	{
 
 		public Serie(ICSerie* serie): base((ICDObject*)serie)

@@ -10,7 +10,7 @@ namespace Quatania.CDGeomMgd.Sezione
 	/// <summary>
 	/// Wrapper for a native section type; getPtr returns the typed pointer.
 	/// </summary>
-	internal unsafe class SezioneTipo : CDObjectMgd, ISezioneTipo
+	internal unsafe partial class SezioneTipo : CDObjectMgd, ISezioneTipo
 	{
 		public SezioneTipo(ICSezioneTipo *sez) : base((ICDObject*)sez)
 		{		

@@ -19,9 +19,9 @@ namespace  Quatania.CDGeomMgd.Sezione
         /// <summary>
         /// Turns the typed requester enum into the int code the base overload takes.
         /// </summary>
-        public override int getCodici(ArrayList arrayCodiciMgd, out IParametri parametriMgd, ISezioneTipoAmbiente.GetCodici richiedente)
+        public virtual int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, ISezioneTipoAmbiente.GetCodici richiedente)
         {
-            return base.getCodici(arrayCodiciMgd, out parametriMgd, (int)richiedente);
+            return base.getCodici(arrayCodiciMgd, ref parametriMgd, (int)richiedente);
         }
 
     }

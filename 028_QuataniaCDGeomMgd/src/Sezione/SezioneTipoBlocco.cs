@@ -9,7 +9,7 @@ namespace Quatania.CDGeomMgd.Sezione
 	/// <summary>
 	/// Wrapper for a native section block; getPtr returns the typed pointer.
 	/// </summary>
-	internal unsafe class SezioneTipoBlocco : CDObjectMgd, ISezioneTipoBlocco
+	internal unsafe partial class SezioneTipoBlocco : CDObjectMgd, ISezioneTipoBlocco
 	{
 		public SezioneTipoBlocco(ICSezioneTipoBlocco *sez) : base((ICDObject*)sez)
 		{		

@@ -8,7 +8,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 	/// <summary>
 	/// Holds a native speed-point pointer.
 	/// </summary>
-	internal unsafe class DiagVelocitaIterator : IDiagVelocitaIterator_8
+	internal unsafe partial class DiagVelocitaIterator : IDiagVelocitaIterator_8
 	{
 		private puntivelocita *DVel;
 

@@ -34,7 +34,7 @@ namespace Quatania.CDGeomMgd.Tracciato
         string getDescrizioneDato(int tipo_dato);
         string getDescrizioneDato(int tipo_dato,int tipo_descrizione);
         string getDescrizioneDato(int tipo_dato,int tipo_descrizione,int decimali);
-        int getCodici(System.Collections.ArrayList arrayCodiciMgd, out IParametri parametriMgd);
+        int getCodici(System.Collections.ArrayList arrayCodiciMgd, ref IParametri parametriMgd);
         string getDescrizioneTipo();
         Quatania.CDGeomMgd.DatiTable.IDatiRecord getDatiRecord();
     }

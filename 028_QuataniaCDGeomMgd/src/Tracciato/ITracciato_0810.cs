@@ -90,7 +90,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 		/// Both out parameters must be assigned by every implementation before it returns.
 		/// objProfMgd is the profile object the copies are taken from.
 		/// </summary>
-		int getCopiaProfiliProgetto(out IPolilinea profiloMgd, out IPolilinea profiloDxMgd, IGestioneOggettoMgd objProfMgd);
+		int getCopiaProfiliProgetto(ref IPolilinea profiloMgd, ref IPolilinea profiloDxMgd, IGestioneOggettoMgd objProfMgd);
 		/// <summary> 
 		///  Questo metodo serve a richiedere l'aggiornamento completo del disegno del tracciato, comprendente profilo lato
 		/// sinistro, profilo lato destro, carteglio, atlante trasversali </summary>

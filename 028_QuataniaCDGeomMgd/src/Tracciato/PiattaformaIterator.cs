@@ -11,7 +11,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 	/// <summary>
 	/// Holds a native control-point pointer that is not owned; copies share it.
 	/// </summary>
-	internal unsafe class PiattaformaIterator : IPiattaformaIterator_0810
+	internal unsafe partial class PiattaformaIterator : IPiattaformaIterator_0810
 	{
 		private ICAsseCPoint *Piattaforma;
 		

@@ -37,7 +37,6 @@ namespace Quatania.CDGeomMgd.Tracciato
 		public void Rilascia()
 		{
 			System.GC.SuppressFinalize(this);
-			this.Finalize();
 		}
 	
 	}

@@ -65,7 +65,6 @@ namespace Quatania.CDGeomMgd.Tracciato
         public void Rilascia()
         {
             System.GC.SuppressFinalize(this);
-            this.Finalize();
         }
     }
 
@@ -77,13 +76,13 @@ namespace Quatania.CDGeomMgd.Tracciato
         /// <summary>
         /// The type argument is ignored; a new TracciatoFactoryMgd is always returned.
         /// </summary>
-        public static ITracciatoFactoryMgd getFactory(int type)
+        public static ITracciatoFactoryMgd getFactory(int type = 0)
         {
             return new TracciatoFactoryMgd();
         }
     }
 
-    internal unsafe class TracciatoFactoryMgd : ITracciatoFactoryMgd
+    internal unsafe partial class TracciatoFactoryMgd : ITracciatoFactoryMgd
     {
         public object getTracciato(ICTRACCIATO* pObj)
         {

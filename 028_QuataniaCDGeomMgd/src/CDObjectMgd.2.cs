@@ -1,0 +1,130 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using CDEngine;
+
+namespace CADFunctions { }
+namespace Quatania.CDGeomMgd.TopoDB { }
+
+namespace Quatania.CDGeomMgd
+{
+	/// <summary>
+	/// The engine side of CDObjectMgd: every call goes to the engine object behind _cdObj.
+	/// </summary>
+	internal unsafe partial class CDObjectMgd
+	{
+		protected EngObj E { get { return Engine.Of(_cdObj); } }
+
+		public virtual bool isValido() { return _cdObj != null; }
+		public virtual int isA(int tipo) { return Eng.IsA(E, tipo); }
+		public virtual int getICDObjectType() { return E == null ? 0 : E.Tipo; }
+		public virtual int getCDIstanceType() { return E == null ? 0 : E.Istanza; }
+		public virtual int getDato(int tipo_dato, DatoMgd datoMgd) { return Eng.Get(E, tipo_dato, datoMgd, true); }
+		/// <summary>The code is in dato.tipo; a change accepted by the engine raises DatoChanged.</summary>
+		public virtual int setDato(DatoMgd dato, int ricalcola_tutto)
+		{
+			int res = Eng.Set(E, dato.tipo, dato);
+			if (res == 1)
+				OnDatoChanged(new DatoEventArgs(dato));
+			return res;
+		}
+		public virtual int getCodici(ArrayList arrayCodici)
+		{
+			IParametri p = null;
+			return getCodici(arrayCodici, ref p, 6999);
+		}
+		public virtual int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, int richiedente)
+		{
+			return Eng.Codici(E, E, arrayCodiciMgd, ref parametriMgd);
+		}
+		public virtual string getDescrizioneTipo() { return E == null ? null : E.Nome; }
+		public virtual string getDescrizioneDato(int tipo_dato, int tipo_descrizione, int decimali)
+		{
+			return E == null ? null : Engine.Descrivi(E, tipo_dato, tipo_descrizione, decimali);
+		}
+		public virtual ICDObjectMgd getCopia() { return Eng.Wrap(E == null ? null : E.Copia()) as ICDObjectMgd; }
+		public virtual void liberaPtr() { _cdObj = null; }
+	}
+
+	/// <summary>
+	/// Conversions between 028's DatoMgd and the engine's coded values, shared by the wrappers.
+	/// </summary>
+	internal static unsafe class Eng
+	{
+		public static object Wrap(EngObj o) { return o == null ? null : CDFactory.getICDObjectWrapper((ICDObject*)Engine.Ptr(o)); }
+		public static EngObj Of(object wrapper) { CDObjectMgd w = wrapper as CDObjectMgd; return w == null ? null : Engine.Of(w.getPtr()); }
+
+		public static int IsA(EngObj o, int tipo) { return o != null && (o.Tipo == tipo || o.Istanza == tipo || o.IsA.Contains(tipo)) ? 1 : 0; }
+
+		/// <summary>Fills d from the value under code (d.tipo gets the value's kind when kind is set); returns its RES flags, 0 when there is none.</summary>
+		public static int Get(EngObj o, int code, DatoMgd d, bool kind)
+		{
+			Val v = o == null ? null : o.Get(code);
+			if (v == null) return 0;
+			Fill(d, v, kind);
+			return v.res;
+		}
+		public static void Fill(DatoMgd d, Val v, bool kind)
+		{
+			if (kind) d.tipo = v.tipo;
+			d.intero = v.intero; d.reale = v.reale; d.booleano = v.booleano; d.stringa = v.stringa;
+			d.punto.X = v.x; d.punto.Y = v.y; d.punto.Z = v.z;
+			d.cdObj = Wrap(v.obj) as ICDObjectMgd;
+		}
+		/// <summary>Stores d under code; a read-only value is refused (0), an accepted one gives 1.</summary>
+		public static int Set(EngObj o, int code, DatoMgd d)
+		{
+			if (o == null) return 0;
+			Val old = o.Get(code);
+			if (old != null && (old.res & (int)DatoMgd.RES.READONLY) != 0) return 0;
+			Val v = old == null ? new Val { tipo = d.stringa != "" ? 4 : d.reale != 0 ? 3 : d.booleano ? 1 : 2 } : (Val)old.Copia();
+			v.intero = d.intero; v.reale = d.reale; v.booleano = d.booleano; v.stringa = d.stringa ?? "";
+			v.x = d.punto.X; v.y = d.punto.Y; v.z = d.punto.Z;
+			if (d.cdObj != null) v.obj = Of(d.cdObj);
+			o.Set(code, v);
+			return 1;
+		}
+		/// <summary>Lists the codes of cols (each as a DatoMgd: intero = code, tipo = kind) and hands back the parameters of par.</summary>
+		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri)
+		{
+			if (cols == null) return 0;
+			foreach (int c in cols.ElencoCodici())
+			{
+				Val v = cols.Get(c);
+				DatoMgd d = new DatoMgd(v == null ? 2 : v.tipo);
+				d.intero = c;
+				if (v != null) d.cdObj = Wrap(v.obj) as ICDObjectMgd;
+				list.Add(d);
+			}
+			EngObj p = par == null ? null : par.Child(Engine.OT_PARAMETRI);
+			if (p == null && par != null) p = new EngObj(Engine.OT_PARAMETRI, (int)ICDObjectMgd.CdIstanceTypes.IS_CPARAMETRI_CODICIRECORD_CP_ALL_ALLOWED) { Padre = par };
+			parametri = p == null ? null : new Parametri((ICParametri*)Engine.Ptr(p));
+			return list.Count;
+		}
+		/// <summary>Each stored value as a DatoMgd (code skip left out): the entries of a combo or a bit list.</summary>
+		public static int Lista(EngObj o, ArrayList list, int skip)
+		{
+			if (o == null) return 0;
+			foreach (int c in o.Ordine.Where(c => c != skip))
+			{
+				DatoMgd d = new DatoMgd();
+				Fill(d, o.Get(c), true);
+				list.Add(d);
+			}
+			return list.Count;
+		}
+		/// <summary>The owner's chart procedures of the given ProcedureCode (all of them for a GraphViewType code), as IProcedure.</summary>
+		public static int Procedure(EngObj owner, int code, ArrayList procedures, System.Text.StringBuilder stylepath)
+		{
+			if (owner == null) return 0;
+			foreach (EngObj p in owner.Children(Engine.OT_PROCEDURE).Where(p => p.Istanza == code || code < (int)Serie.ProcedureCode.GenericProcedure))
+				procedures.Add(Wrap(p));
+			return procedures.Count;
+		}
+		public static IEnumerable<EngObj> Records(EngObj g)
+		{
+			return g == null ? Enumerable.Empty<EngObj>() : g.Figli.Where(f => f.Tipo != Engine.OT_PARAMETRI);
+		}
+	}
+}
