@@ -145,6 +145,9 @@ namespace Zfscloud
             return laser2[2];
         }
 
+        public double[] getLaser1() { return laser1; }
+        public double[] getLaser2() { return laser2; }
+        public double[] getSta() { return sta; }
     }
 
     /// <summary>

@@ -21,7 +21,7 @@ namespace PointCloudForm
         private CSetter _entitySetter;
         private string _modelName;
         private Quatania.CDTranslatorMgd.IDizionarioMgd _diz;
-        public GeoParam _param;
+        public Zfscloud.ProcessingParam _param;
         private Dizfs_namespaceMgd.IDizf _idizf;
         private string _lastOpenFilePath = "";
         private string _zf_pathname = "";
@@ -80,7 +80,7 @@ namespace PointCloudForm
             {
                 // Keeps the text after the last backslash, then drops the backslash itself:
                 // "C:\\scan\\site" gives "site".
-                _fileName = _zf_fullpathname.Substring(_zf_fullpathname.LastIndexOf('\\'));
+                _fileName = _zf_fullpathname.Substring(_zf_fullpathname.LastIndexOf(Path.DirectorySeparatorChar));
                 _fileName = _fileName.Remove(0, 1);
                 _zf_fullpathname += ".zfs";
 
@@ -94,8 +94,8 @@ namespace PointCloudForm
                 // Removes the backslash, the file name and the 4 characters of ".zfs", which is 5
                 // plus the name length: "C:\\scan\\site.zfs" gives "C:\\scan", and a backslash is
                 // put back after it.
-                _zf_pathname = _zf_fullpathname.Remove(_zf_fullpathname.LastIndexOf('\\'), _fileName.Length + 5);
-                _zf_pathname += "\\";
+                _zf_pathname = _zf_fullpathname.Remove(_zf_fullpathname.LastIndexOf(Path.DirectorySeparatorChar), _fileName.Length + 5);
+                _zf_pathname += Path.DirectorySeparatorChar;
             }
 
             // LoadParam runs after the zfs header is read and before the picking step, since the
@@ -241,7 +241,7 @@ namespace PointCloudForm
         {
             if (_param == null)
             {
-                _param = new GeoParam();
+                _param = new Zfscloud.ProcessingParam();
             }
             double valueTemp;
             if (dataGridViewgeo.Rows[0].Cells[1].Value != null)
@@ -312,7 +312,7 @@ namespace PointCloudForm
                 String settFileName = Pczfini;
                 Assembly asm = Assembly.GetExecutingAssembly();
                 String path = asm.Location;
-                int i = path.LastIndexOf("\\");
+                int i = path.LastIndexOf(Path.DirectorySeparatorChar);
                 // Keeps the trailing backslash, so the settings file sits in the folder of this
                 // assembly.
                 path = path.Remove(i + 1);
@@ -428,7 +428,7 @@ namespace PointCloudForm
           _entitySetter.RefreshMgd();
           _entitySetter.Dispose();
           CRunningFormReference.listViewSubject.RemoveObserver(this);
-          CRunningFormReference.setterForm = null;
+          CRunningFormReference.georefForm = null;
         }
 
         private void buttonselfile_Click(object sender, EventArgs e)
@@ -441,12 +441,12 @@ namespace PointCloudForm
             {
                 _lastOpenFilePath = ofd.FileName;
 
-                string _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 _fileName = _fileName.Remove(0, 1);
 
                 // _lastOpenFilePath keeps only the folder, which is used as the start directory of
                 // the next dialog.
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), _fileName.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), _fileName.Length + 1);
                 textBoxptfile.Text = ofd.FileName;
                 String[] laser1=new String[3];
                 String[] laser2=new String[3];
@@ -636,9 +636,9 @@ namespace PointCloudForm
             {
                 _zf_fullpathname = ofd.FileName;
                 _lastOpenFilePath = ofd.FileName;
-                string _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 _fileName = _fileName.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), _fileName.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), _fileName.Length + 1);
                 result = true;
             }
             return result;
@@ -652,7 +652,7 @@ namespace PointCloudForm
             {
                 Assembly asm = Assembly.GetExecutingAssembly();
                 String path = asm.Location;
-                int i = path.LastIndexOf("\\");
+                int i = path.LastIndexOf(Path.DirectorySeparatorChar);
                 path = path.Remove(i + 1);
 
                 StringBuilder exefile = new StringBuilder("");

@@ -65,7 +65,7 @@ namespace PointCloudForm
         /// <summary>
         /// matrice geo
         /// </summary>
-        private GeoParam _param = new GeoParam();
+        private Zfscloud.ProcessingParam _param = new Zfscloud.ProcessingParam();
         /// <summary>
         /// target laser
         /// </summary>
@@ -91,13 +91,13 @@ namespace PointCloudForm
                 // Worked example: "C:\scan\st01.zfs" gives _fileName "st01", _lastOpenFilePath
                 // "C:\scan" and _zf_pathname "C:\scan\". The extension is cut as four characters,
                 // so this relies on the *.zfs filter.
-                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                _fileName = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 _fileName = _fileName.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), _fileName.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), _fileName.Length + 1);
                 textBoxptfile.Text = file.FileName;
                 _zf_fullpathname = file.FileName;
                 _zf_pathname = _lastOpenFilePath;
-                _zf_pathname += @"\";
+                _zf_pathname += Path.DirectorySeparatorChar;
                 _fileName = _fileName.Remove(_fileName.LastIndexOf('.'), 4);
                 buttonCreateBmp.Enabled = true;
             }
@@ -160,9 +160,9 @@ namespace PointCloudForm
             {
 
                 _lastOpenFilePath = file.FileName;
-                string nome = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf('\\'));
+                string nome = _lastOpenFilePath.Substring(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar));
                 nome = nome.Remove(0, 1);
-                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf('\\'), nome.Length + 1);
+                _lastOpenFilePath = _lastOpenFilePath.Remove(_lastOpenFilePath.LastIndexOf(Path.DirectorySeparatorChar), nome.Length + 1);
 
                 textBoxgeofile.Text = file.FileName;
 

@@ -251,9 +251,22 @@ namespace PointCloudSelector
 {
     public class CSelector
     {
+        private readonly PointCloudEngine.PcSelector m_selector = Module1.NewSelector();
+
         public CSelector()
         {
         }
+
+        public string SelectEntityMgd() { return Module1.SelectorEntity(m_selector); }
+        public ushort RefreshMgd() { return Module1.Refresh(m_selector.Model); }
+        public string[] GetSelectionNameMgd(string modelName) { return Module1.GetSelectionNames(modelName); }
+        public ushort SaveSelectionMgd() { return Module1.SaveSelection(m_selector); }
+        public ushort Set3PointPlaneMgd(int box) { return Module1.Set3PointPlane(m_selector, box); }
+        public ushort SetActiveBoxMgd(int box) { return Module1.SetActiveBox(m_selector, box); }
+        public ushort SetBoxNewOriginMgd(int box, int value, double range) { return Module1.SetNewOrigin(m_selector, box, value, range); }
+        public ushort SetDialogOnOffSelectionMgd([MarshalAs(UnmanagedType.U1)] bool on) { return Module1.SetOnOff(m_selector, on); }
+        public ushort SetThicknessMgd(int box, double thickness) { return Module1.SetThickness(m_selector, box, thickness); }
+        public ushort SetTrackBarBoxMgd(int box, int value, double range) { return Module1.SetTrackBar(m_selector, box, value, range); }
 
         public void Dispose()
         {
@@ -267,10 +280,75 @@ namespace PointCloudSetter
     public class CSetter
     {
         public unsafe AcGeMatrix3d* _cur_matrix;
+        private string m_model = "";
 
         public unsafe CSetter()
         {
             _cur_matrix = null;
+        }
+
+        public string SelectEntityDataMgd()
+        {
+            string name = Module1.SelectCloud();
+            if (name != "")
+                m_model = name;
+            return name;
+        }
+
+        public ushort RefreshMgd() { return Module1.Refresh(m_model); }
+        public ushort ResetSelectionMgd() { return Module1.ResetSelection(m_model); }
+        public string GetModelPathMgd() { return Module1.GetModelPath(m_model); }
+        public ushort SetDynamicZoomMgd([MarshalAs(UnmanagedType.U1)] bool zoom) { return Module1.SetSetting(m_model, 0, zoom ? 1 : 0); }
+        public bool GetDynamicZoomMgd() { return Module1.GetSetting(m_model, 0) != 0; }
+        public ushort SetPointTriModeMgd(CommonStructMgd.CloudViewMode mode) { return Module1.SetSetting(m_model, 1, (long)mode); }
+        public CommonStructMgd.CloudViewMode GetPointTriModeMgd() { return (CommonStructMgd.CloudViewMode)Module1.GetSetting(m_model, 1); }
+        public ushort SetPointColorMgd(CommonStructMgd.CloudColorMode mode) { return Module1.SetSetting(m_model, 2, (long)mode); }
+        public CommonStructMgd.CloudColorMode GetPointColorMgd() { return (CommonStructMgd.CloudColorMode)Module1.GetSetting(m_model, 2); }
+        public ushort SetTriangleColorMgd(CommonStructMgd.CloudColorMode mode) { return Module1.SetSetting(m_model, 3, (long)mode); }
+        public CommonStructMgd.CloudColorMode GetTriangleColorMgd() { return (CommonStructMgd.CloudColorMode)Module1.GetSetting(m_model, 3); }
+        public ushort SetMaxNumPointsInsideVportMgd(uint num) { return Module1.SetSetting(m_model, 4, num); }
+        public uint GetMaxNumPointsInsideVportMgd() { return (uint)Module1.GetSetting(m_model, 4); }
+        public string[] GetSelectionNameMgd(string modelName) { return Module1.GetSelectionNames(modelName); }
+        public ushort SetNullSelectionMgd() { return Module1.SetNullSelection(m_model); }
+        public ushort ActivateSelectionMgd(string name) { return Module1.ActivateSelection(m_model, name); }
+        public ushort ModifySelectionNameMgd(string oldName, string newName) { return Module1.RenameSelection(m_model, oldName, newName); }
+        public ushort WriteASCIISelectionMgd(string fileName) { return Module1.WriteSelection(m_model, fileName); }
+
+        public ushort GetPixFromWcsMgd(double horFrom, double vertFrom, double horPerPixel, double vertPerPixel, double[] laser1, double[] laser2, double[] sta, int imgWidth, ref int x, ref int y)
+        {
+            return Module1.GetPixFromWcs(horFrom, vertFrom, horPerPixel, vertPerPixel, laser1, laser2, sta, imgWidth, ref x, ref y);
+        }
+
+        public ushort GetLocalPtFromzfsMgd(int pixel, int line, string zfsFile, double[] point)
+        {
+            return Module1.GetLocalPtFromZfs(pixel, line, zfsFile, point);
+        }
+
+        /// <summary>Georeferences the selected cloud.</summary>
+        public unsafe ushort SetPC_RotTranslaMgd(double horFrom, double[] laser1, double[] laser2, double[] sta, double[] target)
+        {
+            AcGeMatrix3d matrix;
+            Module1.RoTransMatrix(horFrom, laser1, laser2, sta, target, &matrix);
+            return Module1.Transform(m_model, &matrix);
+        }
+
+        public ushort SetGeoRefinement2(double[] localPoint, double[] sta, string zfsFile)
+        {
+            return Module1.GeoRefinement(m_model, localPoint, sta);
+        }
+
+        /// <summary>Keeps the station rototranslation that AddEnt2CadMgd applies with useStaPoints.</summary>
+        public unsafe ushort CreateRoTransMatrixMgd(double horFrom, double[] laser1, double[] laser2, int pixel, int line, double[] sta, double[] target)
+        {
+            if (_cur_matrix == null)
+                _cur_matrix = (AcGeMatrix3d*)Module1.NewMatrix();
+            Module1.RoTransMatrix(horFrom, laser1, laser2, sta, target, _cur_matrix);
+            return 1;
+        }
+
+        public unsafe ushort AddEnt2CadMgd(int pixel, int line, string zfsFile, int cmd, int applyMatrix, int ximg, int yimg, double[] point)
+        {
+            return Module1.AddEnt2Cad(m_model, _cur_matrix, pixel, line, zfsFile, cmd, applyMatrix, point);
         }
 
         /// <summary>
@@ -293,6 +371,12 @@ namespace PointCloudSetter
     }
 }
 
+namespace CommonStructMgd
+{
+    public enum CloudViewMode { kNoTexture = 0, kNoPoints = 1, kAll = 2 }
+    public enum CloudColorMode { kFromLayer = 0, kFromFile = 1 }
+}
+
 namespace PointCloudTriangulator
 {
     public class CTriangulator
@@ -300,6 +384,10 @@ namespace PointCloudTriangulator
         public CTriangulator()
         {
         }
+
+        public string SelectEntityDataMgd() { return Module1.SelectCloud(); }
+
+        public string[] GetSelectionNameMgd(string modelName) { return Module1.GetSelectionNames(modelName); }
 
         public void Dispose()
         {
@@ -314,6 +402,16 @@ namespace PointCloudTriangulatorThread
     {
         public CTriangulatorThread()
         {
+        }
+
+        public ushort TriangulateSelectionMgd(string modelName, System.Collections.ArrayList selectionNames)
+        {
+            return Module1.Triangulate(modelName, selectionNames);
+        }
+
+        public ushort DestroyTriangulateSelectionMgd(string modelName, System.Collections.ArrayList selectionNames)
+        {
+            return Module1.DestroyTriangulation(modelName);
         }
     }
 }
