@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using EnterpriseDT.Util.Debug;
 using EnterpriseDT.Net.Ftp;
 using System.IO;
 using System.Text;
@@ -89,7 +88,7 @@ namespace cdupdate
             started = DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToLongTimeString();
 			
             curpath = Application.ExecutablePath;
-            int lastBack = curpath.LastIndexOf("\\");
+            int lastBack = curpath.LastIndexOf(Path.DirectorySeparatorChar);
             curpath = curpath.Substring(0, lastBack + 1);
             logName = "cdupdate.log";
             logFile = curpath + logName;
@@ -148,12 +147,20 @@ namespace cdupdate
 			
 			string queryText = "win32_process.handle='" + iD.ToString() + "'";
 
+			try
+			{
 			using (ManagementObject mo = new ManagementObject(queryText))
 			{
 				mo.Get();
 				parentProcessID = Convert.ToInt32(mo["ParentProcessId"]);
 					
 				return parentProcessID;
+			}
+			}
+			catch (NotImplementedException)                  // no WMI under Mono: the parent is field 4 of /proc/<id>/stat
+			{
+				string stat = File.ReadAllText("/proc/" + iD.ToString() + "/stat");
+				return int.Parse(stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1]);
 			}
 		}
 		
@@ -201,7 +208,7 @@ namespace cdupdate
                 ftp.TransferBufferSize = 4096;
                 ftp.TransferNotifyInterval = 4096;
                 ftp.LocalDirectory      = curpath;
-                ftp.ServerAddress       = "ftp.vendor-updates.example";
+                ftp.ServerAddress       = Environment.GetEnvironmentVariable("CD_FTP_SERVER") ?? "ftp.vendor-updates.example";
                 ftp.ServerDirectory     = ftpFolder;
                 ftp.UserName            = "<FTP_USER>";
                 ftp.Password            = "<FTP_PASSWORD>";
@@ -881,7 +888,7 @@ namespace cdupdate
 							{}
 							if(success)
 							{
-								int lastBack = curpath.LastIndexOf("\\");
+								int lastBack = curpath.LastIndexOf(Path.DirectorySeparatorChar);
 								curpath =  curpath.Substring(0, lastBack + 1);
 
 								if(ftpSPpath != null)
@@ -1303,7 +1310,7 @@ namespace cdupdate
 			try
 			{
 				IPHostEntry ipEntry = new IPHostEntry();
-				ipEntry = Dns.GetHostEntry("www.google.com");
+				ipEntry = Dns.GetHostEntry(Environment.GetEnvironmentVariable("CD_NET_CHECK") ?? "www.google.com");
 				return true;
 			}
 			catch
@@ -1523,7 +1530,8 @@ namespace cdupdate
             string[] a;
             while((parentProcOpen = processIsRunning(parentPid)) && (!(parentPname == "cmd") && 
 			                                                 !(parentPname == "explorer") && 
-			                                                 !(parentPname == "devenv")))
+			                                                 !(parentPname == "devenv") &&
+			                                                 !(parentPname == "bash") && !(parentPname == "sh") && !(parentPname == "dash")))   // the shells on Linux
 			{
                 a = new string[10] { diz.TrMsg("L'APPLICATIVO"), " ", prodName.ToUpper(), " ", prodVersion, " ", diz.TrMsg("NON E' STATO CHIUSO."), "\n\n",
                                      diz.TrMsg("PRIMA DI PROSEGUIRE, ACCERTARSI DI AVER CHIUSO L'APPLICATIVO."), " \n\n" };
@@ -1639,7 +1647,7 @@ namespace cdupdate
 		
 		private bool isInsideFolder(string baseDir, string entryName)
 		{
-			string root   = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + "\\";
+			string root   = Path.GetFullPath(baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
 			string target = Path.GetFullPath(Path.Combine(root, entryName));
 			return target.StartsWith(root, StringComparison.OrdinalIgnoreCase);
 		}
@@ -1804,8 +1812,8 @@ namespace cdupdate
 
 		public void setProgBarIncrement(object sender, BytesTransferredEventArgs e)
 		{	
-			partial               = (int)e.ByteCount - partial;
-			bytesTransferred      += partial;
+			bytesTransferred      += (int)e.ByteCount - partial;
+			partial               = (int)e.ByteCount;
 			dwPercentCompleted     = (int)Math.Truncate((decimal)bytesTransferred * 100 / totalDownloadSize);
 			progressBar1.Value     = dwPercentCompleted;
 			label3.Text            = downloadMsg + dwPercentCompleted.ToString() + "%" + completeMsg; 
