@@ -9,6 +9,8 @@ namespace Quatania.CDGeomMgd.Serie
         No_desc         =   1,
         Desc            =   2,
         No_tacche       =   3,
-        Tacche          =   4
+        Tacche          =   4,
+        CUMULATIVE      =   5,
+        SEPARATE        =   6
     }
 }

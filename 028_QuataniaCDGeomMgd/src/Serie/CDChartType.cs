@@ -16,7 +16,11 @@ namespace Quatania.CDGeomMgd.Serie
         Info =              7,
         Tangent_transition = 8,
         Cake  =             9,
-        Draw2D =            10
+        Draw2D =            10,
+        CHART_TYPE_PROGRESSIVE = 11,
+        CHART_TYPE_DIFFVELOCITY = 12,
+        CHART_TYPE_SPECIAL = 13,
+        CHART_TYPE_MULTIFUNCTION = 14
 
     }
 }
