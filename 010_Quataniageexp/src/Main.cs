@@ -327,8 +327,7 @@ public class Main
             {
                 acadEntPunto[i] = new PuntoMgd();
                 acadEntPunto[i] = (PuntoMgd)Marshal.PtrToStructure(intPointVPunto, typeof(PuntoMgd));
-                // The pointer is advanced through an int cast, which limits addresses to 32 bits.
-                intPointVPunto = (IntPtr)(((int)intPointVPunto) + Marshal.SizeOf(acadEntPunto[i]));
+                intPointVPunto = (IntPtr)(((long)intPointVPunto) + Marshal.SizeOf(acadEntPunto[i]));
             } 
             acadEntLinee = new PuntoMgd[this.m_acadEnt.nPuntiLinee];
             IntPtr intPointVLinea = m_acadEnt.puntiLinee;
@@ -336,7 +335,7 @@ public class Main
             {
                 acadEntLinee[i] = new PuntoMgd();
                 acadEntLinee[i] = (PuntoMgd)Marshal.PtrToStructure(intPointVLinea, typeof(PuntoMgd));
-                intPointVLinea = (IntPtr)(((int)intPointVLinea) + Marshal.SizeOf(acadEntLinee[i]));
+                intPointVLinea = (IntPtr)(((long)intPointVLinea) + Marshal.SizeOf(acadEntLinee[i]));
             }
             acadEntP2d = new PuntoMgd[this.m_acadEnt.nPuntiPoli2d];
             IntPtr ptrPoint2d = m_acadEnt.puntiPolilinee2d;
@@ -344,7 +343,7 @@ public class Main
             {
                 acadEntP2d[i] = new PuntoMgd();
                 acadEntP2d[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPoint2d, typeof(PuntoMgd));
-                ptrPoint2d = (IntPtr)(((int)ptrPoint2d) + Marshal.SizeOf(acadEntP2d[i]));
+                ptrPoint2d = (IntPtr)(((long)ptrPoint2d) + Marshal.SizeOf(acadEntP2d[i]));
             }
 
             acadEntPLw = new PuntoMgd[this.m_acadEnt.nPuntiPoliLw];
@@ -353,7 +352,7 @@ public class Main
             {
                 acadEntPLw[i] = new PuntoMgd();
                 acadEntPLw[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPointLw, typeof(PuntoMgd));
-                ptrPointLw = (IntPtr)(((int)ptrPointLw) + Marshal.SizeOf(acadEntPLw[i]));
+                ptrPointLw = (IntPtr)(((long)ptrPointLw) + Marshal.SizeOf(acadEntPLw[i]));
             }
             acadEntP3d = new PuntoMgd[this.m_acadEnt.nPuntiPoli3d];
             IntPtr ptrPoint3d = m_acadEnt.puntiPolilinee3d;
@@ -361,7 +360,7 @@ public class Main
             {
                 acadEntP3d[i] = new PuntoMgd();
                 acadEntP3d[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPoint3d, typeof(PuntoMgd));
-                ptrPoint3d = (IntPtr)(((int)ptrPoint3d) + Marshal.SizeOf(acadEntP3d[i]));
+                ptrPoint3d = (IntPtr)(((long)ptrPoint3d) + Marshal.SizeOf(acadEntP3d[i]));
             }
             acadEnt3dFace = new PuntoMgd[this.m_acadEnt.nPuntiFacce];
             IntPtr ptrPointFace = m_acadEnt.puntiFacce;
@@ -369,7 +368,7 @@ public class Main
             {
                 acadEnt3dFace[i] = new PuntoMgd();
                 acadEnt3dFace[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPointFace ,typeof(PuntoMgd));
-                ptrPointFace = (IntPtr)(((int)ptrPointFace) + Marshal.SizeOf(acadEnt3dFace[i]));
+                ptrPointFace = (IntPtr)(((long)ptrPointFace) + Marshal.SizeOf(acadEnt3dFace[i]));
             }
             acadEntText = new PuntoMgd[this.m_acadEnt.nPuntiText];
             IntPtr ptrPointText = m_acadEnt.puntiText;
@@ -377,7 +376,7 @@ public class Main
             {
                 acadEntText[i] = new PuntoMgd();
                 acadEntText[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPointText ,typeof(PuntoMgd));
-                ptrPointText = (IntPtr)(((int)ptrPointText) + Marshal.SizeOf(acadEntText[i]));
+                ptrPointText = (IntPtr)(((long)ptrPointText) + Marshal.SizeOf(acadEntText[i]));
             }
             acadEntMText = new PuntoMgd[this.m_acadEnt.nPuntiMText];
             IntPtr ptrPointMText = m_acadEnt.puntiMText;
@@ -385,7 +384,7 @@ public class Main
             {
                 acadEntMText[i] = new PuntoMgd();
                 acadEntMText[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPointMText ,typeof(PuntoMgd));
-                ptrPointMText = (IntPtr)(((int)ptrPointMText) + Marshal.SizeOf(acadEntMText[i]));
+                ptrPointMText = (IntPtr)(((long)ptrPointMText) + Marshal.SizeOf(acadEntMText[i]));
             }
             acadEntBlockRef = new PuntoMgd[this.m_acadEnt.nPuntiBlockRef];
             IntPtr ptrPointBlockRef = m_acadEnt.puntiBlockRef;
@@ -393,7 +392,7 @@ public class Main
             {
                 acadEntBlockRef[i] = new PuntoMgd();
                 acadEntBlockRef[i] = (PuntoMgd)Marshal.PtrToStructure (ptrPointBlockRef ,typeof(PuntoMgd));
-                ptrPointBlockRef = (IntPtr)(((int)ptrPointBlockRef) + Marshal.SizeOf(acadEntBlockRef[i]));
+                ptrPointBlockRef = (IntPtr)(((long)ptrPointBlockRef) + Marshal.SizeOf(acadEntBlockRef[i]));
             }
         }		
         return res;
@@ -770,9 +769,9 @@ public class Main
 	    int j=0;
 	    // "\P" is the paragraph break inside multiline text; each one becomes an HTML line break.
 	    // A text of 2 characters or fewer yields an empty string and gets no prefix.
-	    while ( desc.Length > 2 && j < desc.Length-1 )
+	    while ( desc.Length > 2 && j < desc.Length )
 	    {
-		    if ( desc.Substring(j, 2) == "\\P" )
+		    if ( j < desc.Length-1 && desc.Substring(j, 2) == "\\P" )
 		    {
 			    newDesc = newDesc + "<br/>";	
 			    j+=2;
@@ -799,9 +798,9 @@ public class Main
 		    newDesc = "Nome: ";
 	    int j=0;
 	    int cont=0;
-	    while ( desc.Length > 2 && j < desc.Length-1 )
+	    while ( desc.Length > 2 && j < desc.Length )
 	    {
-		    if ( desc.Substring(j, 2) == "\\P" )
+		    if ( j < desc.Length-1 && desc.Substring(j, 2) == "\\P" )
 		    {
 			    newDesc = newDesc + "<br/>";	
 			    j+=2;

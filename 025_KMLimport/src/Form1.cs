@@ -514,7 +514,7 @@ namespace KMLimport
 
                 // A null header means geKML produced no list. The tree and grid are left cleared
                 // and nothing is enabled.
-                if (structPtr.ToInt32() == 0) //geKML returned header == NULL
+                if (structPtr.ToInt64() == 0) //geKML returned header == NULL
                     return;
 
                 // Native memory is only read here, never freed or written from this side.
@@ -551,10 +551,10 @@ namespace KMLimport
                         PtMgd temp = (PtMgd)Marshal.PtrToStructure(coordsPtr, typeof(PtMgd));
                         placemarkList[i].coordinates[j] = temp;
                         // Advances one PtMgd, 24 bytes, to the next point.
-                        coordsPtr = (IntPtr)((int)coordsPtr + Marshal.SizeOf(temp));
+                        coordsPtr = (IntPtr)((long)coordsPtr + Marshal.SizeOf(temp));
                     }
                     // Steps to the next record in the native array.
-                    placemarksPtr = (IntPtr)((int)placemarksPtr + Marshal.SizeOf(placemarkList[i]));	//aggiorna puntatore
+                    placemarksPtr = (IntPtr)((long)placemarksPtr + Marshal.SizeOf(placemarkList[i]));	//aggiorna puntatore
                 }
 
                 treeView1.CheckBoxes = true;
