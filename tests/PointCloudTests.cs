@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using PointCloudForm;
+using Xunit;
+using Application = Autodesk.AutoCAD.ApplicationServices.Application;
+
+namespace Quatania.Tests
+{
+	[Collection("PointCloud")]
+	public class PointCloudTests
+	{
+		static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "pcl" + Guid.NewGuid().ToString("N"))).FullName;
+
+		/// <summary>A 5 x 5 grid, x and y 0..4, z = x / 2.</summary>
+		static string Cloud(string name)
+		{
+			string file = Path.Combine(Dir, name + ".xyz");
+			File.WriteAllLines(file, from x in Enumerable.Range(0, 5) from y in Enumerable.Range(0, 5) select x + " " + y + " " + (x / 2.0).ToString(CultureInfo.InvariantCulture));
+			return file;
+		}
+
+		/// <summary>A scan of 4 lines of 8 pixels, 45 degrees apart both ways, every range 10, reflectivity 10 * pixel.</summary>
+		static string Scan(string name)
+		{
+			string file = Path.Combine(Dir, name + ".zfs");
+			string data = string.Join(" ", Enumerable.Range(0, 8).Select(p => "10 " + 10 * p));
+			File.WriteAllLines(file, new[] { "pixnum 8", "linenum 4", "horfrom 0", "horperpixel 45", "vertfrom -1.5707963", "vertperpixel 0.7853982", "maxrf 255", "data" }
+				.Concat(Enumerable.Repeat(data, 4)));
+			return file;
+		}
+
+		static IEnumerable<Form> Open => System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList();
+		static void Type(string line) { Application.DocumentManager.MdiActiveDocument.SendStringToExecute(line + "\n", true, false, false); }
+		static T F<T>(object o, string name) { return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o); }
+		static void Click(object form, string button) { ((Button)F<Control>(form, button)).PerformClick(); }
+		static IEnumerable<Control> All(Control c) { return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k))); }
+		static List<T> Entities<T>() where T : Entity
+		{
+			Database db = Application.DocumentManager.MdiActiveDocument.Database;
+			using (Transaction tr = db.TransactionManager.StartTransaction())
+			{
+				var ms = (BlockTableRecord)tr.GetObject(((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead))[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+				return ms.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<T>().ToList();
+			}
+		}
+
+		/// <summary>Answers the next modal window (file dialog or message box) as a user would, from a timer of this thread.</summary>
+		static void OnNextDialog(Action<Form> act)
+		{
+			var t = new System.Windows.Forms.Timer { Interval = 100 };
+			t.Tick += (s, e) =>
+			{
+				Form d = Open.LastOrDefault(f => f.Modal);
+				if (d == null) return;
+				t.Stop();
+				if (d.InvokeRequired) d.Invoke(act, d); else act(d);
+			};
+			t.Start();
+		}
+
+		static void FileDialog(string path)
+		{
+			OnNextDialog(d =>
+			{
+				foreach (ComboBox c in All(d).OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown)) c.Text = path;
+				All(d).OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+			});
+		}
+
+		static void Pump(Func<bool> done)
+		{
+			for (int i = 0; i < 600 && !done(); i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(50); }
+		}
+
+		/// <summary>Picks the cloud in the dialog through its select button, typing the cloud's file at the prompt.</summary>
+		static void Pick(Form form, string button, string file)
+		{
+			Type(file);
+			Click(form, button);
+		}
+
+		[Fact]
+		public void SelectionSavedInPclsAppearsInPcleListAndIsExportedAsXyz()
+		{
+			string cloud = Cloud("sel");
+			CPointCloudCommands.Pcle();
+			CPointCloudCommands.Pcls();
+			CSetterForm setter = CRunningFormReference.setterForm;
+			CSelectorForm selector = CRunningFormReference.selectorForm;
+			try
+			{
+				Pick(setter, "button_SelectEntity", cloud);
+				Pick(selector, "button_Selection", cloud);
+				F<CheckBox>(selector, "checkBox_OnOff").Checked = true;
+				F<TabControl>(selector, "tabControl_Selection").SelectedIndex = 2;
+				F<TextBox>(selector, "textBox_Thickness").Text = "0.5";
+				Click(selector, "button_SaveSelection");
+
+				ListView list = F<ListView>(setter, "listView_Selection");
+				Assert.Equal(new[] { "Selezione 1" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+				list.Items[0].Checked = true;
+				string xyz = Path.Combine(Dir, "sel-out.xyz");
+				FileDialog(xyz);
+				Click(setter, "button_Save_Ascii_Selection");
+				Assert.Equal(Enumerable.Range(0, 5).Select(y => "2 " + y + " 1"), File.ReadAllLines(xyz));
+			}
+			finally
+			{
+				selector.Close();
+				setter.Close();
+			}
+			Assert.Equal(0, CSetterForm.GetIfCreated());
+		}
+
+		[Fact]
+		public void PcltTriangulatesTheTickedSelectionIntoFacesAndFinishes()
+		{
+			string cloud = Cloud("tri");
+			var selector = new PointCloudSelector.CSelector();
+			Type(cloud);
+			selector.SelectEntityMgd();
+			selector.SetDialogOnOffSelectionMgd(true);
+			selector.SetActiveBoxMgd(0);
+			selector.SetThicknessMgd(0, 2.5);
+			selector.SaveSelectionMgd();
+			int faces = Entities<Face>().Count;
+
+			CPointCloudCommands.Pclt();
+			CTriangulatorForm form = CRunningFormReference.triangulatorForm;
+			Pick(form, "button_SelectEntity", cloud);
+			F<ListView>(form, "listView_Selection").Items[0].Checked = true;
+			OnNextDialog(d => All(d).OfType<Button>().First().PerformClick());
+			Click(form, "button_Triangulate");
+			Pump(() => CRunningFormReference.triangulatorThreadForm == null);
+			Assert.Null(CRunningFormReference.triangulatorThreadForm);
+			form.Close();
+			// The selection holds the 3 x 5 points with x 1..3: 2 x 4 cells of 2 triangles.
+			Assert.Equal(faces + 16, Entities<Face>().Count);
+		}
+
+		[Fact]
+		public void ZfgeoRototranslatesTheCloudByThePointsFile()
+		{
+			string cloud = Cloud("geo");
+			Scan("geo");
+			string points = Path.Combine(Dir, "geo.txt");
+			File.WriteAllLines(points, new[] { "Nome;X;Y;Z", "Laser1;100;200;10.16", "Laser2;100;210;10.16", "Supporto;0;0;0" });
+			CPointCloudCommands.Zfgeo();
+			CGeorefForm form = CRunningFormReference.georefForm;
+			Pick(form, "button_SelectEntity", cloud);
+			F<TextBox>(form, "textBoxprysmelev").Text = "0.16";
+			FileDialog(points);
+			Click(form, "buttonselfile");
+			F<ToolStripButton>(form, "toolStripOk").PerformClick();
+			Assert.Equal(0, CGeorefForm.GetIfCreated());
+			// Laser2 is north of Laser1: the scan's x axis turns to north, its origin goes to Laser1 less the prism.
+			double[] p = PointCloudEngine.PcModel.Apply(Module1.Model("geo").Matrix, new double[] { 1, 0, 0 });
+			Assert.Equal(new[] { 100.0, 201.0, 10.0 }, p.Select(v => Math.Round(v, 6)));
+			Assert.Equal(new[] { 100.0, 200.0, 10.0 }, Module1.Model("geo").Points[0].Select(v => Math.Round(v, 6)));
+		}
+
+		[Fact]
+		public void ZfpicDrawsThePickedScanPointIntoTheDrawing()
+		{
+			string scan = Scan("pic");
+			CPointCloudCommands.Zfpic();
+			Form form = Open.OfType<CPointCloud_PickForm>().Last();
+			FileDialog(scan);
+			Click(form, "buttonselfile");
+			Click(form, "buttonCreateBmp");
+			Assert.True(File.Exists(Path.Combine(Dir, "pic.bmp")));
+			int points = Entities<DBPoint>().Count;
+			// Image column 1, row 2 is line 1, pixel 2: the horizontal ray at 45 degrees, 10 away.
+			form.GetType().GetMethod("userControlImg1_EventLeftButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(form, new object[] { null, new MyEventArgs { XPos = 1, YPos = 2 } });
+			form.Close();
+			Assert.Equal("7.071  7.071  0.000", F<TextBox>(form, "textBox_xyz").Text.Replace(',', '.'));
+			Assert.Equal(points + 1, Entities<DBPoint>().Count);
+		}
+
+		[Fact]
+		public void ParamFormWritesItsFiltersBackIntoTheScan()
+		{
+			var dizf = Dizfs_namespaceMgd.IDizfFactoryMgd.getFactory().getDizf();
+			string scan = Scan("par");
+			Assert.Equal(1, dizf.GetGeneralData(scan));
+			Zfscloud.IProcessingParam param = Zfscloud.ProcParamFactory.getProcessingParam(dizf);
+			using (var form = new Zfscloud.ParamForm(scan, ref param))
+			{
+				form.Show();
+				var filter = F<DataGridView>(form, "gridfilter");
+				filter.Rows[0].Cells[1].Value = "2.5";
+				filter.Rows[1].Cells[2].Value = "200";
+				F<TextBox>(form, "textBoxpixel").Text = "2";
+				Assert.Equal("16", F<TextBox>(form, "textBoxtotalpix").Text);
+				F<ToolStripButton>(form, "toolStripImpButton").PerformClick();
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+			}
+			Assert.Equal(2.5, dizf.Getmindist());
+			Assert.Equal(200, dizf.Getmaxrf());
+			Assert.Equal(2, dizf.Getpixsamp());
+			Assert.Equal(1, param.getApplyFilter());
+		}
+	}
+}
