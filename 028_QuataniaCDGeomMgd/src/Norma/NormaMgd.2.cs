@@ -57,6 +57,7 @@ namespace Quatania.CDGeomMgd.Norma
 			tipo.Nome = nome.stringa;
 			pers.Figli.RemoveAll(f => f.Nome == tipo.Nome);
 			pers.Add(tipo);
+			Engine.SalvaCatalogo();
 			return 1;
 		}
 		/// <summary>Reads the default norm of this code, kept by SalvaDefaultNorma.</summary>
@@ -74,6 +75,7 @@ namespace Quatania.CDGeomMgd.Norma
 			EngObj d = E.Copia();
 			d.Nome = DEFAULT;
 			Engine.Norme.Add(d);
+			Engine.SalvaCatalogo();
 			return 1;
 		}
 		private const string DEFAULT = "*default*";

@@ -9,6 +9,26 @@ namespace Quatania.CDGeomMgd.Serie
 	{
 		public virtual ArrayList getData() { return new ArrayList(E == null ? new object[0] : E.Children(Engine.OT_DATAPOINT).Select(Eng.Wrap).ToArray()); }
 		public virtual void AddDataPoint(IDataPoint dp) { if (E != null) E.Add(Eng.Of(dp)); }
+		/// <summary>DATA_COUNT is the number of points; a point code the series itself lacks is read from its point number dato.intero.</summary>
+		public override int getDato(int tipo_dato, DatoMgd datoMgd)
+		{
+			EngObj[] punti = E == null ? new EngObj[0] : E.Children(Engine.OT_DATAPOINT).ToArray();
+			if (tipo_dato == (int)SERIE_DATA.DATA_COUNT && (E == null || E.Get(tipo_dato) == null))
+			{
+				datoMgd.tipo = (int)DatoMgd.TIPO.INTERO;
+				datoMgd.intero = punti.Length;
+				return E == null ? 0 : 1;
+			}
+			if (E != null && E.Get(tipo_dato) == null && tipo_dato >= (int)SERIE_DATA.DATA_POINT && tipo_dato <= (int)SERIE_DATA.POINT_STATE)
+			{
+				int indice = datoMgd.intero;
+				if (indice < 0 || indice >= punti.Length) return 0;
+				int res = Eng.Get(punti[indice], tipo_dato, datoMgd, true);
+				if (datoMgd.tipo != (int)DatoMgd.TIPO.INTERO) datoMgd.intero = indice; // the point number stays for the next read
+				return res;
+			}
+			return base.getDato(tipo_dato, datoMgd);
+		}
 	}
 
 	/// <summary>The series of a procedure are the children of its engine object.</summary>

@@ -155,12 +155,43 @@ namespace Quatania.CDGeomMgd.Tracciato
 		}
 		public virtual int getDatiSuPunto(IPoint3DMgd punto, ref double progressiva, ref double distanza, IPoint3DMgd punto_proiettato, ref double azimuth, IPoint3DMgd centro, ref double raggio)
 		{
-			return 0;
+			// the nearest point on the chords of the stored segments (the stand-in does no curve geometry)
+			double best = double.MaxValue;
+			foreach (EngObj s in Segmenti())
+			{
+				double[] a = P(s, SEGMENTOTR_ENUM.SEG_PUNTO_INIZIO), b = P(s, SEGMENTOTR_ENUM.SEG_PUNTO_FINE);
+				double dx = b[0] - a[0], dy = b[1] - a[1], l2 = dx * dx + dy * dy;
+				double t = l2 == 0 ? 0 : Math.Min(Math.Max(((punto.x - a[0]) * dx + (punto.y - a[1]) * dy) / l2, 0), 1);
+				double px = a[0] + t * dx, py = a[1] + t * dy, d = Math.Sqrt((punto.x - px) * (punto.x - px) + (punto.y - py) * (punto.y - py));
+				if (d >= best) continue;
+				best = d;
+				double pi = R(s, SEGMENTOTR_ENUM.SEG_PROG_INIZIO);
+				progressiva = pi + t * (R(s, SEGMENTOTR_ENUM.SEG_PROG_FINE) - pi);
+				distanza = d;
+				azimuth = Math.Atan2(dy, dx);
+				raggio = R(s, SEGMENTOTR_ENUM.SEG_RAGGIO_INIZIO);
+				if (punto_proiettato != null) { punto_proiettato.x = px; punto_proiettato.y = py; punto_proiettato.z = a[2] + t * (b[2] - a[2]); }
+			}
+			return best < double.MaxValue ? 1 : 0;
 		}
 		public virtual int getDatiAProg(double progressiva, IPoint3DMgd punto_su_tracciato, ref double azimuth, IPoint3DMgd centro, ref double raggio)
 		{
+			foreach (EngObj s in Segmenti())
+			{
+				double pi = R(s, SEGMENTOTR_ENUM.SEG_PROG_INIZIO), pf = R(s, SEGMENTOTR_ENUM.SEG_PROG_FINE);
+				if (progressiva < pi || progressiva > pf) continue;
+				double[] a = P(s, SEGMENTOTR_ENUM.SEG_PUNTO_INIZIO), b = P(s, SEGMENTOTR_ENUM.SEG_PUNTO_FINE);
+				double t = pf == pi ? 0 : (progressiva - pi) / (pf - pi);
+				if (punto_su_tracciato != null) { punto_su_tracciato.x = a[0] + t * (b[0] - a[0]); punto_su_tracciato.y = a[1] + t * (b[1] - a[1]); punto_su_tracciato.z = a[2] + t * (b[2] - a[2]); }
+				azimuth = Math.Atan2(b[1] - a[1], b[0] - a[0]);
+				raggio = R(s, SEGMENTOTR_ENUM.SEG_RAGGIO_INIZIO);
+				return 1;
+			}
 			return 0;
 		}
+		private System.Collections.Generic.IEnumerable<EngObj> Segmenti() { return E == null ? Enumerable.Empty<EngObj>() : E.Children(Engine.OT_SEGMENTOTR); }
+		private static double R(EngObj s, SEGMENTOTR_ENUM c) { Val v = s.Get((int)c); return v == null ? 0 : v.reale; }
+		private static double[] P(EngObj s, SEGMENTOTR_ENUM c) { Val v = s.Get((int)c) ?? new Val(); return new[] { v.x, v.y, v.z }; }
 	}
 
 	internal unsafe partial class TracciatoFactoryMgd

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Xml.Linq;
@@ -170,22 +171,33 @@ namespace CDEngine
 			}
 		}
 
-		// ---- the drawing's engine data as XML ----
-		public static void Carica(XElement root)
+		// ---- persistence: the norm catalogue in a file beside the engine, the drawing's objects as XML ----
+		/// <summary>The norm catalogue and code descriptions: cdengine-norme.xml beside the engine.</summary>
+		public static string FileCatalogo = Path.Combine(Path.GetDirectoryName(typeof(Engine).Assembly.Location), "cdengine-norme.xml");
+		static Engine()
 		{
-			Oggetti.Clear(); Norme.Clear(); Descrizioni.Clear(); Corrente.Clear();
+			if (File.Exists(FileCatalogo)) CaricaCatalogo(XElement.Load(FileCatalogo));
+		}
+		public static void CaricaCatalogo(XElement root)
+		{
+			Norme.Clear(); Descrizioni.Clear(); Corrente.Clear();
 			foreach (XElement d in root.Elements("desc"))
 				Descrizioni[(int)d.Attribute("c")] = new Val { desc = (string)d.Attribute("d"), breve = (string)d.Attribute("b"), um = (string)d.Attribute("um") };
 			foreach (XElement n in root.Elements("norme").Elements("o")) Norme.Add(Leggi(n));
-			foreach (XElement o in root.Elements("o")) { EngObj e = Leggi(o); Oggetti[e.Id] = e; }
+		}
+		public static void SalvaCatalogo()
+		{
+			new XElement("cdgeom",
+				Descrizioni.Select(d => new XElement("desc", new XAttribute("c", d.Key), Attr("d", d.Value.desc), Attr("b", d.Value.breve), Attr("um", d.Value.um))),
+				new XElement("norme", Norme.Select(Scrivi))).Save(FileCatalogo);
+		}
+		/// <summary>Replaces the drawing's objects with those read (each an &lt;o id=…&gt; element), links between them resolved.</summary>
+		public static void CaricaDisegno(IEnumerable<XElement> oggetti)
+		{
+			Oggetti.Clear();
+			foreach (XElement o in oggetti) { EngObj e = Leggi(o); Oggetti[e.Id] = e; }
 			foreach (var l in links) l.Item1.Rif[l.Item2] = Carica(l.Item3);
 			links.Clear();
-		}
-		public static XElement Salva()
-		{
-			return new XElement("cdgeom",
-				Descrizioni.Select(d => new XElement("desc", new XAttribute("c", d.Key), Attr("d", d.Value.desc), Attr("b", d.Value.breve), Attr("um", d.Value.um))),
-				new XElement("norme", Norme.Select(Scrivi)), Oggetti.Values.Select(Scrivi));
 		}
 		static XAttribute Attr(string n, object v) { return v == null ? null : new XAttribute(n, v); }
 		static string F(double d) { return d.ToString("R", CultureInfo.InvariantCulture); }
