@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Quatania.ProjectManager;
 using Quatania.CDTranslatorMgd;
+using KMLimport;
 
 namespace geimp
 {

@@ -494,9 +494,9 @@ namespace KMLimport
             if (result == DialogResult.OK)
             {
                 string path = openFileDialog1.FileName;
-                // The file name is the text after the last backslash. It becomes the root node
+                // The file name is the text after the last backslash or slash. It becomes the root node
                 // text and is passed to geKML alongside the full path.
-                string nameOnly = path.Substring(path.LastIndexOf("\\") + 1);
+                string nameOnly = path.Substring(path.LastIndexOfAny(new[] { '\\', '/' }) + 1);
                 treeView1.Nodes.Clear();
                 treeView1.Refresh();
                 for (int i = 0; i < dataGridView2.RowCount; i++)
@@ -507,7 +507,7 @@ namespace KMLimport
                 // Lets the cleared tree and the new path repaint before the native read, which may
                 // take a while.
                 Application.DoEvents();
-                kmlOpenPath = path.Substring(0, path.LastIndexOf("\\")); //save new path
+                kmlOpenPath = path.Substring(0, path.LastIndexOfAny(new[] { '\\', '/' })); //save new path
 
                 IntPtr structPtr;
                 GetPlacemarksFromKML(path, nameOnly, out structPtr);
@@ -635,9 +635,9 @@ namespace KMLimport
         {
             CADFactoryClass cadFactory = null;
             // The factory is requested again on every recursive call, once per folder level.
-            cadFactory = CADFactoryClass.GetFactory(CadType.MicroStation_type);
+            cadFactory = CADFactoryClass.GetFactory(CadType.Autocad);
             IEntMgd cadEntity = cadFactory.GetEntityUtils();
-            IGeneralMgd cadGeneral = cadFactory.GetGeneralUtils();
+            IUtilsMgd cadGeneral = cadFactory.GetGeneralUtils();
             IntPtr ptr = (IntPtr)0;
 
             foreach (TreeNode node in treeNode.Nodes)
