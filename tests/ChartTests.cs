@@ -36,7 +36,7 @@ namespace Quatania.Tests
 		{
 			ISerie s = ISerieFactoryMgd.getFactory(0).getSerie();
 			Set(s, SERIE_DATA.CDCOLOR, intero: (int)color);
-			Set(s, SERIE_DATA.NAME, stringa: "serie " + color);
+			Set(s, SERIE_DATA.CODE, stringa: "serie " + color);
 			foreach (IDataPoint p in points)
 				s.AddDataPoint(p);
 			IProcedure proc = IProcedureFactoryMgd.getFactory(0).getProcedure();

@@ -534,7 +534,7 @@ namespace Quatania.CDChart
                 {
                     temp = new Legend.LegendElement();
                     data = new DatoMgd();
-                    serie.getDato((int)SERIE_DATA.NAME, data);
+                    serie.getDato((int)SERIE_DATA.CODE, data);
                     temp.Text = data.stringa;
                     // Histograms get a text-only entry, with no line sample.
                     if(_procedure.ChartType != CDChartType.Bar)

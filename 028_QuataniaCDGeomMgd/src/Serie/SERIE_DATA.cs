@@ -30,8 +30,7 @@ namespace Quatania.CDGeomMgd.Serie
         PROCEDURE_CHARTTYPE_COUNT =	17,
         PROCEDURE_CHARTSUBTYPE =	18,
         PROCEDURE_CHARTSUBTYPE_COUNT =19,
-        CODE =					1,
-        NAME =					20
+        CODE =					1
     }
     #endregion SERIE_DESCRIPTOR
 }
