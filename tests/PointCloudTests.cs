@@ -168,6 +168,30 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void ZfgeoWithASupportPointTurnsThePickedTargetTowardsIt()
+		{
+			string cloud = Cloud("geo2");
+			Scan("geo2");
+			CPointCloudCommands.Zfgeo();
+			CGeorefForm form = CRunningFormReference.georefForm;
+			Pick(form, "button_SelectEntity", cloud);
+			F<TextBox>(form, "textBoxprysmelev").Text = "0.16";
+			DataGridView grid = F<DataGridView>(form, "dataGridViewgeo");
+			foreach (var c in new[] { new[] { 0, 1, 100 }, new[] { 0, 2, 200 }, new[] { 1, 1, 100 }, new[] { 1, 2, 210 }, new[] { 2, 1, 100 }, new[] { 2, 2, 190 } })
+				grid.Rows[c[0]].Cells[c[1]].Value = c[2].ToString();
+			// The target picked in the panorama is image column 1, row 2: the scan point 45 degrees left of the start, level;
+			// the lasers stand at Z 0, less the prism.
+			OnNextDialog(d =>
+			{
+				d.GetType().GetMethod("userControlImg1_EventLeftButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(d, new object[] { null, new MyEventArgs { XPos = 1, YPos = 2 } });
+				Click(d, "buttonOk");
+			});
+			F<ToolStripButton>(form, "toolStripOk").PerformClick();
+			double[] p = PointCloudEngine.PcModel.Apply(Module1.Model("geo2").Matrix, new double[] { 1, 0, 0 });
+			Assert.Equal(new[] { 99.2929, 199.2929, -0.16 }, p.Select(v => Math.Round(v, 4)));
+		}
+
+		[Fact]
 		public void ZfpicDrawsThePickedScanPointIntoTheDrawing()
 		{
 			string scan = Scan("pic");
@@ -208,6 +232,73 @@ namespace Quatania.Tests
 			Assert.Equal(200, dizf.Getmaxrf());
 			Assert.Equal(2, dizf.Getpixsamp());
 			Assert.Equal(1, param.getApplyFilter());
+		}
+
+		[Fact]
+		public void ParamFormLeavesTheScanAsItWasOnCancelAndWithoutFilter()
+		{
+			var dizf = Dizfs_namespaceMgd.IDizfFactoryMgd.getFactory().getDizf();
+			dizf.GetGeneralData(Scan("par2"));
+			Zfscloud.IProcessingParam param = Zfscloud.ProcParamFactory.getProcessingParam(dizf);
+			foreach (string button in new[] { "toolStripCancButton", "toolStripImpButton" })
+				using (var form = new Zfscloud.ParamForm("par2.zfs", ref param))
+				{
+					form.Show();
+					F<DataGridView>(form, "gridfilter").Rows[0].Cells[1].Value = "2.5";
+					F<TextBox>(form, "textBoxline").Text = "3";
+					F<CheckBox>(form, "checkBoxfilt").Checked = button == "toolStripCancButton";
+					F<ToolStripButton>(form, button).PerformClick();
+					Assert.Equal(button == "toolStripCancButton" ? DialogResult.No : DialogResult.OK, form.DialogResult);
+				}
+			Assert.Equal(0, dizf.Getmindist());
+			Assert.Equal(1, dizf.Getlinesamp());
+			Assert.Equal(0, param.getApplyFilter());
+		}
+
+		[Theory]
+		[InlineData("L1;10.5;20.0;3.2", "10.5", "20.0", "3.2")]
+		[InlineData("L1\t1\t2\t3\tprisma", "1", "2", "3")]
+		[InlineData("L1|-1*2,3.5", "-1", "2", "3.5")]
+		public void PointsFileSkipsItsHeaderAndSplitsOnAnySeparator(string line, string x, string y, string z)
+		{
+			string file = Path.Combine(Dir, "pts.txt");
+			File.WriteAllLines(file, new[] { "Laser1;1;1;1", line, "L2;4;5;6", "S;7;8;9" });
+			string[] l1 = new string[3], l2 = new string[3], sta = new string[3];
+			Assert.True(CGeorefForm.ReadPointsFile(file, ref l1, ref l2, ref sta));
+			Assert.Equal(new[] { x, y, z }, l1);
+			Assert.Equal(new[] { "7", "8", "9" }, sta);
+			Assert.False(CGeorefForm.ReadPointsFile(file + ".none", ref l1, ref l2, ref sta));
+		}
+
+		[Theory]
+		[InlineData(200, 50, 350, 200)]
+		[InlineData(1200, 50, 451, 200)]
+		public void PanoramaPixelMapsToTheScanHalfTurnAndBack(int imgX, int imgY, int pixel, int line)
+		{
+			string file = Path.Combine(Dir, "big.zfs");
+			File.WriteAllLines(file, new[] { "pixnum 800", "linenum 1000", "horfrom 0", "horperpixel 0.18", "vertfrom 0", "vertperpixel 0.00785", "data" });
+			var dizf = Dizfs_namespaceMgd.IDizfFactoryMgd.getFactory().getDizf();
+			dizf.GetGeneralData(file);
+			int p = 0, l = 0, x = 0, y = 0;
+			CGeorefForm.GetImg2ZfMap(imgX, imgY, dizf, ref p, ref l);
+			CGeorefForm.GetZf2ImgMap(pixel, line, dizf, ref x, ref y);
+			Assert.Equal(new[] { pixel, line, imgX, imgY }, new[] { p, l, x, y });
+		}
+
+		[Theory]
+		[InlineData("1500", 1500u)]
+		[InlineData("0", 2000u)]
+		[InlineData("-5", 2000u)]
+		[InlineData("molti", 2000u)]
+		public void PcleMaxVisiblePointsFallsBackTo2000(string text, uint expected)
+		{
+			string cloud = Cloud("max");
+			CPointCloudCommands.Pcle();
+			CSetterForm form = CRunningFormReference.setterForm;
+			Pick(form, "button_SelectEntity", cloud);
+			F<TextBox>(form, "textBox_NMAXPV").Text = text;
+			Assert.Equal(expected, F<PointCloudSetter.CSetter>(form, "entitySetter").GetMaxNumPointsInsideVportMgd());
+			form.Close();
 		}
 	}
 }
