@@ -7,6 +7,8 @@ using Quatania.DgvFilterPopup;
 
 using Quatania.CDGeomMgd;
 using Quatania.CDTranslatorMgd;
+using Norma = Quatania.CDGeomMgd.Norma;
+using DatoViewProperty = Quatania.CDGeomMgd.DatoViewProperty;
 
 
 namespace Quatania.GenericForms
@@ -112,12 +114,12 @@ namespace Quatania.GenericForms
                 
                 int stato = _cdObj.getDato(d.intero, dato);
                 // Kind bits are tested in this order, so if stato carries more than one, the first
-                // match wins (NUMERICO before BOOLEANO, IMG and COMBO).
-                if(hasBit(stato, DatoMgd.RES.NUMERICO))
+                // match wins (HASICRANGE before YESNO, ISSEMAFORO and HASICCOMBO).
+                if(hasBit(stato, DatoMgd.RES.HASICRANGE))
                 {
                     if (_grid.Rows.Count <= nRow)
                     {
-                        _grid.Rows.Add(newRow(DatoMgd.RES.NUMERICO));
+                        _grid.Rows.Add(newRow(DatoMgd.RES.HASICRANGE));
                     }
                     else
                     {
@@ -134,12 +136,12 @@ namespace Quatania.GenericForms
                     _grid[1, nRow].Value = _cdObj.getDescrizioneDato(d.intero, 5);
                 }
                     
-                else if(hasBit(stato, DatoMgd.RES.BOOLEANO))
+                else if(hasBit(stato, DatoMgd.RES.YESNO))
                 {
                    
                     if (_grid.Rows.Count <= nRow)
                     {
-                        _grid.Rows.Add(newRow(DatoMgd.RES.BOOLEANO));
+                        _grid.Rows.Add(newRow(DatoMgd.RES.YESNO));
                     }
                     else
                     {
@@ -151,7 +153,7 @@ namespace Quatania.GenericForms
                     _grid[0, nRow].Value = d.stringa;
                     _grid[0, nRow].ToolTipText = _cdObj.getDescrizioneDato(d.intero, 0);
                     _grid[1, nRow].Value = dato.booleano;
-                }else if (hasBit(stato, DatoMgd.RES.IMG))
+                }else if (hasBit(stato, DatoMgd.RES.ISSEMAFORO))
                 {
                     // The bitmaps are loaded only once the first IMG row appears.
                     // getBitmapSemaforo depends on this having run.
@@ -161,7 +163,7 @@ namespace Quatania.GenericForms
                     }
                     if (_grid.Rows.Count <= nRow)
                     {
-                        _grid.Rows.Add(newRow(DatoMgd.RES.IMG));
+                        _grid.Rows.Add(newRow(DatoMgd.RES.ISSEMAFORO));
                     }else
                     {
                         if (_grid[1, nRow] is DataGridViewImageCell == false)
@@ -174,11 +176,11 @@ namespace Quatania.GenericForms
                     _grid[1, nRow].Value = getBitmapSemaforo((CDGeomMgd.Norma.VerificaMgd.TIPO_RISULTATO)(dato.intero));
 
                 }
-                else if(hasBit(stato, DatoMgd.RES.COMBO))
+                else if(hasBit(stato, DatoMgd.RES.HASICCOMBO))
                 {
                     if (_grid.Rows.Count <= nRow)
                     {
-                        _grid.Rows.Add(newRow(DatoMgd.RES.COMBO));
+                        _grid.Rows.Add(newRow(DatoMgd.RES.HASICCOMBO));
                     }
                     else
                     {
@@ -287,12 +289,12 @@ namespace Quatania.GenericForms
 
             //verificare editabile
 
-            if (hasBit(stato, DatoMgd.RES.EDITABILE) == false) return;        
+            if (hasBit(stato, DatoMgd.RES.READWRITE) == false) return;        
             DataGridViewCell cella = (DataGridViewCell)_grid[e.ColumnIndex, e.RowIndex];
             
 
             //verificare il tipo di dato 
-            if (hasBit(stato, DatoMgd.RES.SLIDER))//bit SLIDERI BAR
+            if (hasBit(stato, DatoMgd.RES.HASICRANGE))//bit SLIDERI BAR
             {
                 // The slider limits are copied from the object's range before editing: code 2 is
                 // min, 1 is max and 3 is the step count.
@@ -330,13 +332,13 @@ namespace Quatania.GenericForms
 
             //verificare editabile
 
-            if (hasBit(stato, DatoMgd.RES.EDITABILE) == false) return;//deve essere modificabile
+            if (hasBit(stato, DatoMgd.RES.READWRITE) == false) return;//deve essere modificabile
             
             DataGridViewCell cella = (DataGridViewCell)_grid[e.ColumnIndex, e.RowIndex];
             
 
             //verificare il tipo di dato 
-            if (hasBit(stato, DatoMgd.RES.SLIDER))//bit SLIDER
+            if (hasBit(stato, DatoMgd.RES.HASICRANGE))//bit SLIDER
             {
                 if (dato.cdObj is Quatania.CDGeomMgd.DatoViewProperty.IRange 
                     && cella is DataGridViewCDSliderCell)
@@ -370,22 +372,22 @@ namespace Quatania.GenericForms
 
             switch (tipoDato)
             {
-                case DatoMgd.RES.BOOLEANO: //BIT
+                case DatoMgd.RES.YESNO: //BIT
                     DataGridViewCheckBoxCell cellCheck = new DataGridViewCheckBoxCell();
                     cell = cellCheck;
                     row.Cells.Add(cell);
                     break;
-                case DatoMgd.RES.NUMERICO: //Slider
+                case DatoMgd.RES.HASICRANGE: //Slider
                     DataGridViewCDSliderCell cellSlider = new DataGridViewCDSliderCell();
                     cell = cellSlider;
                     row.Cells.Add(cell);
                     break;
-                case DatoMgd.RES.IMG: //Immagine
+                case DatoMgd.RES.ISSEMAFORO: //Immagine
                     DataGridViewImageCell cellImg = new DataGridViewImageCell();
                     cell = cellImg;
                     row.Cells.Add(cell);     
                     break;
-                case DatoMgd.RES.COMBO: //Combo
+                case DatoMgd.RES.HASICCOMBO: //Combo
                     DataGridViewComboBoxCell cellCombo = new DataGridViewComboBoxCell();
                     cell = cellCombo;
                     row.Cells.Add(cell);
@@ -482,7 +484,7 @@ namespace Quatania.GenericForms
             int stato = _cdObj.setDato(dato);
             // The object rejects a value by clearing EDITABILE in the returned state. The edit is
             // then cancelled.
-            if (hasBit(stato, DatoMgd.RES.EDITABILE) == false)
+            if (hasBit(stato, DatoMgd.RES.READWRITE) == false)
             {
                 _grid.CancelEdit();
                 return;
@@ -524,7 +526,7 @@ namespace Quatania.GenericForms
                     d.tipo = (_codici[e.RowIndex] as DatoMgd).intero;
                     d.booleano = !((bool)cella.Value);
                     int stato = _cdObj.setDato(d);
-                    if (hasBit(stato, DatoMgd.RES.EDITABILE))
+                    if (hasBit(stato, DatoMgd.RES.READWRITE))
                     {
                         cella.Value = d.booleano;
                     }
@@ -560,14 +562,14 @@ namespace Quatania.GenericForms
             // leaves the image cell without a picture.
             switch (res)
             {
-                case Norma.VerificaMgd.TIPO_RISULTATO.NONCALCOLATA:
+                case Norma.VerificaMgd.TIPO_RISULTATO.SCONOSCIUTO:
                     return _semaforo["grey"];
-                case Norma.VerificaMgd.TIPO_RISULTATO.NOSODDISFACIMENTO: 
+                case Norma.VerificaMgd.TIPO_RISULTATO.NO: 
                     return _semaforo["red"];
-                case Norma.VerificaMgd.TIPO_RISULTATO.SODDISFACIMENTO: 
+                case Norma.VerificaMgd.TIPO_RISULTATO.OK: 
                     return _semaforo["green"];
-                case Norma.VerificaMgd.TIPO_RISULTATO.ESCLUSA: 
-                case Norma.VerificaMgd.TIPO_RISULTATO.DEROGA: 
+                case Norma.VerificaMgd.TIPO_RISULTATO.LIMITE: 
+                case Norma.VerificaMgd.TIPO_RISULTATO.SCONSIGLIATO: 
                     return _semaforo["yellow"];
                 default:
                     return null;

@@ -260,6 +260,9 @@ namespace Quatania.GenericForms
             // durante creazione colonne
             dataGridView1.SelectionChanged -= new System.EventHandler(this.dataGridView1_SelectionChanged);
             dataGridView1.Columns.Clear();
+            // Mono's grid fails to size a column added while its new-row line lacks that column's
+            // cell, so the columns are added unsized and sized together at the end.
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.None;
             arrayCols.Clear();
             // parametri is reset so it is left null when getCodiciRecord returns none. In that
             // case the add, delete, edit and column setup settings are left as they were.
@@ -516,6 +519,7 @@ namespace Quatania.GenericForms
             record.Name = "record";
             record.DataPropertyName = "record";
             dataGridView1.Columns.Add(record);
+            dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
 
             #endregion colonna invisibile
 

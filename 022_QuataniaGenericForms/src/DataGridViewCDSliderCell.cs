@@ -40,11 +40,16 @@ namespace Quatania.GenericForms
             DataGridViewCellStyle dataGridViewCellStyle)
         {
             // Set the value of the editing control to the current cell value.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, 
-                dataGridViewCellStyle);
+            // Mono's DataGridViewTextBoxCell puts its own text box in place of the grid's editing
+            // control, so there the base is skipped and this cell's control stays.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, 
+                    dataGridViewCellStyle);
 
                 CDSliderEditingControl ctl = 
                     this.DataGridView.EditingControl as CDSliderEditingControl;
+                // Mono hands the grid to the control only after this call; filling the text needs it.
+                ctl.EditingControlDataGridView = this.DataGridView;
                 // The cell Value is cast, so it must be a string or null; any other type throws
                 // InvalidCastException.
                 ctl.Value = (string) this.Value;

@@ -30,10 +30,15 @@ namespace Quatania.GenericForms
         {
             // The base call must run first so the grid's EditingControl is created and attached
             // before it is cast and filled.
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            // Mono's DataGridViewTextBoxCell puts its own text box in place of the grid's editing
+            // control, so there the base is skipped and this cell's control stays.
+            if (Type.GetType("Mono.Runtime") == null)
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
 
             DataGridViewCDTextButtonEditingControl ctl = 
                 this.DataGridView.EditingControl as DataGridViewCDTextButtonEditingControl;
+            // Mono hands the grid to the control only after this call; filling the text needs it.
+            ctl.EditingControlDataGridView = this.DataGridView;
 
 			// A null cell value shows as an empty string rather than leaving text from the
 			// previously edited cell.
