@@ -173,7 +173,7 @@ namespace CDEngine
 
 		// ---- persistence: the norm catalogue in a file beside the engine, the drawing's objects as XML ----
 		/// <summary>The norm catalogue and code descriptions: cdengine-norme.xml beside the engine.</summary>
-		public static string FileCatalogo = Path.Combine(Path.GetDirectoryName(typeof(Engine).Assembly.Location), "cdengine-norme.xml");
+		public static string FileCatalogo = Path.Combine(Path.GetDirectoryName(new Uri(typeof(Engine).Assembly.CodeBase).LocalPath), "cdengine-norme.xml");
 		static Engine()
 		{
 			if (File.Exists(FileCatalogo)) CaricaCatalogo(XElement.Load(FileCatalogo));
