@@ -39,7 +39,8 @@ namespace Quatania
     public enum CDCommand {
       CM_DEFAULT = 6999,
       CM_CALCOLO_ROTAZIONI,
-      CM_EDITOR_SEZTIPO
+      CM_EDITOR_SEZTIPO,
+      TABLEANDINDEX
     };
     
     public enum CDUpdate {
