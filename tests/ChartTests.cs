@@ -178,6 +178,20 @@ namespace Quatania.Tests
 			Assert.True(Blue(b.GetPixel(W / 2 - 20, H / 2 - 20)));
 		}
 
+		[Fact]
+		public void BandWithoutDataStillPaintsItsFrame()
+		{
+			IBand band = StyleFactoryClass.GetFactory().GetStyle(GraphViewType.STANDARD, StyleFile).GetBand(0);
+			Bitmap b = new Bitmap(W, H);
+			using (Graphics g = Graphics.FromImage(b))
+			{
+				g.Clear(Color.White);
+				g.SetClip(new Rectangle(0, 0, W, H));
+				band.GDIDraw(g);
+			}
+			Assert.True(Dark(b.GetPixel(X(0, 1), H / 2)));
+		}
+
 		class Chart : Quatania.CDChartControl.CDChartControl
 		{
 			public void PaintOn(Bitmap b) { using (Graphics g = Graphics.FromImage(b)) OnPaint(new PaintEventArgs(g, ClientRectangle)); }

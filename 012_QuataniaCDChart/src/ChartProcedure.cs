@@ -180,7 +180,8 @@ namespace Quatania.CDChart
 
             _scaleX = _clipRectangle.Width / (float)this._lenght;
 
-            if (_scaleX < 0.001) return;
+            // A procedure with no data has length 0 and an infinite scale, which libgdiplus refuses.
+            if (_scaleX < 0.001 || float.IsInfinity(_scaleX)) return;
             graph.ScaleTransform(_scaleX, -1);
 
             if (_procMatrix != null)
