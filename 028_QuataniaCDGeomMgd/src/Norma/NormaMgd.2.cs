@@ -11,6 +11,18 @@ namespace Quatania.CDGeomMgd.Norma
 	internal unsafe partial class NormaMgd
 	{
 		public virtual int getCodNorma() { return E == null ? 0 : E.Istanza; }
+		/// <summary>
+		/// With ricalcola_tutto set, a new road type (CODSTRADA_LINEA) takes that type's values from the
+		/// catalogue (an unknown type is refused) and a custom type name (TIPOPERSONALIZZATO) those saved under it.
+		/// </summary>
+		public override int setDato(DatoMgd dato, int ricalcola_tutto)
+		{
+			if (ricalcola_tutto != 0 && dato.tipo == (int)GENERALI_DATO.CODSTRADA_LINEA && setTipo(dato.intero) == 0) return 0;
+			DatoMgd cod = new DatoMgd();
+			if (ricalcola_tutto != 0 && dato.tipo == (int)GENERALI_DATO.TIPOPERSONALIZZATO && getDato((int)GENERALI_DATO.CODSTRADA_LINEA, cod) != 0)
+				setTipo(cod.intero, dato.stringa);
+			return base.setDato(dato, ricalcola_tutto);
+		}
 		public virtual int setTipo(int cod) { return setTipo(cod, ""); }
 		/// <summary>Takes the values of road type cod (or of the custom one named nome_persMgd) from the catalogue norm.</summary>
 		public virtual int setTipo(int cod, string nome_persMgd)
