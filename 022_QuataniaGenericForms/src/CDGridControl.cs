@@ -287,6 +287,8 @@ namespace Quatania.GenericForms
                 }
 
                 IParametri localParameters = null;
+                // The list is filled afresh on each reload, as arrayCols is.
+                ColonneVisual.Clear();
                 // When getCodici returns no visible columns, getAllCodici is tried, and allCodici
                 // records that the list came from there.
                 int numColonneVisual = parametri.getCodici(ColonneVisual, ref localParameters);
