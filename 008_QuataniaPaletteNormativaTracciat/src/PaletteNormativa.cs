@@ -292,7 +292,7 @@ namespace Quatania.PaletteNormativaTracciato
             string msg, out IPoint3DMgd pnt)
         {
             CADFactoryClass factory =
-                CADFactoryClass.GetFactory(CadType.CAD_TYPE_ARCHI_AUTOCAD);
+                CADFactoryClass.GetFactory(CadType.Autocad);
             pnt = factory.GetNewCADPoint3D();
 
             PropertyPaletteSet paletteSet = CDProjectManager.getPropertyPaletteSet();

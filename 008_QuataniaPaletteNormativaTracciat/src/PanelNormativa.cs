@@ -139,7 +139,7 @@ namespace Quatania.PaletteNormativaTracciato
         protected override void OnProgPiattaformaButtonClick(string msg, out IPoint3DMgd pnt)
         {
             CADFactoryClass factory =
-                CADFactoryClass.GetFactory(CadType.CAD_TYPE_ARCHI_AUTOCAD);
+                CADFactoryClass.GetFactory(CadType.Autocad);
             pnt = factory.GetNewCADPoint3D();
 
             if (ProgPiattaformaButtonClick != null)

@@ -15,13 +15,13 @@ namespace Quatania.Normative
 
         public static void ImpostaNormativeStradaliFactory()
         {
-            ImpostaNormative impNorma = new ImpostaNormative(TIPONORMA.STRADALE);
+            ImpostaNormative impNorma = new ImpostaNormative(TIPONORMA.NORMA_STR);
             impNorma.ShowDialog();
         }
 
         public static void ImpostaNormativeFerroviarieFactory()
         {
-            ImpostaNormative impNorma = new ImpostaNormative(TIPONORMA.FERROVIARIA);
+            ImpostaNormative impNorma = new ImpostaNormative(TIPONORMA.NORMA_FERROVIARIA);
             impNorma.ShowDialog();
         }
 
@@ -39,13 +39,13 @@ namespace Quatania.Normative
             INormaMgd normaClone = (INormaMgd)norma.getCopia();
             // Only road and railway standards get an editor; any other kind leaves impNorma null
             // and the ShowDialog call below throws.
-            if (1 == normaClone.isA((int)TIPONORMA.STRADALE))
+            if (1 == normaClone.isA((int)TIPONORMA.NORMA_STR))
             {
-                impNorma = new ImpostaNormative(TIPONORMA.STRADALE, normaClone);
+                impNorma = new ImpostaNormative(TIPONORMA.NORMA_STR, normaClone);
             }
-            else if (1 == normaClone.isA((int)TIPONORMA.FERROVIARIA))
+            else if (1 == normaClone.isA((int)TIPONORMA.NORMA_FERROVIARIA))
             {
-                impNorma = new ImpostaNormative(TIPONORMA.FERROVIARIA, normaClone);
+                impNorma = new ImpostaNormative(TIPONORMA.NORMA_FERROVIARIA, normaClone);
             }
           
             DialogResult res =  impNorma.ShowDialog();

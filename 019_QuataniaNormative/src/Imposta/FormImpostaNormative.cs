@@ -826,7 +826,7 @@ namespace Quatania.Normative.Imposta
 				DatoMgd numsx			= new DatoMgd();
 				DatoMgd.RES resNumsx	= (DatoMgd.RES)_iNorma.getDato( 103, numsx );
 
-				if( (resNumsx & DatoMgd.RES.LETTO ) == DatoMgd.RES.LETTO )
+				if( (resNumsx & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 				{
 					string desc	= _iNorma.getDescrizioneDato( 103, 2 );
 					string um		= _iNorma.getDescrizioneDato( 103, 4 );
@@ -847,7 +847,7 @@ namespace Quatania.Normative.Imposta
 				for( int i = 20000; ( i < 20000 + nCorsie ) && ( i < 20010); i ++ )
 				{
 					DatoMgd.RES res = (DatoMgd.RES)_iNorma.getDato( i, dato );
-					if( ( res & DatoMgd.RES.LETTO ) == DatoMgd.RES.LETTO )
+					if( ( res & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 					{
 						string desc	= _iNorma.getDescrizioneDato( i, 2 );
 						string um	= _iNorma.getDescrizioneDato( i, 4 );
@@ -867,7 +867,7 @@ namespace Quatania.Normative.Imposta
 				DatoMgd numdx	= new DatoMgd();
 				DatoMgd.RES resNumdx	= (DatoMgd.RES)_iNorma.getDato( 104, numdx );
 
-				if( (resNumdx & DatoMgd.RES.LETTO ) == DatoMgd.RES.LETTO )
+				if( (resNumdx & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 				{
 					string desc	= _iNorma.getDescrizioneDato( 104, 2 );
 					string um		= _iNorma.getDescrizioneDato( 104, 4 );
@@ -886,7 +886,7 @@ namespace Quatania.Normative.Imposta
 				for( int i = 10000; ( i < 10000 + nCorsie ) && ( i < 10010 ); i ++ )
 				{
 					DatoMgd.RES res = (DatoMgd.RES)_iNorma.getDato( i, dato );
-					if( ( res & DatoMgd.RES.LETTO ) == DatoMgd.RES.LETTO )
+					if( ( res & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 					{
 						string desc	= _iNorma.getDescrizioneDato( i, 2 );
 						string um	= _iNorma.getDescrizioneDato( i, 4 );
@@ -922,7 +922,7 @@ namespace Quatania.Normative.Imposta
 			DatoMgd dato		= new DatoMgd();
 			DatoMgd.RES res		= (DatoMgd.RES)_iNorma.getDato( tipoDato, dato ); 
 			// Read-only data: restore the previous text and report it.
-			if( ( res & DatoMgd.RES.SOLA_LETTO ) == DatoMgd.RES.SOLA_LETTO )
+			if( ( res & DatoMgd.RES.READONLY ) == DatoMgd.RES.READONLY )
 			{
 				_controllaValore	= false;
 				table.Rows[ cell.RowNumber ][ 2 ] = _valorePrecedente;
