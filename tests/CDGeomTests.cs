@@ -3,7 +3,9 @@ using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 using Quatania.CADInterfaceMgd;
 using Quatania.CDGeomMgd;
@@ -12,6 +14,7 @@ using Quatania.CDGeomMgd.GestOggetto;
 using Quatania.CDGeomMgd.Norma;
 using Quatania.CDGeomMgd.Profilo;
 using Quatania.CDGeomMgd.Serie;
+using Quatania.CDGeomMgd.Sezione;
 using Quatania.CDGeomMgd.Tracciato;
 using Xunit;
 
@@ -61,6 +64,30 @@ namespace Quatania.Tests
 			r.setDato(q);
 		}
 
+		class Id : IObjectIdMgd
+		{
+			long n;
+			public Id(long n) { this.n = n; }
+			public long asInt64() { return n; }
+			public bool isNull() { return n == 0; }
+			public bool isValid() { return n != 0; }
+			public void setFromInt64(long v) { n = v; }
+			public IntPtr ToUnmanagedPtr() { return new IntPtr(n); }
+			public void SetUnmanagedPtr(IntPtr p) { n = p.ToInt64(); }
+		}
+
+		/// <summary>Typed into the host: a new typical section takes a picked block as its central element.</summary>
+		[CommandMethod("PROVASEZIONE")]
+		public static void ProvaSezione()
+		{
+			ISezioneTipo sez = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.OT_ICSEZIONETIPO);
+			PromptEntityResult r = Application.DocumentManager.MdiActiveDocument.Editor.GetEntity("Blocco: ");
+			ISezioneTipoBlocco b = sez.setBlocco(ISezioneTipo.TipoBlocco.CE, new Id(r.ObjectId.OldIdPtr.ToInt64()));
+			if (b == null) { Console.WriteLine("nessun blocco"); return; }
+			foreach (IDatiRecord v in b.getICVertexGroup())
+				Console.WriteLine("vertice " + v.getDescrizioneDato((int)AltriDati.NOME_VERTEX, (int)Desc.STRINGA_VALORE) + " " + v.getDescrizioneDato((int)Geometria.X_PUNTO, (int)Desc.STRINGA_VALORE, 2));
+		}
+
 		static string Host(string drawing, string input)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "cadhost.exe") + "\" \"" + drawing + "\"")
@@ -87,6 +114,14 @@ namespace Quatania.Tests
 			Assert.Contains("evento 2 -3.5", prima);
 			Assert.Contains("pendenza -3.50", Host(copia, "PROVATRACCIATO\n20\nQUIT\n"));
 			Assert.Contains("No entity 99.", Host(copia, "PROVATRACCIATO\n99\n\nQUIT\n"));
+		}
+
+		[Fact]
+		public void SectionBlockGivesTheVerticesOfThePickedBlock()
+		{
+			string output = Host(Esempio, "PROVASEZIONE\n11\nPROVASEZIONE\n20\nQUIT\n").Replace("\r", "");
+			Assert.Contains("vertice P1 -3.75\nvertice P2 0.00\nvertice P3 3.75\n", output);
+			Assert.Contains("nessun blocco", output);
 		}
 
 		[Fact]
