@@ -125,6 +125,19 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void SectionEnvironmentListsTheCodesOfEachRequester()
+		{
+			ISezioneTipo sez = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.OT_ICSEZIONETIPO);
+			ISezioneTipoAmbiente amb = sez.getAmbienteVirtuale();
+			ArrayList codici = new ArrayList();
+			IParametri par = null;
+			Assert.Equal(4, amb.getCodici(codici, ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_PARAMETRI));
+			Assert.Equal(6, par.getAllCodici(new ArrayList(), ref par));
+			Assert.Equal(1, amb.getCodici(new ArrayList(), ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_SCARPATA_DX));
+			Assert.Equal("Altezza del ciglio destro [m]", amb.getDescrizioneDato((int)Piattaforma.HCIGLIO_DX, (int)Desc.ESTESA_U_MISURA));
+		}
+
+		[Fact]
 		public void TableRecordsAreAddedRemovedAndChangedWithTheirEvents()
 		{
 			IDatiTable tab = Carica().getDatiTable((int)TIPOPUNTICONTROLLO.CP_ROTAZIONI);

@@ -36,7 +36,7 @@ namespace Quatania.CDGeomMgd
 		}
 		public virtual int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, int richiedente)
 		{
-			return Eng.Codici(E, E, arrayCodiciMgd, ref parametriMgd);
+			return Eng.Codici(E, E, arrayCodiciMgd, ref parametriMgd, richiedente);
 		}
 		public virtual string getDescrizioneTipo() { return E == null ? null : E.Nome; }
 		public virtual string getDescrizioneDato(int tipo_dato, int tipo_descrizione, int decimali)
@@ -85,11 +85,16 @@ namespace Quatania.CDGeomMgd
 			o.Set(code, v);
 			return 1;
 		}
-		/// <summary>Lists the codes of cols (each as a DatoMgd: intero = code, tipo = kind) and hands back the parameters of par.</summary>
-		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri)
+		/// <summary>
+		/// Lists the codes of cols (each as a DatoMgd: intero = code, tipo = kind) and hands back the
+		/// parameters of par: those kept for the requester (a parameter block whose Istanza is its code,
+		/// which also lists the codes it sees), else par's first one, else an all-allowed one.
+		/// </summary>
+		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri, int richiedente = 6999)
 		{
 			if (cols == null) return 0;
-			foreach (int c in cols.ElencoCodici())
+			EngObj p = par == null ? null : par.Figli.FirstOrDefault(f => f.Tipo == Engine.OT_PARAMETRI && f.Istanza == richiedente) ?? par.Child(Engine.OT_PARAMETRI);
+			foreach (int c in p != null && p.Istanza == richiedente && p.Codici != null ? p.Codici : cols.ElencoCodici())
 			{
 				Val v = cols.Get(c);
 				DatoMgd d = new DatoMgd(v == null ? 2 : v.tipo);
@@ -97,7 +102,6 @@ namespace Quatania.CDGeomMgd
 				if (v != null) d.cdObj = Wrap(v.obj) as ICDObjectMgd;
 				list.Add(d);
 			}
-			EngObj p = par == null ? null : par.Child(Engine.OT_PARAMETRI);
 			if (p == null && par != null) p = new EngObj(Engine.OT_PARAMETRI, (int)ICDObjectMgd.CdIstanceTypes.IS_CPARAMETRI_CODICIRECORD_CP_ALL_ALLOWED) { Padre = par };
 			parametri = p == null ? null : new Parametri((ICParametri*)Engine.Ptr(p));
 			return list.Count;

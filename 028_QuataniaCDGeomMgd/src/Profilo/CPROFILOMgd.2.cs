@@ -17,6 +17,7 @@ namespace Quatania.CDGeomMgd.Profilo
 		public CPROFILOMgd(int type)
 		{
 			prof = (ICPROFILO_STRADALE_I*)Engine.Ptr(new EngObj(Engine.OT_PROFILO, type));
+			E.Set((int)COSTANTI.TIPO_PROFILO, new Val { tipo = (int)DatoMgd.TIPO.INTERO, intero = type });
 		}
 		private EngObj E { get { return Engine.Of(prof); } }
 		private EngObj V(IVerticeMgd vert) { CVerticeMgd v = vert as CVerticeMgd; return v == null ? E : Engine.Of(v.getPtr()); }

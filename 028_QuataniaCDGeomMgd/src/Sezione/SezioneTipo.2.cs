@@ -42,7 +42,7 @@ namespace Quatania.CDGeomMgd.Sezione
 		public virtual ISezioneTipoAmbiente getAmbienteVirtuale()
 		{
 			if (E == null) return null;
-			EngObj a = E.Child(Engine.OT_SEZIONETIPOAMBIENTE) ?? E.Add(new EngObj(Engine.OT_SEZIONETIPOAMBIENTE, 0));
+			EngObj a = E.Child(Engine.OT_SEZIONETIPOAMBIENTE) ?? E.Add(Engine.Modello(Engine.OT_SEZIONETIPOAMBIENTE));
 			return new SezioneTipoAmbiente((ICSezioneTipoAmbiente*)Engine.Ptr(a));
 		}
 		public virtual int CalcolaInAmbienteVirtuale() { return isValido() ? 1 : 0; }

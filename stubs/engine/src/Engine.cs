@@ -106,6 +106,9 @@ namespace CDEngine
 		public static readonly Dictionary<long, EngObj> Oggetti = new Dictionary<long, EngObj>();
 		/// <summary>Norm catalogue: one template per norm code (TIPONORMA), plus saved custom ones.</summary>
 		public static readonly List<EngObj> Norme = new List<EngObj>();
+		/// <summary>Templates of the objects the engine makes with default data (e.g. a section's virtual environment).</summary>
+		public static readonly List<EngObj> Modelli = new List<EngObj>();
+		public static EngObj Modello(int tipo) { EngObj m = Modelli.FirstOrDefault(o => o.Tipo == tipo); return m != null ? m.Copia() : new EngObj(tipo, 0); }
 		/// <summary>The current norm of each kind (TIPONORMA.NORMA_STR, NORMA_FERROVIARIA), handed out by CNorma.factory of that kind.</summary>
 		public static readonly Dictionary<int, EngObj> Corrente = new Dictionary<int, EngObj>();
 		/// <summary>Descriptions of data codes shared by all objects (code → desc/breve/um).</summary>
@@ -186,12 +189,14 @@ namespace CDEngine
 			foreach (XElement d in root.Elements("desc"))
 				Descrizioni[(int)d.Attribute("c")] = new Val { desc = (string)d.Attribute("d"), breve = (string)d.Attribute("b"), um = (string)d.Attribute("um") };
 			foreach (XElement n in root.Elements("norme").Elements("o")) Norme.Add(Leggi(n));
+			Modelli.Clear();
+			foreach (XElement n in root.Elements("modelli").Elements("o")) Modelli.Add(Leggi(n));
 		}
 		public static void SalvaCatalogo()
 		{
 			new XElement("cdgeom",
 				Descrizioni.Select(d => new XElement("desc", new XAttribute("c", d.Key), Attr("d", d.Value.desc), Attr("b", d.Value.breve), Attr("um", d.Value.um))),
-				new XElement("norme", Norme.Select(Scrivi))).Save(FileCatalogo);
+				new XElement("norme", Norme.Select(Scrivi)), new XElement("modelli", Modelli.Select(Scrivi))).Save(FileCatalogo);
 		}
 		/// <summary>Replaces the drawing's objects with those read (each an &lt;o id=…&gt; element), links between them resolved.</summary>
 		public static void CaricaDisegno(IEnumerable<XElement> oggetti)
