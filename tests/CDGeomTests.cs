@@ -125,6 +125,17 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void DefaultSettingsAreReadFromTheProductFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(dir);
+			File.WriteAllText(Path.Combine(dir, "DEFAULTSETTINGS.INI"), "[ALTRO]\nPROGETTO=X\n[Layer]\n progetto = PRG \n");
+			Assert.Equal("PRG", ICivilDesignMgd.getDefaultSettings("LAYER", "PROGETTO", dir + Path.DirectorySeparatorChar));
+			Assert.Equal("", ICivilDesignMgd.getDefaultSettings("LAYER", "TERRENO", dir));
+			Assert.Equal("", ICivilDesignMgd.getDefaultSettings("LAYER", "PROGETTO", Path.Combine(dir, "manca")));
+		}
+
+		[Fact]
 		public void SectionEnvironmentListsTheCodesOfEachRequester()
 		{
 			ISezioneTipo sez = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.OT_ICSEZIONETIPO);
