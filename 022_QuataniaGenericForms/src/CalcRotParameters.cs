@@ -631,6 +631,9 @@ namespace Quatania.GenericForms
             this.dataGridViewTextBoxColumn4 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.dataGridViewTextBoxColumn5 = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.Column1 = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            // Mono checks SelectionMode against the columns' sort mode at once rather than at EndInit.
+            this.dataGridViewGeneralDataValue.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+            this.dataGridView3DDrawingValue.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewGeneralData)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView3DDrawing)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewDrawOptions)).BeginInit();
