@@ -8,10 +8,6 @@ namespace Quatania.CDGeomMgd
 		/// <summary>One DatoMgd per bit: intero the bit value, stringa its label.</summary>
 		public virtual int getListaBit(ArrayList bits) { return Eng.Lista(E, bits, int.MinValue); }
 	}
-
-	internal unsafe partial class Polilinea
-	{
-	}
 }
 
 namespace Quatania.CDGeomMgd.DatoViewProperty

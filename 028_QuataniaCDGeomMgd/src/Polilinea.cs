@@ -3,7 +3,7 @@ namespace Quatania.CDGeomMgd
 	/// <summary>
 	/// Wrapper for a native polyline, stored through the base pointer.
 	/// </summary>
-	internal unsafe partial class Polilinea : CDObjectMgd, IPolilinea
+	internal unsafe class Polilinea : CDObjectMgd, IPolilinea
 	{
 		public Polilinea(ICPOLILINEA_NAMESPACE.ICPolilinea *pol) : base((ICDObject*)pol)
 		{
