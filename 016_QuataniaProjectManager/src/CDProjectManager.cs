@@ -108,7 +108,7 @@ namespace Quatania.ProjectManager
         {
             Assembly thisCDAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             string completePath = thisCDAssembly.Location;
-            int lastSepPos = completePath.LastIndexOf("\\");
+            int lastSepPos = completePath.LastIndexOf(Path.DirectorySeparatorChar);
             completePath = completePath.Remove(lastSepPos + 1);
             completePath += nameDll;
             if (!File.Exists(completePath))
