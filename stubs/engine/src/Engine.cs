@@ -151,7 +151,7 @@ namespace CDEngine
 		{
 			Val v = o == null ? null : o.Get(code), d;
 			Descrizioni.TryGetValue(code, out d);
-			string desc = v != null && v.desc != null ? v.desc : d != null ? d.desc : null;
+			string desc = v != null && v.desc != null ? v.desc : d != null && d.desc != null ? d.desc : "";
 			string breve = v != null && v.breve != null ? v.breve : d != null && d.breve != null ? d.breve : desc;
 			string um = v != null && v.um != null ? v.um : d != null && d.um != null ? d.um : "";
 			switch (kind)
