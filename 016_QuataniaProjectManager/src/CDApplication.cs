@@ -1,8 +1,14 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
 
 namespace Quatania.ProjectManager
 {
@@ -13,13 +19,42 @@ namespace Quatania.ProjectManager
     /// </summary>
     public class CDApplication : IExtensionApplication
     {
-        public void Initialize() { CDProjectManager.inizializza(IntPtr.Zero); }
+        public void Initialize()
+        {
+            CDProjectManager.inizializza(IntPtr.Zero);
+            Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.ImpliedSelectionChanged += SelezioneCambiata;
+        }
+
+        /// <summary>
+        /// The property palette follows the pick-first selection: its objects fill the header lists
+        /// (kind and id) and the first one is shown.
+        /// </summary>
+        private static void SelezioneCambiata(object sender, EventArgs e)
+        {
+            PropertyPaletteSet pps = CDProjectManager.getPropertyPaletteSet();
+            if (pps == null)
+                return;
+            Document doc = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument;
+            PromptSelectionResult res = doc.Editor.SelectImplied();
+            CADFactoryClass f = CADFactoryClass.GetFactory(CadType.Autocad);
+            ArrayList ids = new ArrayList(), nomi = new ArrayList();
+            if (res.Status == PromptStatus.OK)
+                using (Transaction tr = doc.Database.TransactionManager.StartTransaction())
+                    foreach (ObjectId id in res.Value.GetObjectIds())
+                    {
+                        IObjectIdMgd cdId = f.GetNewCADObjectId();
+                        cdId.SetUnmanagedPtr(id.OldIdPtr);
+                        ids.Add(cdId);
+                        nomi.Add(tr.GetObject(id, OpenMode.ForRead).GetType().Name + " " + id);
+                    }
+            pps.aggiorna(ids.Count > 0 ? (IObjectIdMgd)ids[0] : f.GetNewCADObjectId(), ids, nomi);
+        }
 
         public void Terminate() { }
 
         /// <summary>
-        /// Opens the property palette; when it is first made, the platform tab of
-        /// paletteNormativa.dll is added if that module is beside this one.
+        /// Opens the property palette on the pick-first selection; when it is first made, the
+        /// platform tab of paletteNormativa.dll is added if that module is beside this one.
         /// </summary>
         [CommandMethod("CDEDIT")]
         public static void CDEdit()
@@ -32,6 +67,7 @@ namespace Quatania.ProjectManager
                 Control tab = (Control)Activator.CreateInstanceFrom(dll, "Quatania.PaletteNormativaTracciato.PaletteNormativa").Unwrap();
                 CDProjectManager.getPropertyPaletteSet().AddControl(tab.Name, tab);
             }
+            SelezioneCambiata(null, EventArgs.Empty);
         }
 
         [CommandMethod("CDSEZPEDIT")]

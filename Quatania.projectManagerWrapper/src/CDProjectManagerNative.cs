@@ -1,9 +1,11 @@
 // Stands in for the product's native project manager (absent here) behind the wrapper: initialised once
 // the product's start has run, the product folder from the setting CD_PATH (environment; default: the
-// folder of these assemblies), the id of the drawing's active object (title block), which the code that
-// makes a title block active sets, and the state of the property palette set.
+// folder of these assemblies), the id of the drawing's active object (the one set, else the drawing's
+// first title block in the engine stand-in) and the state of the property palette set.
 using System;
 using System.IO;
+using System.Linq;
+using CDEngine;
 
 namespace Quatania.projectManagerWrapper
 {
@@ -19,7 +21,18 @@ namespace Quatania.projectManagerWrapper
         }
 
         public bool Inizializzato { get; private set; }
-        public long OggettoAttivo { get; set; }
+        private long _oggettoAttivo;
+        public long OggettoAttivo
+        {
+            get
+            {
+                if (_oggettoAttivo != 0 && Engine.Carica(_oggettoAttivo) != null)
+                    return _oggettoAttivo;
+                return Engine.Oggetti.Values.Where(o => o.Tipo == Engine.OT_GESTIONEOGGETTO && o.Istanza == CARTIGLIO).Select(o => o.Id).FirstOrDefault();
+            }
+            set { _oggettoAttivo = value; }
+        }
+        private const int CARTIGLIO = 4;
         public PaletteSetState PaletteSet { get; } = new PaletteSetState();
 
         public string CDPath

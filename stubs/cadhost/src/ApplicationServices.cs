@@ -74,6 +74,9 @@ namespace Autodesk.AutoCAD.ApplicationServices
 			Editor = new Editor(this);
 		}
 
+		public event EventHandler ImpliedSelectionChanged;
+		internal void SelezioneCambiata() { ImpliedSelectionChanged?.Invoke(this, EventArgs.Empty); }
+
 		/// <summary>Queues the text as typed input, one line per line of the text.</summary>
 		public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
 		{

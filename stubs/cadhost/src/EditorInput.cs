@@ -29,6 +29,19 @@ namespace Autodesk.AutoCAD.EditorInput
 		public Point3d PickedPoint { get; internal set; }
 	}
 
+	public partial class SelectionSet
+	{
+		private readonly ObjectId[] _id;
+		internal SelectionSet(ObjectId[] id) { _id = id; }
+		public int Count => _id.Length;
+		public ObjectId[] GetObjectIds() => (ObjectId[])_id.Clone();
+	}
+
+	public partial class PromptSelectionResult : PromptResult
+	{
+		public SelectionSet Value { get; internal set; }
+	}
+
 	public partial class PromptOptions
 	{
 		public string Message { get; set; }
@@ -111,6 +124,30 @@ namespace Autodesk.AutoCAD.EditorInput
 				if (k != null) return new PromptResult { Status = PromptStatus.OK, StringResult = k };
 				Console.WriteLine("Invalid option keyword.");
 			}
+		}
+
+		private ObjectId[] _implicita = new ObjectId[0];
+
+		/// <summary>The pick-first selection (set by the host's SELECT command); Error when empty.</summary>
+		public PromptSelectionResult SelectImplied()
+			=> new PromptSelectionResult { Status = _implicita.Length > 0 ? PromptStatus.OK : PromptStatus.Error, Value = new SelectionSet(_implicita) };
+
+		public void SetImpliedSelection(ObjectId[] selectedObjects)
+		{
+			_implicita = selectedObjects;
+			_doc.SelezioneCambiata();
+		}
+
+		/// <summary>Reads entity ids separated by blanks or commas; ids of no entity are left out.</summary>
+		public PromptSelectionResult GetSelection()
+		{
+			string riga = Leggi("Select objects: ");
+			if (string.IsNullOrEmpty(riga)) return Risposta<PromptSelectionResult>(riga);
+			long n = 0;
+			ObjectId[] id = riga.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries)
+				.Select(s => long.TryParse(s, out n) ? new ObjectId(new IntPtr(n)) : ObjectId.Null)
+				.Where(i => i.IsValid && !i.IsErased && i.Oggetto is Entity).ToArray();
+			return new PromptSelectionResult { Status = id.Length > 0 ? PromptStatus.OK : PromptStatus.Error, StringResult = riga, Value = new SelectionSet(id) };
 		}
 
 		public PromptEntityResult GetEntity(string message) => GetEntity(new PromptEntityOptions(message));

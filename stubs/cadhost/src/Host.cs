@@ -1,7 +1,8 @@
 // Stands in for the CAD host program: loads the plug-in assemblies beside it (those built against this
 // host), creates each IExtensionApplication and calls Initialize, registers every [CommandMethod] by
 // its global name, then runs the commands typed on standard input until QUIT or the end of input, when
-// it calls Terminate. The host's own commands: SAVE (writes the drawing back to its file) and QUIT.
+// it calls Terminate. The host's own commands: SELECT (sets the pick-first selection from typed ids),
+// SAVE (writes the drawing back to its file) and QUIT.
 // Usage: cadhost.exe [drawing]
 using System;
 using System.Collections.Concurrent;
@@ -12,6 +13,7 @@ using System.Reflection;
 using System.Threading;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
+using Autodesk.AutoCAD.EditorInput;
 using Autodesk.AutoCAD.Runtime;
 using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 
@@ -92,6 +94,13 @@ namespace CadHost
 		private static void Esegui(string comando)
 		{
 			if (comando.Equals("SAVE", StringComparison.OrdinalIgnoreCase)) { Salva(); return; }
+			if (comando.Equals("SELECT", StringComparison.OrdinalIgnoreCase))
+			{
+				Editor ed = Application.DocumentManager.MdiActiveDocument.Editor;
+				PromptSelectionResult r = ed.GetSelection();
+				ed.SetImpliedSelection(r.Value?.GetObjectIds() ?? new ObjectId[0]);
+				return;
+			}
 			MethodInfo m;
 			if (!_comandi.TryGetValue(comando.TrimStart('_'), out m)) { Console.WriteLine("Unknown command \"" + comando + "\"."); return; }
 			try
