@@ -142,9 +142,14 @@ namespace Quatania.Tests
 			ISezioneTipoAmbiente amb = sez.getAmbienteVirtuale();
 			ArrayList codici = new ArrayList();
 			IParametri par = null;
-			Assert.Equal(4, amb.getCodici(codici, ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_PARAMETRI));
-			Assert.Equal(6, par.getAllCodici(new ArrayList(), ref par));
-			Assert.Equal(1, amb.getCodici(new ArrayList(), ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_SCARPATA_DX));
+			amb.getCodici(codici, ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_PARAMETRI);
+			Assert.Equal(4, codici.Count);
+			codici.Clear();
+			par.getAllCodici(codici, ref par);
+			Assert.Equal(6, codici.Count);
+			codici.Clear();
+			amb.getCodici(codici, ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_SCARPATA_DX);
+			Assert.Equal("h ciglio dx [m]", ((DatoMgd)codici[0]).stringa);
 			Assert.Equal("Altezza del ciglio destro [m]", amb.getDescrizioneDato((int)Piattaforma.HCIGLIO_DX, (int)Desc.ESTESA_U_MISURA));
 		}
 
@@ -154,7 +159,8 @@ namespace Quatania.Tests
 			IDatiTable tab = Carica().getDatiTable((int)TIPOPUNTICONTROLLO.CP_ROTAZIONI);
 			ArrayList colonne = new ArrayList();
 			IParametri par = null;
-			Assert.Equal(4, tab.getCodiciRecord(colonne, ref par, CDCommand.CM_DEFAULT));
+			Assert.Equal(1, tab.getCodiciRecord(colonne, ref par, CDCommand.CM_DEFAULT));
+			Assert.Equal("Progr. [m]", ((DatoMgd)colonne[0]).stringa);
 			Assert.Equal(1, par.isAllowed((int)IParametri.ALLOWED.ADD_RECORD));
 			ArrayList eventi = new ArrayList();
 			tab.RecordAdded += (s, e) => eventi.Add("add");

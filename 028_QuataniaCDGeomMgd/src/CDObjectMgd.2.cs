@@ -86,25 +86,26 @@ namespace Quatania.CDGeomMgd
 			return 1;
 		}
 		/// <summary>
-		/// Lists the codes of cols (each as a DatoMgd: intero = code, tipo = kind) and hands back the
-		/// parameters of par: those kept for the requester (a parameter block whose Istanza is its code,
+		/// Lists the codes of cols, or those given (each as a DatoMgd: intero = code, tipo = kind, stringa = short
+		/// description with unit) and hands back the parameters of par: those kept for the requester (a parameter block whose Istanza is its code,
 		/// which also lists the codes it sees), else par's first one, else an all-allowed one.
 		/// </summary>
-		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri, int richiedente = 6999)
+		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri, int richiedente = 6999, List<int> codici = null)
 		{
 			if (cols == null) return 0;
 			EngObj p = par == null ? null : par.Figli.FirstOrDefault(f => f.Tipo == Engine.OT_PARAMETRI && f.Istanza == richiedente) ?? par.Child(Engine.OT_PARAMETRI);
-			foreach (int c in p != null && p.Istanza == richiedente && p.Codici != null ? p.Codici : cols.ElencoCodici())
+			foreach (int c in p != null && p.Istanza == richiedente && p.Codici != null ? p.Codici : codici ?? cols.ElencoCodici())
 			{
 				Val v = cols.Get(c);
 				DatoMgd d = new DatoMgd(v == null ? 2 : v.tipo);
 				d.intero = c;
+				d.stringa = Engine.Descrivi(cols, c, (int)Desc.BREVE_U_MISURA, 999999999);
 				if (v != null) d.cdObj = Wrap(v.obj) as ICDObjectMgd;
 				list.Add(d);
 			}
 			if (p == null && par != null) p = new EngObj(Engine.OT_PARAMETRI, (int)ICDObjectMgd.CdIstanceTypes.IS_CPARAMETRI_CODICIRECORD_CP_ALL_ALLOWED) { Padre = par };
 			parametri = p == null ? null : new Parametri((ICParametri*)Engine.Ptr(p));
-			return list.Count;
+			return list.Count > 0 ? 1 : 0;
 		}
 		/// <summary>Each stored value as a DatoMgd (code skip left out): the entries of a combo or a bit list.</summary>
 		public static int Lista(EngObj o, ArrayList list, int skip)

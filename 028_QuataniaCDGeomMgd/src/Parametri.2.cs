@@ -19,14 +19,15 @@ namespace Quatania.CDGeomMgd
 		public virtual int getCodici(ArrayList arrayCodici, ref IParametri parametri)
 		{
 			if (P == null || P.Codici == null) return 0;
-			return Eng.Codici(P, null, arrayCodici, ref parametri);
+			return Eng.Codici(Proprietario() ?? P, null, arrayCodici, ref parametri, 6999, P.Codici);
 		}
 		public virtual int getAllCodici(ArrayList arrayCodiciMgd, ref IParametri parametri)
 		{
 			EngObj owner = P == null ? null : P.Padre;
-			if (owner != null && owner.Codici == null) owner = Eng.Records(owner).FirstOrDefault() ?? owner;
-			return Eng.Codici(owner, null, arrayCodiciMgd, ref parametri);
+			return owner == null ? 0 : Eng.Codici(Proprietario(), null, arrayCodiciMgd, ref parametri, 6999, owner.Codici);
 		}
+		/// <summary>Where the values (and their descriptions) are: the owner's first record, else the owner.</summary>
+		private EngObj Proprietario() { return P == null || P.Padre == null ? null : Eng.Records(P.Padre).FirstOrDefault() ?? P.Padre; }
 		/// <summary>The codes whose RES flags include tipo_CDatoRES.</summary>
 		public virtual int getElencoCodici(int tipo_CDatoRES, ArrayList arrayCodici)
 		{

@@ -46,7 +46,7 @@ namespace Quatania.CDGeomMgd.DatiTable
 		public virtual int getCodiciRecord(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, CDCommand cmd)
 		{
 			if (E == null) return 0;
-			return Eng.Codici(E.Codici != null ? E : Eng.Records(E).FirstOrDefault(), E, arrayCodiciMgd, ref parametriMgd, (int)cmd);
+			return Eng.Codici(Eng.Records(E).FirstOrDefault() ?? E, E, arrayCodiciMgd, ref parametriMgd, (int)cmd, E.Codici);
 		}
 		/// <summary>An iterator before the first record; each record it hands out reports its changes to this group.</summary>
 		public virtual IEnumerator GetEnumerator()
