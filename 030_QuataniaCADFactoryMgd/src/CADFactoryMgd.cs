@@ -9,9 +9,6 @@ namespace Quatania.CADFactoryMgd
 	public enum CadType
 	{
 		Autocad,
-		// CAD che questo programma non gestisce: GetFactory restituisce null.
-		MicroStation_type,
-		FACTORY_CAD_TYPE_QCAD,
 	}
 
 	public class CADFactoryClass
