@@ -18,7 +18,7 @@ namespace Quatania.Tests
 	[Collection("Engine")]
 	public class GenericFormsTests
 	{
-		const int NOME = 22500, PROG = 22502, CODICE = 21301, NORMA = 4242;
+		const int NOME = 22500, PROG = 22502, PROGRESSIVA = 22150, NORMA = 4242;
 		static readonly string Esempio = Path.Combine(Path.GetDirectoryName(new Uri(typeof(GenericFormsTests).Assembly.CodeBase).LocalPath), "..", "..", "example", "strada.dwg");
 
 		/// <summary>The example drawing's alignment as the host module loads it, copied so that other tests' changes don't reach it.</summary>
@@ -93,10 +93,10 @@ namespace Quatania.Tests
 				CDGridControl grid = Griglia(tab, form);
 				Assert.Equal(new[] { "0", "230", "270", "380", "420" }, Colonna(grid, 0));
 
-				Scrivi(grid.DataGridView1, 3, 1, "16", 0, 0);
-				Assert.Equal("16", tab.Cast<IDatiRecord>().ElementAt(1).getDescrizioneDato(CODICE, 5));
+				Scrivi(grid.DataGridView1, 0, 1, "240.5", 3, 0);
+				Assert.Equal("240.5", tab.Cast<IDatiRecord>().ElementAt(1).getDescrizioneDato(PROGRESSIVA, 5));
 				Assert.NotNull(changed);
-				Assert.Equal(16, changed.Dato.intero);
+				Assert.Equal(240.5, changed.Dato.reale);
 			}
 		}
 
@@ -196,6 +196,54 @@ namespace Quatania.Tests
 				List<Type> aperti = new List<Type>();
 				ConDialogo(() => grid.DataGridView1AnteprimaDiStampa(null, EventArgs.Empty), dialog => { aperti.Add(dialog.GetType()); dialog.Close(); });
 				Assert.Contains(typeof(PrintPreviewDialog), aperti);
+			}
+		}
+
+		[Fact]
+		public void TheDictionaryGridShowsEachCodeWithItsCellKindAndTheSliderWritesTheValue()
+		{
+			const int R = (int)DatoMgd.RES.OK | (int)DatoMgd.RES.READWRITE;
+			EngObj n = new EngObj(Engine.OT_NORMA, NORMA);
+			EngObj range = new EngObj(Engine.OT_RANGE, 0);
+			range.Set(1, new Val { tipo = 3, reale = 1 });
+			range.Set(2, new Val { tipo = 3, reale = 0 });
+			range.Set(3, new Val { tipo = 2, intero = 10 });
+			EngObj combo = new EngObj(Engine.OT_COMBO, 0);
+			combo.Set(0, new Val { tipo = 2, intero = 1 });
+			combo.Set(1, new Val { tipo = 4, stringa = "destra" });
+			combo.Set(2, new Val { tipo = 4, stringa = "sinistra" });
+			n.Set(1, new Val { tipo = 3, reale = 0.5, res = R | (int)DatoMgd.RES.HASICRANGE, obj = range, desc = "Pendenza" });
+			n.Set(2, new Val { tipo = 1, booleano = true, res = R | (int)DatoMgd.RES.YESNO });
+			n.Set(3, new Val { tipo = 2, intero = 0, res = (int)DatoMgd.RES.OK | (int)DatoMgd.RES.ISSEMAFORO });
+			n.Set(4, new Val { tipo = 4, stringa = "sinistra", res = R | (int)DatoMgd.RES.HASICCOMBO, obj = combo });
+			n.Set(5, new Val { tipo = 4, stringa = "nota", res = (int)DatoMgd.RES.OK | (int)DatoMgd.RES.READONLY });
+			Engine.Corrente[NORMA] = n;
+			INormaMgd norma = (INormaMgd)INormaFactoryMgd.getFactory(0).getNorma(NORMA);
+			Engine.Corrente.Remove(NORMA);
+
+			using (Form form = new Form())
+			{
+				CDDictionaryControl dict = new CDDictionaryControl();
+				form.Controls.Add(dict);
+				form.Show();
+				Assert.Equal(1, dict.setCDObjectMgd(norma, 0));
+				DataGridView dgv = dict.Controls.OfType<DataGridView>().Single();
+				Assert.IsType<DataGridViewCDSliderCell>(dgv[1, 0]);
+				Assert.Equal("Pendenza", dgv[0, 0].ToolTipText);
+				Assert.Equal(true, Assert.IsType<DataGridViewCheckBoxCell>(dgv[1, 1]).Value);
+				Assert.IsType<System.Drawing.Bitmap>(dgv[1, 2].Value);
+				DataGridViewComboBoxCell cmb = Assert.IsType<DataGridViewComboBoxCell>(dgv[1, 3]);
+				Assert.Equal(new object[] { "destra", "sinistra" }, cmb.Items.Cast<object>());
+				Assert.Equal("sinistra", cmb.Value);
+				Assert.True(dgv[1, 4].ReadOnly);
+
+				// The slider's text goes to the norm as it is typed.
+				dgv.CurrentCell = dgv[1, 0];
+				dgv.BeginEdit(true);
+				dgv.EditingControl.Controls.OfType<TextBox>().Single().Text = "0.7";
+				DatoMgd d = new DatoMgd();
+				norma.getDato(1, d);
+				Assert.Equal(0.7, d.reale);
 			}
 		}
 	}
