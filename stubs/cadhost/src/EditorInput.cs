@@ -1,6 +1,7 @@
 // Stands in for the CAD host's editor (Autodesk.AutoCAD.EditorInput): messages go to standard output and
 // each prompt reads the next typed line: a point "x,y[,z]", a string, a keyword, an entity by its id
-// (optionally followed by the picked point). An empty line answers None, end of input Cancel.
+// (optionally followed by the picked point), a selection as ids. An empty line answers None, end of input
+// Cancel. The pick-first selection is the one the host's SELECT command sets.
 using System;
 using System.Globalization;
 using System.Linq;
