@@ -478,9 +478,9 @@ namespace Quatania.calcRot
 		    pBand.SetLegend(pCDLegend_1);
 
 		    if(cdForm.cdChartControlLabels == true)
-		        pProc.ChartSubType = CDChartSubType.LABEL;
+		        pProc.ChartSubType = CDChartSubType.Desc;
 		    else
-		        pProc.ChartSubType = CDChartSubType.LINE;
+		        pProc.ChartSubType = CDChartSubType.No_desc;
 
 		    tracciato.getIProcedures(CDDatiTable.TRACCIATO.ENTI.ROTAZIONE_CALCOLO_PLANIMETRICO, this.calcRotProcsAndPlan, 1, o);
 
@@ -511,9 +511,9 @@ namespace Quatania.calcRot
 		    pBand1.SetLegend(pCDLegend2);
 
 		    if(cdForm.cdChartControlLabels == true)
-		        pProc1.ChartSubType = CDChartSubType.LABEL;
+		        pProc1.ChartSubType = CDChartSubType.Desc;
 		    else
-		        pProc1.ChartSubType = CDChartSubType.LINE;
+		        pProc1.ChartSubType = CDChartSubType.No_desc;
 
 		    tracciato.getIProcedures( CDDatiTable.TRACCIATO.ENTI.ROTAZIONE_CALCOLO_PENDENZE_CIGLI ,
 		        this.calcRotProcsCigli, 1, o);
