@@ -96,5 +96,20 @@ namespace Quatania.ProjectManager
 
         [CommandMethod("PROFS")]
         public static void Profs() { CDProjectManager.InvokeMethod("raccordiProfiloForm.dll", "Quatania.raccordiProfiloForm.raccordiProfilo.Start"); }
+
+        [CommandMethod("PCLE")]
+        public static void Pcle() { CDProjectManager.InvokeMethod("PointCloudInterface.dll", "PointCloudForm.CPointCloudCommands.Pcle"); }
+
+        [CommandMethod("PCLS")]
+        public static void Pcls() { CDProjectManager.InvokeMethod("PointCloudInterface.dll", "PointCloudForm.CPointCloudCommands.Pcls"); }
+
+        [CommandMethod("PCLT")]
+        public static void Pclt() { CDProjectManager.InvokeMethod("PointCloudInterface.dll", "PointCloudForm.CPointCloudCommands.Pclt"); }
+
+        [CommandMethod("ZFGEO")]
+        public static void Zfgeo() { CDProjectManager.InvokeMethod("PointCloudInterface.dll", "PointCloudForm.CPointCloudCommands.Zfgeo"); }
+
+        [CommandMethod("ZFPIC")]
+        public static void Zfpic() { CDProjectManager.InvokeMethod("PointCloudInterface.dll", "PointCloudForm.CPointCloudCommands.Zfpic"); }
     }
 }
