@@ -1373,7 +1373,7 @@ namespace Quatania.raccordiProfiloForm
 
 			// Inizializzazione dei formati delle celle
 
-			int decimali = CADFactoryMgd.CADFactoryClass.GetFactory (CADFactoryMgd.CadType.FACTORY_CAD_TYPE_QCAD).GetGeneralUtils().GetDecimals();
+			int decimali = CADFactoryMgd.CADFactoryClass.GetFactory (CADFactoryMgd.CadType.Autocad).GetGeneralUtils().GetDecimals();
 
 			// A negative decimal count falls back to 6 places. For example, 3 gives format F3, and
 			// 12.3456 then shows as 12.346.

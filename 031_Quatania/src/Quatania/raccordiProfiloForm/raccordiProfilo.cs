@@ -150,7 +150,7 @@ namespace Quatania.raccordiProfiloForm
 				}
 				else if (!frm.MantieniOriginale() && idPro!=0)
 				{
-					CADFactoryClass factory = CADFactoryClass.GetFactory(CadType.Type0);
+					CADFactoryClass factory = CADFactoryClass.GetFactory(CadType.Autocad);
 					IObjectIdMgd objId = factory.GetNewCADObjectId();
 					objId.setFromInt64(idPro);
 					factory.GetEntityUtils().EraseObject(objId);
