@@ -36,11 +36,9 @@ namespace Quatania.Tests
 			free.Start();
 			int port = ((System.Net.IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
-			server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-				"-m pyftpdlib -i 127.0.0.1 -p " + port + " -d " + Root + " -u \"<FTP_USER>\" -P \"<FTP_PASSWORD>\"")
-				{ UseShellExecute = false, RedirectStandardError = true });
-			server.ErrorDataReceived += (o, e) => { };
-			server.BeginErrorReadLine();
+			// the server ends when its standard input closes, so also when the test host ends
+			server = Process.Start(new ProcessStartInfo("/bin/sh", "-c '/usr/bin/python3 -m pyftpdlib -i 127.0.0.1 -p " + port + " -d " + Root +
+				" -u \"<FTP_USER>\" -P \"<FTP_PASSWORD>\" 2>/dev/null & read x; kill $!'") { UseShellExecute = false, RedirectStandardInput = true });
 			for (int i = 0; i < 100; i++)
 			{
 				try { new TcpClient("127.0.0.1", port).Close(); break; }
@@ -52,11 +50,16 @@ namespace Quatania.Tests
 
 		public void Dispose()
 		{
-			server.Kill();
+			server.StandardInput.Close();
+			server.WaitForExit(5000);
 			Directory.Delete(Root, true);
 		}
 	}
 
+	[CollectionDefinition("cdupdate", DisableParallelization = true)]
+	public class CdUpdateCollection { }
+
+	[Collection("cdupdate")]
 	public class CdUpdateTests : IClassFixture<CdUpdateFtpServer>, IDisposable
 	{
 		internal const string PackList =
@@ -89,7 +92,7 @@ namespace Quatania.Tests
 			SetField(form, "curpath", prod);
 			SetField(form, "logFile", prod + "cdupdate.log");
 			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
-			answer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != form) f.Close(); };
+			answer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != form && !f.InvokeRequired) f.Close(); };
 			answer.Start();
 			form.Show();
 			Button ok = (Button)Field(form, "buttonOK");
@@ -102,6 +105,9 @@ namespace Quatania.Tests
 			answer.Stop();
 			Assert.True(ok.Enabled, File.ReadAllText(prod + "cdupdate.log"));
 			SetField(form, "parentPid", -1);            // the program that started the updater has been closed
+			// The download worker's completion is posted to the context current at the click: under xunit its own, whose
+			// threads may all be busy while this one waits in DoEvents; a plain context completes it on the thread pool.
+			SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
 			return form;
 		}
 
