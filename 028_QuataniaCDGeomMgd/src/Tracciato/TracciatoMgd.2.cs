@@ -96,9 +96,14 @@ namespace Quatania.CDGeomMgd.Tracciato
 		}
 		public virtual IGroup getGroup(int tipo) { return (IGroup)getDatiTable(tipo); }
 		public virtual ITracciato_0810 getCopia() { return new TracciatoMgd((ICTRACCIATO*)Engine.Ptr(E == null ? null : E.Copia())); }
-		/// <summary>Drawing the alignment is the host's and the real engine's; the stand-in has nothing to redraw.</summary>
-		public virtual int aggiornaDisegno() { return isValido() ? 1 : 0; }
-		public virtual int aggiornaDisegnoAltro(long enumCDUpdate, int enum_tipo_modifica, int enumCDCOMMAND_cmtype) { return isValido() ? 1 : 0; }
+		/// <summary>The alignment's entity in the drawing is redrawn (updated by the host); a copy not in the drawing has none.</summary>
+		public virtual int aggiornaDisegno()
+		{
+			if (!isValido()) return 0;
+			if (Engine.Disegnato(E) && Engine.Ridisegna != null) Engine.Ridisegna(E.Id);
+			return 1;
+		}
+		public virtual int aggiornaDisegnoAltro(long enumCDUpdate, int enum_tipo_modifica, int enumCDCOMMAND_cmtype) { return aggiornaDisegno(); }
 		/// <summary>A calculation of the real engine: the stand-in leaves the control points as they are.</summary>
 		public virtual int CalcolaContainer(int enum_TIPOPUNTOCONTROLLO, IGestioneOggettoMgd ObjProfilo) { return isValido() ? 1 : 0; }
 		public virtual string getDescrizioneDato(int tipo_dato) { return getDescrizioneDato(tipo_dato, 2); }

@@ -133,6 +133,8 @@ namespace CDEngine
 		public static EngObj Carica(long id) { EngObj o; return Oggetti.TryGetValue(id, out o) ? o : null; }
 		/// <summary>The block named by a picked block reference's id, with its vertices (x, y); null when the id holds none. Set by whoever hosts the engine.</summary>
 		public static Func<long, Tuple<string, List<double[]>>> Blocco;
+		/// <summary>Redraws the drawing's object of that id (the host updates its entity). Set by whoever hosts the engine.</summary>
+		public static Action<long> Ridisegna;
 		/// <summary>A new object id for an object the engine puts into the drawing (the host's own when it gives one).</summary>
 		public static Func<long> Nuovo;
 		public static long NuovoId() { return Nuovo != null ? Nuovo() : Oggetti.Count == 0 ? 1 : Oggetti.Keys.Max() + 1; }
