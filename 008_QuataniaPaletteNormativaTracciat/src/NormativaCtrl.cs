@@ -299,6 +299,7 @@ namespace Quatania.PaletteNormativaTracciato
             this.piattaformeGrid.UserAddedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.piattaformeGrid_UserAddedRow);
             this.piattaformeGrid.RowEnter += new System.Windows.Forms.DataGridViewCellEventHandler(this.piattaformeGrid_RowEnter);
             this.piattaformeGrid.UserDeletedRow += new System.Windows.Forms.DataGridViewRowEventHandler(this.piattaformeGrid_UserDeletedRow);
+            this.piattaformeGrid.KeyDown += new System.Windows.Forms.KeyEventHandler(this.piattaformeGrid_KeyDown);
             this.piattaformeGrid.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.piattaformeGrid_CellValidating);
             this.piattaformeGrid.RowsAdded += new System.Windows.Forms.DataGridViewRowsAddedEventHandler(this.piattaformeGrid_RowsAdded);
             this.piattaformeGrid.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.piattaformeGrid_CellEndEdit);
@@ -709,6 +710,13 @@ namespace Quatania.PaletteNormativaTracciato
         {
             if (isInAggiornamento)
                 return;
+
+            // Mono's grid commits a new row typed into only after CellEndEdit: handle it once committed
+            if (nuovaPiattaformaAdded && piattaformeGrid.Rows[e.RowIndex].IsNewRow)
+            {
+                BeginInvoke((MethodInvoker)delegate { if (!piattaformeGrid.Rows[e.RowIndex].IsNewRow) piattaformeGrid_CellEndEdit(sender, e); });
+                return;
+            }
 
             // Controlla evitare l'inserimento nell'ultima celle
             if (e.RowIndex == (piattaformeGrid.Rows.Count - 1))
@@ -1170,7 +1178,7 @@ namespace Quatania.PaletteNormativaTracciato
         {
           if(trac != null 
             && currPiatt != null 
-            && _userDeletingRowIndex <= listaPiattaforme.Count)
+            && _userDeletingRowIndex >= 0 && _userDeletingRowIndex < listaPiattaforme.Count) // -1: none pending (Mono raises UserDeletedRow when an edit of the new row is cancelled)
             {
                 // The type is read before deletion, because it is reported after the platform is
                 // gone.
@@ -1188,6 +1196,29 @@ namespace Quatania.PaletteNormativaTracciato
                     OnPiattaformaRemoved(tipo);
                 }
             }
+        }
+
+        /// <summary>
+        /// Mono's grid removes the selected rows on Delete without raising UserDeletingRow and
+        /// UserDeletedRow: they are raised here, as the .NET grid does, and the selection cleared
+        /// so that the grid removes nothing more.
+        /// </summary>
+        private void piattaformeGrid_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode != Keys.Delete || !piattaformeGrid.AllowUserToDeleteRows || piattaformeGrid.IsCurrentCellInEditMode)
+                return;
+            foreach (DataGridViewRow row in new ArrayList(piattaformeGrid.SelectedRows))
+            {
+                DataGridViewRowCancelEventArgs arg = new DataGridViewRowCancelEventArgs(row);
+                if (row.IsNewRow || row.Index < 0)
+                    continue;
+                piattaformeGrid_UserDeletingRow(piattaformeGrid, arg);
+                if (arg.Cancel)
+                    continue;
+                piattaformeGrid.Rows.Remove(row);
+                piattaformeGrid_UserDeletedRow(piattaformeGrid, new DataGridViewRowEventArgs(row));
+            }
+            piattaformeGrid.ClearSelection();
         }
 
         /// <summary>
