@@ -19,7 +19,7 @@ namespace Quatania.Tests
 
 		/// <summary>Typed into the host before CALCROT: the next dialog opened is driven as a user does. On the
 		/// Rotazioni tab the left cross slope of the third row is typed (when a value is given), a toolbar button is
-		/// clicked (when named), then the named button closes the dialog. The alignment's changes are listed.</summary>
+		/// clicked (by its name, when given), then the button of that text closes the dialog. The alignment's changes are listed.</summary>
 		[CommandMethod("PROVACALCROT")]
 		public static void Prova()
 		{
@@ -45,7 +45,7 @@ namespace Quatania.Tests
 					dgv.CurrentCell = dgv[0, 0];
 				}
 				if (comando != "")
-					form.Controls.OfType<ToolStrip>().First().Items.Cast<ToolStripItem>().First(i => i.Text == comando).PerformClick();
+					form.Controls.OfType<ToolStrip>().First().Items.Cast<ToolStripItem>().First(i => i.Name == comando).PerformClick();
 				form.Controls.OfType<Button>().First(b => b.Text == chiudi).PerformClick();
 			};
 			timer.Start();
