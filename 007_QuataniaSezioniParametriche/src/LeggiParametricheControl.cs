@@ -86,7 +86,7 @@ namespace Quatania.SezioniParametriche
 
             //load translation file
             _diz = IDizionarioFactoryMgd.getFactory().getDizionario("SezioniParametriche.dll");
-            _CADFactory = CADFactoryClass.GetFactory(Quatania.CADFactoryMgd.CadType.AD_VERSION_1);
+            _CADFactory = CADFactoryClass.GetFactory(Quatania.CADFactoryMgd.CadType.Autocad);
 
             //traduzione stringhe
             traduciStringhe();
@@ -141,7 +141,7 @@ namespace Quatania.SezioniParametriche
             _vCtrl.LeggeChanged += new LeggeControlEventHandler(leggeChanged);
 
             //inizializzo la sezioneTipo
-            _sezioneTipo = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.CD_SEZTIP_INTERFACE);
+            _sezioneTipo = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.OT_ICSEZIONETIPO);
 
             //docke le griglie
             _elCentraleCtrl.Dock = DockStyle.Fill;
@@ -267,9 +267,9 @@ namespace Quatania.SezioniParametriche
             MyBitEnum leggi = new MyBitEnum(datoLeggi.intero);
             // Branch order sets priority when several bits are present. The XY group beats V, then
             // PAD, PPAD, P2P, POP and ET. Inside XY, X beats XR and Y2 beats YR.
-            if(leggi.has(TipoLegge.X) || leggi.has(TipoLegge.XR) || leggi.has(TipoLegge.Y2) || leggi.has(TipoLegge.YR))
+            if(leggi.has(TipoLegge.LEGGE_X) || leggi.has(TipoLegge.LEGGE_XR) || leggi.has(TipoLegge.LEGGE_Y) || leggi.has(TipoLegge.LEGGE_YR))
             {
-                if(leggi.has(TipoLegge.X))
+                if(leggi.has(TipoLegge.LEGGE_X))
                 {
                     _currentRecord.getDato(2774, datoLegge);
                     _xyCtrl._xControl.comboBoxPolilinea.Text = datoLegge.stringa;
@@ -277,7 +277,7 @@ namespace Quatania.SezioniParametriche
                     // at 1 and YR at 2.
                     _xyCtrl.comboBoxX.SelectedIndex = 1;
                 }
-                else if(leggi.has(TipoLegge.XR))
+                else if(leggi.has(TipoLegge.LEGGE_XR))
                 {
                     _currentRecord.getDato(2770, datoLegge);
                     _xyCtrl._xrControl.comboBoxVertice.Text = datoLegge.stringa;
@@ -319,7 +319,7 @@ namespace Quatania.SezioniParametriche
                 {                        
                     _xyCtrl.comboBoxX.SelectedIndex = 0;
                 }
-                if(leggi.has(TipoLegge.Y2))
+                if(leggi.has(TipoLegge.LEGGE_Y))
                 {
                     _currentRecord.getDato(2775, datoLegge);
                     _xyCtrl._yControl.comboBoxQuote.Text = datoLegge.stringa;
@@ -345,7 +345,7 @@ namespace Quatania.SezioniParametriche
                     }
                     _xyCtrl.comboBoxY.SelectedIndex = 1;
                 }
-                else if(new MyBitEnum(datoLeggi.intero).has(TipoLegge.YR))
+                else if(new MyBitEnum(datoLeggi.intero).has(TipoLegge.LEGGE_YR))
                 {
                     _currentRecord.getDato(2772, datoLegge); //vertice
                     _xyCtrl._yrControl.comboBoxVertice.Text = datoLegge.stringa;
@@ -389,13 +389,13 @@ namespace Quatania.SezioniParametriche
                 // toolStripComboBoxLeggi_SelectedIndexChanged relies on the same order.
                 toolStripComboBoxLeggi.SelectedIndex = 0; //forza legge
             }
-            else if (leggi.has(TipoLegge.V))
+            else if (leggi.has(TipoLegge.LEGGE_V))
             {
                 _currentRecord.getDato(2769, datoLegge);
                 _vCtrl.comboBoxPolilinea.Text = datoLegge.stringa;
                 toolStripComboBoxLeggi.SelectedIndex = 1;
             }
-            else if (leggi.has(TipoLegge.PAD))
+            else if (leggi.has(TipoLegge.LEGGE_PAD))
             {
                 _currentRecord.getDato(2751, datoLegge);
                 _padCtrl.comboBoxVertice.Text = datoLegge.stringa;
@@ -443,7 +443,7 @@ namespace Quatania.SezioniParametriche
                 }
                 toolStripComboBoxLeggi.SelectedIndex = 2;
             }            
-            else if (leggi.has(TipoLegge.PPAD))
+            else if (leggi.has(TipoLegge.LEGGE_PPAD))
             {
                 _currentRecord.getDato(2754, datoLegge);
                 _ppadCtrl.comboBoxVertice1.Text = datoLegge.stringa;
@@ -488,7 +488,7 @@ namespace Quatania.SezioniParametriche
                 }
                 toolStripComboBoxLeggi.SelectedIndex = 3;
             }
-            else if (leggi.has(TipoLegge.P2P))
+            else if (leggi.has(TipoLegge.LEGGE_P2P))
             {
                 _currentRecord.getDato(2758, datoLegge);
                 _p2pCtrl.comboBoxVertice1.Text = datoLegge.stringa;
@@ -554,7 +554,7 @@ namespace Quatania.SezioniParametriche
                 }
                 toolStripComboBoxLeggi.SelectedIndex = 4;
             }
-            else if (leggi.has(TipoLegge.POP))
+            else if (leggi.has(TipoLegge.LEGGE_POP))
             {
                 _currentRecord.getDato(2762, datoLegge);
                 _popCtrl.comboBoxVertice1.Text = datoLegge.stringa;
@@ -601,7 +601,7 @@ namespace Quatania.SezioniParametriche
                 }
                 toolStripComboBoxLeggi.SelectedIndex = 5;
             }
-            else if (leggi.has(TipoLegge.ET))
+            else if (leggi.has(TipoLegge.LEGGE_ET))
             {
                 _currentRecord.getDato(2767, datoLegge);
                 _etCtrl.comboBoxVertice.Text = datoLegge.stringa;
@@ -653,7 +653,7 @@ namespace Quatania.SezioniParametriche
         private bool caricaGridSezione(IDatiTable elTable, CDGridControl grid)
         {
             // The vertex combos are rebuilt whatever setDatiTable returns.
-            bool rt = grid.setDatiTable(elTable, CDCommand.SEZCEN);
+            bool rt = grid.setDatiTable(elTable, CDCommand.CM_EDITOR_SEZTIPO);
 
 	        //inserisco tutte le polilinee (e i vertici) già definite nelle varie sezioni nella griglia
             caricaComboVertici();
@@ -908,7 +908,7 @@ namespace Quatania.SezioniParametriche
                 {
                     case "elCent":
                         // setBlocco may return null. The table and grid are then not reloaded.
-                        _elCentrale = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.ELEMENTO_CENTRALE, idEntita);
+                        _elCentrale = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.CE, idEntita);
                         if (_elCentrale != null)
                         {
                             _elCentraleTable = _elCentrale.getICVertexGroup();
@@ -922,7 +922,7 @@ namespace Quatania.SezioniParametriche
                         break;
 
                     case "elMargSx":
-                        _elMarginaleSx = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.ELEMENTO_MARGINALE_SX, idEntita);
+                        _elMarginaleSx = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.EM_SX, idEntita);
                         if (_elMarginaleSx != null)
                         {
                             _elMarginaleSxTable = _elMarginaleSx.getICVertexGroup();
@@ -933,7 +933,7 @@ namespace Quatania.SezioniParametriche
                         break;
 
                     case "elMargDx":
-                        _elMarginaleDx = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.ELEMENTO_MARGINALE_DX, idEntita);
+                        _elMarginaleDx = _sezioneTipo.setBlocco(ISezioneTipo.TipoBlocco.EM_DX, idEntita);
                         if (_elMarginaleDx != null)
                         {
                             _elMarginaleDxTable = _elMarginaleDx.getICVertexGroup();

@@ -1,5 +1,4 @@
 using System;
-using ACTION = System.Collections.Generic.KeyValuePair<Quatania.CDGeomMgd.AssReprTestoItemMgd,System.Collections.Generic.List<String>>;
 
 using	Autodesk.AutoCAD.Runtime;
 using	Autodesk.AutoCAD.DatabaseServices;
