@@ -68,6 +68,7 @@ namespace Quatania.Tests
 			"<autocad> 2009 </autocad>\n<path> servicepack/sp2_2009 </path>\n<autocad> 2010 </autocad>\n<path> //servicepack//sp2/ </path>\n";
 
 		private readonly CdUpdateFtpServer ftp;
+		private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
 		private readonly string prod = Path.Combine(Path.GetTempPath(), "cdupdate-prod-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
 		public CdUpdateTests(CdUpdateFtpServer ftp)
@@ -79,19 +80,22 @@ namespace Quatania.Tests
 			File.WriteAllText(prod + "cdroad.dll", "old");
 		}
 
-		public void Dispose() { Directory.Delete(prod, true); }
+		public void Dispose()
+		{
+			answer.Dispose();
+			Directory.Delete(prod, true);
+		}
 
 		static object Field(object o, string name) { return typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o); }
 		static void SetField(object o, string name, object v) { typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(o, v); }
 
 		// Form1 as the program starts it, its folder the product folder; returns once it waits for "OK".
-		// The message boxes it shows on the way are answered with their default button.
+		// The message boxes it shows (until the test ends) are answered with their default button.
 		Form1 Start(string param)
 		{
 			Form1 form = new Form1(param);
 			SetField(form, "curpath", prod);
 			SetField(form, "logFile", prod + "cdupdate.log");
-			System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 300 };
 			answer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToArray()) if (f != form && !f.InvokeRequired) f.Close(); };
 			answer.Start();
 			form.Show();
@@ -102,7 +106,6 @@ namespace Quatania.Tests
 				Application.DoEvents();
 				Thread.Sleep(20);
 			}
-			answer.Stop();
 			Assert.True(ok.Enabled, File.ReadAllText(prod + "cdupdate.log"));
 			SetField(form, "parentPid", -1);            // the program that started the updater has been closed
 			// The download worker's completion is posted to the context current at the click: under xunit its own, whose
