@@ -31,6 +31,8 @@ namespace Quatania.Tests
 					w.WriteLine("<service pack> 2 </service pack>");
 				using (Stream s = zip.CreateEntry("cdroad.dll").Open())
 					s.Write(NewDll, 0, NewDll.Length);
+				using (StreamWriter w = new StreamWriter(zip.CreateEntry("Support/road.cfg").Open()))
+					w.Write("sp2");
 			}
 			TcpListener free = new TcpListener(System.Net.IPAddress.Loopback, 0);
 			free.Start();
@@ -78,6 +80,8 @@ namespace Quatania.Tests
 			File.WriteAllText(prod + "cdisinfo.txt", "<productname> CDRoad 2011\n<productversion> 2011\n<productlanguage> 1040\n<uuidplatform> ACAD-8001:410\n");
 			File.WriteAllText(prod + "aaaVersione SP.txt", "<service pack> 1 </service pack>\n");
 			File.WriteAllText(prod + "cdroad.dll", "old");
+			Directory.CreateDirectory(prod + "Support");
+			File.WriteAllText(prod + "Support/road.cfg", "sp1");
 		}
 
 		public void Dispose()
@@ -126,6 +130,8 @@ namespace Quatania.Tests
 			Assert.Equal(ftp.NewDll, File.ReadAllBytes(prod + "cdroad.dll"));
 			Assert.Contains("<service pack> 2", File.ReadAllText(prod + "aaaVersione SP.txt"));
 			Assert.Equal("old", File.ReadAllText(prod + "ServicePack_1_BACKUP/cdroad.dll"));
+			Assert.Equal("sp2", File.ReadAllText(prod + "Support/road.cfg"));
+			Assert.Equal("sp1", File.ReadAllText(prod + "ServicePack_1_BACKUP/Support/road.cfg"));
 			Assert.False(Directory.Exists(prod + "cdUpdateTemp"));
 			Assert.False(File.Exists(prod + "restore_info.txt"));
 		}

@@ -1397,9 +1397,9 @@ namespace cdupdate
 					{
 						if( !t.ToLower().EndsWith(".zip") && !t.ToLower().EndsWith("currentsp.txt"))
 						{
-							if(t.LastIndexOf("\\") != -1)
+							if(t.LastIndexOf(Path.DirectorySeparatorChar) != -1)
 							{
-								string subDirName        = t.Substring(0, t.LastIndexOf("\\"));
+								string subDirName        = t.Substring(0, t.LastIndexOf(Path.DirectorySeparatorChar));
 								if(!Directory.Exists(bkpDir + subDirName))
 									Directory.CreateDirectory(bkpDir + subDirName);
 							}
@@ -1462,9 +1462,9 @@ namespace cdupdate
 					int len2         = fileToCopy.Length - (len1 + 1); 
 					string fileCpy   = fileToCopy.Substring(len1 + 1, len2);
 
-					if(fileCpy.LastIndexOf("\\") != -1)
+					if(fileCpy.LastIndexOf(Path.DirectorySeparatorChar) != -1)
 					{
-						string subDirName        = fileCpy.Substring(0, fileCpy.LastIndexOf("\\"));
+						string subDirName        = fileCpy.Substring(0, fileCpy.LastIndexOf(Path.DirectorySeparatorChar));
 						if(!Directory.Exists(curpath + subDirName))
 							Directory.CreateDirectory(curpath + subDirName);
 					}
