@@ -128,7 +128,7 @@ namespace Quatania.SezioniParametriche
 			this.comboBoxPendenzaUnita1.Name = "comboBoxPendenzaUnita1";
 			this.comboBoxPendenzaUnita1.Size = new System.Drawing.Size(37, 21);
 			this.comboBoxPendenzaUnita1.TabIndex = 2;
-			this.comboBoxPendenzaUnita1.TextChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
+			this.comboBoxPendenzaUnita1.SelectedIndexChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
 			// 
 			// label3
 			// 
@@ -191,7 +191,7 @@ namespace Quatania.SezioniParametriche
 			this.comboBoxPendenzaUnita2.Name = "comboBoxPendenzaUnita2";
 			this.comboBoxPendenzaUnita2.Size = new System.Drawing.Size(37, 21);
 			this.comboBoxPendenzaUnita2.TabIndex = 5;
-			this.comboBoxPendenzaUnita2.TextChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
+			this.comboBoxPendenzaUnita2.SelectedIndexChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
 			// 
 			// pictureBoxP2P
 			// 

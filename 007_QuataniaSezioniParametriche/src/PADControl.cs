@@ -140,7 +140,7 @@ namespace Quatania.SezioniParametriche
 			this.comboBoxPendenzaUnita.Name = "comboBoxPendenzaUnita";
 			this.comboBoxPendenzaUnita.Size = new System.Drawing.Size(37, 21);
 			this.comboBoxPendenzaUnita.TabIndex = 3;
-			this.comboBoxPendenzaUnita.TextChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
+			this.comboBoxPendenzaUnita.SelectedIndexChanged += new System.EventHandler(this.comboBoxPendenzaUnita_TextChanged);
 			// 
 			// pictureBoxPAD
 			// 

@@ -59,7 +59,7 @@ namespace Quatania.SezioniParametriche
             comboBoxMisura.Size = new System.Drawing.Size(43, 21);
             comboBoxMisura.TabIndex = 1;
             comboBoxMisura.SelectedIndexChanged += new System.EventHandler(comboBoxMisura_SelectedIndexChanged);
-            comboBoxMisura.TextChanged += new System.EventHandler(comboBoxMisura_TextChanged);
+            comboBoxMisura.SelectedIndexChanged += new System.EventHandler(comboBoxMisura_TextChanged);
             // 
             // comboBoxValore
             // 

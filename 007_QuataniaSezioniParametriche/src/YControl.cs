@@ -66,7 +66,7 @@ namespace Quatania.SezioniParametriche
             this.comboBoxSopraelevazione.Size = new System.Drawing.Size(57, 21);
             this.comboBoxSopraelevazione.TabIndex = 1;
             this.comboBoxSopraelevazione.SelectedIndexChanged += new System.EventHandler(this.comboBoxSopraelevazione_SelectedIndexChanged);
-            this.comboBoxSopraelevazione.TextChanged += new System.EventHandler(this.comboBoxSopraelevazione_TextChanged);
+            this.comboBoxSopraelevazione.SelectedIndexChanged += new System.EventHandler(this.comboBoxSopraelevazione_TextChanged);
             // 
             // comboBoxQuote
             // 

@@ -96,7 +96,7 @@ namespace Quatania.SezioniParametriche
             resources.GetString("comboBoxMisura.Items1")});
             this.comboBoxMisura.Name = "comboBoxMisura";
             this.comboBoxMisura.SelectedIndexChanged += new System.EventHandler(this.comboBoxMisura_SelectedIndexChanged);
-            this.comboBoxMisura.TextChanged += new System.EventHandler(this.comboBoxMisura_TextChanged);
+            this.comboBoxMisura.SelectedIndexChanged += new System.EventHandler(this.comboBoxMisura_TextChanged);
             // 
             // pictureBoxYR
             // 
