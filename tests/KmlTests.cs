@@ -96,9 +96,10 @@ namespace Quatania.Tests
 			pl.AddVertexAt(1, new Point2d(2312640, 4641730), 0, 0, 0);
 			long linea = Aggiungi(pl);
 			long testo = Aggiungi(new DBText { Position = new Point3d(2312640, 4641730, 0), TextString = "Colosseo", Layer = "Testi", ColorIndex = 5 });
+			long mtesto = Aggiungi(new MText { Location = new Point3d(2312640, 4641730, 0), Contents = "Via\\PRoma", Layer = "Testi", ColorIndex = 5 });
 			string kml = Path.Combine(Path.GetTempPath(), "geexp_test.kml");
 			File.Delete(kml);
-			Doc.SendStringToExecute(punto + " " + linea + " " + testo + "\nITALY-E\n", false, false, false);
+			Doc.SendStringToExecute(punto + " " + linea + " " + testo + " " + mtesto + "\nITALY-E\n", false, false, false);
 			using (Rispondi(kml))
 				Esporta(() => Quatania.ge_exp.Main.Start());
 
@@ -109,7 +110,7 @@ namespace Quatania.Tests
 			Assert.Equal(41.8902, p[1], 5);
 			XElement linePl = doc.Descendants(K + "LineString").Single().Parent;
 			Assert.Equal("#" + doc.Elements(K + "Style").Single().Attribute("id").Value, linePl.Element(K + "styleUrl").Value);
-			Assert.Equal("Colosseo", doc.Elements(K + "Folder").Last().Element(K + "Placemark").Element(K + "name").Value);
+			Assert.Equal(new[] { "Colosseo", "Via<br/>Roma" }, doc.Elements(K + "Folder").Last().Elements(K + "Placemark").Select(x => x.Element(K + "name").Value));
 		}
 
 		[Fact]

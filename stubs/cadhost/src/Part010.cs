@@ -5,8 +5,9 @@
 // Marshal.FreeCoTaskMem, nine (count, array) pairs of 64-byte point records (x, y, z, vertex number,
 // transparency, blue, green, red, layer, text) for points, lines (two records each), 2D, light-weight
 // and 3D polylines (one record a vertex, vertex 0 starting each; a closed one repeats its first vertex),
-// 3D faces (four records), texts, mtexts and block references (text: the attribute values, or the block
-// name, joined by \P). Chiedi prompts for one typed line for the coordinate-system picker.
+// 3D faces (four records), texts, mtexts and block references (text: the NOME, CODICE and DESC attributes
+// joined by \P, or the block name). A layer missing from the layer table counts as colour 7.
+// Chiedi prompts for one typed line for the coordinate-system picker.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,8 +62,10 @@ namespace CadHost
 				else if (e is BlockReference)
 				{
 					BlockReference br = (BlockReference)e;
-					List<string> attributi = br.AttributeCollection.Id.Select(a => a.Oggetto).OfType<AttributeReference>().Select(a => a.TextString).ToList();
-					agg(8, new[] { br.Position }, attributi.Count > 0 ? string.Join("\\P", attributi) : br.Name);
+					List<AttributeReference> attributi = br.AttributeCollection.Id.Select(a => a.Oggetto).OfType<AttributeReference>().ToList();
+					agg(8, new[] { br.Position }, attributi.Any(a => a.Tag == "NOME")
+						? string.Join("\\P", new[] { "NOME", "CODICE", "DESC" }.Select(t => attributi.FirstOrDefault(a => a.Tag == t)?.TextString ?? ""))
+						: br.Name);
 				}
 			}
 			int dim = Marshal.SizeOf(typeof(Punto));
@@ -81,7 +84,8 @@ namespace CadHost
 		private static Punto NuovoPunto(Database db, Entity e, Point3d p, int vertice, string testo)
 		{
 			int aci = e.ColorIndex;
-			if (aci == 256) aci = ((LayerTableRecord)((LayerTable)db.LayerTableId.Oggetto)[e.Layer].Oggetto).Color.ColorIndex;
+			LayerTable lt = (LayerTable)db.LayerTableId.Oggetto;
+			if (aci == 256) aci = lt.Has(e.Layer) ? ((LayerTableRecord)lt[e.Layer].Oggetto).Color.ColorIndex : 7;
 			int rgb = EntityColor.LookUpRgb((byte)(aci == 0 ? 7 : aci));
 			return new Punto
 			{
