@@ -50,6 +50,9 @@ namespace CadHost
 				try { app.Terminate(); }
 				catch (System.Exception e) { Console.WriteLine("Terminate of " + app.GetType().FullName + ": " + e.Message); }
 			}
+			// Windows still open are closed here, before the process's finalizers run in no fixed order.
+			foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+				f.Dispose();
 			return 0;
 		}
 

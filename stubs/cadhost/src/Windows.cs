@@ -61,7 +61,7 @@ namespace Autodesk.AutoCAD.Windows
 
 		public Palette Add(string name, Control control)
 		{
-			TabPage scheda = new TabPage(name);
+			TabPage scheda = new TabPage(name) { Size = _schede.DisplayRectangle.Size };
 			control.Dock = DockStyle.Fill;
 			scheda.Controls.Add(control);
 			_schede.TabPages.Add(scheda);
