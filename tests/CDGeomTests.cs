@@ -230,8 +230,10 @@ namespace Quatania.Tests
 			IProfiloMgd prof = (IProfiloMgd)IProfiloFactoryMgd.getFactory(IProfiloFactoryMgd.GENERALE).getProfilo(IProfiloFactoryMgd.RACCORDI);
 			Assert.Equal(0, prof.caricaDaId(20));
 			Assert.Equal(1, prof.caricaDaId(40));
-			IVerticeMgd v = prof.getPrimoVertice();
-			Assert.Equal(1, prof.inserisciVertice(v, new Punto3dMgd { X = 90, Y = 105 }));
+			IVerticeMgd v = prof.getPrimoVertice(), secondo = v.getCopia();
+			secondo.Next();
+			Assert.Equal(1, prof.inserisciVertice(secondo, new Punto3dMgd { X = 2090, Y = 105 }));
+			Assert.Equal(1, prof.inserisciVertice(null, new Punto3dMgd { X = 2700, Y = 110 }));
 			Assert.Equal(1, prof.trasla(new Punto3dMgd { X = 10 }));
 			StringBuilder vertici = new StringBuilder();
 			for (; v.IsValido(); v.Next())
@@ -240,7 +242,15 @@ namespace Quatania.Tests
 				prof.getDato(v, d);
 				vertici.Append(d.punto.X + "," + d.punto.Y + (v.hasRaccordo((int)COSTANTI.RACCORDO_CIRCOLARE) ? "R " : " "));
 			}
-			Assert.Equal("10,102 100,105 190,109.2R 430,104.4R 610,108 ", vertici.ToString());
+			Assert.Equal("2010,102 2100,105 2190,109.2R 2430,104.4R 2610,108 2710,110 ", vertici.ToString());
+			long nuovo = prof.disegna("PROGETTO");
+			Assert.NotEqual(40, nuovo);
+			IProfiloMgd disegnato = (IProfiloMgd)IProfiloFactoryMgd.getFactory(IProfiloFactoryMgd.GENERALE).getProfilo(IProfiloFactoryMgd.RACCORDI), originale = disegnato.getCopia();
+			Assert.Equal(1, disegnato.caricaDaId(nuovo));
+			Assert.Equal(1, originale.caricaDaId(40));
+			DatoMgd primo = new DatoMgd((int)COSTANTI.VERTICE);
+			originale.getDato(originale.getPrimoVertice(), primo);
+			Assert.Equal(2000, primo.punto.X);
 			Assert.Equal("Norma stradale generale", prof.getNorma().getDescrizioneDato((int)GENERALI_DATO.NOMENORMA, (int)Desc.STRINGA_VALORE));
 		}
 

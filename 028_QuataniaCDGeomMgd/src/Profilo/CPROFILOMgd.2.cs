@@ -37,21 +37,23 @@ namespace Quatania.CDGeomMgd.Profilo
 			if (o == null || o.Tipo != Engine.OT_PROFILO) profIdLong = 0;
 			return profIdLong != 0;
 		}
-		/// <summary>1 when loaded, 2 when loaded but with no norm attached, 0 when the id holds no profile.</summary>
+		/// <summary>
+		/// Loads a working copy of the drawing's profile (the drawing keeps it until disegna): 1, or 2
+		/// when it has no norm attached; 0 when the id holds no profile.
+		/// </summary>
 		public virtual int caricaDaId(long profIdLong)
 		{
 			EngObj o = Engine.Carica(profIdLong);
 			if (o == null || o.Tipo != Engine.OT_PROFILO) return 0;
-			prof = (ICPROFILO_STRADALE_I*)Engine.Ptr(o);
+			prof = (ICPROFILO_STRADALE_I*)Engine.Ptr(o.Copia());
 			return o.Rif.ContainsKey("norma") ? 1 : 2;
 		}
-		/// <summary>Puts the profile into the drawing's objects (a new id when it has none) on the given layer.</summary>
+		/// <summary>Puts the profile into the drawing as a new object on the given layer; returns its id.</summary>
 		public virtual long disegna(string layer)
 		{
 			if (E == null) return 0;
 			Testo(LAYER, layer);
-			if (!Engine.Disegnato(E)) Engine.Registra(Engine.NuovoId(), E);
-			return E.Id;
+			return Engine.Disegna(E, layer);
 		}
 		public virtual int getDato(IVerticeMgd vert, DatoMgd dato) { return Eng.Get(V(vert), dato.tipo, dato, false); }
 		public virtual int setDato(IVerticeMgd vert, DatoMgd dato) { return Eng.Set(V(vert), dato.tipo, dato); }
@@ -90,14 +92,14 @@ namespace Quatania.CDGeomMgd.Profilo
 			return E != null && E.Rif.TryGetValue("norma", out n) && n != null ? new NormaMgd((NORME_NAMESPACE.CNorma*)Engine.Ptr(n)) : null;
 		}
 		public virtual void setNorma(INormaMgd INorma) { if (E != null) E.Rif["norma"] = Eng.Of(INorma); }
-		/// <summary>Adds a vertex at punto after vert (first when vert is not valid).</summary>
+		/// <summary>Adds a vertex at punto before vert, or after the last one when vert is not valid.</summary>
 		public virtual int inserisciVertice(IVerticeMgd vert, Punto3dMgd punto)
 		{
 			if (E == null) return 0;
-			EngObj after = vert != null && vert.IsValido() ? V(vert) : null;
+			EngObj prima = vert != null && vert.IsValido() ? V(vert) : null;
 			EngObj nv = new EngObj(Engine.OT_VERTICE, (int)COSTANTI.VERTICE);
 			nv.Set((int)COSTANTI.VERTICE, new Val { tipo = (int)DatoMgd.TIPO.PUNTO, x = punto.X, y = punto.Y, z = punto.Z });
-			E.Add(nv, after == null ? 0 : E.Figli.IndexOf(after) + 1);
+			E.Add(nv, prima == null ? -1 : E.Figli.IndexOf(prima));
 			return 1;
 		}
 		public virtual int eliminaVertice(IVerticeMgd vert) { return E != null && E.Remove(V(vert)) ? 1 : 0; }
@@ -166,10 +168,14 @@ namespace Quatania.CDGeomMgd.Profilo
 			}
 			return verifiche.Count;
 		}
+		/// <summary>Whether the vertex has a curve of that kind: RACCORDO any, RACCORDO_CIRCOLARE/PARABOLICO also their road variants.</summary>
 		public virtual bool hasRaccordo(int tipoRaccordo)
 		{
 			Val v = E == null ? null : E.Get((int)COSTANTI.TIPO_RACCORDO);
-			return v != null && v.intero == tipoRaccordo;
+			if (v == null) return false;
+			return v.intero == tipoRaccordo || tipoRaccordo == (int)COSTANTI.RACCORDO
+				|| (tipoRaccordo == (int)COSTANTI.RACCORDO_CIRCOLARE && v.intero == (int)COSTANTI.RACCORDO_CIRCOLARE_STRADALE)
+				|| (tipoRaccordo == (int)COSTANTI.RACCORDO_PARABOLICO && v.intero == (int)COSTANTI.RACCORDO_PARABOLICO_STRADALE);
 		}
 	}
 }

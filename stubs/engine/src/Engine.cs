@@ -135,9 +135,17 @@ namespace CDEngine
 		public static Func<long, Tuple<string, List<double[]>>> Blocco;
 		/// <summary>Redraws the drawing's object of that id (the host updates its entity). Set by whoever hosts the engine.</summary>
 		public static Action<long> Ridisegna;
-		/// <summary>A new object id for an object the engine puts into the drawing (the host's own when it gives one).</summary>
-		public static Func<long> Nuovo;
-		public static long NuovoId() { return Nuovo != null ? Nuovo() : Oggetti.Count == 0 ? 1 : Oggetti.Keys.Max() + 1; }
+		/// <summary>Puts the object into the drawing as a new entity on the layer, registered under the entity's id, which it returns. Set by whoever hosts the engine.</summary>
+		public static Func<EngObj, string, long> Nuovo;
+		/// <summary>The object as a new drawing object: the host's new entity, or the next free id without a host.</summary>
+		public static long Disegna(EngObj o, string layer)
+		{
+			if (Nuovo != null) return Nuovo(o, layer);
+			Registra(NuovoId(), o);
+			return o.Id;
+		}
+		/// <summary>The next id free among the engine's drawing objects.</summary>
+		public static long NuovoId() { return Oggetti.Count == 0 ? 1 : Oggetti.Keys.Max() + 1; }
 		public static void Registra(long id, EngObj o) { o.Id = id; Oggetti[id] = o; }
 
 		/// <summary>A new norm of the given code: a copy of its catalogue entry, or an empty one.</summary>
