@@ -29,7 +29,7 @@ namespace Quatania.Tests
 			{
 				using (StreamWriter w = new StreamWriter(zip.CreateEntry("aaaVersione SP.txt").Open()))
 					w.WriteLine("<service pack> 2 </service pack>");
-				using (Stream s = zip.CreateEntry("cdroad.dll").Open())
+				using (Stream s = zip.CreateEntry("strade.dll").Open())
 					s.Write(NewDll, 0, NewDll.Length);
 				using (StreamWriter w = new StreamWriter(zip.CreateEntry("Support/road.cfg").Open()))
 					w.Write("sp2");
@@ -66,7 +66,7 @@ namespace Quatania.Tests
 	{
 		internal const string PackList =
 			"<prodotto>\n<nome> CDBridge </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 5\n<autocad> 2010 </autocad>\n<path> servicepack/bridge5 </path>\n\n" +
-			"<prodotto>\n<nome> CDRoad </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 2\n" +
+			"<prodotto>\n<nome> Quatania </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 2\n" +
 			"<autocad> 2009 </autocad>\n<path> servicepack/sp2_2009 </path>\n<autocad> 2010 </autocad>\n<path> //servicepack//sp2/ </path>\n";
 
 		private readonly CdUpdateFtpServer ftp;
@@ -77,9 +77,9 @@ namespace Quatania.Tests
 		{
 			this.ftp = ftp;
 			Directory.CreateDirectory(prod);
-			File.WriteAllText(prod + "cdisinfo.txt", "<productname> CDRoad 2011\n<productversion> 2011\n<productlanguage> 1040\n<uuidplatform> ACAD-8001:410\n");
+			File.WriteAllText(prod + "cdisinfo.txt", "<productname> Quatania 2011\n<productversion> 2011\n<productlanguage> 1040\n<uuidplatform> ACAD-8001:410\n");
 			File.WriteAllText(prod + "aaaVersione SP.txt", "<service pack> 1 </service pack>\n");
-			File.WriteAllText(prod + "cdroad.dll", "old");
+			File.WriteAllText(prod + "strade.dll", "old");
 			Directory.CreateDirectory(prod + "Support");
 			File.WriteAllText(prod + "Support/road.cfg", "sp1");
 		}
@@ -127,9 +127,9 @@ namespace Quatania.Tests
 			form.Close();
 			Assert.Contains("Copia dei files completata", log);
 			Assert.Equal(100, Field(form, "dwPercentCompleted"));
-			Assert.Equal(ftp.NewDll, File.ReadAllBytes(prod + "cdroad.dll"));
+			Assert.Equal(ftp.NewDll, File.ReadAllBytes(prod + "strade.dll"));
 			Assert.Contains("<service pack> 2", File.ReadAllText(prod + "aaaVersione SP.txt"));
-			Assert.Equal("old", File.ReadAllText(prod + "ServicePack_1_BACKUP/cdroad.dll"));
+			Assert.Equal("old", File.ReadAllText(prod + "ServicePack_1_BACKUP/strade.dll"));
 			Assert.Equal("sp2", File.ReadAllText(prod + "Support/road.cfg"));
 			Assert.Equal("sp1", File.ReadAllText(prod + "ServicePack_1_BACKUP/Support/road.cfg"));
 			Assert.False(Directory.Exists(prod + "cdUpdateTemp"));
@@ -140,13 +140,13 @@ namespace Quatania.Tests
 		public void RestoreCopiesTheBackupNamedInRestoreInfoBack()
 		{
 			Directory.CreateDirectory(prod + "ServicePack_1_BACKUP");
-			File.Move(prod + "cdroad.dll", prod + "ServicePack_1_BACKUP/cdroad.dll");
-			File.WriteAllText(prod + "cdroad.dll", "half-updated");
+			File.Move(prod + "strade.dll", prod + "ServicePack_1_BACKUP/strade.dll");
+			File.WriteAllText(prod + "strade.dll", "half-updated");
 			File.WriteAllText(prod + "restore_info.txt", "<backup path>\n" + prod + "ServicePack_1_BACKUP\n</backup path>\n");
 			Form1 form = Start("/r");
 			((Button)Field(form, "buttonOK")).PerformClick();
 			form.Close();
-			Assert.Equal("old", File.ReadAllText(prod + "cdroad.dll"));
+			Assert.Equal("old", File.ReadAllText(prod + "strade.dll"));
 			Assert.False(File.Exists(prod + "restore_info.txt"));
 		}
 
@@ -159,7 +159,7 @@ namespace Quatania.Tests
 		{
 			string list = prod + "currentsp.txt";
 			File.WriteAllText(list, PackList);
-			object[] args = { localSP, list, "CDRoad", "2011", lang, acad, false };
+			object[] args = { localSP, list, "Quatania", "2011", lang, acad, false };
 			MethodInfo chooseSP = typeof(Form1).GetMethod("chooseSP", BindingFlags.NonPublic | BindingFlags.Instance);
 			Assert.Equal(path, chooseSP.Invoke(new Form1(""), args));
 			Assert.Equal(succeeded, args[6]);
