@@ -20,6 +20,7 @@ using Xunit;
 
 namespace Quatania.Tests
 {
+	[Collection("Engine")]
 	public class CDGeomTests
 	{
 		static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(CDGeomTests).Assembly.CodeBase).LocalPath);
@@ -151,6 +152,28 @@ namespace Quatania.Tests
 			amb.getCodici(codici, ref par, (int)ISezioneTipoAmbiente.GetCodici.CODICI_SCARPATA_DX);
 			Assert.Equal("h ciglio dx [m]", ((DatoMgd)codici[0]).stringa);
 			Assert.Equal("Altezza del ciglio destro [m]", amb.getDescrizioneDato((int)Piattaforma.HCIGLIO_DX, (int)Desc.ESTESA_U_MISURA));
+		}
+
+		[Fact]
+		public void SectionVertexLawIsReadIntoItsCodes()
+		{
+			ISezioneTipo sez = (ISezioneTipo)ICDFactory.getFactory(0).getObject(ICDObjectMgd.CdInterfaceTypes.OT_ICSEZIONETIPO);
+			IDatiRecord v = sez.setBlocco(ISezioneTipo.TipoBlocco.CE, null).getICVertexGroup().addNew();
+			DatoMgd legge = new DatoMgd((int)AltriDati.LEGGE_VERTEX);
+			legge.stringa = "XR(P1;2)YR(P2;3.5%)";
+			v.setDato(legge);
+			DatoMgd d = new DatoMgd();
+			v.getDato((int)LeggeEnum.LEGGE, d);
+			Assert.Equal((int)(TipoLegge.LEGGE_XR | TipoLegge.LEGGE_YR), d.intero);
+			v.getDato((int)LeggeEnum.YR_VALORE, d);
+			Assert.Equal(new[] { (int)Res.PERC, 35 }, new[] { d.intero, (int)(d.reale * 10) });
+			legge.stringa = "PAD(P3;;-RD)";
+			v.setDato(legge);
+			Assert.Equal(0, v.getDato((int)LeggeEnum.XR_NOME_PT, d));
+			v.getDato((int)LeggeEnum.PAD_DISTANZA, d);
+			Assert.Equal((int)Res.VUOTO, d.intero);
+			v.getDato((int)LeggeEnum.PAD_PENDENZA, d);
+			Assert.Equal((int)Res.mRD, d.intero);
 		}
 
 		[Fact]

@@ -12,11 +12,13 @@ namespace Quatania.CDGeomMgd.Norma
 	{
 		public virtual int getCodNorma() { return E == null ? 0 : E.Istanza; }
 		/// <summary>
+		/// An empty custom type name (TIPOPERSONALIZZATO) gets a new one, handed back in dato.stringa.
 		/// With ricalcola_tutto set, a new road type (CODSTRADA_LINEA) takes that type's values from the
 		/// catalogue (an unknown type is refused) and a custom type name (TIPOPERSONALIZZATO) those saved under it.
 		/// </summary>
 		public override int setDato(DatoMgd dato, int ricalcola_tutto)
 		{
+			if (dato.tipo == (int)GENERALI_DATO.TIPOPERSONALIZZATO && string.IsNullOrEmpty(dato.stringa)) dato.stringa = NuovoNome();
 			if (ricalcola_tutto != 0 && dato.tipo == (int)GENERALI_DATO.CODSTRADA_LINEA && setTipo(dato.intero) == 0) return 0;
 			DatoMgd cod = new DatoMgd();
 			if (ricalcola_tutto != 0 && dato.tipo == (int)GENERALI_DATO.TIPOPERSONALIZZATO && getDato((int)GENERALI_DATO.CODSTRADA_LINEA, cod) != 0)
@@ -33,6 +35,15 @@ namespace Quatania.CDGeomMgd.Norma
 			if (tipo == null) return 0;
 			foreach (int c in tipo.Ordine) E.Set(c, tipo.Get(c).Copia());
 			return 1;
+		}
+		/// <summary>The road type's name (TIPOSTRADA_LINEA) followed by the first number no custom type of this norm has.</summary>
+		private string NuovoNome()
+		{
+			DatoMgd tipo = new DatoMgd();
+			getDato((int)GENERALI_DATO.TIPOSTRADA_LINEA, tipo);
+			int n = 1;
+			while (Engine.Norme.Any(x => x.Istanza == getCodNorma() && x.Nome == tipo.stringa + " " + n)) n++;
+			return tipo.stringa + " " + n;
 		}
 		public virtual ArrayList getLISTATIPI() { return Tipi(""); }
 		public virtual ArrayList getLISTATIPIPersonalizzati(int tipo)
@@ -51,7 +62,8 @@ namespace Quatania.CDGeomMgd.Norma
 				{
 					DatoMgd d = new DatoMgd((int)DatoMgd.TIPO.INTERO);
 					Eng.Get(f, (int)GENERALI_DATO.CODSTRADA_LINEA, d, false);
-					d.stringa = f.Nome;
+					Val strada = f.Get((int)GENERALI_DATO.TIPOSTRADA_LINEA);
+					d.stringa = strada != null ? strada.stringa : f.Nome;
 					l.Add(d);
 				}
 			return l;

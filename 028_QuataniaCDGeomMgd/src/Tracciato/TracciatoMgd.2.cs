@@ -87,7 +87,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 			trac = (ICTRACCIATO*)Engine.Ptr(o);
 			return 1;
 		}
-		/// <summary>The alignment's data table of the given type; the engine keeps one of each type, made empty when first asked for.</summary>
+		/// <summary>The alignment's data table of the given type; the engine keeps one of each type, made empty when first asked for (not saved while empty).</summary>
 		public virtual IDatiTable getDatiTable(int tipo)
 		{
 			if (E == null) return null;

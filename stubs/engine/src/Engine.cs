@@ -258,7 +258,7 @@ namespace CDEngine
 					Attr("d", v.desc), Attr("db", v.breve), Attr("um", v.um),
 					v.x != 0 || v.y != 0 || v.z != 0 ? new XAttribute("p", F(v.x) + "," + F(v.y) + "," + F(v.z)) : null,
 					v.obj != null ? Scrivi(v.obj) : null); }),
-				o.Figli.Select(Scrivi),
+				o.Figli.Where(f => !(f.Tipo == OT_GROUP && f.Figli.Count == 0 && f.Ordine.Count == 0 && f.Nome == "" && f.Codici == null)).Select(Scrivi),
 				o.Rif.Where(r => r.Value != null).Select(r => new XElement("r", new XAttribute("n", r.Key), Disegnato(r.Value) ? new XAttribute("id", r.Value.Id) : null, Disegnato(r.Value) ? null : Scrivi(r.Value))));
 		}
 	}
