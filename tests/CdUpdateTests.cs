@@ -65,7 +65,7 @@ namespace Quatania.Tests
 	public class CdUpdateTests : IClassFixture<CdUpdateFtpServer>, IDisposable
 	{
 		internal const string PackList =
-			"<prodotto>\n<nome> CDBridge </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 5\n<autocad> 2010 </autocad>\n<path> servicepack/bridge5 </path>\n\n" +
+			"<prodotto>\n<nome> Ponti </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 5\n<autocad> 2010 </autocad>\n<path> servicepack/bridge5 </path>\n\n" +
 			"<prodotto>\n<nome> Quatania </nome>\n<versione> 2011 </versione>\n<lingua> ita </lingua>\n<sp> 2\n" +
 			"<autocad> 2009 </autocad>\n<path> servicepack/sp2_2009 </path>\n<autocad> 2010 </autocad>\n<path> //servicepack//sp2/ </path>\n";
 
