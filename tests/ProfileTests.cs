@@ -39,13 +39,16 @@ namespace Quatania.Tests
 
 		/// <summary>Typed into the host before PROFS: the profile dialog is driven as a user does. Empty, it is
 		/// closed with "Seleziona" (the next typed line picks the profile); with the profile, its vertices and
-		/// curves are listed, a vertex is added, the first curve's radius set to 3000, the checks of vertex 1
-		/// opened, "Mantieni originale" set as typed, then OK. Any other dialog prints its message and closes.</summary>
+		/// curves are listed, then the typed action: "modifica" adds a vertex, sets the first curve's radius to
+		/// 3000 and opens the checks of vertex 1; "raccordi" sets all curves parabolic in "Imposta Raccordi";
+		/// "normativa" confirms "Imposta Normativa". "Mantieni originale" is set as typed, then OK. Any other
+		/// dialog prints its message and closes.</summary>
 		[CommandMethod("PROVAPROFS")]
 		public static void Prova()
 		{
 			Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
 			bool mantieni = ed.GetString("Mantieni originale: ").StringResult == "si";
+			string azione = ed.GetString("Azione: ").StringResult;
 			Timer timer = new Timer { Interval = 300 };
 			timer.Tick += (s, e) =>
 			{
@@ -64,21 +67,26 @@ namespace Quatania.Tests
 				if (vertici.Rows.Count == 0) { Campo<Button>(p, "buttonSeleziona").PerformClick(); timer.Start(); return; }
 				Stampa("vertice", vertici, "N", "Progressiva", "Quota");
 				Stampa("raccordo", raccordi, "N", "Tipo", "Raggio Ver");
-				Campo<MenuItem>(p, "menuItemAggiungiVertice").PerformClick();
-				raccordi.Rows[0]["Raggio Ver"] = 3000.0;
-				Timer verifiche = new Timer { Interval = 300 };
-				verifiche.Tick += (s2, e2) =>
+				Timer dialogo = new Timer { Interval = 300 };
+				dialogo.Tick += (s2, e2) =>
 				{
-					VerificheForm v = Application.OpenForms.OfType<VerificheForm>().FirstOrDefault();
-					if (v == null) return;
-					verifiche.Dispose();
-					Console.WriteLine("verifiche " + v.Text);
-					Stampa("verifica", ((DataView)Campo<DataGrid>(v, "dataGridVerifiche").DataSource).ToTable(), "N", "Descrizione", "Esito");
-					v.Close();
+					Form d = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x != p);
+					if (d == null) return;
+					dialogo.Dispose();
+					Console.WriteLine("dialogo " + d.GetType().Name + " " + d.Text);
+					if (d is impostaRaccordiForm) ((impostaRaccordiForm)d).tipoRaccordo = 3112;
+					d.DialogResult = DialogResult.OK;
 				};
-				verifiche.Start();
-				DataGrid g = Campo<DataGrid>(p, "dataGridVertici");
-				Clic(g, 1, g.TableStyles[0].GridColumnStyles.Count - 1);
+				dialogo.Start();
+				if (azione == "raccordi") Campo<MenuItem>(p, "menuItemImpostaRaccordi").PerformClick();
+				if (azione == "normativa") Campo<Button>(p, "buttonImpostaNormativa").PerformClick();
+				if (azione == "modifica")
+				{
+					Campo<MenuItem>(p, "menuItemAggiungiVertice").PerformClick();
+					raccordi.Rows[0]["Raggio Ver"] = 3000.0;
+					DataGrid g = Campo<DataGrid>(p, "dataGridVertici");
+					Clic(g, 1, g.TableStyles[0].GridColumnStyles.Count - 1);
+				}
 				Stampa("vertice", vertici, "N", "Progressiva", "Quota");
 				Stampa("raccordo", raccordi, "N", "Tipo", "Raggio Ver");
 				Campo<CheckBox>(p, "checkBoxMantieniOriginale").Checked = mantieni;
@@ -116,12 +124,12 @@ namespace Quatania.Tests
 		[Fact]
 		public void ProfsListsThePickedProfileAndOkDrawsItWithTheEditsErasingTheOriginal()
 		{
-			string output = Host("PROVAPROFS\nno\nPROFS\n40\nQUIT\n");
+			string output = Host("PROVAPROFS\nno\nmodifica\nPROFS\n40\nQUIT\n");
 			Assert.Contains("vertice 1 180 109.2", output);
 			Assert.Contains("raccordo 1 Circ 2500", output);
 			Assert.Contains("vertice 4 700 108", output);
 			Assert.Contains("raccordo 1 Circ 3000", output);
-			Assert.Contains("verifiche ", output);
+			Assert.Contains("dialogo VerificheForm ", output);
 			Assert.Equal(new[] { "2000,102,0", "2180,109.2,0", "2420,104.4,0", "2600,108,0", "2700,108,0" }, Disegnati(output));
 			Assert.Matches("erased\t40\tCDOggetto", output);
 		}
@@ -129,15 +137,32 @@ namespace Quatania.Tests
 		[Fact]
 		public void KeepingTheOriginalDrawsTheProfileAndLeavesThePickedOne()
 		{
-			string output = Host("PROVAPROFS\nsi\nPROFS\n40\nQUIT\n");
+			string output = Host("PROVAPROFS\nsi\nmodifica\nPROFS\n40\nQUIT\n");
 			Assert.Equal(5, Disegnati(output).Length);
 			Assert.DoesNotContain("erased\t40\t", output);
 		}
 
 		[Fact]
+		public void CurveSettingsMakeEveryCurveParabolic()
+		{
+			string output = Host("PROVAPROFS\nsi\nraccordi\nPROFS\n40\nQUIT\n");
+			Assert.Contains("dialogo impostaRaccordiForm ", output);
+			Assert.Contains("raccordo 1 Par", output);
+			Assert.Contains("raccordo 2 Par", output);
+		}
+
+		[Fact]
+		public void ConfirmedAlignmentNormSettingsRedrawTheAlignment()
+		{
+			string output = Host("PROVAPROFS\nsi\nnormativa\nPROFS\n40\nQUIT\n");
+			Assert.Contains("dialogo NormativaTracciatoForm ", output);
+			Assert.Matches("changed\t20\tCDOggetto", output);
+		}
+
+		[Fact]
 		public void WithoutATitleBlockTheMessageShowsAndNoProfileDialog()
 		{
-			string output = Host("PROVAPROFS\nno\nPROFS\nQUIT\n", d => Regex.Replace(d, "\n30\tCDOggetto[^\n]*", ""));
+			string output = Host("PROVAPROFS\nno\nmodifica\nPROFS\nQUIT\n", d => Regex.Replace(d, "\n30\tCDOggetto[^\n]*", ""));
 			Assert.Contains("messaggio Nessun oggetto cartiglio attivo", output);
 			Assert.DoesNotContain("vertice ", output);
 		}
