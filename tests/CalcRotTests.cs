@@ -19,7 +19,7 @@ namespace Quatania.Tests
 
 		/// <summary>Typed into the host before CALCROT: the next dialog opened is driven as a user does. On the
 		/// Rotazioni tab the left cross slope of the third row is typed (when a value is given), a toolbar button is
-		/// clicked (by its name, when given), then the button of that text closes the dialog. The alignment's changes are listed.</summary>
+		/// clicked (by its name, when given and enabled), then the button of that text closes the dialog. The alignment's changes are listed.</summary>
 		[CommandMethod("PROVACALCROT")]
 		public static void Prova()
 		{
@@ -44,8 +44,8 @@ namespace Quatania.Tests
 					dgv.EditingControl.Text = valore;
 					dgv.CurrentCell = dgv[0, 0];
 				}
-				if (comando != "")
-					form.Controls.OfType<ToolStrip>().First().Items.Cast<ToolStripItem>().First(i => i.Name == comando).PerformClick();
+				ToolStripItem bottone = form.Controls.OfType<ToolStrip>().First().Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Name == comando);
+				if (bottone != null && bottone.Enabled) bottone.PerformClick(); // a disabled button takes no click
 				form.Controls.OfType<Button>().First(b => b.Text == chiudi).PerformClick();
 			};
 			timer.Start();
@@ -92,6 +92,13 @@ namespace Quatania.Tests
 			Assert.Contains("schede DATI GENERALI|", r[0]);
 			Assert.DoesNotMatch("changed\t20\t", r[0]);
 			Assert.Equal("7", Pendenza270(r[1]));
+		}
+
+		[Fact]
+		public void TheRotationsTabRecalculatesRotationsOnlyAndTheRequestReachesTheAlignment()
+		{
+			Assert.Contains("evento 2 0", Host("PROVACALCROT\n\nRicalcolaRotazioni\nOk\nCALCROT\n20\nQUIT\n")[0]);
+			Assert.DoesNotContain("evento 2 0", Host("PROVACALCROT\n\nRicalcolaAllargamenti\nOk\nCALCROT\n20\nQUIT\n")[0]);
 		}
 
 		[Fact]
