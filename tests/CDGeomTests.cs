@@ -278,6 +278,20 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void CurvesMadeParabolicKeepTheirRadiusUnderTheParabolicCode()
+		{
+			Carica();
+			IProfiloMgd prof = (IProfiloMgd)IProfiloFactoryMgd.getFactory(IProfiloFactoryMgd.GENERALE).getProfilo(IProfiloFactoryMgd.RACCORDI);
+			prof.caricaDaId(40);
+			Assert.Equal(2, prof.cambiaTipoTuttiRaccordi((int)COSTANTI.RACCORDO_PARABOLICO));
+			IVerticeMgd v = prof.getPrimoVertice();
+			v.Next();
+			DatoMgd r = new DatoMgd((int)COSTANTI.RAGGIO_OSCULATORE);
+			prof.getDato(v, r);
+			Assert.Equal(2500, r.reale);
+		}
+
+		[Fact]
 		public void TitleBlockIsLoadedWithItsAlignment()
 		{
 			Carica();

@@ -108,7 +108,7 @@ namespace Quatania.CDGeomMgd.Profilo
 			EngObj v = V(vert);
 			if (v == null || v == E) return 0;
 			v.Set((int)COSTANTI.TIPO_RACCORDO, new Val { tipo = (int)DatoMgd.TIPO.INTERO, intero = tipo });
-			v.Set((int)COSTANTI.RAGGIO, new Val { tipo = (int)DatoMgd.TIPO.REALE, reale = raggio });
+			v.Set(CodRaggio(tipo), new Val { tipo = (int)DatoMgd.TIPO.REALE, reale = raggio });
 			return 1;
 		}
 		public virtual int eliminaRaccordo(IVerticeMgd vert)
@@ -119,12 +119,16 @@ namespace Quatania.CDGeomMgd.Profilo
 			v.Raise(2, v, (int)COSTANTI.TIPO_RACCORDO);
 			return 1;
 		}
+		/// <summary>The code a curve's radius is kept under: RAGGIO_OSCULATORE for a parabolic curve, else RAGGIO.</summary>
+		private static int CodRaggio(int tipo) { return (int)(tipo == (int)COSTANTI.RACCORDO_PARABOLICO || tipo == (int)COSTANTI.RACCORDO_PARABOLICO_STRADALE ? COSTANTI.RAGGIO_OSCULATORE : COSTANTI.RAGGIO); }
 		public virtual int cambiaTipoTuttiRaccordi(int nuovoTipo)
 		{
 			int n = 0;
 			foreach (EngObj v in Vertici().Where(v => v.Get((int)COSTANTI.TIPO_RACCORDO) != null))
 			{
+				int da = CodRaggio(v.Get((int)COSTANTI.TIPO_RACCORDO).intero), a = CodRaggio(nuovoTipo);
 				v.Set((int)COSTANTI.TIPO_RACCORDO, new Val { tipo = (int)DatoMgd.TIPO.INTERO, intero = nuovoTipo });
+				if (da != a && v.Get(da) != null) { v.Set(a, v.Get(da)); v.Dati.Remove(da); v.Ordine.Remove(da); }
 				n++;
 			}
 			return n;

@@ -95,11 +95,13 @@ namespace Quatania.CDGeomMgd.Tracciato
 			return new Group((ICDObject_Group*)Engine.Ptr(g));
 		}
 		public virtual IGroup getGroup(int tipo) { return (IGroup)getDatiTable(tipo); }
-		public virtual ITracciato_0810 getCopia() { return new TracciatoMgd((ICTRACCIATO*)Engine.Ptr(E == null ? null : E.Copia())); }
-		/// <summary>The alignment's entity in the drawing is redrawn (updated by the host); a copy not in the drawing has none.</summary>
+		/// <summary>A copy keeps the drawing id of the alignment it was copied from.</summary>
+		public virtual ITracciato_0810 getCopia() { EngObj c = E == null ? null : E.Copia(); if (c != null) c.Id = E.Id; return new TracciatoMgd((ICTRACCIATO*)Engine.Ptr(c)); }
+		/// <summary>The alignment's entity in the drawing is redrawn (updated by the host); a copy of a drawn alignment first takes its place there.</summary>
 		public virtual int aggiornaDisegno()
 		{
 			if (!isValido()) return 0;
+			if (E.Id != 0 && Engine.Carica(E.Id) != null && !Engine.Disegnato(E)) Engine.Registra(E.Id, E);
 			if (Engine.Disegnato(E) && Engine.Ridisegna != null) Engine.Ridisegna(E.Id);
 			return 1;
 		}
