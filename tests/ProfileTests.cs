@@ -147,8 +147,8 @@ namespace Quatania.Tests
 		{
 			string output = Host("PROVAPROFS\nsi\nraccordi\nPROFS\n40\nQUIT\n");
 			Assert.Contains("dialogo impostaRaccordiForm ", output);
-			Assert.Contains("raccordo 1 Par", output);
-			Assert.Contains("raccordo 2 Par", output);
+			Assert.Contains("raccordo 1 Par 2500", output);
+			Assert.Contains("raccordo 2 Par 4000", output);
 		}
 
 		[Fact]
