@@ -230,13 +230,13 @@ void GetPlacemarksFromKML(const char *kmlFileFullPath, const char *kmlFileNameOn
     FILE *f = fopen(kmlFileFullPath, "rb");
     if (!f) return;
     fseek(f, 0, SEEK_END);
-    long size = ftell(f), len = size;
+    long size = ftell(f), len;
     unsigned char *buf = malloc(size + 1);
     fseek(f, 0, SEEK_SET);
     size = (long)fread(buf, 1, size, f);
     fclose(f);
     char *xml = (char *)buf;
-    if (size > 4 && !memcmp(buf, "PK\3\4", 4)) xml = kmz_entry(buf, len = size, &len);
+    if (size > 4 && !memcmp(buf, "PK\3\4", 4)) xml = kmz_entry(buf, size, &len);
     else len = size;
     if (xml) doc = xmlReadMemory(xml, (int)len, kmlFileNameOnly, NULL, XML_PARSE_NOERROR | XML_PARSE_NOWARNING);
     if (xml != (char *)buf) free(xml);

@@ -14,8 +14,7 @@ namespace EnterpriseDT.Net.Ftp
 
 	public class BytesTransferredEventArgs : EventArgs
 	{
-		public BytesTransferredEventArgs(string remoteFile, long byteCount) { RemoteFile = remoteFile; ByteCount = byteCount; }
-		public string RemoteFile { get; }
+		public BytesTransferredEventArgs(long byteCount) { ByteCount = byteCount; }
 		/// <summary>Bytes transferred so far in this transfer.</summary>
 		public long ByteCount { get; }
 	}
@@ -127,12 +126,12 @@ namespace EnterpriseDT.Net.Ftp
 					if (count - notified >= TransferNotifyInterval)
 					{
 						notified = count;
-						BytesTransferred?.Invoke(this, new BytesTransferredEventArgs(remoteFile, count));
+						BytesTransferred?.Invoke(this, new BytesTransferredEventArgs(count));
 					}
 				}
 			}
 			if (count != notified)
-				BytesTransferred?.Invoke(this, new BytesTransferredEventArgs(remoteFile, count));
+				BytesTransferred?.Invoke(this, new BytesTransferredEventArgs(count));
 		}
 
 		private string RemotePath(string remoteFile)
