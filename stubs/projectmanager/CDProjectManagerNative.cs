@@ -1,7 +1,7 @@
 // Stands in for the product's native project manager (absent here) behind the wrapper: initialised once
 // the product's start has run, the product folder from the setting CD_PATH (environment; default: the
-// folder of these assemblies), the id of the drawing's active object (the one set, else the drawing's
-// first title block in the engine stand-in) and the state of the property palette set.
+// folder of these assemblies), the id of the drawing's active object (the drawing's first title block in
+// the engine stand-in) and the state of the property palette set.
 using System;
 using System.IO;
 using System.Linq;
@@ -21,17 +21,7 @@ namespace Quatania.projectManagerWrapper
         }
 
         public bool Inizializzato { get; private set; }
-        private long _oggettoAttivo;
-        public long OggettoAttivo
-        {
-            get
-            {
-                if (_oggettoAttivo != 0 && Engine.Carica(_oggettoAttivo) != null)
-                    return _oggettoAttivo;
-                return Engine.Oggetti.Values.Where(o => o.Tipo == Engine.OT_GESTIONEOGGETTO && o.Istanza == CARTIGLIO).Select(o => o.Id).FirstOrDefault();
-            }
-            set { _oggettoAttivo = value; }
-        }
+        public long OggettoAttivo => Engine.Oggetti.Values.Where(o => o.Tipo == Engine.OT_GESTIONEOGGETTO && o.Istanza == CARTIGLIO).Select(o => o.Id).FirstOrDefault();
         private const int CARTIGLIO = 4;
         public PaletteSetState PaletteSet { get; } = new PaletteSetState();
 

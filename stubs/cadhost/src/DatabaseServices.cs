@@ -18,7 +18,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
 	public enum OpenMode { ForRead = 0, ForWrite = 1, ForNotify = 2 }
 	public enum DwgVersion { Current }
-	public enum Poly2dType { SimplePoly }
 	public enum Poly3dType { SimplePoly }
 
 	/// <summary>The id of an object in a database; its number is the object's handle, kept in the file.</summary>
@@ -338,11 +337,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 	public partial class Polyline2d : PolylineBase
 	{
 		internal Polyline2d() { }
-		public Polyline2d(Poly2dType type, Point3dCollection vertices, double elevation, bool closed, double startWidth, double endWidth, DoubleCollection bulges)
-		{
-			Vertici.AddRange(vertices.Select(p => new Point3d(p.X, p.Y, elevation)));
-			Closed = closed;
-		}
 	}
 
 	public partial class Polyline3d : PolylineBase

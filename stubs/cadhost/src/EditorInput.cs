@@ -54,7 +54,6 @@ namespace Autodesk.AutoCAD.EditorInput
 		public PromptPointOptions(string message) : base(message) { }
 		public bool UseBasePoint { get; set; }
 		public Point3d BasePoint { get; set; }
-		public bool AllowNone { get; set; }
 	}
 
 	public partial class PromptStringOptions : PromptOptions
@@ -63,16 +62,10 @@ namespace Autodesk.AutoCAD.EditorInput
 		public bool AllowSpaces { get; set; }
 	}
 
-	public partial class PromptEntityOptions : PromptOptions
-	{
-		public PromptEntityOptions(string message) : base(message) { }
-	}
-
 	public partial class Editor
 	{
 		private readonly Document _doc;
 		internal Editor(Document doc) { _doc = doc; }
-		public Document Document => _doc;
 
 		public void WriteMessage(string message) { Console.Write(message); }
 		public void WriteMessage(string message, params object[] parameter) { Console.Write(message, parameter); }
@@ -151,12 +144,11 @@ namespace Autodesk.AutoCAD.EditorInput
 			return new PromptSelectionResult { Status = id.Length > 0 ? PromptStatus.OK : PromptStatus.Error, StringResult = riga, Value = new SelectionSet(id) };
 		}
 
-		public PromptEntityResult GetEntity(string message) => GetEntity(new PromptEntityOptions(message));
-		public PromptEntityResult GetEntity(PromptEntityOptions options)
+		public PromptEntityResult GetEntity(string message)
 		{
 			while (true)
 			{
-				string riga = Leggi(options.Message);
+				string riga = Leggi(message);
 				if (string.IsNullOrEmpty(riga)) return Risposta<PromptEntityResult>(riga);
 				string[] parti = riga.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
 				long n;

@@ -33,7 +33,6 @@ namespace Autodesk.AutoCAD.Geometry
 	}
 
 	public partial class Point3dCollection : Collection<Point3d> { }
-	public partial class DoubleCollection : Collection<double> { }
 }
 
 namespace Autodesk.AutoCAD.Colors

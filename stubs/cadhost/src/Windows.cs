@@ -15,7 +15,6 @@ namespace Autodesk.AutoCAD.Windows
 	public partial class Palette
 	{
 		public string Name { get; internal set; }
-		public PaletteSet PaletteSet { get; internal set; }
 	}
 
 	public partial class PaletteActivatedEventArgs : EventArgs
@@ -42,7 +41,7 @@ namespace Autodesk.AutoCAD.Windows
 		{
 			Name = name;
 			_finestra.Controls.Add(_schede);
-			_schede.SelectedIndexChanged += (s, e) => PaletteActivated?.Invoke(this, new PaletteActivatedEventArgs { Activated = new Palette { Name = _schede.SelectedTab?.Text, PaletteSet = this } });
+			_schede.SelectedIndexChanged += (s, e) => PaletteActivated?.Invoke(this, new PaletteActivatedEventArgs { Activated = new Palette { Name = _schede.SelectedTab?.Text } });
 			_finestra.VisibleChanged += (s, e) => StateChanged?.Invoke(this, new PaletteSetStateEventArgs { NewState = _finestra.Visible ? StateEventIndex.Show : StateEventIndex.Hide });
 			_finestra.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; _finestra.Hide(); } };
 		}
@@ -65,7 +64,7 @@ namespace Autodesk.AutoCAD.Windows
 			control.Dock = DockStyle.Fill;
 			scheda.Controls.Add(control);
 			_schede.TabPages.Add(scheda);
-			return new Palette { Name = name, PaletteSet = this };
+			return new Palette { Name = name };
 		}
 	}
 }
