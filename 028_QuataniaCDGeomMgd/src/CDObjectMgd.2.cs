@@ -54,6 +54,20 @@ namespace Quatania.CDGeomMgd
 	{
 		public static object Wrap(EngObj o) { return o == null ? null : CDFactory.getICDObjectWrapper((ICDObject*)Engine.Ptr(o)); }
 		public static EngObj Of(object wrapper) { CDObjectMgd w = wrapper as CDObjectMgd; return w == null ? null : Engine.Of(w.getPtr()); }
+		/// <summary>The norm an object links to, or null.</summary>
+		public static Norma.INormaMgd Norma(EngObj E)
+		{
+			EngObj n;
+			return E != null && E.Rif.TryGetValue("norma", out n) && n != null ? new Norma.NormaMgd((NORME_NAMESPACE.CNorma*)Engine.Ptr(n)) : null;
+		}
+		/// <summary>The title block an object links to, loaded by its drawing id (empty when none).</summary>
+		public static GestOggetto.IGestioneOggettoMgd Cartiglio(EngObj E)
+		{
+			EngObj c;
+			GestOggetto.GestioneOggettoMgd g = new GestOggetto.GestioneOggettoMgd(null);
+			if (E != null && E.Rif.TryGetValue("cartiglio", out c) && c != null) g.caricaDaId(c.Id);
+			return g;
+		}
 
 		public static int IsA(EngObj o, int tipo) { return o != null && (o.Tipo == tipo || o.Istanza == tipo || o.IsA.Contains(tipo)) ? 1 : 0; }
 

@@ -62,13 +62,7 @@ namespace Quatania.CDGeomMgd.Profilo
 		public virtual bool verifica() { return isValido(); }
 		public virtual int verificaNormativa(string cdPath, ITracciatoMgd trac) { return isValido() ? 1 : 0; }
 		public virtual void liberaPtr() { prof = null; }
-		public virtual IGestioneOggettoMgd getCartiglio()
-		{
-			EngObj c;
-			GestioneOggettoMgd g = new GestioneOggettoMgd(null);
-			if (E != null && E.Rif.TryGetValue("cartiglio", out c) && c != null) g.caricaDaId(c.Id);
-			return g;
-		}
+		public virtual IGestioneOggettoMgd getCartiglio() { return Eng.Cartiglio(E); }
 		public virtual void setCartiglio(IGestioneOggettoMgd cartiglio)
 		{
 			GestioneOggettoMgd g = cartiglio as GestioneOggettoMgd;
@@ -86,11 +80,7 @@ namespace Quatania.CDGeomMgd.Profilo
 		public virtual void setNomeInterno(string nomeInterno) { Testo(NOME_INTERNO, nomeInterno); }
 		public virtual string getNomeInterno() { return Testo(NOME_INTERNO); }
 		public virtual string getLayer() { return Testo(LAYER); }
-		public virtual INormaMgd getNorma()
-		{
-			EngObj n;
-			return E != null && E.Rif.TryGetValue("norma", out n) && n != null ? new NormaMgd((NORME_NAMESPACE.CNorma*)Engine.Ptr(n)) : null;
-		}
+		public virtual INormaMgd getNorma() { return Eng.Norma(E); }
 		public virtual void setNorma(INormaMgd INorma) { if (E != null) E.Rif["norma"] = Eng.Of(INorma); }
 		/// <summary>Adds a vertex at punto before vert, or after the last one when vert is not valid.</summary>
 		public virtual int inserisciVertice(IVerticeMgd vert, Punto3dMgd punto)

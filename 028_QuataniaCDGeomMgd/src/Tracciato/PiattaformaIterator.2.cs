@@ -13,11 +13,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 	{
 		private EngObj E { get { return Engine.Of(Piattaforma); } }
 
-		public virtual INormaMgd getNorma()
-		{
-			EngObj n;
-			return E != null && E.Rif.TryGetValue("norma", out n) && n != null ? new NormaMgd((NORME_NAMESPACE.CNorma*)Engine.Ptr(n)) : null;
-		}
+		public virtual INormaMgd getNorma() { return Eng.Norma(E); }
 		public virtual INormaMgd getCopiaNorma() { INormaMgd n = getNorma(); return n == null ? null : (INormaMgd)n.getCopia(); }
 		public virtual int setNorma(INormaMgd norma)
 		{

@@ -123,13 +123,7 @@ namespace Quatania.CDGeomMgd.Tracciato
 		{
 			return Eng.Procedure(E, GraphViewType_ProcedureCode, procedures, stylepath);
 		}
-		public virtual IGestioneOggettoMgd getCartiglioProfilo()
-		{
-			EngObj c;
-			GestioneOggettoMgd g = new GestioneOggettoMgd(null);
-			if (E != null && E.Rif.TryGetValue("cartiglio", out c) && c != null) g.caricaDaId(c.Id);
-			return g;
-		}
+		public virtual IGestioneOggettoMgd getCartiglioProfilo() { return Eng.Cartiglio(E); }
 		public virtual int AssociaProfiliProgetto(IPolilinea profiloMgd, IPolilinea profiloDxMgd)
 		{
 			if (E == null) return 0;
