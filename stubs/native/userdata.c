@@ -1,0 +1,23 @@
+/* Stands in for the host's userdata.dll where the code calls it (005 NativeMethod.acudGetProductUILanguage, for
+   MigUtil.GetProductLanguageFolder): the product's UI language as a culture name ("en-US"), taken from the
+   locale of the environment (LC_ALL, LC_MESSAGES, LANG, "en-US" for none or C/POSIX) as the product's
+   language is the one it runs in. The caller marshals the returned string itself and does not free it. */
+#include <stdlib.h>
+#include <string.h>
+
+static char language[32];
+
+const char *acudGetProductUILanguage(void)
+{
+	const char *names[] = { "LC_ALL", "LC_MESSAGES", "LANG" }, *locale = NULL;
+	size_t i, n;
+	for (i = 0; i < 3 && (!locale || !*locale); i++)
+		locale = getenv(names[i]);
+	if (!locale || !*locale || !strcmp(locale, "C") || !strcmp(locale, "POSIX") || !strncmp(locale, "C.", 2))
+		locale = "en_US";
+	/* "it_IT.UTF-8@euro" -> "it-IT" */
+	for (n = 0; locale[n] && locale[n] != '.' && locale[n] != '@' && n < sizeof language - 1; n++)
+		language[n] = locale[n] == '_' ? '-' : locale[n];
+	language[n] = 0;
+	return language;
+}
