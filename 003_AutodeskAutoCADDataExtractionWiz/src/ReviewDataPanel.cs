@@ -53,9 +53,10 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			RefreshPreview();
 		}
 
-		/// <summary>The table that Finish writes, as the list shows it.</summary>
+		/// <summary>The table that Finish writes, as the list shows it (its columns styled afresh).</summary>
 		public void RefreshPreview()
 		{
+			Preview.TableStyles.Clear();
 			Preview.DataSource = DataList.BuildTableFromDisplay();
 			Preview.AutoSizeCol();
 		}
