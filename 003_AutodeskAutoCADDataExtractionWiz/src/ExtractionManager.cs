@@ -57,9 +57,16 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			return missing;
 		}
 
-		/// <summary>Writes the output file when one is asked for; messages go to the command line or a box.</summary>
+		/// <summary>Writes the output file when one is asked for, or else the one a loaded template names; messages
+		/// go to the command line or a box.</summary>
 		public bool Finish(bool bCommandLine)
 		{
+			if (!ExtractToFileSettings.IsExportFile && !string.IsNullOrEmpty(Template.OutputFileName))
+			{
+				ExtractToFileSettings.FileName = Template.OutputFileName;
+				ExtractToFileSettings.Ext = Template.OutputType;
+				ExtractToFileSettings.IsExportFile = true;
+			}
 			if (!ExtractToFileSettings.IsExportFile)
 				return true;
 			DataTable table = OutputTable;

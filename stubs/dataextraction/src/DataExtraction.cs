@@ -186,9 +186,12 @@ namespace Autodesk.AutoCAD.DataExtraction
 		public bool HideBlocksWithoutAttributes { get; set; } = true;
 		public bool HideBlockProperties { get; set; }
 		public ExtractSettings ExtractSettings { get; } = new ExtractSettings();
+		/// <summary>The file a loaded template writes to, when it names one (Output: file, type).</summary>
+		public string OutputFileName { get; set; }
+		public AdoOutput.OutputType OutputType { get; set; }
 
 		/// <summary>Reads a template: &lt;Template&gt; with Drawings (CurrentDwgOnly, Drawing items), ExtractFlags,
-		/// SortExpression and Columns (Column: name, display, alias, extractor, flags, filter as values split by |).</summary>
+		/// SortExpression, Output (file, type) and Columns (Column: name, display, alias, extractor, flags, filter as values split by |).</summary>
 		public static Template FromFile(string fileName)
 		{
 			XElement t = XDocument.Load(fileName).Root;
@@ -201,6 +204,8 @@ namespace Autodesk.AutoCAD.DataExtraction
 			if (dwg != null) foreach (XElement d in dwg.Elements("Drawing")) s.Drawings.Add(d.Value);
 			if (t.Element("ExtractFlags") != null) s.ExtractFlags = (ExtractFlags)Enum.Parse(typeof(ExtractFlags), t.Element("ExtractFlags").Value);
 			s.SortExpression = (string)t.Element("SortExpression") ?? "";
+			XElement o = t.Element("Output");
+			if (o != null) { template.OutputFileName = (string)o.Attribute("file"); template.OutputType = (AdoOutput.OutputType)Enum.Parse(typeof(AdoOutput.OutputType), (string)o.Attribute("type")); }
 			s.DwgObjectEnumerators.Add(new DxBlockReferenceEnumerator());
 			foreach (XElement c in t.Element("Columns")?.Elements("Column") ?? Enumerable.Empty<XElement>())
 			{
@@ -256,7 +261,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 
 		private static readonly string[] Generali = { "Layer", "Position X", "Position Y", "Rotation" };
 
-		/// <summary>Reads the template's objects from its drawings. A new template starts its columns afresh;
+		/// <summary>Reads the template's objects (all block references when it names none) from its drawings. A new template starts its columns afresh;
 		/// with addNewColumns, each property found that has no column gets one (checked when the template is new).</summary>
 		public void Extract(bool addNewColumns)
 		{
@@ -278,7 +283,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 			foreach (string g in Generali) dt.Columns.Add(g);
 			List<string> attributi = new List<string>();
 			foreach (Database db in disegni)
-				foreach (IDxDwgObjectEnumerator en in s.DwgObjectEnumerators)
+				foreach (IDxDwgObjectEnumerator en in s.DwgObjectEnumerators.Count > 0 ? s.DwgObjectEnumerators : new List<IDxDwgObjectEnumerator> { new DxBlockReferenceEnumerator() })
 				{
 					en.Attach(db, s.ExtractFlags);
 					using (Transaction tr = db.TransactionManager.StartTransaction())
