@@ -261,7 +261,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 
 		private static readonly string[] Generali = { "Layer", "Position X", "Position Y", "Rotation" };
 
-		/// <summary>Reads the template's objects (all block references when it names none) from its drawings. A new template starts its columns afresh;
+		/// <summary>Reads the template's objects from its drawings (from drawing files, all block references when it names none). A new template starts its columns afresh;
 		/// with addNewColumns, each property found that has no column gets one (checked when the template is new).</summary>
 		public void Extract(bool addNewColumns)
 		{
@@ -283,7 +283,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 			foreach (string g in Generali) dt.Columns.Add(g);
 			List<string> attributi = new List<string>();
 			foreach (Database db in disegni)
-				foreach (IDxDwgObjectEnumerator en in s.DwgObjectEnumerators.Count > 0 ? s.DwgObjectEnumerators : new List<IDxDwgObjectEnumerator> { new DxBlockReferenceEnumerator() })
+				foreach (IDxDwgObjectEnumerator en in s.DwgObjectEnumerators.Count > 0 || s.Drawings.CurrentDwgOnly ? s.DwgObjectEnumerators : new List<IDxDwgObjectEnumerator> { new DxBlockReferenceEnumerator() })
 				{
 					en.Attach(db, s.ExtractFlags);
 					using (Transaction tr = db.TransactionManager.StartTransaction())
