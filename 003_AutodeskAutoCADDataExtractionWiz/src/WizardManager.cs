@@ -81,12 +81,11 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 		}
 	}
 
-	/// <summary>A wizard page with the names of the pages before and after it.</summary>
+	/// <summary>A wizard page with the names of the pages before and after it (the window shows no banner).</summary>
 	public class WizardPanelWithNavigation : UserControl
 	{
 		protected WizardManager wizardManager;
 
-		public WizardPanelWithNavigation() { }
 		public WizardPanelWithNavigation(WizardManager wManager, string name, string previous, string next, bool finish, bool banner)
 		{
 			wizardManager = wManager;
@@ -94,7 +93,6 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			Previous = previous;
 			Next = next;
 			Finish = finish;
-			Banner = banner;
 		}
 
 		public string PageName { get; }
@@ -102,7 +100,6 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 		public string Next { get; }
 		/// <summary>Finish is offered on this page.</summary>
 		public bool Finish { get; }
-		public bool Banner { get; }
 
 		public virtual bool TryNext() => true;
 		public virtual bool TryPrevious() => true;

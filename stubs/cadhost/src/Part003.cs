@@ -21,7 +21,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		private readonly List<ObjectId> _id = new List<ObjectId>();
 		public int Count => _id.Count;
 		public int Add(ObjectId value) { _id.Add(value); return _id.Count - 1; }
-		public ObjectId this[int index] => _id[index];
 		public IEnumerator GetEnumerator() => _id.GetEnumerator();
 	}
 }
@@ -90,7 +89,7 @@ namespace Autodesk.AutoCAD.Windows
 	public partial class OpenFileDialog
 	{
 		[Flags]
-		public enum OpenFileDialogFlags { DefaultIsFolder = 1, ForceDefaultFolder = 2, AllowMultiple = 8, NoUrls = 16, DoNotTransferRemoteFiles = 64, RestrictNavigation = 256, NoTestFileCreate = 512 }
+		public enum OpenFileDialogFlags { ForceDefaultFolder = 2, AllowMultiple = 8, NoUrls = 16, DoNotTransferRemoteFiles = 64, RestrictNavigation = 256, NoTestFileCreate = 512 }
 		private readonly System.Windows.Forms.OpenFileDialog _dialogo;
 		public OpenFileDialog(string title, string defaultName, string extension, string dialogName, OpenFileDialogFlags flags)
 		{
