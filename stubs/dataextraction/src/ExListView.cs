@@ -83,21 +83,25 @@ namespace Autodesk.AutoCAD.DataExtraction
 		public virtual int SortColumn { get { return _ordine; } set { _ordine = value; } }
 		public new virtual SortOrder Sorting { get { return _verso; } set { _verso = value; } }
 
-		/// <summary>Sorts the items by the text of the sort column.</summary>
+		/// <summary>Puts the items in the order of the sort column's text (also before the list has a window).</summary>
 		public new virtual void Sort()
 		{
 			if (_ordine < 0 || _verso == SortOrder.None) return;
-			ListViewItemSorter = new Confronto(_ordine, _verso == SortOrder.Descending);
-			ListViewItemSorter = null;
+			Confronto c = new Confronto(_ordine, _verso == SortOrder.Descending);
+			ListViewItem[] ordinati = Items.Cast<ListViewItem>().OrderBy(i => i, c).ToArray();
+			BeginUpdate();
+			Items.Clear();
+			Items.AddRange(ordinati);
+			EndUpdate();
 		}
 
-		private class Confronto : IComparer
+		private class Confronto : System.Collections.Generic.IComparer<ListViewItem>
 		{
 			private readonly int _c; private readonly bool _giu;
 			internal Confronto(int c, bool giu) { _c = c; _giu = giu; }
-			public int Compare(object x, object y)
+			public int Compare(ListViewItem x, ListViewItem y)
 			{
-				int r = string.Compare(Testo((ListViewItem)x), Testo((ListViewItem)y), StringComparison.CurrentCultureIgnoreCase);
+				int r = string.Compare(Testo(x), Testo(y), StringComparison.CurrentCultureIgnoreCase);
 				return _giu ? -r : r;
 			}
 			private string Testo(ListViewItem i) => _c < i.SubItems.Count ? i.SubItems[_c].Text : "";
