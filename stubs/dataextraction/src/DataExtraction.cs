@@ -310,7 +310,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 
 			if (nuovo) foreach (IDxColumn c in s.Columns) s.Columns.Remove(c);
 			PropertyFlags scelta = nuovo ? PropertyFlags.Checked | PropertyFlags.Selected : PropertyFlags.None;
-			Colonna(Schema.ColumnNames.ObjectInstanceCount, "Count", GeneralExtractor, PropertyFlags.System | PropertyFlags.Checked | PropertyFlags.Selected | PropertyFlags.ReadOnly | PropertyFlags.Show);
+			Colonna(Schema.ColumnNames.ObjectInstanceCount, "Count", GeneralExtractor, PropertyFlags.System | PropertyFlags.Selected | PropertyFlags.ReadOnly | PropertyFlags.Show);
 			Colonna(Schema.ColumnNames.BlockName, "Name", GeneralExtractor, PropertyFlags.System | PropertyFlags.Selected | PropertyFlags.ReadOnly | PropertyFlags.Show);
 			Colonna(Schema.ColumnNames.BlockAlias, "Block alias", GeneralExtractor, PropertyFlags.System | PropertyFlags.ReadOnly);
 			if (addNewColumns)
