@@ -41,9 +41,10 @@ namespace Quatania.Tests
 
 		static T Trova<T>(Control c, string nome) where T : Control { return (T)c.Controls.Find(nome, true).Single(); }
 
-		/// <summary>The palette tab shows the alignment's platforms; a chainage typed in the new row adds a platform, Delete on a row removes it.</summary>
+		/// <summary>The palette tab shows the alignment's platforms; chainages typed in the new row one after another each add a
+		/// platform, Delete on a row removes it. A message box (a chainage refused) is closed after 10 s, so the test fails, not hangs.</summary>
 		[Fact]
-		public void PlatformTypedInTheNewRowIsAddedAndADeletedRowRemoved()
+		public void PlatformsTypedInTheNewRowOneAfterAnotherAreAddedAndADeletedRowRemoved()
 		{
 			IObjectIdMgd id = Disegno();
 			ITracciato_0810 trac = (ITracciato_0810)ITracciatoFactoryMgd.getFactory(0).getTracciato(0);
@@ -59,21 +60,28 @@ namespace Quatania.Tests
 				DataGridView grid = Trova<DataGridView>(pal, "piattaformeGrid");
 				Assert.Equal(prima + 1, grid.Rows.Count);
 
-				grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
-				grid.BeginEdit(true);
-				((IDataGridViewEditingControl)grid.EditingControl).EditingControlFormattedValue = "150";
-				grid.NotifyCurrentCellDirty(true);
-				grid.EndEdit();
-				Application.DoEvents();
-				Assert.Equal(prima + 1, Piattaforme(trac));
+				Timer guardia = new Timer { Interval = 10000 };
+				guardia.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x != form).ToList()) f.Close(); };
+				guardia.Start();
+				foreach (string prog in new[] { "150", "450" })
+				{
+					grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
+					grid.BeginEdit(true);
+					((IDataGridViewEditingControl)grid.EditingControl).EditingControlFormattedValue = prog;
+					grid.NotifyCurrentCellDirty(true);
+					grid.EndEdit();
+					Application.DoEvents();
+				}
+				guardia.Dispose();
+				Assert.Equal(prima + 2, Piattaforme(trac));
 
 				grid.CurrentCell = grid.Rows[1].Cells[0];
 				grid.Rows[1].Selected = true;
 				typeof(DataGridView).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 					.Invoke(grid, new object[] { new KeyEventArgs(Keys.Delete) });
 				Application.DoEvents();
-				Assert.Equal(prima, Piattaforme(trac));
-				Assert.Equal(prima + 1, grid.Rows.Count);
+				Assert.Equal(prima + 1, Piattaforme(trac));
+				Assert.Equal(prima + 2, grid.Rows.Count);
 			}
 		}
 

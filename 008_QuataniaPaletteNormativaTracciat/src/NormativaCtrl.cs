@@ -77,8 +77,9 @@ namespace Quatania.PaletteNormativaTracciato
         /// </summary>
         private bool isInAggiornamento = false;             // Flag
         /// <summary>
-        /// Set by UserAddedRow and read by the next CellEndEdit on the chainage column, which then
-        /// creates the platform on the alignment.
+        /// Set by UserAddedRow (under Mono, which raises it on entering the new row, by the
+        /// CellEndEdit of the committed new row) and read by the next CellEndEdit on the chainage
+        /// column, which then creates the platform on the alignment.
         /// </summary>
         private bool nuovaPiattaformaAdded = false;         // Flag
       
@@ -313,6 +314,7 @@ namespace Quatania.PaletteNormativaTracciato
             this.Progressiva.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.Progressiva.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             this.Progressiva.TextBoxEditingReadOnly = false;
+            this.Progressiva.CellTemplate.ValueType = typeof(double);
             this.Progressiva.ToolTipText = "Progressiva";
             // 
             // Tipo
@@ -388,7 +390,7 @@ namespace Quatania.PaletteNormativaTracciato
         {
             // An invalid alignment leaves the whole panel as it was, including the previous norm
             // and grid.
-            if (!trac.isValido())
+            if (trac == null || !trac.isValido())
                 return;
 
             // Se il tracciato è valido aggiorna il pannello normativa
@@ -696,9 +698,9 @@ namespace Quatania.PaletteNormativaTracciato
         /// </summary>
         private void piattaformeGrid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
-            // Every new row, including the trailing new-row line, gets a double type on its
-            // chainage cell. This makes the grid parse the text as a number and raise DataError
-            // when it can't.
+            // Every new row gets a double type on its chainage cell (the trailing new-row line,
+            // which Mono adds after a commit without this event, has it from the cell template).
+            // This makes the grid parse the text as a number and raise DataError when it can't.
             piattaformeGrid.Rows[e.RowIndex].Cells["Progressiva"].ValueType = typeof(double);
         }
 
@@ -711,10 +713,11 @@ namespace Quatania.PaletteNormativaTracciato
             if (isInAggiornamento)
                 return;
 
-            // Mono's grid commits a new row typed into only after CellEndEdit: handle it once committed
-            if (nuovaPiattaformaAdded && piattaformeGrid.Rows[e.RowIndex].IsNewRow)
+            // Mono's grid commits a new row typed into only after CellEndEdit, then raises UserAddedRow for the
+            // next new row: handle it once committed, as an added row
+            if (piattaformeGrid.Rows[e.RowIndex].IsNewRow)
             {
-                BeginInvoke((MethodInvoker)delegate { if (!piattaformeGrid.Rows[e.RowIndex].IsNewRow) piattaformeGrid_CellEndEdit(sender, e); });
+                BeginInvoke((MethodInvoker)delegate { if (!piattaformeGrid.Rows[e.RowIndex].IsNewRow) { nuovaPiattaformaAdded = true; piattaformeGrid_CellEndEdit(sender, e); } });
                 return;
             }
 
@@ -1176,6 +1179,7 @@ namespace Quatania.PaletteNormativaTracciato
         /// </summary>
         private void piattaformeGrid_UserDeletedRow(object sender, DataGridViewRowEventArgs e)
         {
+          nuovaPiattaformaAdded = false; // Mono raises it also when the new row is left untyped
           if(trac != null 
             && currPiatt != null 
             && _userDeletingRowIndex >= 0 && _userDeletingRowIndex < listaPiattaforme.Count) // -1: none pending (Mono raises UserDeletedRow when an edit of the new row is cancelled)
