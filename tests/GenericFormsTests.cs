@@ -113,13 +113,16 @@ namespace Quatania.Tests
 			}
 		}
 
+		/// <summary>A filter only hides rows: applied while the row it hides is current, then removed, it leaves the table's records as they were.</summary>
 		[Fact]
 		public void AFilterKeepsOnlyTheRowsItAccepts()
 		{
 			using (Form form = new Form())
 			{
-				CDGridControl grid = Griglia(Tabella(), form);
+				IDatiTable tab = Tabella();
+				CDGridControl grid = Griglia(tab, form);
 				string nome = grid.DataGridView1.Columns[0].DataPropertyName, prog = grid.DataGridView1.Columns[1].DataPropertyName;
+				grid.DataGridView1.CurrentCell = grid.DataGridView1[0, 2];
 
 				grid.FilterExpressionList = new List<CFilterExpression> { new CFilterExpression { ColumnName = nome, ColumnOperation = "xxx..", ColumnValue = "ASSE" } };
 				grid.aggiornaRighe(false);
@@ -132,7 +135,8 @@ namespace Quatania.Tests
 
 				grid.FilterExpressionList.Clear();
 				grid.aggiornaRighe(false);
-				Assert.Equal(3, Colonna(grid, 0).Count);
+				Assert.Equal(new[] { "asse a", "asse b", "rampa" }, Colonna(grid, 0));
+				Assert.Equal(3, tab.Cast<IDatiRecord>().Count());
 			}
 		}
 

@@ -753,9 +753,11 @@ namespace Quatania.GenericForms
                 arrayRows.Add(record);
             }
             // SelectionChanged is detached while rows are added, rewritten and removed, so the
-            // host never sees a row change for a half-filled grid. It must be re-attached exactly
-            // once at the end, or the handler would run twice per change.
+            // host never sees a row change for a half-filled grid; UserAddedRow too, which Mono raises
+            // when it moves the current cell off a removed row onto the new-row placeholder. Both must
+            // be re-attached exactly once at the end, or the handler would run twice per change.
             dataGridView1.SelectionChanged -= new System.EventHandler(this.dataGridView1_SelectionChanged);
+            dataGridView1.UserAddedRow -= new DataGridViewRowEventHandler(this.dataGridView1_UserAddedRow);
 
             foreach (IDatiRecord record in arrayRows)
             {
@@ -788,6 +790,7 @@ namespace Quatania.GenericForms
                 dataGridView1.Rows.RemoveAt(iRow);
             }
             dataGridView1.SelectionChanged += new System.EventHandler(this.dataGridView1_SelectionChanged);
+            dataGridView1.UserAddedRow += new DataGridViewRowEventHandler(this.dataGridView1_UserAddedRow);
 
             return (true);
         }
