@@ -110,6 +110,7 @@ namespace Quatania.Tests
 			Assert.Equal(41.8902, p[1], 5);
 			XElement linePl = doc.Descendants(K + "LineString").Single().Parent;
 			Assert.Equal("#" + doc.Elements(K + "Style").Single().Attribute("id").Value, linePl.Element(K + "styleUrl").Value);
+			Assert.All(doc.Descendants(K + "Placemark"), x => Assert.Equal("true", x.Element(K + "visibility").Value));
 			Assert.Equal(new[] { "Colosseo", "Via<br/>Roma" }, doc.Elements(K + "Folder").Last().Elements(K + "Placemark").Select(x => x.Element(K + "name").Value));
 		}
 

@@ -18,7 +18,7 @@ public class KmlType {
 [XmlType(Namespace = "http://earth.google.com/kml/2.1")]
 public abstract class FeatureType : ObjectType {
     public string name { get; set; }
-    public bool visibility { get; set; }
+    public bool visibility { get; set; } = true;
     public bool open { get; set; }
     public string description { get; set; }
     [XmlElement(DataType = "anyURI")]
