@@ -66,17 +66,18 @@ namespace Quatania.Tests
 			Campo<ToolStripButton>(ctrl, "toolStripButtonSalva").PerformClick();
 		}
 
-		static string Host(string input)
+		/// <summary>Runs the host on the drawing with the typed input; returns what it printed (stopped after two minutes).</summary>
+		static string Host(string input, string disegno)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "cadhost.exe") + "\" \"" + Esempio + "\"")
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "cadhost.exe") + "\" \"" + disegno + "\"")
 			{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
 			using (Process host = Process.Start(psi))
 			{
 				host.StandardInput.Write(input);
 				host.StandardInput.Close();
-				string output = host.StandardOutput.ReadToEnd();
-				host.WaitForExit();
-				return output;
+				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
+				if (!host.WaitForExit(120000)) host.Kill();
+				return output.Result;
 			}
 		}
 
@@ -85,13 +86,18 @@ namespace Quatania.Tests
 		{
 			string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "CD-T-prova.dwg");
 			Directory.CreateDirectory(Path.GetDirectoryName(file));
-			string r = Host("CDSEZPEDIT\nPROVASEZ\n11\n" + file + "\nQUIT\n");
+			string disegno = Path.Combine(Path.GetDirectoryName(file), "strada.dwg");
+			File.Copy(Esempio, disegno);
+			string r = Host("CDSEZPEDIT\nPROVASEZ\n11\n" + file + "\nSAVE\nQUIT\n", disegno);
 			Assert.Contains("riga P1|-3.75|0|", r);
 			Assert.Contains("riga P2|0|0.075|", r);
 			Assert.Contains("riga P3|3.75|0|", r);
 			Assert.Contains("legge PAD(P2;1.5;-2%)", r);
 			Assert.Contains("legge in griglia P1|-3.75|0|PAD(P2;1.5;-2%)", r);
 			Assert.Contains("messaggi I blocchi selezionati sono stati aggiornati correttamente.", r);
+			Assert.Matches("added\t\\d+\tCDOggetto\t9\t.*PAD\\(P2;1.5;-2%\\)", r);
+			Assert.Contains("changed\t10\tPolyline\t9\t", r);
+			Assert.Contains("riga P1|-3.75|0|PAD(P2;1.5;-2%)", Host("CDSEZPEDIT\nPROVASEZ\n11\n" + file.Replace("prova", "prova2") + "\nQUIT\n", disegno));
 			Assert.Contains("s=\"PAD(P2;1.5;-2%)\"", File.ReadAllText(file));
 			Assert.Contains("s=\"CD-T-Centrale\"", File.ReadAllText(file));
 		}

@@ -12,18 +12,18 @@ namespace Quatania.CDGeomMgd.Sezione
 {
 	/// <summary>
 	/// The engine side of the typical section: its blocks (one per TipoBlocco) and its virtual
-	/// environment are children of the engine object; computing and drawing them is the real engine's.
+	/// environment are children of the engine object; computing them is the real engine's.
 	/// </summary>
 	internal unsafe partial class SezioneTipo
 	{
 		/// <summary>
 		/// Takes the picked block as the section's block of that kind: its name (NOME_BLOCCO) and a table
-		/// of its vertices (NOME_VERTEX, X_PUNTO, Y_PUNTO, LEGGE_VERTEX). Null when the id is no block.
+		/// of its vertices (NOME_VERTEX, X_PUNTO, Y_PUNTO, LEGGE_VERTEX; names and laws as last drawn into the block). Null when the id is no block.
 		/// </summary>
 		public virtual ISezioneTipoBlocco setBlocco(ISezioneTipo.TipoBlocco tipo, IObjectIdMgd BlockId)
 		{
 			if (E == null) return null;
-			Tuple<string, List<double[]>> blocco = Engine.Blocco == null || BlockId == null ? Tuple.Create("", new List<double[]>()) : Engine.Blocco(BlockId.asInt64());
+			Tuple<string, List<double[]>, EngObj> blocco = Engine.Blocco == null || BlockId == null ? Tuple.Create("", new List<double[]>(), (EngObj)null) : Engine.Blocco(BlockId.asInt64());
 			if (blocco == null) return null;
 			EngObj b = E.Child(Engine.OT_SEZIONETIPOBLOCCO, (int)tipo);
 			if (b != null) E.Remove(b);
@@ -32,13 +32,14 @@ namespace Quatania.CDGeomMgd.Sezione
 			EngObj g = b.Add(new EngObj(Engine.OT_GROUP, (int)ICDObjectMgd.CdInterfaceTypes.OT_ICVERTEX)
 				{ Codici = new List<int> { (int)AltriDati.NOME_VERTEX, (int)Geometria.X_PUNTO, (int)Geometria.Y_PUNTO, (int)AltriDati.LEGGE_VERTEX } });
 			g.Changed += (o, natura, rec, code) => { if (code == (int)AltriDati.LEGGE_VERTEX) Legge(rec); };
+			List<EngObj> disegnati = blocco.Item3?.Child(Engine.OT_GROUP)?.Figli ?? new List<EngObj>();
 			for (int i = 0; i < blocco.Item2.Count; i++)
 			{
-				EngObj v = g.Add(new EngObj(Engine.OT_GROUPMEMBER, (int)ICDObjectMgd.CdIstanceTypes.IS_CDOBJECT_GROUPMEMBER));
-				v.Set((int)AltriDati.NOME_VERTEX, new Val { tipo = (int)DatoMgd.TIPO.STRINGA, stringa = "P" + (i + 1) });
+				EngObj v = g.Add(new EngObj(Engine.OT_GROUPMEMBER, (int)ICDObjectMgd.CdIstanceTypes.IS_CDOBJECT_GROUPMEMBER)), d = i < disegnati.Count ? disegnati[i] : null;
+				v.Set((int)AltriDati.NOME_VERTEX, new Val { tipo = (int)DatoMgd.TIPO.STRINGA, stringa = d?.Get((int)AltriDati.NOME_VERTEX)?.stringa ?? "P" + (i + 1) });
 				v.Set((int)Geometria.X_PUNTO, new Val { tipo = (int)DatoMgd.TIPO.REALE, reale = blocco.Item2[i][0], res = 5 });
 				v.Set((int)Geometria.Y_PUNTO, new Val { tipo = (int)DatoMgd.TIPO.REALE, reale = blocco.Item2[i][1], res = 5 });
-				v.Set((int)AltriDati.LEGGE_VERTEX, new Val { tipo = (int)DatoMgd.TIPO.STRINGA });
+				v.Set((int)AltriDati.LEGGE_VERTEX, new Val { tipo = (int)DatoMgd.TIPO.STRINGA, stringa = d?.Get((int)AltriDati.LEGGE_VERTEX)?.stringa ?? "" });
 			}
 			return new SezioneTipoBlocco((ICSezioneTipoBlocco*)Engine.Ptr(b));
 		}
@@ -106,7 +107,13 @@ namespace Quatania.CDGeomMgd.Sezione
 			EngObj g = E == null ? null : E.Child(Engine.OT_GROUP);
 			return g == null ? null : new Group((ICDObject_Group*)Engine.Ptr(g));
 		}
-		public virtual int UpdateDefinizioneBloccoInDrawing() { return isValido() ? 1 : 0; }
+		/// <summary>Draws the block as edited: its vertices and their laws into the drawing's block of its name.</summary>
+		public virtual int UpdateDefinizioneBloccoInDrawing()
+		{
+			if (E == null) return 0;
+			List<double[]> vertici = E.Child(Engine.OT_GROUP)?.Figli.Select(v => new[] { v.Get((int)Geometria.X_PUNTO)?.reale ?? 0, v.Get((int)Geometria.Y_PUNTO)?.reale ?? 0 }).ToList() ?? new List<double[]>();
+			return Engine.ScriviBlocco == null || Engine.ScriviBlocco(E.Get((int)AltriDati.NOME_BLOCCO).stringa, vertici, E) ? 1 : 0;
+		}
 		/// <summary>Writes the block's engine data to the file.</summary>
 		public virtual int SaveDwg(string fullFileName)
 		{

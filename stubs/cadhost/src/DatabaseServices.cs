@@ -332,6 +332,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		public double Elevation { get; set; }
 		public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth) { Vertici.Insert(index, new Point3d(pt.X, pt.Y, Elevation)); }
 		public Point3d GetPoint3dAt(int value) => Vertici[value];
+		public void SetPointAt(int index, Point2d point) { Vertici[index] = new Point3d(point.X, point.Y, Elevation); }
 	}
 
 	public partial class Polyline2d : PolylineBase

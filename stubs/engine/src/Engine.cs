@@ -131,8 +131,10 @@ namespace CDEngine
 
 		public static bool Disegnato(EngObj o) { return o.Id != 0 && Carica(o.Id) == o; }
 		public static EngObj Carica(long id) { EngObj o; return Oggetti.TryGetValue(id, out o) ? o : null; }
-		/// <summary>The block named by a picked block reference's id, with its vertices (x, y); null when the id holds none. Set by whoever hosts the engine.</summary>
-		public static Func<long, Tuple<string, List<double[]>>> Blocco;
+		/// <summary>The block named by a picked block reference's id, with its vertices (x, y) and the section last written into it (or null); null when the id holds none. Set by whoever hosts the engine.</summary>
+		public static Func<long, Tuple<string, List<double[]>, EngObj>> Blocco;
+		/// <summary>Writes a section into the block of that name: its vertices (x, y), in the order Blocco reads them, and its data; false when there is no such block. Set by whoever hosts the engine.</summary>
+		public static Func<string, List<double[]>, EngObj, bool> ScriviBlocco;
 		/// <summary>Redraws the drawing's object of that id (the host updates its entity). Set by whoever hosts the engine.</summary>
 		public static Action<long> Ridisegna;
 		/// <summary>Puts the object into the drawing as a new entity on the layer, registered under the entity's id, which it returns. Set by whoever hosts the engine.</summary>
@@ -221,7 +223,7 @@ namespace CDEngine
 		static double D(XElement e, string n) { XAttribute a = e.Attribute(n); return a == null ? 0 : double.Parse(a.Value, CultureInfo.InvariantCulture); }
 
 		static readonly List<Tuple<EngObj, string, long>> links = new List<Tuple<EngObj, string, long>>();
-		static EngObj Leggi(XElement e)
+		public static EngObj Leggi(XElement e)
 		{
 			EngObj o = new EngObj((int)e.Attribute("t"), (int?)e.Attribute("i") ?? 0) { Id = (long?)e.Attribute("id") ?? 0, Nome = (string)e.Attribute("n") ?? "" };
 			if (e.Attribute("isa") != null) o.IsA = e.Attribute("isa").Value.Split(',').Select(int.Parse).ToList();
