@@ -69,9 +69,7 @@ namespace Quatania.Tests
 			{
 				host.StandardInput.Write(input);
 				host.StandardInput.Close();
-				var output = host.StandardOutput.ReadToEndAsync();
-				if (!host.WaitForExit(60000)) { host.Kill(); Assert.True(false, "the host did not end: " + output.Result); }
-				return output.Result;
+				return CadHost.Output(host, 60);
 			}
 		}
 

@@ -47,8 +47,7 @@ namespace Quatania.Tests
 			{
 				host.StandardInput.Write("PROVALINEA\n3,4\nNONCE\nQUIT\n");
 				host.StandardInput.Close();
-				string output = host.StandardOutput.ReadToEnd();
-				host.WaitForExit();
+				string output = CadHost.Output(host);
 				Assert.Matches(@"added\t\d+\tLine\t\d+\t0\tSTRADA\t1\tByLayer\t0,0,0\t3,4,0", output);
 				Assert.Contains("Unknown command \"NONCE\".", output);
 			}

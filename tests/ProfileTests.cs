@@ -107,8 +107,7 @@ namespace Quatania.Tests
 			{
 				host.StandardInput.Write(input);
 				host.StandardInput.Close();
-				string output = host.StandardOutput.ReadToEnd();
-				host.WaitForExit();
+				string output = CadHost.Output(host);
 				File.Delete(copia);
 				return output;
 			}

@@ -75,9 +75,7 @@ namespace Quatania.Tests
 			{
 				host.StandardInput.Write(input);
 				host.StandardInput.Close();
-				System.Threading.Tasks.Task<string> output = host.StandardOutput.ReadToEndAsync();
-				if (!host.WaitForExit(120000)) host.Kill();
-				return output.Result;
+				return CadHost.Output(host);
 			}
 		}
 
