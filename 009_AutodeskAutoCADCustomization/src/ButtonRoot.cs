@@ -5,11 +5,6 @@ using System.Collections;
 
 namespace Autodesk.AutoCAD.Customization
 {
-	/// <summary>
-	/// These values are used locally only
-	/// in order to identify button groups
-	/// </summary>
-	public enum BUTTONPREFIX {NONE, IMAGE_ONLY_BUTTON_GRP_, SHORTCUT_DIALOG_BUTTON_GRP_};
 	[XmlType()]
 	public class ButtonRoot : PostProcessable
 	{

@@ -509,21 +509,21 @@ namespace Autodesk.AutoCAD.Customization{
 				return null;
 		}
 
-		public MenuMacro getMenuMacro(string uid) {
+		public virtual MenuMacro getMenuMacro(string uid) {
 			if (uid != null)
 				return uidTable[uid] as MenuMacro;
 			else
 				return null;
 		}
 
-		public PopMenu getPopMenu(string uid) {
+		public virtual PopMenu getPopMenu(string uid) {
 			if (uid != null)
 				return uidTable[uid] as PopMenu;
 			else
 				return null;
 		}
 
-		public Toolbar getToolbar(string uid) {
+		public virtual Toolbar getToolbar(string uid) {
 			if (uid != null)
 				return uidTable[uid] as Toolbar;
 			else

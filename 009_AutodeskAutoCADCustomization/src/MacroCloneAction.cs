@@ -3,7 +3,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// <summary>
 	/// Specify macro action when clone macro
 	/// </summary>
-	internal enum MacroCloneAction {
+	public enum MacroCloneAction {
 		/// <summary>
 		/// How cloning a macro handles a macro that already exists.
 		/// </summary>
