@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Customization;
+using Autodesk.AutoCAD.Runtime;
+using Xunit;
+
+namespace Quatania.Tests
+{
+	public class CustomizationTests
+	{
+		static readonly BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+		static object Campo(object o, string nome) => typeof(FileDialog).GetField(nome, Tutti).GetValue(o);
+
+		/// <summary>Runs the typed command as the host does (the method registered under that name), answering its file
+		/// dialogs in turn with the given names (several files as "a" "b"); returns what the command wrote.</summary>
+		static string Esegui(string nome, params string[] risposte)
+		{
+			MethodInfo comando = typeof(Commands).GetMethods().First(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == nome));
+			Queue<string> coda = new Queue<string>(risposte);
+			Timer t = new Timer { Interval = 100 };
+			t.Tick += (s, e) =>
+			{
+				foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+					if (f.GetType().GetField("owner", Tutti)?.GetValue(f) is FileDialog fd)
+					{
+						((ComboBox)Campo(fd, "fileNameComboBox")).Text = coda.Count > 0 ? coda.Dequeue() : "";
+						((Button)Campo(fd, "openSaveButton")).PerformClick();
+					}
+					else if (f.GetType().Name == "MessageBoxForm") f.Close();
+			};
+			TextWriter prima = Console.Out;
+			StringWriter uscita = new StringWriter();
+			Console.SetOut(uscita);
+			t.Start();
+			try { comando.Invoke(null, null); }
+			finally { t.Dispose(); Console.SetOut(prima); }
+			return uscita.ToString();
+		}
+
+		static string Cartella()
+		{
+			string d = Path.Combine(Path.GetTempPath(), "cuix-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(d);
+			return d;
+		}
+
+		static string Bitmap(string dir, string nome)
+		{
+			string f = Path.Combine(dir, nome);
+			using (Bitmap b = new Bitmap(16, 16)) b.Save(f, System.Drawing.Imaging.ImageFormat.Bmp);
+			return f;
+		}
+
+		[Fact]
+		public void CuixcreateMakesAPackageOfTheChosenFilesAndCuixlistListsThem()
+		{
+			string dir = Cartella();
+			string cui = Path.Combine(dir, "menu.cui");
+			File.WriteAllText(cui, "<CustSection/>");
+			string bmp = Bitmap(dir, "icona.bmp");
+			string cuix = Path.Combine(dir, "nuovo.cuix");
+			Esegui("cuixcreate", cuix, "\"" + cui + "\" \"" + bmp + "\"");
+			string elenco = Esegui("cuixlist", cuix);
+			string[] parti = elenco.Split(new[] { "Images only" }, StringSplitOptions.None);
+			Assert.Contains("menu.cui ", parti[0]);
+			Assert.Contains("icona.bmp ", parti[0]);
+			Assert.DoesNotContain("menu.cui", parti[1]);
+			Assert.Contains("icona.bmp ", parti[1]);
+		}
+
+		[Fact]
+		public void CuixappendAddsImagesToAPackageAndAFileThatIsNoPackageIsLeftAlone()
+		{
+			string dir = Cartella();
+			string cuix = Path.Combine(dir, "p.cuix");
+			string cui = Path.Combine(dir, "menu.cui");
+			File.WriteAllText(cui, "<CustSection/>");
+			Esegui("cuixcreate", cuix, cui);
+			Esegui("cuixappend", cuix, Bitmap(dir, "nuova.bmp"));
+			Assert.Contains("nuova.bmp ", Esegui("cuixlist", cuix).Split(new[] { "Images only" }, StringSplitOptions.None)[1]);
+
+			string falso = Path.Combine(dir, "falso.cuix");
+			File.WriteAllText(falso, "not a package");
+			Assert.DoesNotContain("All parts", Esegui("cuixlist", falso));
+			Esegui("cuixappend", falso, Bitmap(dir, "altra.bmp"));
+			Assert.Equal("not a package", File.ReadAllText(falso));
+		}
+	}
+}
