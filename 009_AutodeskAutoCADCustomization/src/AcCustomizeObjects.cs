@@ -12,7 +12,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// A Reference is an element that references a macro, 
 	/// for the sake of the UID registration and update process.
 	/// </summary>
-	public class Reference : AcCustElement, IReference
+	public class Reference : CustomizationReference, IReference
 	{
 		private string m_macroID;
 
@@ -29,7 +29,7 @@ namespace Autodesk.AutoCAD.Customization
 			m_macroID = macroID;
 		}
 
-		public virtual string MacroID
+		public override string MacroID
 		{
 			get
 			{

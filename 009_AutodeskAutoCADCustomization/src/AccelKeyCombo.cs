@@ -15,16 +15,19 @@ namespace Autodesk.AutoCAD.Customization
 		public AccelKeys accKeys
 		{
 			get { return this.m_accKeys; }
+			set { this.m_accKeys = value; }
 		}
 		[XmlAttribute]
 		public string AccelChar
 		{
 			get { return m_accelChar; }
+			set { m_accelChar = value; }
 		}
 		[XmlAttribute]
 		public string VirtualChar
 		{
 			get { return m_virtualChar; }
+			set { m_virtualChar = value; }
 		}
 		[XmlAttribute]
 		public bool bUseVirtual
@@ -66,6 +69,10 @@ namespace Autodesk.AutoCAD.Customization
 			// Returns null when no localized description matches. The cast at the call site then
 			// throws NullReferenceException.
 			return null;
+		}
+		/// <summary>For the reader of the customization file, which sets the keys from their attributes.</summary>
+		public AccelKeyCombo()
+		{
 		}
 		public AccelKeyCombo(AccelKeys accKeys, string accelChar, string virtualChar)
 		{

@@ -29,7 +29,7 @@ namespace Autodesk.AutoCAD.Customization{
 		private static int currMinVer = -1;
 
 		private int btnCnt = 1;
-		private string CUIFileName = null;
+		public string CUIFileName { get; set; }
 		private bool bReadOnly = false;
 		private bool bShowMsgBox = true;
 
@@ -174,7 +174,7 @@ namespace Autodesk.AutoCAD.Customization{
 					msg = string.Format(msg, Path.GetFileName(CUIFileName));
 					throw new FileOpenException(msg, e);
 				}
-				catch (Exception ex) {
+				catch (System.Exception ex) {
 					string msg = LocalResources.GetString("CSTW_Conv_Exception");
 					msg = string.Format(msg, ex.ToString());
 					if (bShowMsgBox) {
@@ -216,7 +216,7 @@ namespace Autodesk.AutoCAD.Customization{
 					msg = string.Format(msg, Path.GetFileName(CUIFileName));
 					throw new FileOpenException(msg, e);
 				}
-				catch(Exception){
+				catch(System.Exception){
 					if (fstr != null)
 						fstr.Close();
 					if (bShowMsgBox ) {
@@ -968,7 +968,7 @@ namespace Autodesk.AutoCAD.Customization{
 			return true;
 		}
 
-		internal Workspace getWorkspace(string wsName) {
+		public Workspace getWorkspace(string wsName) {
 			Workspace ws = null;
 			if (CSection.Header == null || CSection.Header.WorkspaceRoot == null || CSection.Header.WorkspaceRoot.Workspaces == null)
 				return null;
@@ -1394,7 +1394,7 @@ namespace Autodesk.AutoCAD.Customization{
 				string oldName = getMenuGroupName();
 				setMenuGroup(grpName);
 				updateDependentMenuGroup(oldName, grpName);
-				Document.UpdateMenuGroup(oldName, grpName);
+				Document.UpdateMenuGroup(CSection.MenuGroup, new MenuGroupNameChangedEventArgs(oldName));
 				makeDirty();
 				return true;
 			}
@@ -1720,7 +1720,7 @@ namespace Autodesk.AutoCAD.Customization{
 			toolbar.rows = rows;
 
 			if (CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars == null)
-				CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars = new ArrayList();
+				CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars = new ToolbarCollection();
 			CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars.Add(toolbar);
 			return toolbar;
 		}
@@ -3982,6 +3982,8 @@ namespace Autodesk.AutoCAD.Customization{
     public static string EXTENSION_COMPILED = ".mnc";
     public static string EXTENSION_XML = ".cui";
     public static string EXTENSION_RESOURCE = ".mnr";
+    public static string EXTENSION_OPC = ".cuix";
+    public static string EXTENSION_BACKUP = ".bak";
     #endregion
 
   }//end class

@@ -134,5 +134,29 @@ namespace Autodesk.AutoCAD.Customization
 			return isShiftPressed(key) && !isCtrlPressed(key) && !isAltPressed(key); 
 		}
 
+		/// <summary>
+		/// The text of the shortcut typed as e (e.g. "Ctrl+Shift+K"), or an empty text when it is none: an
+		/// accelerator is Ctrl and/or Alt (Shift may be added) with a letter, digit, punctuation or function key, or a
+		/// function key alone; a temporary override is a key held with Shift alone, or a function key. scancode
+		/// keeps the key code of the last valid key.
+		/// </summary>
+		public static string GetValidKeyText(KeyEventArgs e, bool forAccelerator, ref uint scancode)
+		{
+			Keys key = e.KeyCode;
+			if (isNakedModifier(key))
+				return string.Empty;
+			bool valid = forAccelerator
+				? ((e.Control || e.Alt) && (isAlphaDigitPunct(key) || isFunctionKey(key))) || (isFunctionKey(key) && !e.Control && !e.Alt)
+				: (e.Shift && !e.Control && !e.Alt && isAlphaDigitPunct(key)) || isFunctionKey(key);
+			if (!valid)
+				return string.Empty;
+			scancode = (uint)key;
+			string text = string.Empty;
+			if (e.Control) text += LocalResources.GetString("JT_Key_Ctrl") + "+";
+			if (e.Alt) text += LocalResources.GetString("JT_Key_Alt") + "+";
+			if (e.Shift) text += KeyTextBox.kShift + "+";
+			return text + new KeysConverter().ConvertToInvariantString(key);
+		}
+
 	}	// class KeyClassifier
 }		// namespace Autodesk.AutoCAD.Customization

@@ -116,7 +116,7 @@ namespace Autodesk.AutoCAD.Customization
         public void UpdateViews(IUidResolver resolver)
         {
             // update the command display accelerators
-            Autodesk.AutoCAD.Customization.Dialog.ShortcutsInterface.updateAcceleratorValues(Autodesk.AutoCAD.Customization.MainForm.mainTab.ShortcutsGroup, resolver, this);
+            ShortcutsInterface.updateAcceleratorValues(Autodesk.AutoCAD.Customization.MainForm.mainTab.ShortcutsGroup, resolver, this);
             
             // Marks the file modified after the shortcut list has been refreshed with the new key
             // values.

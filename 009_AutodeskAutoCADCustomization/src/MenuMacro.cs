@@ -282,11 +282,11 @@ namespace Autodesk.AutoCAD.Customization
             {
                 this.Citizen = "A";
             }
-            MenuMacros = new ArrayList();
+            MenuMacros = new MacroCollection();
         }
 
         [XmlElementAttribute("MenuMacro", typeof(MenuMacro))]
-        public ArrayList MenuMacros;
+        public MacroCollection MenuMacros;
         [XmlAttributeAttribute(DataType="ID")]
         private string m_name;
         public string Name
@@ -328,7 +328,7 @@ namespace Autodesk.AutoCAD.Customization
         public void AddMacro(MenuMacro menuMac)
         {
             if (MenuMacros == null)
-                MenuMacros = new ArrayList();
+                MenuMacros = new MacroCollection();
             MenuMacros.Add(menuMac);
             menuMac.Parent = this;
         }
@@ -359,7 +359,7 @@ namespace Autodesk.AutoCAD.Customization
             base.PostProcess((MenuGroup)mg);
             if (MenuMacros == null)
             {
-                MenuMacros = new ArrayList();
+                MenuMacros = new MacroCollection();
             }
             foreach (MenuMacro mm in MenuMacros)
             {
@@ -404,6 +404,19 @@ namespace Autodesk.AutoCAD.Customization
         }
         // this field is initialized after the MenuRoot is inserted to the MenuGroup
         public MenuRoot MenuRoot;
+
+        [XmlIgnore]
+        public ToolPanelCollection ToolPanels = new ToolPanelCollection();
+        [XmlIgnore]
+        public PanelCollection Panels = new PanelCollection();
+
+        /// <summary>The pull-down menus of the group.</summary>
+        [XmlIgnore]
+        public PopMenuCollection PopMenus => MenuRoot.PopMenuRoot.PopMenus;
+
+        public event ShortcutKeyChangedEventHandler ShortcutKeyChanged;
+        public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
+        public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;
 
         [XmlIgnore]
         public new CustSection Parent

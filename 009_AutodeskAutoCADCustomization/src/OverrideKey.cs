@@ -28,6 +28,11 @@ namespace Autodesk.AutoCAD.Customization
 		public string Code
 		{
 			get { return m_code; }
+			set { m_code = value; }
+		}
+		/// <summary>For the reader of the customization file, which sets Code from its attribute.</summary>
+		public OverrideKey()
+		{
 		}
 		public OverrideKey(string code)
 		{

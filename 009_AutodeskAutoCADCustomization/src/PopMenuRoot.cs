@@ -10,7 +10,7 @@ namespace Autodesk.AutoCAD.Customization
 	public class PopMenuRoot : PostProcessable, IAcCustContainer
 	{
 		[XmlElement("PopMenu", typeof(PopMenu))]
-		public ArrayList PopMenus;
+		public PopMenuCollection PopMenus;
 		[XmlIgnore]
 		public new MenuRoot Parent
 		{
@@ -26,7 +26,7 @@ namespace Autodesk.AutoCAD.Customization
 		public PopMenuRoot() : base(null) {}
 		public PopMenuRoot(MenuRoot par) : base(par)
 		{
-			PopMenus = new ArrayList();
+			PopMenus = new PopMenuCollection();
 		}
 		public bool AddPopMenu(PopMenu pm)
 		{
@@ -171,7 +171,7 @@ namespace Autodesk.AutoCAD.Customization
 			// A deserialized root may have no list, so one is created before the children get
 			// their parent link.
 			if(PopMenus == null)
-				PopMenus = new ArrayList();
+				PopMenus = new PopMenuCollection();
 			foreach(PopMenu pm in PopMenus)
 			{
 				pm.PostProcess(this);

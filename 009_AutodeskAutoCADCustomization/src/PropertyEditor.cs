@@ -11,6 +11,7 @@ namespace Autodesk.AutoCAD.Customization
   using Autodesk.AutoCAD.ApplicationServices;
 
   using Xml = System.Xml;
+  using OpenFileDialog = Autodesk.AutoCAD.Windows.OpenFileDialog;
   using System.Windows;
 
   /// <summary>Local help file property editor</summary>

@@ -362,7 +362,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             resolver.makeDirty();
             // Also retitles the toolbar preview so it shows the edited name.
-            this.MainForm.mainTab.ToolbarPreview.setTitle(this.Name);
+            MainForm.mainTab.ToolbarPreview.setTitle(this.Name);
         }
         #endregion
     }

@@ -12,7 +12,7 @@ namespace Autodesk.AutoCAD.Customization
     public class ToolbarRoot : PostProcessable, IAcCustContainer
     {
         [XmlElement("Toolbar", typeof(Toolbar))]
-        public ArrayList Toolbars;
+        public ToolbarCollection Toolbars;
 
         [XmlIgnore]
         public new MenuRoot Parent
@@ -34,7 +34,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             // Only this constructor makes the list; the serializer's constructor leaves it null
             // until PostProcess.
-            Toolbars = new ArrayList();
+            Toolbars = new ToolbarCollection();
         }
 
         public bool AddToolbar(Toolbar pm, object obj)
@@ -180,7 +180,7 @@ namespace Autodesk.AutoCAD.Customization
 
             // A file with no toolbars deserializes with a null list.
             if (Toolbars == null)
-                Toolbars = new ArrayList();
+                Toolbars = new ToolbarCollection();
 
             foreach (Toolbar tb in Toolbars)
             {

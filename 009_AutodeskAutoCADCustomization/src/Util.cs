@@ -33,6 +33,10 @@ namespace Autodesk.AutoCAD.Customization
 			al.InsertRange(index, movedItems);
 		}
 
+		internal static bool IsEqualNoCase(string a, string b) {
+			return string.Compare(a, b, StringComparison.OrdinalIgnoreCase) == 0;
+		}
+
 		internal static bool IsEmpty(string s) {
 			return s == null || s == string.Empty;
 		}

@@ -253,6 +253,16 @@ namespace Autodesk.AutoCAD.Customization
 			this (name, type.AssemblyQualifiedName, category, description, defaultValue, editor, typeConverter)
 		{}
 
+		/// <summary>
+		/// The element classes name the converter by its type (and the editor by its type's full name).
+		/// </summary>
+		public PropertySpec(string name,Type type,string category,string description,object defaultValue,string editor,Type typeConverter) :
+			this (name, type, category, description, defaultValue)
+		{
+			this.editor = editor;
+			this.typeConverter = typeConverter.AssemblyQualifiedName;
+		}
+
 		public Attribute[] Attributes
 		{
 			get {return attributes;}
@@ -454,6 +464,29 @@ namespace Autodesk.AutoCAD.Customization
 			ReadOnly = readOnly;
 		}
 
+
+		public PropertySpecWithMemberName(string memberName,string name,Type type,string category,string description,object defaultValue,
+			string editor,
+			Type typeConverter) :
+			base (name, type, category, description, defaultValue, editor, typeConverter)
+		{
+			m_memberName = memberName;
+		}
+
+		public PropertySpecWithMemberName(string memberName,string name,Type type,string category,string description,object defaultValue,
+			Type editor,
+			Type typeConverter) :
+			this (memberName, name, type, category, description, defaultValue, editor.FullName, typeConverter)
+		{}
+
+		public PropertySpecWithMemberName(string memberName,string name,Type type,string category,string description,object defaultValue,
+			string editor,
+			Type typeConverter,
+			bool readOnly) :
+			this (memberName, name, type, category, description, defaultValue, editor, typeConverter)
+		{
+			ReadOnly = readOnly;
+		}
 
 		public string MemberName
 		{
@@ -673,6 +706,46 @@ namespace Autodesk.AutoCAD.Customization
 			: base (memberName, name, type, category, description, defaultValue, editor, typeConverter, validator)
 		{
 			m_obj = obj;
+
+			AliasEditorHack ();
+            TagsEditorHack();
+		}
+
+		public PropertySpecWithMemberNameAndObject(object obj,string memberName,string name,Type type,
+			string category,
+			string description,
+			object defaultValue,
+			bool readOnly,
+			string editor,
+			Type typeConverter)
+			: base (memberName, name, type, category, description, defaultValue, editor, typeConverter, readOnly)
+		{
+			m_obj = obj;
+
+			AliasEditorHack ();
+            TagsEditorHack();
+		}
+
+		public PropertySpecWithMemberNameAndObject(object obj,string memberName,string name,Type type,
+			string category,
+			string description,
+			object defaultValue,
+			bool readOnly,
+			Type editor)
+			: this (obj, memberName, name, type, category, description, defaultValue, editor)
+		{
+			this.readOnly = readOnly;
+		}
+
+		public PropertySpecWithMemberNameAndObject(object obj,string memberName,string name,Type type,
+			string category,
+			string description,
+			object defaultValue,
+			Type editor)
+			: base (memberName, name, type, category, description, defaultValue)
+		{
+			m_obj = obj;
+			EditorTypeName = editor.FullName;
 
 			AliasEditorHack ();
             TagsEditorHack();

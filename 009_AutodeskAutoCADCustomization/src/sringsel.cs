@@ -8,7 +8,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// Draws a 2-pixel border just outside the padding, framing the docked content. With
 		/// Padding 4 and Width 100, the rectangle starts at x 2 and is 97 wide.
 		/// </summary>
-		internal class BorderPanel : Panel
+		internal class BorderPanel : System.Windows.Forms.Panel
 		{
 			public BorderPanel()
 			{

@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		public override string ToString() => _id.ToString(CultureInfo.InvariantCulture);
 	}
 
-	public static partial class HostApplicationServices
+	public partial class HostApplicationServices
 	{
 		public static Database WorkingDatabase { get; set; }
 	}

@@ -1,0 +1,67 @@
+namespace Autodesk.AutoCAD.Customization
+{
+  using System.Collections;
+  using System.Collections.Specialized;
+
+  /// <summary>
+  /// A customization file (.cuix, .cui) under the name the newer callers use: the file wrapper CustWrap with the
+  /// members they call.
+  /// </summary>
+  public class CustomizationSection : CustWrap
+  {
+    /// <summary>The host's callbacks for the model, set by the host's start.</summary>
+    public static object HostServices { get; set; }
+
+    public CustomizationSection() { }
+
+    public CustomizationSection(string fileName) : base(fileName)
+    {
+      CUIOriginalFileName = fileName;
+    }
+
+    /// <summary>A new, unsaved file (fileName null) holding an empty menu group of the given name.</summary>
+    public CustomizationSection(string fileName, string menuGroupName)
+    {
+      CUIFileName = CUIOriginalFileName = fileName;
+      setMenuGroup(menuGroupName);
+    }
+
+    public CustomizationSection(string fileName, bool readOnly, bool showMsgBox) : base(fileName, showMsgBox)
+    {
+      CUIOriginalFileName = fileName;
+      ReadOnly = readOnly;
+    }
+
+    /// <summary>The file as it was opened (a menu source keeps its own name while CUIFileName names the result).</summary>
+    public string CUIOriginalFileName { get; private set; }
+
+    public virtual string MenuGroupName => getMenuGroupName();
+
+    public MenuGroup MenuGroup => CSection.MenuGroup;
+
+    public bool IsModified => IsDirty;
+
+    public FileVersion CuiFileVersion => CSection.FileVersion;
+
+    /// <summary>The partial files this file loads, by name.</summary>
+    public ArrayList PartialCuiFiles => CSection.Header.CommonConfiguration.CommonItems.PartialMenuFiles;
+
+    public ArrayList Workspaces => CSection.Header.WorkspaceRoot.Workspaces;
+
+    internal new CustomizationSection ParentCUI
+    {
+      get { return (CustomizationSection)base.ParentCUI; }
+      set { base.ParentCUI = value; }
+    }
+
+    public void MarkAllPartsModified() => makeDirty();
+
+    /// <summary>Saves, first keeping the file as it was beside it (EXTENSION_BACKUP) when asked.</summary>
+    public bool Save(bool backup)
+    {
+      if (backup && System.IO.File.Exists(CUIFileName))
+        System.IO.File.Copy(CUIFileName, System.IO.Path.ChangeExtension(CUIFileName, EXTENSION_BACKUP), true);
+      return Save();
+    }
+  }
+}
