@@ -2,7 +2,7 @@ namespace Autodesk.AutoCAD.Customization
 {
 	using System.Xml.Serialization;
 
-	public class AcCustElement:Versionable
+	public class AcCustElement:CustomizationElement
 	{
 		#region Public Constructors
 		public AcCustElement(PostProcessable parent) 
@@ -49,6 +49,12 @@ namespace Autodesk.AutoCAD.Customization
 		}
 		#endregion
 		
+		public override string ElementID
+		{
+			get { return UID; }
+			set { UID = value; }
+		}
+
 		#region Public Methods
 		public virtual string GetUIDPrefix()
 		{

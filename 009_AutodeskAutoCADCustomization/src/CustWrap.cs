@@ -124,13 +124,13 @@ namespace Autodesk.AutoCAD.Customization{
 
 		public String Open(string fileName) {
 			CUIFileName = fileName;
-			FileStream fstr = null;
+			Stream fstr = null;
 
 			// determine filetype
 			string extension = Path.GetExtension(CUIFileName);
-			// Any extension other than .cui is treated as menu source. It is parsed, converted,
+			// Any extension other than .cui and .cuix is treated as menu source. It is parsed, converted,
 			// and immediately written out as a .cui file next to the source.
-			if (String.Compare(extension, EXTENSION_XML, true) != 0) {
+			if (String.Compare(extension, EXTENSION_XML, true) != 0 && String.Compare(extension, EXTENSION_OPC, true) != 0) {
 				// deal with source MenuFileFormat file
 				//read it, create the cust file, save it, so
 
@@ -189,7 +189,7 @@ namespace Autodesk.AutoCAD.Customization{
 			}
 			else {
 				try {
-					fstr = new FileStream(CUIFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fstr = IsPackage ? MenuPackage.ReadCustomizationPart(CUIFileName) : new FileStream(CUIFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlSerializer x = new CUIParser();
 					CSection = (CustSection) x.Deserialize(fstr);
 
@@ -344,9 +344,11 @@ namespace Autodesk.AutoCAD.Customization{
 			try {
 				// FileMode.Create truncates any existing file. The dirty flag is cleared only
 				// after the stream has closed without an exception.
-				FileStream fstr = new FileStream(CUIFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
+				Stream fstr = IsPackage ? new MemoryStream() : new FileStream(CUIFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
 				XmlSerializer x = new CUIParser();
 				x.Serialize(fstr, CSection);
+				if (IsPackage)
+					MenuPackage.WriteCustomizationPart(CUIFileName, ((MemoryStream)fstr).ToArray());
 				fstr.Close(); // This will flush the contents of the file to disk.
 				makeClean();
 				result = true;
@@ -448,6 +450,9 @@ namespace Autodesk.AutoCAD.Customization{
 		}
 
 
+
+		/// <summary>The file is a customization package (.cuix): its customization part is read and written.</summary>
+		private bool IsPackage => String.Compare(Path.GetExtension(CUIFileName), EXTENSION_OPC, true) == 0;
 
 		public bool ReadOnly {
 			get {
@@ -1615,7 +1620,7 @@ namespace Autodesk.AutoCAD.Customization{
 		private bool AddPopMenuItem(PopMenu pop, PopMenuItem popItem, object insertBefore) {
 			// When insertBefore is not found, the item is appended.
 			if (pop.PopMenuItems == null) {
-				pop.PopMenuItems = new ArrayList();
+				pop.PopMenuItems = new PopMenuItemCollection();
 			}
 
 
@@ -1661,7 +1666,7 @@ namespace Autodesk.AutoCAD.Customization{
 
 		private bool AddPopMenuRef(PopMenu pop, PopMenuRef popRef, object insertBefore) {
 			if (pop.PopMenuItems == null) {
-				pop.PopMenuItems = new ArrayList();
+				pop.PopMenuItems = new PopMenuItemCollection();
 			}
 
 			int insertIndex = -1;

@@ -60,6 +60,16 @@ namespace Autodesk.AutoCAD.Customization
 {
   using System.Collections;
   using System.Collections.Specialized;
+  using System.Xml.Serialization;
+
+  /// <summary>An element of a customization file, versioned and named by its id: the newer name of AcCustElement's base.</summary>
+  public abstract class CustomizationElement : Versionable
+  {
+    protected CustomizationElement(PostProcessable parent, Revision revision) : base(parent, revision) { }
+
+    [XmlIgnore]
+    public abstract string ElementID { get; set; }
+  }
 
   /// <summary>An element that runs a command (a menu macro) named by its id: the newer name of Reference's base.</summary>
   public abstract class CustomizationReference : AcCustElement
@@ -73,6 +83,12 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>The command run, or null when the id names none.</summary>
     public MenuMacro MenuMacroReference => MacroID == null ? null : GetCUI().UIDTable[MacroID] as MenuMacro;
   }
+
+  /// <summary>An entry of a pull-down menu: an item (PopMenuItem) or a submenu (PopMenuRef).</summary>
+  public interface PopMenuItemBase { }
+
+  /// <summary>The entries of a pull-down menu.</summary>
+  public class PopMenuItemCollection : ArrayList { }
 
   /// <summary>The commands (menu macros) of a macro group.</summary>
   public class MacroCollection : ArrayList

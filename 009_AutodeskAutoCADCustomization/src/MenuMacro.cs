@@ -371,7 +371,11 @@ namespace Autodesk.AutoCAD.Customization
     [XmlTypeAttribute]
     public class MenuGroup : PostProcessable
     {
-        public MenuGroup() : base(null) { }
+        public MenuGroup() : base(null)
+        {
+            RibbonRoot = new RibbonRoot(this);
+            QuickAccessToolbars = new QuickAccessToolbarCollection(this);
+        }
         public MenuGroup(CustSection par) : this(null, par) { }
         public MenuGroup(string name, CustSection par)
             : base(par)
@@ -379,7 +383,14 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = name;
             MenuRoot = new MenuRoot(this);
             MacroGroups = new ArrayList(1);
+            RibbonRoot = new RibbonRoot(this);
+            QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
+
+        public RibbonRoot RibbonRoot;
+
+        [XmlElement("QuickAccessToolbar", typeof(QuickAccessToolbar))]
+        public QuickAccessToolbarCollection QuickAccessToolbars;
 
         [XmlElementAttribute("MacroGroup", typeof(MacroGroup))]
         public ArrayList MacroGroups;
@@ -456,6 +467,9 @@ namespace Autodesk.AutoCAD.Customization
             // The menu root is processed after the macro groups so macros exist before
             // accelerators and roots that refer to them.
             MenuRoot.PostProcess(this);
+            RibbonRoot.PostProcess(this);
+            foreach (PostProcessable qat in QuickAccessToolbars)
+                qat.PostProcess(this);
 
             // Now that we've created our Macros, remove all & since we don't
             // support accelerator locations in this container. (If we did,

@@ -82,6 +82,44 @@ namespace Autodesk.AutoCAD.Customization
       return dates.TryGetValue(PartName(PartUri(partName)), out d) ? d : DateTime.MinValue;
     }
 
+    /// <summary>The name of the package's customization part (its .cui part), or null when it has none.</summary>
+    public string CustomizationPartName => GetPartList().FirstOrDefault(p => string.Equals(Path.GetExtension(p), CustWrap.EXTENSION_XML, StringComparison.OrdinalIgnoreCase));
+
+    /// <summary>The customization part of a package file; an IOException when the file is no package or holds none.</summary>
+    public static Stream ReadCustomizationPart(string packageFile)
+    {
+      using (MenuPackage mp = new MenuPackage())
+      {
+        mp.OpenPackageForRead(packageFile);
+        string part = mp.IsOpen ? mp.CustomizationPartName : null;
+        if (part == null)
+          throw new IOException(packageFile + " is no customization package.");
+        MemoryStream copy = new MemoryStream();
+        using (Stream s = mp.GetPartStream(part))
+          s.CopyTo(copy);
+        copy.Position = 0;
+        return copy;
+      }
+    }
+
+    /// <summary>Writes the customization part of a package file (made when missing), keeping its other parts; an
+    /// IOException when the file is no package.</summary>
+    public static void WriteCustomizationPart(string packageFile, byte[] content)
+    {
+      using (MenuPackage mp = new MenuPackage())
+      {
+        if (File.Exists(packageFile))
+          mp.OpenPackageForWrite(packageFile);
+        else
+          mp.CreatePackage(packageFile);
+        if (!mp.IsOpen)
+          throw new IOException(packageFile + " is no customization package.");
+        string part = mp.CustomizationPartName ?? Path.GetFileNameWithoutExtension(packageFile) + CustWrap.EXTENSION_XML;
+        using (Stream s = mp.CreatePartStream(part))
+          s.Write(content, 0, content.Length);
+      }
+    }
+
     private IEnumerable<PackagePart> Parts() => package == null ? Enumerable.Empty<PackagePart>() : package.GetParts().Where(p => p.ContentType != "application/vnd.openxmlformats-package.relationships+xml");
 
     private static string PartName(PackagePart p) => PartName(p.Uri);

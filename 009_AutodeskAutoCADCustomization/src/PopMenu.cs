@@ -14,7 +14,7 @@ namespace Autodesk.AutoCAD.Customization
 		XlateString m_description;
         [XmlElement("PopMenuRef", typeof(PopMenuRef)), 
         XmlElement("PopMenuItem", typeof(PopMenuItem))]
-        public ArrayList PopMenuItems;
+        public PopMenuItemCollection PopMenuItems;
 		XlateString m_name;			// Label (Name attribute in UIData)
 
         //
@@ -142,7 +142,7 @@ namespace Autodesk.AutoCAD.Customization
 
             // The caller's array is stored directly, not copied, and no revision bump happens.
             m_aliases = aliasList;
-            PopMenuItems = new ArrayList();
+            PopMenuItems = new PopMenuItemCollection();
 		}
   
         /// <summary>
@@ -155,7 +155,7 @@ namespace Autodesk.AutoCAD.Customization
             Description = popIn.Description;
 			UID = popIn.UID;
 			Name = popIn.Name;
-			PopMenuItems = new ArrayList();
+			PopMenuItems = new PopMenuItemCollection();
 		}
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace Autodesk.AutoCAD.Customization
             // A menu with no items deserializes with a null list.
             if (PopMenuItems == null)
             {
-                PopMenuItems = new ArrayList();
+                PopMenuItems = new PopMenuItemCollection();
             }
 
             foreach (AcCustElement ae in PopMenuItems)

@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// PopMenuItem.
 	/// </summary>
     [XmlType]
-    public class PopMenuItem : Reference, IPropertyProvider
+    public class PopMenuItem : Reference, IPropertyProvider, PopMenuItemBase
 	{
 		/// <summary>
 		/// Name holder; it is null until the constructor or PostProcess fills it, so Name throws

@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// PopMenuRef
 	/// </summary>
     [XmlType, XmlRoot(IsNullable = false)]
-    public class PopMenuRef : AcCustElement, IPropertyProvider
+    public class PopMenuRef : AcCustElement, IPropertyProvider, PopMenuItemBase
 	{
 		/// <summary>
 		/// UID of the pop menu this entry points to as a submenu.

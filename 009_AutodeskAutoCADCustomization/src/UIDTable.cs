@@ -12,6 +12,10 @@ namespace Autodesk.AutoCAD.Customization
 	/// </summary>
 	public class UIDTable
 	{
+		/// <summary>Asked by tests for ids that are the same on every run: the ids issued here always are (prefix
+		/// and the next number).</summary>
+		public static bool GenerateNonRandomIDs { get; set; }
+
 		/// <summary>
 		/// Keys are UIDs, values the AcCustElement registered under them; IssueUID and
 		/// PostProcessElement are the only shown paths that fill it from IDs.

@@ -7,6 +7,8 @@ namespace Autodesk.AutoCAD.Customization
 		private XlateString m_name=null;
 		private XlateString m_description=null;
 		public WSPopRoot WSPopRoot=null;
+		public WSRibbonRoot WorkspaceRibbonRoot;
+		public WorkspaceQuickAccessToolbar WorkspaceQuickAccessToolbar;
 		public WSToolbarRoot WSToolbarRoot=null;
 		public WSESWRoot WSESWRoot=null;
 		[System.Xml.Serialization.XmlAttributeAttribute] private ModelLayoutIgnoreToggle m_startOn;
@@ -172,6 +174,7 @@ namespace Autodesk.AutoCAD.Customization
 			WSPopRoot = new WSPopRoot(this);
 			WSToolbarRoot = new WSToolbarRoot(this);
 			WSESWRoot = new WSESWRoot(this);
+			WorkspaceRibbonRoot = new WSRibbonRoot(this);
 			ScreenMenus = OnOffIgnoreToggle.ignore;
 			ScrollBars = OnOffIgnoreToggle.ignore;
 			LayoutModelTabs = OnOffIgnoreToggle.ignore;
@@ -182,6 +185,7 @@ namespace Autodesk.AutoCAD.Customization
 			WSPopRoot = new WSPopRoot(this);
 			WSToolbarRoot = new WSToolbarRoot(this);
 			WSESWRoot = new WSESWRoot(this);
+			WorkspaceRibbonRoot = new WSRibbonRoot(this);
 			ScreenMenus = OnOffIgnoreToggle.ignore;
 			ScrollBars = OnOffIgnoreToggle.ignore;
 			LayoutModelTabs = OnOffIgnoreToggle.ignore;
@@ -214,6 +218,10 @@ namespace Autodesk.AutoCAD.Customization
 				WSESWRoot = new WSESWRoot(this);
 			}
 			WSESWRoot.PostProcess(this);
+			if (WorkspaceRibbonRoot == null)
+				WorkspaceRibbonRoot = new WSRibbonRoot(this);
+			WorkspaceRibbonRoot.PostProcess(this);
+			WorkspaceQuickAccessToolbar?.PostProcess(this);
 
 			// The name and description are passed to the UID table only after the child roots have
 			// been post-processed.

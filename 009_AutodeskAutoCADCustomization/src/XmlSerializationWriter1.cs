@@ -815,6 +815,8 @@ namespace Autodesk.AutoCAD.Customization {
             Write15_WSToolbarRoot("WSToolbarRoot", null, ((Autodesk.AutoCAD.Customization.Workspace)o).WSToolbarRoot, false, false);
 
             Write18_WSESWRoot("WSESWRoot", null, ((Autodesk.AutoCAD.Customization.Workspace)o).WSESWRoot, false, false);
+            WriteElement("WorkspaceRibbonRoot", o.WorkspaceRibbonRoot);
+            WriteElement("WorkspaceQuickAccessToolbar", o.WorkspaceQuickAccessToolbar);
 
             WriteEndElement(o);
         }
@@ -1174,6 +1176,9 @@ namespace Autodesk.AutoCAD.Customization {
             }
     
             Write29_MenuRoot("MenuRoot", null, ((Autodesk.AutoCAD.Customization.MenuGroup)o).MenuRoot, false, false);
+            WriteElement("RibbonRoot", o.RibbonRoot);
+            foreach (object qat in o.QuickAccessToolbars)
+                WriteElement("QuickAccessToolbar", qat);
 
             WriteEndElement(o);
         }
@@ -1517,6 +1522,46 @@ namespace Autodesk.AutoCAD.Customization {
                 default: s = ((int)v).ToString(CultureInfo.InvariantCulture); break;
             }
             return s;
+        }
+
+        /// <summary>
+        /// Writes an element of the parts of the model that the methods above do not know (ribbon, quick-access
+        /// toolbars, workspace ribbon tabs) as its XML attributes say: a member marked XmlAttribute as an attribute,
+        /// the Revision of a versioned element, then each member marked XmlElement as a child element (a list: one
+        /// element an item, named by the item's type). XmlSerializationReader1 reads it back. A null writes nothing.
+        /// </summary>
+        void WriteElement(string n, object o) {
+            if (o == null)
+                return;
+            WriteStartElement(n, null, o);
+            System.Collections.Generic.List<System.Reflection.MemberInfo> members = new System.Collections.Generic.List<System.Reflection.MemberInfo>();
+            members.AddRange(o.GetType().GetFields());
+            members.AddRange(o.GetType().GetProperties());
+            foreach (System.Reflection.MemberInfo m in members) {
+                XmlAttributeAttribute a = (XmlAttributeAttribute)Attribute.GetCustomAttribute(m, typeof(XmlAttributeAttribute));
+                object v = a == null ? null : MemberValue(m, o);
+                if (v != null)
+                    WriteAttribute(a.AttributeName.Length > 0 ? a.AttributeName : m.Name, "", v is bool ? System.Xml.XmlConvert.ToString((bool)v) : Convert.ToString(v, CultureInfo.InvariantCulture));
+            }
+            if (o is Versionable)
+                Write3_Revision("Revision", null, ((Versionable)o).Revision, false, false);
+            foreach (System.Reflection.MemberInfo m in members) {
+                XmlElementAttribute[] e = (XmlElementAttribute[])Attribute.GetCustomAttributes(m, typeof(XmlElementAttribute));
+                object v = e.Length == 0 ? null : MemberValue(m, o);
+                if (v is IList) {
+                    foreach (object item in (IList)v)
+                        foreach (XmlElementAttribute x in e)
+                            if (x.Type == item.GetType())
+                                WriteElement(x.ElementName, item);
+                }
+                else if (v != null)
+                    WriteElement(e[0].ElementName.Length > 0 ? e[0].ElementName : m.Name, v);
+            }
+            WriteEndElement(o);
+        }
+
+        static object MemberValue(System.Reflection.MemberInfo m, object o) {
+            return m is System.Reflection.FieldInfo ? ((System.Reflection.FieldInfo)m).GetValue(o) : ((System.Reflection.PropertyInfo)m).GetValue(o, null);
         }
 
         void WriteMacroID(string macroID) {
