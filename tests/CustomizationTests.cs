@@ -21,6 +21,13 @@ namespace Quatania.Tests
 		static string Esegui(string nome, params string[] risposte)
 		{
 			MethodInfo comando = typeof(Commands).GetMethods().First(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == nome));
+			return Uscita(() => comando.Invoke(null, null), risposte);
+		}
+
+		/// <summary>What the action writes to the command line, its file dialogs answered in turn and its message boxes
+		/// closed.</summary>
+		static string Uscita(Action azione, params string[] risposte)
+		{
 			Queue<string> coda = new Queue<string>(risposte);
 			Timer t = new Timer { Interval = 100 };
 			t.Tick += (s, e) =>
@@ -37,7 +44,7 @@ namespace Quatania.Tests
 			StringWriter uscita = new StringWriter();
 			Console.SetOut(uscita);
 			t.Start();
-			try { comando.Invoke(null, null); }
+			try { azione(); }
 			finally { t.Dispose(); Console.SetOut(prima); }
 			return uscita.ToString();
 		}
@@ -56,9 +63,12 @@ namespace Quatania.Tests
 			return f;
 		}
 
+		static string MainCui => (string)Autodesk.AutoCAD.ApplicationServices.Application.GetSystemVariable("MENUNAME") + ".cuix";
+
 		[Fact]
 		public void CuixcreateMakesAPackageOfTheChosenFilesAndCuixlistListsThem()
 		{
+			Assert.Contains("cadhost.cui ", Esegui("cuixlist", MainCui).Split(new[] { "Images only" }, StringSplitOptions.None)[0]);
 			string dir = Cartella();
 			string cui = Path.Combine(dir, "menu.cui");
 			File.WriteAllText(cui, "<CustSection/>");
@@ -89,6 +99,51 @@ namespace Quatania.Tests
 			Assert.DoesNotContain("All parts", Esegui("cuixlist", falso));
 			Esegui("cuixappend", falso, Bitmap(dir, "altra.bmp"));
 			Assert.Equal("not a package", File.ReadAllText(falso));
+		}
+
+		[Fact]
+		public void ARibbonPanelAndACommandAddedToTheMainFileSurviveASaveAndAReopen()
+		{
+			string file = Path.Combine(Cartella(), "main.cuix");
+			File.Copy(MainCui, file);
+			CustomizationSection cs = new CustomizationSection(file);
+			MenuMacro macro = cs.CreateNewMenuMacro();
+			macro.macro.Name = "Profile";
+			macro.macro.Command = "^C^CPROFS";
+			RibbonPanelSource panel = new RibbonPanelSource(cs.MenuGroup.RibbonRoot) { Name = "Road", Text = "Road" };
+			cs.MenuGroup.RibbonRoot.RibbonPanelSources.Add(panel);
+			RibbonRow row = new RibbonRow();
+			panel.Items.Add(row);
+			row.Items.Add(new RibbonCommandButton(row) { MacroID = macro.ElementID, ButtonStyle = RibbonButtonStyle.SmallWithText });
+			RibbonTabSource home = cs.MenuGroup.RibbonRoot.RibbonTabSources[0];
+			home.Items.Add(new RibbonPanelSourceReference(home) { PanelId = panel.ElementID });
+			Assert.True(cs.IsModified);
+			cs.Save();
+
+			CustomizationSection back = new CustomizationSection(file);
+			RibbonTabSource tab = back.MenuGroup.RibbonRoot.FindTab(home.ElementID);
+			Assert.Equal(panel.ElementID, tab.Items[tab.Items.Count - 1].PanelId);
+			RibbonPanelSource read = back.MenuGroup.RibbonRoot.RibbonPanelSources[back.MenuGroup.RibbonRoot.RibbonPanelSources.IndexOf(panel.ElementID)];
+			RibbonCommandButton button = (RibbonCommandButton)((RibbonRow)read.Items[0]).Items[0];
+			Assert.Equal(RibbonButtonStyle.SmallWithText, button.ButtonStyle);
+			Assert.Equal("^C^CPROFS", button.MenuMacroReference.macro.Command);
+			Assert.NotNull(back.getWorkspace("Drafting").WorkspaceRibbonRoot.FindTabReference("CADHOST", home.ElementID));
+			Assert.Equal("File", ((PopMenu)back.MenuGroup.PopMenus[0]).Name);
+		}
+
+		[Fact]
+		public void AFileThatIsNoCustomizationFileIsRefusedWithTheCodesMessages()
+		{
+			string dir = Cartella();
+			string cui = Path.Combine(dir, "rotto.cui");
+			File.WriteAllText(cui, "<CustSection><MenuGroup Name=\"X\"><MenuRoot>");
+			string uscita = Uscita(() => new CustomizationSection(cui, false, false));
+			Assert.Contains("The customization file could not be read", uscita);
+
+			string cuix = Path.Combine(dir, "rotto.cuix");
+			File.WriteAllText(cuix, "not a package");
+			FileOpenException e = Assert.Throws<FileOpenException>(() => new CustomizationSection(cuix, false, false));
+			Assert.Contains("rotto.cuix could not be read", e.Message);
 		}
 	}
 }

@@ -6,7 +6,8 @@ namespace Autodesk.AutoCAD.Customization
 
   /// <summary>
   /// A list of elements of one kind under one owner: an element added takes the owner as its parent (and then an
-  /// id), an element already in the list is not added twice, and elements are found by their id.
+  /// id), an element already in the list is not added twice, and elements are found by their id. Adding or removing
+  /// an element marks the owner's file modified.
   /// </summary>
   public class CustomizationCollection<T> : ArrayList where T : class
   {
@@ -31,7 +32,28 @@ namespace Autodesk.AutoCAD.Customization
         return base.IndexOf(value);
       if (owner != null && value is PostProcessable element)
         Adopt(element, owner);
-      return base.Add(value);
+      int index = base.Add(value);
+      Modified();
+      return index;
+    }
+
+    public override void RemoveAt(int index)
+    {
+      base.RemoveAt(index);
+      Modified();
+    }
+
+    public override void Remove(object obj)
+    {
+      int index = base.IndexOf(obj);
+      if (index >= 0)
+        RemoveAt(index);
+    }
+
+    private void Modified()
+    {
+      if (owner != null && InFile(owner))
+        owner.GetCUI().makeDirty();
     }
 
     /// <summary>The index of the element with the given id, or -1.</summary>

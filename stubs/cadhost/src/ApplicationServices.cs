@@ -16,7 +16,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 		private static readonly Dictionary<string, object> _variabili = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
 		{
 			{ "LUPREC", (short)4 }, { "FILEDIA", (short)1 }, { "BLOCKEDITOR", (short)0 },
-			{ "MENUNAME", "" }, { "WSCURRENT", "" }, { "CPROFILE", "<<Unnamed Profile>>" }, { "_VERNUM", "cadhost" },
+			{ "MENUNAME", Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "cadhost") }, { "WSCURRENT", "Drafting" }, { "CPROFILE", "<<Unnamed Profile>>" }, { "_VERNUM", "cadhost" },
 		};
 
 		/// <summary>DWGNAME, DWGPREFIX and CLAYER come from the active drawing; an unknown name throws.</summary>
