@@ -67,10 +67,12 @@ namespace Autodesk.AutoCAD.Customization
 
     public void Remove(int index) => RemoveAt(index);
 
-    /// <summary>Makes owner the element's parent; once the owner is in a file, an element without an id gets one.</summary>
+    /// <summary>Makes owner the parent of an element that has none (an element made for another parent keeps it);
+    /// once the owner is in a file, an element without an id gets one.</summary>
     internal static void Adopt(PostProcessable element, PostProcessable owner)
     {
-      element.Parent = owner;
+      if (element.Parent == null)
+        element.Parent = owner;
       if (element is AcCustElement e && e.UID == null && InFile(owner))
         e.UID = null;
     }
