@@ -29,7 +29,7 @@ namespace Autodesk.AutoCAD.Customization{
 		private static int currMinVer = -1;
 
 		private int btnCnt = 1;
-		private string CUIFileName = null;
+		public string CUIFileName { get; set; }
 		private bool bReadOnly = false;
 		private bool bShowMsgBox = true;
 
@@ -124,13 +124,13 @@ namespace Autodesk.AutoCAD.Customization{
 
 		public String Open(string fileName) {
 			CUIFileName = fileName;
-			FileStream fstr = null;
+			Stream fstr = null;
 
 			// determine filetype
 			string extension = Path.GetExtension(CUIFileName);
-			// Any extension other than .cui is treated as menu source. It is parsed, converted,
+			// Any extension other than .cui and .cuix is treated as menu source. It is parsed, converted,
 			// and immediately written out as a .cui file next to the source.
-			if (String.Compare(extension, EXTENSION_XML, true) != 0) {
+			if (String.Compare(extension, EXTENSION_XML, true) != 0 && String.Compare(extension, EXTENSION_OPC, true) != 0) {
 				// deal with source MenuFileFormat file
 				//read it, create the cust file, save it, so
 
@@ -174,7 +174,7 @@ namespace Autodesk.AutoCAD.Customization{
 					msg = string.Format(msg, Path.GetFileName(CUIFileName));
 					throw new FileOpenException(msg, e);
 				}
-				catch (Exception ex) {
+				catch (System.Exception ex) {
 					string msg = LocalResources.GetString("CSTW_Conv_Exception");
 					msg = string.Format(msg, ex.ToString());
 					if (bShowMsgBox) {
@@ -189,7 +189,7 @@ namespace Autodesk.AutoCAD.Customization{
 			}
 			else {
 				try {
-					fstr = new FileStream(CUIFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+					fstr = IsPackage ? MenuPackage.ReadCustomizationPart(CUIFileName) : new FileStream(CUIFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
 					XmlSerializer x = new CUIParser();
 					CSection = (CustSection) x.Deserialize(fstr);
 
@@ -216,7 +216,7 @@ namespace Autodesk.AutoCAD.Customization{
 					msg = string.Format(msg, Path.GetFileName(CUIFileName));
 					throw new FileOpenException(msg, e);
 				}
-				catch(Exception){
+				catch(System.Exception){
 					if (fstr != null)
 						fstr.Close();
 					if (bShowMsgBox ) {
@@ -344,9 +344,11 @@ namespace Autodesk.AutoCAD.Customization{
 			try {
 				// FileMode.Create truncates any existing file. The dirty flag is cleared only
 				// after the stream has closed without an exception.
-				FileStream fstr = new FileStream(CUIFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
+				Stream fstr = IsPackage ? new MemoryStream() : new FileStream(CUIFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
 				XmlSerializer x = new CUIParser();
 				x.Serialize(fstr, CSection);
+				if (IsPackage)
+					MenuPackage.WriteCustomizationPart(CUIFileName, ((MemoryStream)fstr).ToArray());
 				fstr.Close(); // This will flush the contents of the file to disk.
 				makeClean();
 				result = true;
@@ -449,6 +451,9 @@ namespace Autodesk.AutoCAD.Customization{
 
 
 
+		/// <summary>The file is a customization package (.cuix): its customization part is read and written.</summary>
+		private bool IsPackage => String.Compare(Path.GetExtension(CUIFileName), EXTENSION_OPC, true) == 0;
+
 		public bool ReadOnly {
 			get {
 				return bReadOnly;
@@ -509,21 +514,21 @@ namespace Autodesk.AutoCAD.Customization{
 				return null;
 		}
 
-		public MenuMacro getMenuMacro(string uid) {
+		public virtual MenuMacro getMenuMacro(string uid) {
 			if (uid != null)
 				return uidTable[uid] as MenuMacro;
 			else
 				return null;
 		}
 
-		public PopMenu getPopMenu(string uid) {
+		public virtual PopMenu getPopMenu(string uid) {
 			if (uid != null)
 				return uidTable[uid] as PopMenu;
 			else
 				return null;
 		}
 
-		public Toolbar getToolbar(string uid) {
+		public virtual Toolbar getToolbar(string uid) {
 			if (uid != null)
 				return uidTable[uid] as Toolbar;
 			else
@@ -968,7 +973,7 @@ namespace Autodesk.AutoCAD.Customization{
 			return true;
 		}
 
-		internal Workspace getWorkspace(string wsName) {
+		public Workspace getWorkspace(string wsName) {
 			Workspace ws = null;
 			if (CSection.Header == null || CSection.Header.WorkspaceRoot == null || CSection.Header.WorkspaceRoot.Workspaces == null)
 				return null;
@@ -1394,7 +1399,7 @@ namespace Autodesk.AutoCAD.Customization{
 				string oldName = getMenuGroupName();
 				setMenuGroup(grpName);
 				updateDependentMenuGroup(oldName, grpName);
-				Document.UpdateMenuGroup(oldName, grpName);
+				Document.UpdateMenuGroup(CSection.MenuGroup, new MenuGroupNameChangedEventArgs(oldName));
 				makeDirty();
 				return true;
 			}
@@ -1615,7 +1620,7 @@ namespace Autodesk.AutoCAD.Customization{
 		private bool AddPopMenuItem(PopMenu pop, PopMenuItem popItem, object insertBefore) {
 			// When insertBefore is not found, the item is appended.
 			if (pop.PopMenuItems == null) {
-				pop.PopMenuItems = new ArrayList();
+				pop.PopMenuItems = new PopMenuItemCollection();
 			}
 
 
@@ -1661,7 +1666,7 @@ namespace Autodesk.AutoCAD.Customization{
 
 		private bool AddPopMenuRef(PopMenu pop, PopMenuRef popRef, object insertBefore) {
 			if (pop.PopMenuItems == null) {
-				pop.PopMenuItems = new ArrayList();
+				pop.PopMenuItems = new PopMenuItemCollection();
 			}
 
 			int insertIndex = -1;
@@ -1720,7 +1725,7 @@ namespace Autodesk.AutoCAD.Customization{
 			toolbar.rows = rows;
 
 			if (CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars == null)
-				CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars = new ArrayList();
+				CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars = new ToolbarCollection();
 			CSection.MenuGroup.MenuRoot.ToolbarRoot.Toolbars.Add(toolbar);
 			return toolbar;
 		}
@@ -3982,6 +3987,8 @@ namespace Autodesk.AutoCAD.Customization{
     public static string EXTENSION_COMPILED = ".mnc";
     public static string EXTENSION_XML = ".cui";
     public static string EXTENSION_RESOURCE = ".mnr";
+    public static string EXTENSION_OPC = ".cuix";
+    public static string EXTENSION_BACKUP = ".bak";
     #endregion
 
   }//end class

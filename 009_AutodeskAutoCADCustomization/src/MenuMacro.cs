@@ -282,11 +282,11 @@ namespace Autodesk.AutoCAD.Customization
             {
                 this.Citizen = "A";
             }
-            MenuMacros = new ArrayList();
+            MenuMacros = new MacroCollection();
         }
 
         [XmlElementAttribute("MenuMacro", typeof(MenuMacro))]
-        public ArrayList MenuMacros;
+        public MacroCollection MenuMacros;
         [XmlAttributeAttribute(DataType="ID")]
         private string m_name;
         public string Name
@@ -328,7 +328,7 @@ namespace Autodesk.AutoCAD.Customization
         public void AddMacro(MenuMacro menuMac)
         {
             if (MenuMacros == null)
-                MenuMacros = new ArrayList();
+                MenuMacros = new MacroCollection();
             MenuMacros.Add(menuMac);
             menuMac.Parent = this;
         }
@@ -359,7 +359,7 @@ namespace Autodesk.AutoCAD.Customization
             base.PostProcess((MenuGroup)mg);
             if (MenuMacros == null)
             {
-                MenuMacros = new ArrayList();
+                MenuMacros = new MacroCollection();
             }
             foreach (MenuMacro mm in MenuMacros)
             {
@@ -371,7 +371,11 @@ namespace Autodesk.AutoCAD.Customization
     [XmlTypeAttribute]
     public class MenuGroup : PostProcessable
     {
-        public MenuGroup() : base(null) { }
+        public MenuGroup() : base(null)
+        {
+            RibbonRoot = new RibbonRoot(this);
+            QuickAccessToolbars = new QuickAccessToolbarCollection(this);
+        }
         public MenuGroup(CustSection par) : this(null, par) { }
         public MenuGroup(string name, CustSection par)
             : base(par)
@@ -379,7 +383,14 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = name;
             MenuRoot = new MenuRoot(this);
             MacroGroups = new ArrayList(1);
+            RibbonRoot = new RibbonRoot(this);
+            QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
+
+        public RibbonRoot RibbonRoot;
+
+        [XmlElement("QuickAccessToolbar", typeof(QuickAccessToolbar))]
+        public QuickAccessToolbarCollection QuickAccessToolbars;
 
         [XmlElementAttribute("MacroGroup", typeof(MacroGroup))]
         public ArrayList MacroGroups;
@@ -404,6 +415,19 @@ namespace Autodesk.AutoCAD.Customization
         }
         // this field is initialized after the MenuRoot is inserted to the MenuGroup
         public MenuRoot MenuRoot;
+
+        [XmlIgnore]
+        public ToolPanelCollection ToolPanels = new ToolPanelCollection();
+        [XmlIgnore]
+        public PanelCollection Panels = new PanelCollection();
+
+        /// <summary>The pull-down menus of the group.</summary>
+        [XmlIgnore]
+        public PopMenuCollection PopMenus => MenuRoot.PopMenuRoot.PopMenus;
+
+        public event ShortcutKeyChangedEventHandler ShortcutKeyChanged;
+        public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
+        public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;
 
         [XmlIgnore]
         public new CustSection Parent
@@ -443,6 +467,9 @@ namespace Autodesk.AutoCAD.Customization
             // The menu root is processed after the macro groups so macros exist before
             // accelerators and roots that refer to them.
             MenuRoot.PostProcess(this);
+            RibbonRoot.PostProcess(this);
+            foreach (PostProcessable qat in QuickAccessToolbars)
+                qat.PostProcess(this);
 
             // Now that we've created our Macros, remove all & since we don't
             // support accelerator locations in this container. (If we did,
