@@ -85,11 +85,11 @@ namespace Autodesk.AutoCAD.Internal
 
 namespace Autodesk.AutoCAD.Windows
 {
-	/// <summary>The host's open dialog: extensions are given as "dwg;dst"; the WinForms dialog does the work.</summary>
+	/// <summary>The host's open dialog: extensions are given as "dwg;dst" (or "*.xaml"); the WinForms dialog does the work.</summary>
 	public partial class OpenFileDialog
 	{
 		[Flags]
-		public enum OpenFileDialogFlags { ForceDefaultFolder = 2, AllowMultiple = 8, NoUrls = 16, DoNotTransferRemoteFiles = 64, RestrictNavigation = 256, NoTestFileCreate = 512 }
+		public enum OpenFileDialogFlags { ForceDefaultFolder = 2, SearchPath = 4, AllowMultiple = 8, NoUrls = 16, NoChangeDirectory = 32, DoNotTransferRemoteFiles = 64, RestrictNavigation = 256, NoTestFileCreate = 512 }
 		private readonly System.Windows.Forms.OpenFileDialog _dialogo;
 		public OpenFileDialog(string title, string defaultName, string extension, string dialogName, OpenFileDialogFlags flags)
 		{
@@ -117,7 +117,7 @@ namespace Autodesk.AutoCAD.Windows
 
 	internal static class Filtro
 	{
-		internal static string Di(string estensioni) => string.Join("|", estensioni.Split(';').Select(e => e + "|*." + e).Concat(new[] { "*|*.*" }));
+		internal static string Di(string estensioni) => string.Join("|", estensioni.Split(';').Select(e => e.Trim().TrimStart('*', '.')).Select(e => e + "|*." + e).Concat(new[] { "*|*.*" }));
 		internal static void Cartella(FileDialog d, string nome)
 		{
 			string cartella = nome.TrimEnd('\\', '/');

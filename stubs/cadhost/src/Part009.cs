@@ -59,8 +59,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
 	public partial class HostApplicationServices
 	{
-		public static HostApplicationServices Current { get; } = new HostApplicationServices();
-
 		/// <summary>The registry keys of the product and of its user settings.</summary>
 		public string RegistryProductRootKey => @"Software\Quatania\cadhost";
 		public string UserRegistryProductRootKey => @"Software\Quatania\cadhost";
@@ -158,32 +156,6 @@ namespace Autodesk.AutoCAD.Windows.ToolPalette { internal static class ImportedB
 namespace Autodesk.AutoCAD.GraphicsInterface { internal static class ImportedBy009 { } }
 namespace Autodesk.AutoCAD.Interop.Common { internal static class ImportedBy009 { } }
 namespace Autodesk.AutoCAD.Internal.PropertyInspector { internal static class ImportedBy009 { } }
-
-namespace Autodesk.AutoCAD.Windows
-{
-	/// <summary>The host's file-open dialog, shown as the WinForms one.</summary>
-	public class OpenFileDialog
-	{
-		[Flags]
-		public enum OpenFileDialogFlags { None = 0, SearchPath = 0x4, NoChangeDirectory = 0x20, AllowMultiple = 0x1000 }
-
-		private readonly System.Windows.Forms.OpenFileDialog _dialogo = new System.Windows.Forms.OpenFileDialog();
-
-		/// <summary>extension: the file types, separated by ';' (e.g. "LSP;FAS" or "*.xaml").</summary>
-		public OpenFileDialog(string title, string defaultName, string extension, string dialogName, OpenFileDialogFlags flags)
-		{
-			_dialogo.Title = title;
-			_dialogo.FileName = defaultName;
-			string tipi = string.Join(";", Array.ConvertAll(extension.Split(';'), e => "*." + e.Trim().TrimStart('*', '.')));
-			_dialogo.Filter = tipi + "|" + tipi;
-			_dialogo.Multiselect = (flags & OpenFileDialogFlags.AllowMultiple) != 0;
-		}
-
-		public DialogResult ShowDialog() => _dialogo.ShowDialog();
-
-		public string Filename => _dialogo.FileName;
-	}
-}
 
 namespace Autodesk.AutoCAD.Internal.Forms
 {
