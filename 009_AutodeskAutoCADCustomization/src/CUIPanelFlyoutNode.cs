@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using MultiSelectTreeview;
+using NodeOverMode = MultiSelectTreeview.MultiSelectTreeview.NodeOverMode;
 
 
 namespace Autodesk.AutoCAD.Customization
@@ -127,9 +127,9 @@ namespace Autodesk.AutoCAD.Customization
         {
             // Dropping above the first flyout of a row is passed to the parent row as a drop
             // below, so the command lands in the row and not inside the flyout.
-            if (Index == 0 && noMode == MultiSelectTreeview.MultiSelectTreeview.NodeOverMode.Top)
+            if (Index == 0 && noMode == NodeOverMode.Top)
             {
-                return parentHandleCommandListDrop(cle, insertionNode, MultiSelectTreeview.MultiSelectTreeview.NodeOverMode.Bottom, macroAction);
+                return parentHandleCommandListDrop(cle, insertionNode, NodeOverMode.Bottom, macroAction);
             }
             else
             {
@@ -155,7 +155,7 @@ namespace Autodesk.AutoCAD.Customization
         internal override object OnCloneNode(
             CUITreeNode sourceNode,
              CUITreeNode nodeOver,
-             MultiSelectTreeview.MultiSelectTreeview.NodeOverMode noMode,
+             NodeOverMode noMode,
             ref MacroCloneAction mAction,
              ref ContainerCloneAction cAction)
         {

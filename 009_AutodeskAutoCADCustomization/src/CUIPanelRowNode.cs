@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using MultiSelectTreeview;
+using NodeOverMode = MultiSelectTreeview.MultiSelectTreeview.NodeOverMode;
 
 namespace Autodesk.AutoCAD.Customization
 {
@@ -242,7 +242,7 @@ namespace Autodesk.AutoCAD.Customization
 
         internal override object OnCloneNode(CUITreeNode sourceNode, 
             CUITreeNode nodeOver, 
-            MultiSelectTreeview.MultiSelectTreeview.NodeOverMode noMode, 
+            NodeOverMode noMode, 
             ref MacroCloneAction mAction,
             ref ContainerCloneAction cAction)
         {

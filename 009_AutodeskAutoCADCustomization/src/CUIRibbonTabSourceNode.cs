@@ -47,12 +47,12 @@ namespace Autodesk.AutoCAD.Customization
                     // We need to case-sensitively check this
                     if (string.CompareOrdinal(tabRef.MenuGroup, TabSource.MenuGroup.Name) == 0 &&
                         string.CompareOrdinal(tabRef.TabId, TabSource.ElementID) == 0)
-                        MSTreeView.SetCheckState(this, MSTreeView.TreeNodeCheckState.Checked, true);
+                        MSTreeView.SetCheckState(this, MultiSelectTreeview.TreeNodeCheckState.Checked, true);
                     else if ((!string.IsNullOrEmpty(TabSource.Text) ? TabSource.Text : TabSource.Name) == TabSource.Text)
                     {
                         // Also, if this tab is from another CUI
                         if (this.CUIFile != ws.CustomizationSection)
-                            MSTreeView.SetCheckState(this, MSTreeView.TreeNodeCheckState.Required, false);
+                            MSTreeView.SetCheckState(this, MultiSelectTreeview.TreeNodeCheckState.Required, false);
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace Autodesk.AutoCAD.Customization
 
             mHiddenPanels.Clear();
 
-            MSTreeView.SetCheckboxState(this, MSTreeView.TreeNodeCheckState.None);
+            MSTreeView.SetCheckboxState(this, MultiSelectTreeview.TreeNodeCheckState.None);
         }
         internal override void PopulateChildNodes()
         {
