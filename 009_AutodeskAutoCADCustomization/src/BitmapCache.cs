@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Collections;
 
-using Util;
 
 using Autodesk.AutoCAD.Internal.Customization;
 using Autodesk.AutoCAD.Customization;

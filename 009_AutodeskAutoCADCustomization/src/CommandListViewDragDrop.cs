@@ -175,7 +175,7 @@ public class CommandListViewDragDrop : CommandListView
             var jsonData = new List<System.Tuple<string, string>>();
             for (int i = 0; i < dragMacroList.Count; i++)
                 jsonData.Add(new System.Tuple<string, string>(dragMacroList[i].ElementID, dragMacroList[i].CustomizationSection.MenuGroupName));
-            transferData.SetDataAsJson(ComponentManager.RibbonItemDragFormat, jsonData);
+            transferData.SetData(ComponentManager.RibbonItemDragFormat, new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(jsonData));
 
             // for ribbon and dashboard to get macro object in DragOver().
             RibbonContent.setDragDropMenuMacros(dragMacroList);

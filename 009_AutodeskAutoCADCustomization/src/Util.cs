@@ -33,6 +33,17 @@ namespace Autodesk.AutoCAD.Customization
 			al.InsertRange(index, movedItems);
 		}
 
+		/// <summary>Keys (strings) equal whatever their case.</summary>
+		internal class CaseInsensitiveComparer : System.Collections.IEqualityComparer {
+			public new bool Equals(object a, object b) {
+				return StringComparer.OrdinalIgnoreCase.Equals(a, b);
+			}
+
+			public int GetHashCode(object o) {
+				return StringComparer.OrdinalIgnoreCase.GetHashCode(o);
+			}
+		}
+
 		internal static bool IsEqualNoCase(string a, string b) {
 			return string.Compare(a, b, StringComparison.OrdinalIgnoreCase) == 0;
 		}
