@@ -129,6 +129,15 @@ namespace Quatania.Tests
 			Assert.Equal("^C^CPROFS", button.MenuMacroReference.macro.Command);
 			Assert.NotNull(back.getWorkspace("Drafting").WorkspaceRibbonRoot.FindTabReference("CADHOST", home.ElementID));
 			Assert.Equal("File", ((PopMenu)back.MenuGroup.PopMenus[0]).Name);
+			string again = Path.Combine(Path.GetDirectoryName(file), "again.cuix");
+			back.SaveAs(again);
+			Assert.Equal(Parte(file), Parte(again));
+		}
+
+		/// <summary>The customization part of a package, as text.</summary>
+		static string Parte(string cuix)
+		{
+			using (StreamReader r = new StreamReader(MenuPackage.ReadCustomizationPart(cuix))) return r.ReadToEnd();
 		}
 
 		[Fact]

@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.Customization
     public class AcceleratorRoot : PostProcessable, IAcCustContainer
     {
         public AcceleratorRoot() : base(null) { }        
-        public AcceleratorRoot(MenuRoot par) : base(par) { }
+        public AcceleratorRoot(MenuRoot par) : base(par) { MenuAccelerators = new ArrayList(); }
 
         /// <summary>
         /// Gets or sets the parent menu root object 

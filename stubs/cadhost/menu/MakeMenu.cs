@@ -1,6 +1,6 @@
 // Makes the host stand-in's main customization file (cadhost.cuix beside this file) with the customization model's
-// own save (009, AcCustomize): the menu group CADHOST with a few of the host's commands, a pull-down menu, a toolbar,
-// a ribbon tab with a panel, and the workspace Drafting (the host's WSCURRENT) showing them. Not part of the build;
+// own save (009, AcCustomize): the menu group CADHOST with a few of the host's commands (Save also on Ctrl+S), a
+// pull-down menu, a toolbar, a ribbon tab with a panel, and the workspace Drafting (the host's WSCURRENT) showing them. Not part of the build;
 // to make the file again (after `dotnet build Quatania.slnx`):
 //   mcs -r:bin/AcCustomize.dll -r:bin/cadhost.exe stubs/cadhost/menu/MakeMenu.cs -out:bin/MakeMenu.exe
 //   MONO_IOMAP=all xvfb-run -a mono bin/MakeMenu.exe stubs/cadhost/menu/cadhost.cuix && rm bin/MakeMenu.exe
@@ -25,6 +25,9 @@ static class MakeMenu
 		MenuMacro save = Comando(cs, "Save", "^C^CSAVE");
 		MenuMacro customize = Comando(cs, "Customize", "^C^CCUI");
 		MenuMacro list = Comando(cs, "List Package", "^C^Ccuixlist");
+
+		cs.CreateShortcutKey(save, null);
+		((MenuAccelerator)cs.CSection.MenuGroup.MenuRoot.AcceleratorRoot.MenuAccelerators[0]).KeyCombo = new AccelKeyCombo(AccelKeys.CTRL, "S", null);
 
 		PopMenu file = cs.CreatePopMenu(true);
 		file.Name = "File";
