@@ -129,6 +129,7 @@ namespace Quatania.Tests
 			Assert.Equal("^C^CPROFS", button.MenuMacroReference.macro.Command);
 			Assert.NotNull(back.getWorkspace("Drafting").WorkspaceRibbonRoot.FindTabReference("CADHOST", home.ElementID));
 			Assert.Equal("File", ((PopMenu)back.MenuGroup.PopMenus[0]).Name);
+			Assert.Empty(back.PartialCuiFiles);
 			string again = Path.Combine(Path.GetDirectoryName(file), "again.cuix");
 			back.SaveAs(again);
 			Assert.Equal(Parte(file), Parte(again));

@@ -17,7 +17,8 @@ namespace Autodesk.AutoCAD.Customization
   /// name. A list
   /// member takes the items its XmlElement attributes name (an array is set once all its items are read); a
   /// MenuItem/MacroRef element holds the element's MacroID; an element that names no member (Accelerator) wraps
-  /// members of the element itself; a Name attribute alone is the text of an image. The elements are made with their
+  /// members of the element itself; a Name attribute alone is the text of an image; a list member with no item starts
+  /// empty, as the framework's readers leave it. The elements are made with their
   /// parameterless constructors and linked afterwards by CustSection.PostProcess, as CustWrap.Open does.
   /// </summary>
   public class XmlSerializationReader1 : XmlSerializationReader
@@ -46,6 +47,11 @@ namespace Autodesk.AutoCAD.Customization
     private static void Fill(object o, XElement e)
     {
       Type type = o.GetType();
+      // As the framework's readers do, a list member starts empty even when the element holds no item of it.
+      for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+        foreach (MemberInfo m in t.GetMembers(Members).Where(m => (m is FieldInfo || m is PropertyInfo) && m.IsDefined(typeof(XmlElementAttribute))))
+          if (typeof(IList).IsAssignableFrom(TypeOf(m)) && !TypeOf(m).IsArray && Settable(m) && Get(o, m) == null)
+            Set(o, m, Activator.CreateInstance(TypeOf(m)));
       foreach (XAttribute a in e.Attributes().Where(a => !a.IsNamespaceDeclaration && a.Name.Namespace == XNamespace.None))
       {
         MemberInfo m = Member(type, a.Name.LocalName, false);
