@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.AutoCAD.DataExtraction;
+using Autodesk.AutoCAD.DataExtractionUI;
 using Autodesk.AutoCAD.EditorInput;
 using AcadApp = Autodesk.AutoCAD.ApplicationServices.Application;
 
@@ -57,10 +58,12 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			return missing;
 		}
 
-		/// <summary>Writes the output file when one is asked for, or else the one a loaded template names; messages
-		/// go to the command line or a box.</summary>
+		/// <summary>Inserts the data as a table when asked; writes the output file when one is asked for, or else the
+		/// one a loaded template names; messages go to the command line or a box.</summary>
 		public bool Finish(bool bCommandLine)
 		{
+			if (TableSettings.IsInsertTable && OutputTable != null)
+				InsertTable(OutputTable);
 			if (!ExtractToFileSettings.IsExportFile && !string.IsNullOrEmpty(Template.OutputFileName))
 			{
 				ExtractToFileSettings.FileName = Template.OutputFileName;
@@ -95,12 +98,32 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 				MessageBox.Show(msg, LocalResources.GetString("AppName"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			return ok;
 		}
+
+		/// <summary>Builds the table of the data in the current table style, lets the user place it and makes it an
+		/// extraction table of the template, which EATTEXTUPDATE refills when the drawing changes.</summary>
+		private void InsertTable(DataTable data)
+		{
+			Database db = HostApplicationServices.WorkingDatabase;
+			Table table = new Table();
+			table.TableStyle = db.Tablestyle;
+			TableInfo info;
+			using (Transaction tr = db.TransactionManager.StartTransaction())
+			{
+				info = new TableInfo(table.TableStyle, data, TableSettings.Title);
+				tr.Commit();
+			}
+			TableBuilder.BuildTable(table, info);
+			AcDxTableJig jig = new AcDxTableJig(table);
+			if (jig.PlaceTable().Status == PromptStatus.OK)
+				DxTableWrapper.Attach(jig.Append(), Template, TableSettings.Title);
+		}
 	}
 
 	public class TableSettings
 	{
-		/// <summary>Insert the data as a table in the drawing: the host stand-in has no tables, so it stays off.</summary>
+		/// <summary>Insert the data as a table in the drawing.</summary>
 		public bool IsInsertTable { get; set; }
+		public string Title { get; set; } = "";
 	}
 
 	public class ExtractToFileSettings

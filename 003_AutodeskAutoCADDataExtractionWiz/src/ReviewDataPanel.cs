@@ -7,14 +7,16 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 {
 	/// <summary>
 	/// The wizard's last page: the extracted data as the block summary (DxListView, whose right-click menu
-	/// renames, hides, shows and filters columns), the table that will be written (AcDxDataGrid) and the
-	/// output file, whose extension chooses the format.
+	/// renames, hides, shows and filters columns), the table that will be written (AcDxDataGrid), the
+	/// output file, whose extension chooses the format, and whether the data goes into a table of the drawing.
 	/// </summary>
 	public class ReviewDataPanel : WizardPanelWithNavigation
 	{
 		public DxListView DataList = new DxListView { Dock = DockStyle.Top, Height = 150, FullRowSelect = true };
 		public AcDxDataGrid Preview = new AcDxDataGrid { Dock = DockStyle.Fill, ReadOnly = true };
 		public TextBox OutputFile = new TextBox { Dock = DockStyle.Fill };
+		public CheckBox InsertTable = new CheckBox { Dock = DockStyle.Left, Width = 200, Text = LocalResources.GetString("ReviewData.InsertTable") };
+		public TextBox TableTitle = new TextBox { Dock = DockStyle.Fill };
 
 		public ReviewDataPanel(WizardManager wManager, string name, string previous, string next, bool finish, bool banner)
 			: base(wManager, name, previous, next, finish, banner)
@@ -39,9 +41,14 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			output.Controls.Add(OutputFile);
 			output.Controls.Add(browse);
 			output.Controls.Add(new Label { Text = LocalResources.GetString("ReviewData.Output"), Dock = DockStyle.Left, Width = 90 });
+			Panel table = new Panel { Dock = DockStyle.Bottom, Height = 26 };
+			table.Controls.Add(TableTitle);
+			table.Controls.Add(new Label { Text = LocalResources.GetString("ReviewData.TableTitle"), Dock = DockStyle.Left, Width = 50 });
+			table.Controls.Add(InsertTable);
 			Controls.Add(Preview);
 			Controls.Add(DataList);
 			Controls.Add(output);
+			Controls.Add(table);
 		}
 
 		protected override void OnParentChanged(EventArgs e)
@@ -61,10 +68,13 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			Preview.AutoSizeCol();
 		}
 
-		/// <summary>Hands the shown table and the output file to the extraction manager; the extension gives
-		/// the format (Csv when there is none).</summary>
+		/// <summary>Hands the shown table, the table setting and the output file to the extraction manager; the
+		/// extension gives the format (Csv when there is none).</summary>
 		public override bool TryNext()
 		{
+			wizardManager.DataExtractionManager.OutputTable = DataList.BuildTableFromDisplay();
+			wizardManager.DataExtractionManager.TableSettings.IsInsertTable = InsertTable.Checked;
+			wizardManager.DataExtractionManager.TableSettings.Title = TableTitle.Text.Trim();
 			ExtractToFileSettings settings = wizardManager.DataExtractionManager.ExtractToFileSettings;
 			string file = OutputFile.Text.Trim();
 			settings.IsExportFile = file.Length > 0;
@@ -79,7 +89,6 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			}
 			settings.Ext = type;
 			settings.FileName = file;
-			wizardManager.DataExtractionManager.OutputTable = DataList.BuildTableFromDisplay();
 			return true;
 		}
 	}

@@ -93,7 +93,10 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		internal static void Stampa(string cosa, DBObject obj)
 		{
 			if (obj is Entity && obj.Database == HostApplicationServices.WorkingDatabase)
+			{
 				Console.WriteLine(cosa + "\t" + obj.Riga());
+				obj.Database.Notifica(cosa, obj);
+			}
 		}
 
 		/// <summary>Reads a drawing file of this stand-in (see the top of this file).</summary>

@@ -1,7 +1,8 @@
 // Stands in for the CAD host's editor (Autodesk.AutoCAD.EditorInput): messages go to standard output and
 // each prompt reads the next typed line: a point "x,y[,z]", a string, a keyword, an entity by its id
 // (optionally followed by the picked point), a selection as ids. An empty line answers None, end of input
-// Cancel. The pick-first selection is the one the host's SELECT command sets.
+// Cancel. The pick-first selection is the one the host's SELECT command sets; a selection prompt takes
+// it when there is one.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -132,8 +133,11 @@ namespace Autodesk.AutoCAD.EditorInput
 			_doc.SelezioneCambiata();
 		}
 
+		/// <summary>The pick-first selection when there is one (as a command using it gets it), else the ids read.</summary>
+		public PromptSelectionResult GetSelection() => _implicita.Length > 0 ? SelectImplied() : LeggiSelezione();
+
 		/// <summary>Reads entity ids separated by blanks or commas; ids of no entity are left out.</summary>
-		public PromptSelectionResult GetSelection()
+		internal PromptSelectionResult LeggiSelezione()
 		{
 			string riga = Leggi("Select objects: ");
 			if (string.IsNullOrEmpty(riga)) return Risposta<PromptSelectionResult>(riga);

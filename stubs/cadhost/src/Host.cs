@@ -45,6 +45,7 @@ namespace CadHost
 				if (comando.Equals("QUIT", StringComparison.OrdinalIgnoreCase)) break;
 				Esegui(comando);
 			}
+			Application.DocumentManager.Chiudi();
 			foreach (IExtensionApplication app in _applicazioni)
 			{
 				try { app.Terminate(); }
@@ -97,10 +98,11 @@ namespace CadHost
 		private static void Esegui(string comando)
 		{
 			if (comando.Equals("SAVE", StringComparison.OrdinalIgnoreCase)) { Salva(); return; }
+			if (Part002.Esegui(comando)) return;
 			if (comando.Equals("SELECT", StringComparison.OrdinalIgnoreCase))
 			{
 				Editor ed = Application.DocumentManager.MdiActiveDocument.Editor;
-				PromptSelectionResult r = ed.GetSelection();
+				PromptSelectionResult r = ed.LeggiSelezione();
 				ed.SetImpliedSelection(r.Value?.GetObjectIds() ?? new ObjectId[0]);
 				return;
 			}

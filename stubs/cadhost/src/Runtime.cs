@@ -27,7 +27,7 @@ namespace Autodesk.AutoCAD.Runtime
 		public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags) : this(groupName, globalName, flags) { }
 	}
 
-	public enum ErrorStatus { OK = 0, InvalidInput = 5, KeyNotFound = 48, NullObjectId = 73, WasErased = 84, DuplicateKey = 54 }
+	public enum ErrorStatus { OK = 0, InvalidInput = 5, KeyNotFound = 48, NullObjectId = 73, WasErased = 84, DuplicateKey = 54, NotApplicable = 3 }
 
 	public partial class Exception : System.Exception
 	{

@@ -146,6 +146,7 @@ namespace Autodesk.AutoCAD.DataExtraction
 		}
 
 		public bool IsSelectedObjectsMode => _scelti != null;
+		internal IEnumerable<ObjectId> Scelti => _scelti.Cast<ObjectId>();
 
 		public void Attach(Database database, ExtractFlags flags)
 		{
@@ -192,9 +193,26 @@ namespace Autodesk.AutoCAD.DataExtraction
 
 		/// <summary>Reads a template: &lt;Template&gt; with Drawings (CurrentDwgOnly, Drawing items), ExtractFlags,
 		/// SortExpression, Output (file, type) and Columns (Column: name, display, alias, extractor, flags, filter as values split by |).</summary>
-		public static Template FromFile(string fileName)
+		public static Template FromFile(string fileName) => FromXml(XDocument.Load(fileName).Root);
+
+		/// <summary>The template as FromFile reads it, without its output; picked objects as Objects (ids), block
+		/// aliases as Alias elements (block, alias) of their column.</summary>
+		internal XElement ToXml()
 		{
-			XElement t = XDocument.Load(fileName).Root;
+			ExtractSettings s = ExtractSettings;
+			DxBlockReferenceEnumerator scelti = s.DwgObjectEnumerators.OfType<DxBlockReferenceEnumerator>().FirstOrDefault(e => e.IsSelectedObjectsMode);
+			return new XElement("Template", new XAttribute("HideBlocksWithoutAttributes", HideBlocksWithoutAttributes ? "1" : "0"), new XAttribute("HideBlockProperties", HideBlockProperties ? "1" : "0"),
+				new XElement("Drawings", new XAttribute("CurrentDwgOnly", s.Drawings.CurrentDwgOnly ? "1" : "0"), s.Drawings.Cast<object>().OfType<string>().Select(d => new XElement("Drawing", d))),
+				scelti == null ? null : new XElement("Objects", string.Join(" ", scelti.Scelti)),
+				new XElement("ExtractFlags", s.ExtractFlags), new XElement("SortExpression", s.SortExpression),
+				new XElement("Columns", s.Columns.Cast<IDxColumn>().Select(c => new XElement("Column", new XAttribute("name", c.ColumnName), new XAttribute("display", c.DisplayName ?? ""),
+					new XAttribute("alias", c.DisplayNameAlias ?? ""), new XAttribute("extractor", c.ExtractorName ?? ""), new XAttribute("flags", c.Flags),
+					c.ValueFilter == null ? null : new XAttribute("filter", string.Join("|", c.ValueFilter.Cast<string>())),
+					(c.ValueFormatter as DxAliasFormatter)?.Hashtable.Cast<DictionaryEntry>().Select(a => new XElement("Alias", new XAttribute("block", a.Key), new XAttribute("alias", a.Value)))))));
+		}
+
+		internal static Template FromXml(XElement t)
+		{
 			Template template = new Template { IsNew = false };
 			template.HideBlocksWithoutAttributes = (string)t.Attribute("HideBlocksWithoutAttributes") != "0";
 			template.HideBlockProperties = (string)t.Attribute("HideBlockProperties") == "1";
@@ -206,7 +224,9 @@ namespace Autodesk.AutoCAD.DataExtraction
 			s.SortExpression = (string)t.Element("SortExpression") ?? "";
 			XElement o = t.Element("Output");
 			if (o != null) { template.OutputFileName = (string)o.Attribute("file"); template.OutputType = (AdoOutput.OutputType)Enum.Parse(typeof(AdoOutput.OutputType), (string)o.Attribute("type")); }
-			s.DwgObjectEnumerators.Add(new DxBlockReferenceEnumerator());
+			ObjectIdCollection scelti = new ObjectIdCollection();
+			foreach (string id in ((string)t.Element("Objects") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) scelti.Add(new ObjectId(new IntPtr(long.Parse(id))));
+			s.DwgObjectEnumerators.Add(t.Element("Objects") == null ? new DxBlockReferenceEnumerator() : new DxBlockReferenceEnumerator(scelti));
 			foreach (XElement c in t.Element("Columns")?.Elements("Column") ?? Enumerable.Empty<XElement>())
 			{
 				DxColumn col = new DxColumn
@@ -219,6 +239,12 @@ namespace Autodesk.AutoCAD.DataExtraction
 					DxValueListFilter f = new DxValueListFilter();
 					foreach (string v in ((string)c.Attribute("filter")).Split('|')) f.Add(v);
 					col.ValueFilter = f;
+				}
+				if (c.Element("Alias") != null)
+				{
+					DxAliasFormatter a = new DxAliasFormatter();
+					foreach (XElement x in c.Elements("Alias")) a.Hashtable[(string)x.Attribute("block")] = (string)x.Attribute("alias");
+					col.ValueFormatter = a;
 				}
 				s.Columns.Add(col);
 			}
