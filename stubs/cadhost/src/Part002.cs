@@ -199,8 +199,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		public void SetRowHeight(int row, double height) { _altezze[row] = height; }
 		public void SetColumnWidth(double width) { for (int i = 0; i < NumColumns; i++) _larghezze[i] = width; }
 		public void SetColumnWidth(int col, double width) { _larghezze[col] = width; }
-		public double RowHeight(int row) => _altezze[row];
-		public double ColumnWidth(int col) => _larghezze[col];
 
 		public string TextString(int row, int col) => _celle[row][col];
 		public void SetTextString(int row, int col, string text) { _celle[row][col] = text; }
