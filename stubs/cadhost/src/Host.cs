@@ -2,7 +2,7 @@
 // host), creates each IExtensionApplication and calls Initialize, registers every [CommandMethod] by
 // its global name, then runs the commands typed on standard input until QUIT or the end of input, when
 // it calls Terminate. The host's own commands: SELECT (sets the pick-first selection from typed ids),
-// SAVE (writes the drawing back to its file) and QUIT.
+// SAVE (writes the drawing back to its file) and QUIT; those of Part002.cs (TRAY, BUBBLE, MENU, ERASE, ATTEDIT).
 // Usage: cadhost.exe [drawing]
 using System;
 using System.Collections.Concurrent;
