@@ -229,7 +229,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
 namespace Autodesk.AutoCAD.EditorInput
 {
-	public enum SamplerStatus { OK = 0, NoChange = 1, Cancel = 2 }
+	public enum SamplerStatus { OK = 0, NoChange = 1 }
 
 	[Flags]
 	public enum UserInputControls { Accept3dCoordinates = 0x80, GovernedByOrthoMode = 0x1, NullResponseAccepted = 0x8, NoNegativeResponseAccepted = 0x4, NoZeroResponseAccepted = 0x2 }
