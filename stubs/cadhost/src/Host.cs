@@ -2,7 +2,7 @@
 // host), creates each IExtensionApplication and calls Initialize, registers every [CommandMethod] by
 // its global name, then runs the commands typed on standard input until QUIT or the end of input, when
 // it calls Terminate. The host's own commands: SELECT (sets the pick-first selection from typed ids),
-// SAVE (writes the drawing back to its file) and QUIT.
+// SAVE (writes the drawing back to its file) and QUIT; those of Part002.cs (TRAY, BUBBLE, MENU, ERASE, ATTEDIT).
 // Usage: cadhost.exe [drawing]
 using System;
 using System.Collections.Concurrent;
@@ -45,6 +45,7 @@ namespace CadHost
 				if (comando.Equals("QUIT", StringComparison.OrdinalIgnoreCase)) break;
 				Esegui(comando);
 			}
+			Application.DocumentManager.Chiudi();
 			foreach (IExtensionApplication app in _applicazioni)
 			{
 				try { app.Terminate(); }
@@ -97,10 +98,11 @@ namespace CadHost
 		private static void Esegui(string comando)
 		{
 			if (comando.Equals("SAVE", StringComparison.OrdinalIgnoreCase)) { Salva(); return; }
+			if (Part002.Esegui(comando)) return;
 			if (comando.Equals("SELECT", StringComparison.OrdinalIgnoreCase))
 			{
 				Editor ed = Application.DocumentManager.MdiActiveDocument.Editor;
-				PromptSelectionResult r = ed.GetSelection();
+				PromptSelectionResult r = ed.LeggiSelezione();
 				ed.SetImpliedSelection(r.Value?.GetObjectIds() ?? new ObjectId[0]);
 				return;
 			}
