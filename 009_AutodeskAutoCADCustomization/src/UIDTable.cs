@@ -48,6 +48,8 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			m_uidTable.Remove(uid);
 		}
+		/// <summary>Every element registered under its UID: all the elements of a file read or given ids.</summary>
+		public ICollection Elements => m_uidTable.Values;
 		/// <summary>
 		/// Issue a new UID for an item - either register the 
 		/// proposed UID (if it is not null) or issue a new one

@@ -1,7 +1,8 @@
 /* Stands in for the host's userdata.dll where the code calls it (005 NativeMethod.acudGetProductUILanguage, for
    MigUtil.GetProductLanguageFolder): the product's UI language as a culture name ("en-US"), taken from the
    locale of the environment (LC_ALL, LC_MESSAGES, LANG, "en-US" for none or C/POSIX) as the product's
-   language is the one it runs in. The caller marshals the returned string itself and does not free it. */
+   language is the one it runs in; and (004 NativeMethods.UserData.GetProductName) the host's product name, the
+   stand-in host's own, "cadhost". The caller marshals the returned string itself and does not free it. */
 #include <stdlib.h>
 #include <string.h>
 
@@ -20,4 +21,9 @@ const char *acudGetProductUILanguage(void)
 		language[n] = locale[n] == '_' ? '-' : locale[n];
 	language[n] = 0;
 	return language;
+}
+
+const char *acudGetProductName(void)
+{
+	return "cadhost";
 }

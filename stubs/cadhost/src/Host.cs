@@ -32,6 +32,7 @@ namespace CadHost
 		{
 			if (args.Length > 0 && !File.Exists(args[0])) { Console.WriteLine("Drawing file not found: " + args[0]); return 1; }
 			Application.DocumentManager.MdiActiveDocument = new Document(args.Length > 0 ? args[0] : null);
+			Part004.RegistraProfilo();
 			CaricaPlugin(Path.GetDirectoryName(typeof(Host).Assembly.Location));
 			string riga;
 			while (true)
