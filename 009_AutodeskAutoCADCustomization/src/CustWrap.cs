@@ -129,7 +129,7 @@ namespace Autodesk.AutoCAD.Customization{
 			// determine filetype
 			string extension = Path.GetExtension(CUIFileName);
 			// Any extension other than .cui and .cuix is treated as menu source. It is parsed, converted,
-			// and immediately written out as a .cui file next to the source.
+			// and immediately written out as a .cuix file next to the source.
 			if (String.Compare(extension, EXTENSION_XML, true) != 0 && String.Compare(extension, EXTENSION_OPC, true) != 0) {
 				// deal with source MenuFileFormat file
 				//read it, create the cust file, save it, so
@@ -153,7 +153,7 @@ namespace Autodesk.AutoCAD.Customization{
 						TerminateAllOpenSubMenus();
 					// Change is necessary so that when we save it to file it 
 					// will be in the right format
-					CUIFileName = Path.ChangeExtension(CUIFileName, EXTENSION_XML);
+					CUIFileName = Path.ChangeExtension(CUIFileName, EXTENSION_OPC);
 
 					// This will remove empty popmenu's from the file
 					CSection.PostProcess(null);

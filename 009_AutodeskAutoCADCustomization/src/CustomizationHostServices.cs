@@ -125,10 +125,12 @@ namespace Autodesk.AutoCAD.Customization
       return loadedMenuGroupNames;
     }
 
+#if CUI_EDITOR // the quick properties (ObjectType, quickPropertyControl) are not in the build yet (issue 20)
     public void GeneratePropertyCollection(ObjectType ot)
     {
       quickPropertyControl.GeneratePropertyCollection(ot);
     }
+#endif
 
     public bool LazyLoading()
     {
@@ -139,9 +141,11 @@ namespace Autodesk.AutoCAD.Customization
       return MainForm.mainTab.Visible;
     }
 
+#if CUI_EDITOR // BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
     public Bitmap GetCachedImage(string imageId, bool return_null)
     {
       return BitmapCache.GetImage(imageId, true, return_null);
     }
+#endif
   }
 }

@@ -10,7 +10,7 @@ namespace Autodesk.AutoCAD.Customization
   public class CustomizationSection : CustWrap
   {
     /// <summary>The host's callbacks for the model, set by the host's start.</summary>
-    public static object HostServices { get; set; }
+    public static IHostServices HostServices { get; set; }
 
     public CustomizationSection() { }
 
@@ -55,6 +55,20 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     public void MarkAllPartsModified() => makeDirty();
+
+    /// <summary>
+    /// Removes a partial file from the list, named by its file (with or without its folder) or by its menu group; the
+    /// partial file, when given, is unlinked first.
+    /// </summary>
+    public bool RemovePartialMenu(string fileOrGroupName, CustomizationSection partial)
+    {
+      removePartialCUI(partial);
+      foreach (string file in PartialCuiFiles)
+        if (string.Compare(System.IO.Path.GetFileName(file), System.IO.Path.GetFileName(fileOrGroupName), true) == 0
+            || System.IO.File.Exists(file) && string.Compare(new CustomizationSection(file).MenuGroupName, fileOrGroupName, true) == 0)
+          return RemovePartialMenu(file);
+      return RemovePartialMenu(fileOrGroupName);
+    }
 
     /// <summary>Saves, first keeping the file as it was beside it (EXTENSION_BACKUP) when asked.</summary>
     public bool Save(bool backup)

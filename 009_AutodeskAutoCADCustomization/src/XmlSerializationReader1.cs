@@ -84,6 +84,9 @@ namespace Autodesk.AutoCAD.Customization
       }
       foreach (KeyValuePair<MemberInfo, ArrayList> a in arrays)
         Set(o, a.Key, a.Value.ToArray(TypeOf(a.Key).GetElementType()));
+      // As XmlSerializer reads them, element lists that the file leaves out are empty, not null (CommonItems.PartialMenuFiles).
+      foreach (FieldInfo f in type.GetFields(Members).Where(f => f.FieldType == typeof(ArrayList) && f.IsDefined(typeof(XmlElementAttribute)) && f.GetValue(o) == null))
+        f.SetValue(o, new ArrayList());
       MemberInfo text = Member(type, "Text", false);
       if (!e.HasElements && text != null && Settable(text) && TypeOf(text) == typeof(string))
         Set(o, text, e.Value);

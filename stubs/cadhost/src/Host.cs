@@ -2,7 +2,7 @@
 // host), creates each IExtensionApplication and calls Initialize, registers every [CommandMethod] by
 // its global name, then runs the commands typed on standard input until QUIT or the end of input, when
 // it calls Terminate. The host's own commands: SELECT (sets the pick-first selection from typed ids),
-// SAVE (writes the drawing back to its file) and QUIT.
+// SAVE (writes the drawing back to its file), QUIT, and the customization commands (CustomizationCommands.cs).
 // Usage: cadhost.exe [drawing]
 using System;
 using System.Collections.Concurrent;
@@ -104,6 +104,7 @@ namespace CadHost
 				ed.SetImpliedSelection(r.Value?.GetObjectIds() ?? new ObjectId[0]);
 				return;
 			}
+			if (CustomizationCommands.Run(comando)) return;
 			MethodInfo m;
 			if (!_comandi.TryGetValue(comando.TrimStart('_'), out m)) { Console.WriteLine("Unknown command \"" + comando + "\"."); return; }
 			try

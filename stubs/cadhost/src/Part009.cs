@@ -93,7 +93,7 @@ namespace Autodesk.AutoCAD.Interop
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
 	/// <summary>The same application as Autodesk.AutoCAD.ApplicationServices.Application, under its core name.</summary>
-	public static class Application
+	public static partial class Application
 	{
 		public static DocumentCollection DocumentManager => ApplicationServices.Application.DocumentManager;
 	}
