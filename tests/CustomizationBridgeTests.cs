@@ -80,9 +80,11 @@ namespace Quatania.Tests
 			Assert.Equal("STRADE", gruppo.Name);
 			PopMenu strade = gruppo.MenuRoot.PopMenuRoot.PopMenus.Cast<PopMenu>().First();
 			Assert.Equal("&Strade", strade.Name);
-			Assert.Equal(6, strade.PopMenuItems.Count);
+			Assert.Equal(new[] { "Piattaforme", "Rotazioni", "Profilo", "(separator)", "&Normative", "Sezioni tipo" }, strade.PopMenuItems.Cast<object>()
+				.Select(i => i is PopMenuItem voce ? (voce.IsSeparator ? "(separator)" : voce.GetDisplayName()) : gruppo.MenuRoot.PopMenuRoot.PopMenus.Cast<PopMenu>().Single(p => p.UID == ((PopMenuRef)i).pUID).Name));
 			Toolbar toolbar = gruppo.MenuRoot.ToolbarRoot.Toolbars.Cast<Toolbar>().Single();
-			Assert.Equal(new[] { "ToolbarButton", "ToolbarButton", "ToolbarButton", "ToolbarControl" }, toolbar.ToolbarItems.Cast<object>().Select(i => i.GetType().Name));
+			Assert.Equal(new[] { "Piattaforme", "Rotazioni", "(separator)", "ToolbarControl" }, toolbar.ToolbarItems.Cast<object>()
+				.Select(i => i is ToolbarButton b ? (b.IsSeparator ? "(separator)" : b.Name) : i.GetType().Name));
 			Assert.Equal(new[] { "SHIFT+CTRL+E", "SHIFT+CTRL+P", "F9" }, gruppo.MenuRoot.AcceleratorRoot.MenuAccelerators.Cast<MenuAccelerator>()
 				.Select(a => (a.KeyCombo.accKeys == AccelKeys.NONE ? "" : a.KeyCombo.accKeys.ToString().Replace("SHIFTCTRL", "SHIFT+CTRL") + "+") + (a.KeyCombo.AccelChar ?? a.KeyCombo.VirtualChar)));
 		}
