@@ -61,7 +61,6 @@ namespace Autodesk.AutoCAD.AcSeamless
 		}
 	}
 
-	/// <summary>The customization model's host callbacks under the name 004 gives them: 009's CustomizationHostServices,
-	/// whose file is not in 009's build yet (issue 22); until it is, this derives from nothing.</summary>
-	internal class CUIHostServices { }
+	/// <summary>The customization model's host callbacks under the name 004 gives them: 009's CustomizationHostServices.</summary>
+	internal class CUIHostServices : Autodesk.AutoCAD.Customization.CustomizationHostServices { }
 }
