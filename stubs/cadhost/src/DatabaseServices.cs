@@ -399,7 +399,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 	public partial class BlockReference : Entity
 	{
 		public Point3d Position { get; set; }
-		public ObjectId BlockTableRecord { get; private set; }
+		public ObjectId BlockTableRecord { get; set; }
 		public double Rotation { get; set; }
 		public Scale3d ScaleFactors { get; set; } = new Scale3d(1);
 		public AttributeCollection AttributeCollection { get; }

@@ -94,6 +94,9 @@ namespace CadHost
 			}
 		}
 
+		/// <summary>Whether a command of that name is registered (the host's own SAVE and SELECT aside).</summary>
+		internal static bool ComandoDefinito(string nome) => _comandi.ContainsKey(nome);
+
 		private static void Esegui(string comando)
 		{
 			if (comando.Equals("SAVE", StringComparison.OrdinalIgnoreCase)) { Salva(); return; }

@@ -83,7 +83,7 @@ namespace Autodesk.AutoCAD.Interop
 		public AcadPreferencesFiles Files { get; } = new AcadPreferencesFiles();
 	}
 
-	public class AcadPreferencesFiles
+	public partial class AcadPreferencesFiles
 	{
 		/// <summary>The folder of the user's own button images; none set.</summary>
 		public string CustomIconPath { get; set; } = "";
@@ -93,7 +93,7 @@ namespace Autodesk.AutoCAD.Interop
 namespace Autodesk.AutoCAD.ApplicationServices.Core
 {
 	/// <summary>The same application as Autodesk.AutoCAD.ApplicationServices.Application, under its core name.</summary>
-	public static class Application
+	public static partial class Application
 	{
 		public static DocumentCollection DocumentManager => ApplicationServices.Application.DocumentManager;
 	}
@@ -107,7 +107,7 @@ namespace Autodesk.AutoCAD.Internal
 		public static void GraphScr() { }
 	}
 
-	public static class Utils
+	public static partial class Utils
 	{
 		/// <summary>The host is the full product, no OEM build.</summary>
 		public static bool IsOEM() => false;
