@@ -1,7 +1,14 @@
 /* Stands in for the host's userdata.dll where the code calls it (005 NativeMethod.acudGetProductUILanguage, for
    MigUtil.GetProductLanguageFolder): the product's UI language as a culture name ("en-US"), taken from the
    locale of the environment (LC_ALL, LC_MESSAGES, LANG, "en-US" for none or C/POSIX) as the product's
-   language is the one it runs in. The caller marshals the returned string itself and does not free it. */
+   language is the one it runs in. The caller marshals the returned string itself and does not free it.
+   Also the host's user data caches (009 UserDataUtil.GetACADUserDataCacheLangPath, where the shipped originals of
+   the customization files are looked for under Support): the user's own, ~/.cadhost, and that of the product's
+   language beside the host, <host folder>/UserDataCache/<language>. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
+#include <libgen.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 
@@ -20,4 +27,21 @@ const char *acudGetProductUILanguage(void)
 		language[n] = locale[n] == '_' ? '-' : locale[n];
 	language[n] = 0;
 	return language;
+}
+
+/* Writes the two cache folders (at most size characters with the terminator each); returns the length of the
+   language cache's path. */
+unsigned GetACADUserDataCacheLangPath(char *userDataCachePath, char *userDataCacheLangPath, unsigned size)
+{
+	Dl_info info;
+	char file[4096] = "./", *here = ".";
+	const char *home = getenv("HOME");
+	if (dladdr((void *)GetACADUserDataCacheLangPath, &info) && info.dli_fname)
+	{
+		snprintf(file, sizeof file, "%s", info.dli_fname);
+		here = dirname(file);
+	}
+	snprintf(userDataCachePath, size, "%s/.cadhost", home ? home : ".");
+	snprintf(userDataCacheLangPath, size, "%s/UserDataCache/%s", here, acudGetProductUILanguage());
+	return (unsigned)strlen(userDataCacheLangPath);
 }
