@@ -521,10 +521,17 @@ namespace Autodesk.AutoCAD.Runtime
 		public IEnumerator GetEnumerator() => Classi.GetEnumerator();
 	}
 
-	/// <summary>The host's view of the user's registry (Microsoft.Win32's, as Mono keeps it).</summary>
+	/// <summary>The host's view of the user's registry (Microsoft.Win32's, as Mono keeps it), where the host keeps
+	/// its user profile: the default value of the product key's Profiles names the current one.</summary>
 	public static class Registry
 	{
 		public static RegistryKey CurrentUser { get; } = new RegistryKey(Microsoft.Win32.Registry.CurrentUser);
+
+		static Registry()
+		{
+			using (Microsoft.Win32.RegistryKey profili = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(HostApplicationServices.Current.UserRegistryProductRootKey + "\\Profiles"))
+				if (profili.GetValue(null) == null) profili.SetValue(null, "Default");
+		}
 	}
 
 	public sealed class RegistryKey : IDisposable
