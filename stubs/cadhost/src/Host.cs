@@ -32,6 +32,8 @@ namespace CadHost
 		{
 			if (args.Length > 0 && !File.Exists(args[0])) { Console.WriteLine("Drawing file not found: " + args[0]); return 1; }
 			Application.DocumentManager.MdiActiveDocument = new Document(args.Length > 0 ? args[0] : null);
+			// The host is a WPF application: pack:// URIs (of the plug-ins' WPF resources) are known from its start.
+			System.IO.Packaging.PackUriHelper.UriSchemePack.ToString();
 			CaricaPlugin(Path.GetDirectoryName(typeof(Host).Assembly.Location));
 			string riga;
 			while (true)

@@ -225,7 +225,7 @@ namespace Autodesk.Windows.Forms
 
 	/// <summary>The images of the host's assemblies, named by pack URI
 	/// ("pack://application:,,,/Assembly;component/Path"): the assembly's WPF resources (Assembly.g.resources) hold
-	/// each under its path in lower case.</summary>
+	/// each under its path in lower case, escaped as in a URI.</summary>
 	public static class AdaptiveImage
 	{
 		public static Bitmap Bitmap(Uri uri)
@@ -239,7 +239,7 @@ namespace Autodesk.Windows.Forms
 				if (risorse != null)
 					using (ResourceReader r = new ResourceReader(risorse))
 						foreach (DictionaryEntry e in r)
-							if ((string)e.Key == nome) return new Bitmap((Stream)e.Value);
+							if (Uri.UnescapeDataString((string)e.Key) == nome) return new Bitmap((Stream)e.Value);
 			}
 			throw new IOException("Cannot locate resource '" + nome + "'.");
 		}
