@@ -1,11 +1,12 @@
 /* Stands in for Windows' user32.dll where the product calls it (027 calcrot: SetActiveWindow and
    EnableWindow on the host's main window while a point is picked; 009 AcCustomize: the state of the lock keys,
    the names of keys by scan code and the keyboard layout, window texts and edit-control messages): it keeps
-   which windows are disabled and which is active, and answers as user32 does;
-   there are no native windows to act on, so a window's text is not set and an edit control's text is not read
-   (the controls are Mono's own), and no key is seen held. */
+   which windows are disabled and which is active, and answers as user32 does; there are no native windows to act
+   on: a window's text is not set, an edit control's text is read from the WinForms control of that handle through
+   the host (CadHost.Part009Editor), and no key is seen held. */
 #include <stdint.h>
 #include <string.h>
+#include "host.h"
 
 #define MAX_WINDOWS 64
 static intptr_t disabled[MAX_WINDOWS];
@@ -81,9 +82,38 @@ int SetWindowText(intptr_t hWnd, const char *lpString)
 	return 0;
 }
 
-/* There is no native window to take the message: answers 0 (an edit control's text reads as empty). */
+#define EM_GETTEXTEX 0x045E
+#define EM_GETTEXTLENGTHEX 0x045F
+
+/* The text of the WinForms control of that handle, in UTF-8 (free with mono_free); NULL for none. */
+static char *control_text(intptr_t hWnd)
+{
+	void *args[1] = { &hWnd };
+	void *text = host_call("CadHost.Part009Editor:TestoControllo(intptr)", args);
+	return text ? mono_string_to_utf8(text) : NULL;
+}
+
+/* The edit-control messages for its text: EM_GETTEXTLENGTHEX answers the length of the text (in bytes of the UTF-8
+   the caller's buffer is marshalled in), EM_GETTEXTEX copies it into lParam (at most cb bytes of the GETTEXTEX in
+   wParam, with the terminator) and answers the bytes copied. Other messages answer 0. */
 intptr_t SendMessage(intptr_t hWnd, unsigned msg, void *wParam, void *lParam)
 {
-	(void)hWnd; (void)msg; (void)wParam; (void)lParam;
-	return 0;
+	char *text;
+	intptr_t n = 0;
+	if (msg != EM_GETTEXTLENGTHEX && msg != EM_GETTEXTEX) return 0;
+	if (!(text = control_text(hWnd))) return 0;
+	n = (intptr_t)strlen(text);
+	if (msg == EM_GETTEXTEX)
+	{
+		int cb = *(int *)wParam;
+		if (cb <= 0) n = 0;
+		else
+		{
+			if (n > cb - 1) n = cb - 1;
+			memcpy(lParam, text, (size_t)n);
+			((char *)lParam)[n] = 0;
+		}
+	}
+	mono_free(text);
+	return n;
 }

@@ -3,7 +3,8 @@
 // owner-drawn combo box, the toolbar renderer, the window scaling helpers and the adaptive images of Autodesk.Windows,
 // the ribbon that the host shows (none here: no ribbon is drawn, so no running ribbon control is found), the
 // property inspector's lookups over the stand-in's own entity classes, and the runtime class dictionary of those
-// classes. Only the members called; plain behaviour.
+// classes; and the host side of the native user32 stand-in's edit-control messages (CadHost.Part009Editor). Only
+// the members called; plain behaviour.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -658,3 +659,26 @@ namespace Autodesk.AutoCAD.Configuration { internal static class ImportedBy009Ed
 namespace Autodesk.AutoCAD.Internal.Customization { internal static class ImportedBy009Editor { } }
 namespace Autodesk.AutoCAD.Internal.Customize { internal static class ImportedBy009Editor { } }
 namespace Autodesk.AutoCAD.Internal.DatabaseServices { internal static class ImportedBy009Editor { } }
+
+namespace CadHost
+{
+	/// <summary>Called by the native user32 stand-in (stubs/native/user32.c) through the runtime.</summary>
+	public static class Part009Editor
+	{
+		/// <summary>The text of the WinForms control of that handle as WinForms itself holds it (its first WinForms
+		/// class's Text, called past the overrides, which may themselves ask user32); null for no control.</summary>
+		public static string TestoControllo(IntPtr handle)
+		{
+			Control c = Control.FromHandle(handle);
+			if (c == null) return null;
+			Type t = c.GetType();
+			while (t.Assembly != typeof(Control).Assembly) t = t.BaseType;
+			System.Reflection.Emit.DynamicMethod m = new System.Reflection.Emit.DynamicMethod("Testo", typeof(string), new[] { typeof(Control) }, typeof(Part009Editor).Module, true);
+			System.Reflection.Emit.ILGenerator il = m.GetILGenerator();
+			il.Emit(System.Reflection.Emit.OpCodes.Ldarg_0);
+			il.Emit(System.Reflection.Emit.OpCodes.Call, t.GetProperty("Text").GetGetMethod());
+			il.Emit(System.Reflection.Emit.OpCodes.Ret);
+			return (string)m.Invoke(null, new object[] { c });
+		}
+	}
+}
