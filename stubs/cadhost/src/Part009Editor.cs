@@ -20,7 +20,7 @@ using Autodesk.AutoCAD.Runtime;
 namespace Autodesk.Windows
 {
 	/// <summary>What a task dialog reports to its callback (the values of the Windows task dialog's notifications).</summary>
-	public enum TaskDialogNotification { Created = 0, ButtonClicked = 2, Destroyed = 5, DialogConstructed = 7, VerificationClicked = 8 }
+	public enum TaskDialogNotification { Created = 0, VerificationClicked = 8 }
 
 	public class TaskDialogCallbackArgs
 	{
@@ -51,13 +51,13 @@ namespace Autodesk.Windows
 		private readonly List<KeyValuePair<int, string>> _pulsanti = new List<KeyValuePair<int, string>>();
 		private readonly string _verifica;
 
+		private readonly string _titolo;
+
 		public TaskDialogCallback Callback { get; set; }
-		public object CallbackData { get; set; }
-		public string Title { get; }
 
 		private TaskDialog(string title, string template, IDictionary<string, string> variables)
 		{
-			Title = title;
+			_titolo = title;
 			string[] parti = template.Split('|');
 			_testo = parti[0];
 			if (variables != null)
@@ -86,7 +86,7 @@ namespace Autodesk.Windows
 		public int Show(IntPtr owner)
 		{
 			int risposta = 2;
-			using (Form f = new Form { Text = Title, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, ShowInTaskbar = false })
+			using (Form f = new Form { Text = _titolo, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterParent, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, ShowInTaskbar = false })
 			{
 				FlowLayoutPanel colonna = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Padding = new Padding(10) };
 				colonna.Controls.Add(new Label { Text = _testo, AutoSize = true, MaximumSize = new Size(420, 0) });
@@ -95,7 +95,7 @@ namespace Autodesk.Windows
 				if (_verifica != null)
 				{
 					CheckBox c = new CheckBox { Text = _verifica, AutoSize = true };
-					c.CheckedChanged += (s, e) => Callback?.Invoke(attivo, new TaskDialogCallbackArgs { Notification = TaskDialogNotification.VerificationClicked, VerificationFlagChecked = c.Checked }, CallbackData);
+					c.CheckedChanged += (s, e) => Callback?.Invoke(attivo, new TaskDialogCallbackArgs { Notification = TaskDialogNotification.VerificationClicked, VerificationFlagChecked = c.Checked }, null);
 					colonna.Controls.Add(c);
 				}
 				FlowLayoutPanel riga = new FlowLayoutPanel { AutoSize = true };
@@ -109,7 +109,7 @@ namespace Autodesk.Windows
 				}
 				colonna.Controls.Add(riga);
 				f.Controls.Add(colonna);
-				f.Load += (s, e) => Callback?.Invoke(attivo, new TaskDialogCallbackArgs { Notification = TaskDialogNotification.Created }, CallbackData);
+				f.Load += (s, e) => Callback?.Invoke(attivo, new TaskDialogCallbackArgs { Notification = TaskDialogNotification.Created }, null);
 				Control proprietario = Control.FromHandle(owner);
 				if (proprietario != null) f.ShowDialog(proprietario); else f.ShowDialog();
 			}
