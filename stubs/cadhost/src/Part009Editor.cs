@@ -340,15 +340,6 @@ namespace Autodesk.AutoCAD.Internal
 		protected static bool IsInEdit(DrawItemState state) => (state & DrawItemState.ComboBoxEdit) != 0;
 	}
 
-	/// <summary>The host's registry keys and build.</summary>
-	public static class CUISharedUtil
-	{
-		public static string HostUserProductRootKey => HostApplicationServices.Current.UserRegistryProductRootKey;
-
-		/// <summary>The environment the host's customization runs in: 0, a user's installation (no build environment).</summary>
-		public static int BuildEnvironment() => 0;
-	}
-
 	public static partial class Utils
 	{
 		/// <summary>Whether a command of that name is registered with the host.</summary>
@@ -451,8 +442,6 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
 	{
 		/// <summary>The host's main window: the stand-in runs at a command line and has none (a zero handle).</summary>
 		public static Windows.Window MainWindow { get; } = new Windows.Window();
-
-		public static UserConfigurationManager UserConfigurationManager => ApplicationServices.Application.UserConfigurationManager;
 	}
 }
 
@@ -478,10 +467,13 @@ namespace Autodesk.AutoCAD.Runtime
 {
 	/// <summary>A runtime class: one for each of the stand-in's entity classes, named as the host names it ("AcDb" and
 	/// the class name).</summary>
-	public class RXClass : RXObject
+	public partial class RXClass : RXObject
 	{
+		private static readonly Dictionary<Type, RXClass> _classi = new Dictionary<Type, RXClass>();
 		internal Type Tipo { get; }
-		internal RXClass(Type tipo) { Tipo = tipo; }
+		private RXClass(Type tipo) { Tipo = tipo; }
+		internal static RXClass Di(Type tipo) { RXClass c; if (!_classi.TryGetValue(tipo, out c)) _classi[tipo] = c = new RXClass(tipo); return c; }
+
 		public string Name => "AcDb" + (Tipo.Name.StartsWith("DB") ? Tipo.Name.Substring(2) : Tipo.Name);
 		public string DxfName => Tipo.IsAbstract ? "" : Name.Substring(4).ToUpperInvariant();
 		public bool IsDerivedFrom(RXClass other) => other != null && other.Tipo.IsAssignableFrom(Tipo);
@@ -494,18 +486,17 @@ namespace Autodesk.AutoCAD.Runtime
 		public RXObject Create() => Tipo.IsAbstract || Tipo.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null ? null : (RXObject)Activator.CreateInstance(Tipo, true);
 	}
 
-	public abstract class RXObject : IDisposable
+	public abstract partial class RXObject : IDisposable
 	{
-		public static RXClass GetClass(Type type) => SystemObjects.ClassDictionary.Classi.FirstOrDefault(c => c.Tipo == type) ?? new RXClass(type);
+		public static RXClass GetClass(Type type) => RXClass.Di(type);
 		public void Dispose() { }
 	}
 
-	/// <summary>The host's dictionaries of runtime classes and of services, and its module loader.</summary>
-	public static class SystemObjects
+	/// <summary>The host's dictionaries of runtime classes and of services.</summary>
+	public static partial class SystemObjects
 	{
-		public static Dictionary ClassDictionary { get; } = new Dictionary(typeof(Entity).Assembly.GetTypes().Where(t => typeof(Entity).IsAssignableFrom(t) && t.IsPublic).Select(t => new RXClass(t)));
+		public static Dictionary ClassDictionary { get; } = new Dictionary(typeof(Entity).Assembly.GetTypes().Where(t => typeof(Entity).IsAssignableFrom(t) && t.IsPublic).Select(RXClass.Di));
 		public static Dictionary ServiceDictionary { get; } = new Dictionary(Enumerable.Empty<RXClass>());
-		public static DynamicLinker DynamicLinker { get; } = new DynamicLinker();
 	}
 
 	/// <summary>A dictionary of the host's runtime objects by name.</summary>
@@ -522,37 +513,8 @@ namespace Autodesk.AutoCAD.Runtime
 		public IEnumerator GetEnumerator() => Classi.GetEnumerator();
 	}
 
-	/// <summary>The host's view of the user's registry (Microsoft.Win32's, as Mono keeps it), where the host keeps
-	/// its user profile: the default value of the product key's Profiles names the current one.</summary>
-	public static class Registry
-	{
-		public static RegistryKey CurrentUser { get; } = new RegistryKey(Microsoft.Win32.Registry.CurrentUser);
-
-		static Registry()
-		{
-			using (Microsoft.Win32.RegistryKey profili = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(HostApplicationServices.Current.UserRegistryProductRootKey + "\\Profiles"))
-				if (profili.GetValue(null) == null) profili.SetValue(null, "Default");
-		}
-	}
-
-	public sealed class RegistryKey : IDisposable
-	{
-		private readonly Microsoft.Win32.RegistryKey _chiave;
-		internal RegistryKey(Microsoft.Win32.RegistryKey chiave) { _chiave = chiave; }
-		private static RegistryKey Di(Microsoft.Win32.RegistryKey chiave) => chiave == null ? null : new RegistryKey(chiave);
-
-		public RegistryKey OpenSubKey(string name) => Di(_chiave.OpenSubKey(name));
-		public RegistryKey OpenSubKey(string name, bool writable) => Di(_chiave.OpenSubKey(name, writable));
-		public RegistryKey CreateSubKey(string subkey) => Di(_chiave.CreateSubKey(subkey));
-		public object GetValue(string name) => _chiave.GetValue(name);
-		public object GetValue(string name, object defaultValue) => _chiave.GetValue(name, defaultValue);
-		public void SetValue(string name, object value) { _chiave.SetValue(name, value); }
-		public void Close() { _chiave.Close(); }
-		public void Dispose() { _chiave.Dispose(); }
-	}
-
 	/// <summary>Loads the host's native modules: the stand-in has none to load.</summary>
-	public class DynamicLinker
+	public partial class DynamicLinker
 	{
 		public bool LoadModule(string fileName, bool printIt, bool asCmd) => false;
 	}
@@ -570,18 +532,6 @@ namespace Autodesk.AutoCAD.DatabaseServices
 		/// <summary>The stand-in opens no object for read or write: every object can be changed while a transaction holds it.</summary>
 		public void UpgradeOpen() { }
 		public void DowngradeOpen() { }
-	}
-
-	public partial class Transaction
-	{
-		/// <summary>As GetObject(id, mode); with openErased an erased object is opened too.</summary>
-		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
-		{
-			DBObject obj = id.Oggetto;
-			if (!openErased || obj == null || !obj.IsErased) return GetObject(id, mode);
-			if (mode == OpenMode.ForWrite && !_aperti.Contains(obj)) _aperti.Add(obj);
-			return obj;
-		}
 	}
 
 	public partial class Database
