@@ -29,23 +29,6 @@ using Application = Autodesk.AutoCAD.ApplicationServices.Application;
 using MenuItem = System.Windows.Forms.MenuItem;
 using StatusBar = Autodesk.AutoCAD.Windows.StatusBar;
 
-namespace Autodesk.AutoCAD.Runtime
-{
-	/// <summary>The class of the host's objects, as extensions are registered for it.</summary>
-	public partial class RXClass
-	{
-		private static readonly Dictionary<Type, RXClass> _classi = new Dictionary<Type, RXClass>();
-		internal Type Tipo { get; }
-		private RXClass(Type tipo) { Tipo = tipo; }
-		internal static RXClass Di(Type tipo) { RXClass c; if (!_classi.TryGetValue(tipo, out c)) _classi[tipo] = c = new RXClass(tipo); return c; }
-	}
-
-	public partial class RXObject
-	{
-		public static RXClass GetClass(Type type) => RXClass.Di(type);
-	}
-}
-
 namespace Autodesk.AutoCAD.Geometry
 {
 	public partial struct Point3d : IEquatable<Point3d>
