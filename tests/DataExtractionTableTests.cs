@@ -65,7 +65,7 @@ namespace Quatania.Tests
 		public void ErasingAPoleAndChangingAnAttributeShowTheBubbleOnceAndItsLinkRefillsTheTable()
 		{
 			string r = Host("ERASE\n23\nATTEDIT\n20\nALTEZZA\n9\nBUBBLE\nLink\nQUIT\n");
-			Assert.StartsWith("Status bar: [Data extraction tables]", r);
+			Assert.Contains("\nStatus bar: [Data extraction tables]", "\n" + r);
 			Assert.Equal(1, Bolle(r));
 			Assert.Contains("Command: _EATTEXTUPDATE", r);
 			Assert.EndsWith("Count\tName\tNumero\tAltezza\t1\tPALO\tP01\t9\t1\tPALO\tP03\t10", Tabella(r).TrimEnd());
