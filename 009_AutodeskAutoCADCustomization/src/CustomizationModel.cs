@@ -69,6 +69,13 @@ namespace Autodesk.AutoCAD.Customization
 
     [XmlIgnore]
     public abstract string ElementID { get; set; }
+
+    /// <summary>Adds this element's rows (its own GetPropertyBag) to bag, each bound to the object it edits.</summary>
+    public void FillPropertyBag(PropertyBag bag)
+    {
+      if (this is IPropertyProvider provider)
+        bag.AddRowsOf(provider.GetPropertyBag(bag.Resolver), this);
+    }
   }
 
   /// <summary>An element that runs a command (a menu macro) named by its id: the newer name of Reference's base.</summary>

@@ -22,7 +22,7 @@ namespace Autodesk.AutoCAD.Customization
         // Return Value:
         // bool - true, if valid
         //
-        bool IValidator.isValid(EventArgs e)
+        bool IValidator.isValid(PropertySpecEventArgs e)
         {
             // isLarge tells the two failure dialogs apart: too large versus missing or unreadable.
             bool valid = false;

@@ -8,7 +8,7 @@ namespace Autodesk.AutoCAD.Customization
     /// </summary>
     class RibbonFoldPanelResizePriorityValidator : IValidator
     {
-        bool IValidator.isValid(EventArgs e)
+        bool IValidator.isValid(PropertySpecEventArgs e)
         {
             PropertySpecEventArgs uiEventArgs = e as PropertySpecEventArgs;
             if (uiEventArgs == null)

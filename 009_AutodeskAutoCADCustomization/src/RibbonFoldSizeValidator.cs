@@ -5,7 +5,7 @@ namespace Autodesk.AutoCAD.Customization
 {
     class RibbonFoldSizeValidator : IValidator
     {
-        public bool isValid(EventArgs e)
+        public bool isValid(PropertySpecEventArgs e)
         {
             PropertySpecEventArgs uiEventArgs = e as PropertySpecEventArgs;
             if (uiEventArgs == null)
