@@ -1,9 +1,9 @@
 // TEMPORARY (until the editor compiles, issue 20): the editor members that the customization model's own files call.
 // The model's files (pecontrol.cs and the element classes through AliasEditor/TagsEditorForm, CustWrap through
 // Document.cs) name these editor classes, whose own files (PropertyControl.cs, AcCustomize.CUIDoubleClickActionsNode.cs)
-// need the editor's whole tree to compile, or which no file holds yet (ShortcutsGroup, ShortcutsInterface,
-// ToolbarForm). Nothing here runs while the Customize window is not built: the property pane, the shortcut list and
-// the toolbar preview are parts of that window (MainForm.mainTab), and each member says what it leaves undone.
+// need the editor's whole tree to compile, or whose own file can't compile yet (ToolbarForm.cs). Nothing here runs
+// while the Customize window is not built: the property pane and the toolbar preview are parts of that window
+// (MainForm.mainTab), and each member says what it leaves undone.
 // Issue 20 deletes this file as it brings those files and classes in.
 namespace Autodesk.AutoCAD.Customization
 {
@@ -28,21 +28,6 @@ namespace Autodesk.AutoCAD.Customization
   {
     /// <summary>Refreshes the icons of the tree's double-click nodes: no tree is open.</summary>
     internal static void OnDxfNameChange(object sender, DoubleClickDxfNameChangedEventArgs eventArgs) { }
-  }
-
-  /// <summary>The shortcut-key list of the Customize window (no file holds it yet).</summary>
-  public class ShortcutsGroup
-  {
-    /// <summary>Shows a changed shortcut key in the list: no list is open.</summary>
-    public void updateEntry(object sender, ShortcutKeyChangedEventArgs e) { }
-  }
-
-  /// <summary>Keeps the shortcut-key list in step with edited accelerators and overrides (no file holds it yet).</summary>
-  public static class ShortcutsInterface
-  {
-    public static void updateAcceleratorValues(ShortcutsGroup group, IUidResolver resolver, MenuAccelerator accelerator) { }
-
-    public static void updateOverrideValues(ShortcutsGroup group, IUidResolver resolver, Override tempOverride) { }
   }
 
   /// <summary>The toolbar preview of the Customize window (no file holds it yet).</summary>
