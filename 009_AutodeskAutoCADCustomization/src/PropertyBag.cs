@@ -321,6 +321,8 @@ namespace Autodesk.AutoCAD.Customization
   using System.ComponentModel;
   using System.Drawing.Design;
   using System.Resources;
+  using System.Windows.Forms;
+  using System.Windows.Forms.Design;
 
   /// <summary>The texts of the customization API (converters' values, messages).</summary>
   internal class LocalAPIResources
@@ -385,12 +387,33 @@ namespace Autodesk.AutoCAD.Customization
     public EnumDescConverterKnownControlType() : base(typeof(ControlType)) { }
   }
 
-  /// <summary>The editor of a long macro text (the grid's own text editing).</summary>
-  internal class LongStringEditor : UITypeEditor { }
+  /// <summary>The editor of a long macro text: a dialog of its own (LongStringEditor.cs).</summary>
+  internal partial class LongStringEditor : UITypeEditor { }
 
-  /// <summary>The editor of the default macro group; DefaultGroup is the group chosen last.</summary>
+  /// <summary>
+  /// The editor of a palette window's default group, typed in a box that drops down from the row (the row takes no
+  /// typed text, DefaultGroupConverter); DefaultGroup is the group given last.
+  /// </summary>
   internal class DefaultGroupEditor : UITypeEditor
   {
     public static string DefaultGroup;
+
+    public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context) => UITypeEditorEditStyle.DropDown;
+
+    public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
+    {
+      IWindowsFormsEditorService service = provider?.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+      if (service == null)
+        return value;
+      TextBox box = new TextBox { Text = value as string ?? "" };
+      box.KeyDown += (s, e) =>
+      {
+        if (e.KeyCode == Keys.Enter)
+          service.CloseDropDown();
+      };
+      service.DropDownControl(box);
+      DefaultGroup = box.Text.Trim();
+      return DefaultGroup;
+    }
   }
 }
