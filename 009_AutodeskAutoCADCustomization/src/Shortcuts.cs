@@ -39,8 +39,6 @@ namespace Autodesk.AutoCAD.Customization
 
     /// <summary>Whether the keys run this shortcut (it has keys).</summary>
     public bool Active => Filter.Status == ShortcutsGroup.Status.Active;
-
-    public UidPair UidPair => new UidPair(Cui, Uid);
   }
 
   /// <summary>The shortcuts of the open files.</summary>
