@@ -39,7 +39,7 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>The tree nodes or command list entries last copied, for a paste.</summary>
     public ArrayList mCopiedItems = new ArrayList();
 
-    private MainForm(TabPageIndex page, bool quick)
+    private MainForm(bool quick)
     {
       mainTab = this;
       InitializeComponent();
@@ -50,7 +50,6 @@ namespace Autodesk.AutoCAD.Customization
         customizeSplit.Panel2Collapsed = true;
         Width = Width / 2;
       }
-      tabControl.SelectedIndex = (int)page;
     }
 
     private void InitializeComponent()
@@ -59,6 +58,7 @@ namespace Autodesk.AutoCAD.Customization
       customizeTab = new TabPage(Texts.GetString("customizeTab.Text")) { Name = "customizeTab" };
       transferTab = new TabPage(Texts.GetString("transferTab.Text")) { Name = "transferTab" };
       tabControl.TabPages.AddRange(new[] { customizeTab, transferTab });
+      tabControl.SelectedIndexChanged += (sender, e) => { if (SelectedTab == TabPageIndex.TransferTab) OpenTransferFiles(false); };
 
       // the customize page: the files and the commands on the left, the panes of the selection on the right
       customizeTreeView = new CustomizeTreeView { Dock = DockStyle.Fill, Name = "customizeTreeView" };
@@ -125,13 +125,14 @@ namespace Autodesk.AutoCAD.Customization
     static partial void OpenWindow(TabPageIndex page, bool quick, bool export, ref bool opened)
     {
       opened = true;
-      using (MainForm form = new MainForm(page, quick))
+      using (MainForm form = new MainForm(quick))
       {
         try
         {
           form.OpenFiles();
           if (page == TabPageIndex.TransferTab)
-            form.OpenTransferFiles(export);
+            form.OpenTransferFiles(!export);
+          form.tabControl.SelectedIndex = (int)page;
           if (acad.ShowModalDialog(form) == DialogResult.OK)
             form.Apply();
         }
@@ -160,25 +161,23 @@ namespace Autodesk.AutoCAD.Customization
         }
       }
       initWSCURRENT();
-      PopulateCustomizeTabCommandListForAllPartialCuis();
+      if (Document.MainCuiFile != null || Document.EnterpriseCUIFile != null)
+        PopulateCustomizeTabCommandListForAllPartialCuis();
     }
 
-    /// <summary>CUIIMPORT: a file the user picks on the left, the main file on the right. CUIEXPORT: the main file on
-    /// the left, a new file on the right.</summary>
-    private void OpenTransferFiles(bool export)
+    /// <summary>
+    /// The files of the transfer page, when it is first shown: CUIIMPORT the main file on the right and a new file on
+    /// the left, where the user opens the file to import from; otherwise the main file on the left and a new file on
+    /// the right.
+    /// </summary>
+    private void OpenTransferFiles(bool import)
     {
-      if (export)
-      {
-        leftTransferTreeView.OnOpenMainCUI();
-        rightTransferTreeView.OnNewFile();
+      if (leftTransferTreeView.Document != null)
         return;
-      }
-      rightTransferTreeView.OnOpenMainCUI();
-      Document picked = Document.OpenFileForXferTab(true);
-      if (picked != null)
-        PopulateTransferLeftPanelFromCUI(picked);
-      else
-        leftTransferTreeView.OnNewFile();
+      TransferTreeView mainSide = import ? rightTransferTreeView : leftTransferTreeView;
+      TransferTreeView otherSide = import ? leftTransferTreeView : rightTransferTreeView;
+      mainSide.OnOpenMainCUI();
+      otherSide.OnNewFile();
     }
 
     /// <summary>Saves every changed file (a new one under a name the user picks) and makes the chosen workspace the
@@ -283,8 +282,8 @@ namespace Autodesk.AutoCAD.Customization
         case EventAction.Selected:
         case EventAction.DoubleClick:
         case EventAction.Edit:
-          UidPair uid = args.SelectedSingle;
-          MenuMacro macro = args.Selected != null && args.Selected.Count == 1 && uid != null && !uid.IsDummy ? uid.Cui.getMenuMacro(uid.Uid) : null;
+          UidPair uid = args.Selected != null && args.Selected.Count == 1 ? args.SelectedSingle : null;
+          MenuMacro macro = uid != null && !uid.IsDummy ? uid.Cui.getMenuMacro(uid.Uid) : null;
           if (macro == null)
             break;
           mCurrentNode = null;
