@@ -109,6 +109,7 @@ namespace Autodesk.AutoCAD.Customization
       customizeTreeView.TreeViewControl.MenuItemToggled += customizeTreeView.TreeViewControl.treeViewControl_ShowEmptyRibbonTabSelectorChanged;
       commandListControl.EventHandler += CommandListControl_Event;
       buttonControl.OnEvent += ButtonControl_Event;
+      shortcutsGroup.ShortcutsGroupEvent += ShortcutsGroup_Event;
     }
 
     private static CollapsiblePanel NewPanel(string name, Control content, DockStyle dock, bool hidden)
@@ -245,6 +246,8 @@ namespace Autodesk.AutoCAD.Customization
         workspaceTreeView.PopulateWorkspace(workspaceNode);
       workspacePanel.Visible = node is CUIWorkspaceNode || workspaceTreeView.InPopulateWorkspaceMode;
       shortcutsPanel.Visible = node is CUIKeyboardCommonNode;
+      if (shortcutsPanel.Visible)
+        ShowShortcuts(node is CUIShortcutKeysNode ? ShortcutsGroup.Type.Accelerator : node is CUITemporaryOverridesNode ? ShortcutsGroup.Type.TemporaryOverride : ShortcutsGroup.Type.All);
 
       MenuMacro macro = node.Tag as MenuMacro ?? (node.Tag as CustomizationReference)?.MenuMacroReference;
       ShowButtonImage(node.CUIFile, macro);
@@ -267,6 +270,31 @@ namespace Autodesk.AutoCAD.Customization
       buttonPanel.Visible = macro != null;
       if (macro != null)
         buttonControl.SetCurrent(cui, macro.macro, macro.macro.SmallImage, macro.macro.LargeImage);
+    }
+
+    /// <summary>The shortcut keys and temporary overrides of the open files in the shortcut list, of the kind given.</summary>
+    private void ShowShortcuts(ShortcutsGroup.Type type)
+    {
+      shortcutsGroup.SetEntries(new ShortcutsList(), type);
+      foreach (CustomizationSection cui in GetCustomizationSections())
+      {
+        if (cui.MenuGroup.Accelerators != null)
+          foreach (MenuAccelerator accelerator in cui.MenuGroup.Accelerators)
+            ShortcutsInterface.updateAcceleratorValues(shortcutsGroup, cui, accelerator);
+        if (cui.MenuGroup.TemporaryOverrides != null)
+          foreach (Override temporaryOverride in cui.MenuGroup.TemporaryOverrides)
+            ShortcutsInterface.updateOverrideValues(shortcutsGroup, cui, temporaryOverride);
+      }
+    }
+
+    /// <summary>A shortcut chosen in the shortcut list shows its properties.</summary>
+    private void ShortcutsGroup_Event(object sender, ShortcutsGroupEventArgs e)
+    {
+      if (e.Action == ShortcutsGroupAction.Select && e.Entry.Element is CustomizationElement element)
+      {
+        mCurrentNode = TreeViewControl.FindTreeNodeTag(element);
+        propertyControl.SetProperties(element, mCurrentNode);
+      }
     }
 
     /// <summary>Shows the properties of the node selected again, after its element changed.</summary>
