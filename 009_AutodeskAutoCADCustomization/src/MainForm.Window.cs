@@ -385,7 +385,8 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>A panel header was clicked: every right-hand panel may be expanded or collapsed.</summary>
     public bool checkRightPanel(CollapsiblePanel panel) => true;
 
-    /// <summary>A partial file the user removed that the host unloads once the window is closed with OK.</summary>
+    /// <summary>A partial file of a project that the user removed: it is out of the main file already (saved by OK or
+    /// Apply); the host stand-in keeps no loaded menus to unload, so the name is only kept until then.</summary>
     public void MarkPartialCUIForDelayedUnload(string fileName, ProjectSourceType source)
     {
       mDelayedUnloads.Add(fileName);

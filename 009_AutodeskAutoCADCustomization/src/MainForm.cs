@@ -39,7 +39,7 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>Whether the ribbon's contextual tab states list only the states in use.</summary>
     public static bool ShowEmptyRibbonTabSelector { get; set; }
 
-    /// <summary>Buttons show small images unless the host's toolbars use large buttons.</summary>
+    /// <summary>Buttons show small images: the host stand-in's toolbars have no large buttons.</summary>
     public static bool IsUsingSmallImage => true;
 
     /// <summary>The size of the images in the button image pane and the command list.</summary>
