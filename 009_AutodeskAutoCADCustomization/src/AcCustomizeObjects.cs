@@ -375,6 +375,8 @@ namespace Autodesk.AutoCAD.Customization
 		public override void PostProcess(PostProcessable hd)
 		{
 			base.PostProcess((Header)hd);
+			if (CommonItems != null && GetCUI().CUIFileName != null)
+				CommonItems.FindPartialMenus(GetCUI().CUIFileName);
 		}
 	}
 	#endregion

@@ -327,7 +327,7 @@ namespace Autodesk.AutoCAD.Customization
 
 		public CommonItems() : base(null)
 		{
-			
+			PartialMenuFiles = new System.Collections.ArrayList();
 		}
 		public CommonItems(CommonConfiguration par) : base(par)
 		{
@@ -388,6 +388,22 @@ namespace Autodesk.AutoCAD.Customization
 		public override void PostProcess(Autodesk.AutoCAD.Customization.PostProcessable cc) 
 		{
 			base.PostProcess((CommonConfiguration) cc);
+		}
+
+		/// <summary>
+		/// The writer keeps a partial file's bare name where the host finds it ("Loader will search path"): a name
+		/// read is looked up beside the file that lists it, then by the host, and kept as it is where neither finds it.
+		/// </summary>
+		internal void FindPartialMenus(string cuiFile) {
+			for (int i = 0; i < PartialMenuFiles.Count; i++) {
+				string name = (string)PartialMenuFiles[i];
+				string beside = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(cuiFile)), name);
+				try {
+					PartialMenuFiles[i] = System.IO.File.Exists(beside) ? beside : Autodesk.AutoCAD.DatabaseServices.HostApplicationServices.Current.FindFile(name, null, Autodesk.AutoCAD.DatabaseServices.FindFileHint.Default);
+				}
+				catch (Autodesk.AutoCAD.Runtime.Exception) {
+				}
+			}
 		}
 	}
 	#endregion

@@ -1,5 +1,6 @@
 // Stands in for the CAD host's application services (Autodesk.AutoCAD.ApplicationServices): the one open
-// document with its drawing database and editor, modal dialogs and a small table of system variables.
+// document with its drawing database and editor, modal dialogs and a small table of system variables (MENUNAME, the
+// main customization file without its extension, from the setting CAD_MENUNAME, as the profile names it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +17,7 @@ namespace Autodesk.AutoCAD.ApplicationServices
 		private static readonly Dictionary<string, object> _variabili = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
 		{
 			{ "LUPREC", (short)4 }, { "FILEDIA", (short)1 }, { "BLOCKEDITOR", (short)0 },
-			{ "MENUNAME", Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "cadhost") }, { "WSCURRENT", "Drafting" }, { "CPROFILE", "<<Unnamed Profile>>" }, { "_VERNUM", "cadhost" },
+			{ "MENUNAME", Environment.GetEnvironmentVariable("CAD_MENUNAME") ?? Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "cadhost") }, { "WSCURRENT", "Drafting" }, { "CPROFILE", "<<Unnamed Profile>>" }, { "_VERNUM", "cadhost" },
 		};
 
 		/// <summary>DWGNAME, DWGPREFIX and CLAYER come from the active drawing; an unknown name throws.</summary>
