@@ -1,7 +1,6 @@
 // Makes the host stand-in's main customization file (cadhost.cuix beside this file) with the customization model's
 // own save (009, AcCustomize): the menu group CADHOST with a few of the host's commands, a pull-down menu, a toolbar,
-// a ribbon tab with a panel, the workspace Drafting (the host's WSCURRENT) showing them, and the product's partial
-// file cd-c.cuix (021, in the product folder). Not part of the build;
+// a ribbon tab with a panel, and the workspace Drafting (the host's WSCURRENT) showing them. Not part of the build;
 // to make the file again (after `dotnet build Quatania.slnx`):
 //   mcs -r:bin/AcCustomize.dll -r:bin/cadhost.exe stubs/cadhost/menu/MakeMenu.cs -out:bin/MakeMenu.exe
 //   MONO_IOMAP=all xvfb-run -a mono bin/MakeMenu.exe stubs/cadhost/menu/cadhost.cuix && rm bin/MakeMenu.exe
@@ -54,6 +53,7 @@ static class MakeMenu
 		tab.SetParent(drafting.WorkspaceRibbonRoot);
 		drafting.WorkspaceRibbonRoot.WorkspaceTabs.Add(tab);
 
+		// the product's partial file (021), in the product folder
 		cs.PartialCuiFiles.Add("cd-c.cuix");
 		cs.SaveAs(args[0]);
 	}
