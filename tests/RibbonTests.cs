@@ -65,8 +65,9 @@ namespace Quatania.Tests
 		{
 			string dir = Copie();
 			CustomizationSection main = new CustomizationSection(Path.Combine(dir, "cadhost.cuix"));
-			main.RemovePartialMenu(Path.Combine(dir, "cd-c.cuix"));
+			main.ReplacePartialMenuName(Path.Combine(dir, "altro.cuix"), Path.Combine(dir, "cd-c.cuix"));
 			main.Save();
+			File.Move(Path.Combine(dir, "cd-c.cuix"), Path.Combine(dir, "altro.cuix"));
 
 			Assert.Contains("File di personalizzazione parziale cd-c.cuix non caricato", Host(dir, "CDRIBBON\nQUIT\n"));
 			Assert.False(File.Exists(Path.Combine(dir, "cdribbon.ini")));

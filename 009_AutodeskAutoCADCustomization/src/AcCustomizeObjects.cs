@@ -375,7 +375,7 @@ namespace Autodesk.AutoCAD.Customization
 		public override void PostProcess(PostProcessable hd)
 		{
 			base.PostProcess((Header)hd);
-			if (CommonItems != null && GetCUI().CUIFileName != null)
+			if (CommonItems?.PartialMenuFiles != null && GetCUI().CUIFileName != null)
 				CommonItems.FindPartialMenus(GetCUI().CUIFileName);
 		}
 	}

@@ -327,7 +327,7 @@ namespace Autodesk.AutoCAD.Customization
 
 		public CommonItems() : base(null)
 		{
-			PartialMenuFiles = new System.Collections.ArrayList();
+			
 		}
 		public CommonItems(CommonConfiguration par) : base(par)
 		{
