@@ -50,7 +50,7 @@ namespace Quatania.Tests
 			string output = Host("CUILOAD", parziale, "CUILOAD " + Path.Combine(cartella, "manca.cuix"));
 			Assert.Contains("Customization file loaded: " + parziale, output);
 			Assert.Contains("Customization file not loaded.", output);
-			Assert.Equal(new[] { parziale.ToLower() }, new CustomizationSection(main).PartialCuiFiles.Cast<string>());
+			Assert.Equal(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>().Last());
 		}
 
 		[Fact]
@@ -61,10 +61,10 @@ namespace Quatania.Tests
 			string output = Host("_cuiunload PARZIALE ", "RIBBON ");
 			Assert.Contains("unloaded: PARZIALE", output);
 			Assert.Contains("draws no ribbon", output);
-			Assert.Empty(new CustomizationSection(main).PartialCuiFiles);
+			Assert.DoesNotContain(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>());
 			output = Host("_cuiload \"" + parziale + "\"", "MENUBAR 1", "MENUBAR", "");
 			Assert.Contains("Enter new value for MENUBAR <1>:", output);
-			Assert.Single(new CustomizationSection(main).PartialCuiFiles);
+			Assert.Contains(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>());
 		}
 
 		[Fact]

@@ -129,7 +129,7 @@ namespace Quatania.Tests
 			Assert.Equal("^C^CPROFS", button.MenuMacroReference.macro.Command);
 			Assert.NotNull(back.getWorkspace("Drafting").WorkspaceRibbonRoot.FindTabReference("CADHOST", home.ElementID));
 			Assert.Equal("File", ((PopMenu)back.MenuGroup.PopMenus[0]).Name);
-			Assert.Empty(back.PartialCuiFiles);
+			Assert.EndsWith("cd-c.cuix", Assert.Single(back.PartialCuiFiles.Cast<string>()));
 			string again = Path.Combine(Path.GetDirectoryName(file), "again.cuix");
 			back.SaveAs(again);
 			Assert.Equal(Parte(file), Parte(again));

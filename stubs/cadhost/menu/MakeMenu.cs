@@ -56,6 +56,8 @@ static class MakeMenu
 		tab.SetParent(drafting.WorkspaceRibbonRoot);
 		drafting.WorkspaceRibbonRoot.WorkspaceTabs.Add(tab);
 
+		// the product's partial file (021), in the product folder
+		cs.PartialCuiFiles.Add("cd-c.cuix");
 		cs.SaveAs(args[0]);
 	}
 }
