@@ -135,6 +135,35 @@ namespace Quatania.Tests
 			Assert.Equal(Parte(file), Parte(again));
 		}
 
+		[Fact]
+		public void AMenuSourceIsConvertedIntoACustomizationFileBesideIt()
+		{
+			string mnu = Path.Combine(Cartella(), "strade.mnu");
+			File.WriteAllLines(mnu, new[]
+			{
+				"***MENUGROUP=STRADE", "***POP1", "**STRADE", "ID_MnStrade [&Strade]", "ID_Calcrot [&Rotazioni]^C^CCALCROT", "[--]",
+				"ID_MnAltro [->&Altro]", "ID_Geexp [<-Esporta KML]^C^CGEEXP", "ID_Profs [&Profilo]^C^C+", "PROFS",
+				"***TOOLBARS", "**TB_STRADE", "ID_Orfano [_Button(\"Prima\", \"a.bmp\", \"a.bmp\")]^C^CPRIMA",
+				"ID_TbStrade [_Toolbar(\"Strade\", _Left, _Show, 0, 0, 1)]", "ID_Calcrot [_Button(\"Rotazioni\", \"r16.bmp\", \"r32.bmp\")]^C^CCALCROT",
+				"***ACCELERATORS", "ID_Profs [CONTROL+SHIFT+\"P\"]",
+			});
+			CustomizationSection cs = null;
+			string uscita = Uscita(() => cs = new CustomizationSection(mnu, false, false));
+			Assert.Contains("Line 13: The toolbar definition is not valid.", uscita);
+			Assert.Equal(Path.ChangeExtension(mnu, ".cui"), cs.CUIFileName);
+			Assert.True(File.Exists(cs.CUIFileName));
+			PopMenu strade = (PopMenu)cs.MenuGroup.PopMenus[0];
+			Assert.Equal(new[] { "^C^CCALCROT", null, "sub", "^C^CPROFS" }, strade.PopMenuItems.Cast<object>().Select(o =>
+				o is PopMenuRef ? "sub" : ((PopMenuItem)o).IsSeparator ? null : ((PopMenuItem)o).MenuMacroReference.macro.Command));
+			Assert.Equal("^C^CGEEXP", ((PopMenuItem)((PopMenu)cs.MenuGroup.PopMenus[1]).PopMenuItems[0]).MenuMacroReference.macro.Command);
+			Toolbar strumenti = (Toolbar)cs.MenuGroup.MenuRoot.ToolbarRoot.Toolbars[0];
+			Assert.Equal(ToolbarOrient.left, strumenti.ToolbarOrient);
+			Assert.Single(strumenti.ToolbarItems);
+			MenuAccelerator tasto = (MenuAccelerator)cs.MenuGroup.MenuRoot.AcceleratorRoot.MenuAccelerators[0];
+			Assert.Equal(AccelKeys.SHIFTCTRL, tasto.KeyCombo.accKeys);
+			Assert.Equal("^C^CPROFS", tasto.MenuMacroReference.macro.Command);
+		}
+
 		/// <summary>The customization part of a package, as text.</summary>
 		static string Parte(string cuix)
 		{
