@@ -91,7 +91,7 @@ namespace Autodesk.AutoCAD.Customization
       foreach (KeyValuePair<MemberInfo, ArrayList> a in arrays)
         Set(o, a.Key, a.Value.ToArray(TypeOf(a.Key).GetElementType()));
       MemberInfo text = Member(type, "Text", false);
-      if (!e.HasElements && text != null && Settable(text) && TypeOf(text) == typeof(string))
+      if (!e.HasElements && e.Attribute("Text") == null && text != null && Settable(text) && TypeOf(text) == typeof(string))
         Set(o, text, e.Value);
     }
 
