@@ -94,7 +94,7 @@ namespace Autodesk.AutoCAD.Customization
       foreach (FieldInfo f in type.GetFields(Members).Where(f => f.FieldType == typeof(ArrayList) && f.IsDefined(typeof(XmlElementAttribute)) && f.GetValue(o) == null))
         f.SetValue(o, new ArrayList());
       MemberInfo text = Member(type, "Text", false);
-      if (!e.HasElements && text != null && Settable(text) && TypeOf(text) == typeof(string))
+      if (!e.HasElements && e.Attribute("Text") == null && text != null && Settable(text) && TypeOf(text) == typeof(string))
         Set(o, text, e.Value);
     }
 
