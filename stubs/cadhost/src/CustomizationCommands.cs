@@ -92,7 +92,10 @@ namespace CadHost
 					else if (option.Length > 0 && "DELETE".StartsWith(option))
 					{
 						string name = Argument(null, "Enter name of workspace to delete: ");
-						Console.WriteLine("Delete workspace " + name + ": " + (int)Call("DeleteWorkspace", name));
+						int done = (int)Call("DeleteWorkspace", name);
+						if (done == 1 && name.Equals((string)Application.GetSystemVariable("WSCURRENT"), StringComparison.OrdinalIgnoreCase))
+							Application.SetSystemVariable("WSCURRENT", "");
+						Console.WriteLine("Delete workspace " + name + ": " + done);
 					}
 					else Console.WriteLine("Invalid option.");
 					return true;
