@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Windows.Forms;
 using Autodesk.AutoCAD.Internal.Windows;
 using Autodesk.Windows;
 

@@ -33,9 +33,9 @@ namespace Autodesk.AutoCAD.Customization
             return parentHandleReordering(nodes, insertionNode, insertAfter);
         }
 
-        protected override Type[] GetAllowedDragDropPayLoadTypes()
+        internal override DropPlayloadType[] GetAllowedDragDropPayLoadTypes()
         {
-            return new Type[] { typeof(CUIWSQATButtonNode) };
+            return new DropPlayloadType[] { new DropPlayloadType(typeof(CUIWSQATButtonNode), AllowedDropType.Sibling) };
         }
 
         internal override void OnDragOver(DragEventArgs e)
@@ -159,11 +159,11 @@ namespace Autodesk.AutoCAD.Customization
             return parentHandleReordering(nodes, insertionNode, insertAfter);
         }
 
-        protected override Type[] GetAllowedDragDropPayLoadTypes()
+        internal override DropPlayloadType[] GetAllowedDragDropPayLoadTypes()
         {
             // Accepts both workspace panel nodes and plain panel nodes, so panels can be dragged
             // in from the panel list.
-            return new Type[] { typeof(CUIWSPanelNode), typeof(CUIPanelNode) };
+            return new DropPlayloadType[] { new DropPlayloadType(typeof(CUIWSPanelNode), AllowedDropType.Sibling), new DropPlayloadType(typeof(CUIPanelNode), AllowedDropType.Sibling) };
         }
 
         internal override void UpdateLabel()
@@ -251,9 +251,9 @@ namespace Autodesk.AutoCAD.Customization
             return reOrderingNodes(WorkspacePanels, nodes, insertionNode, insertAfter);
         }
 
-        protected override Type[] GetAllowedDragDropPayLoadTypes()
+        internal override DropPlayloadType[] GetAllowedDragDropPayLoadTypes()
         {
-            return new Type[] { typeof(CUIWSPanelNode), typeof(CUIPanelNode) };
+            return new DropPlayloadType[] { new DropPlayloadType(typeof(CUIWSPanelNode), AllowedDropType.Child), new DropPlayloadType(typeof(CUIPanelNode), AllowedDropType.Child) };
         }
 
         internal override object OnCloneNode(CUITreeNode sourceNode, CUITreeNode nodeOver, MultiSelectTreeview.NodeOverMode noMode, ref MacroCloneAction mAction, ref ContainerCloneAction cAction)

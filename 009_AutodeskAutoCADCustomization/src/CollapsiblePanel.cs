@@ -12,7 +12,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// and collapsed. Collapsing shrinks the panel to 40 scaled pixels, hides the children and
 	/// remembers their visibility by Name.
 	/// </summary>
-	public class CollapsiblePanel : Panel
+	public class CollapsiblePanel : System.Windows.Forms.Panel
 	{
 		private Container components = null;
 		private ImageList _ilCollapsibelPanel;
