@@ -278,7 +278,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// will follow the insertion point, or at the end when there is none. Afterwards the tree
 		/// children are rebuilt in the model's new order.
 		/// </summary>
-		internal TreeNodeCollection reOrderingNodes(CollectionBase container, ArrayList movedItems, TreeNode insertionNode, bool insertAfter)
+		internal TreeNodeCollection reOrderingNodes(IList container, ArrayList movedItems, TreeNode insertionNode, bool insertAfter)
 		{
 			TreeNode nextNode = getInsertionNode(insertionNode, insertAfter);
 			// When the node that should follow the moved items is one of the moved items itself,

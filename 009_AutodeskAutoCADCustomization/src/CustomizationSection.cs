@@ -46,7 +46,7 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>The partial files this file loads, by name.</summary>
     public ArrayList PartialCuiFiles => CSection.Header.CommonConfiguration.CommonItems.PartialMenuFiles;
 
-    public ArrayList Workspaces => CSection.Header.WorkspaceRoot.Workspaces;
+    public WorkspaceCollection Workspaces => new WorkspaceCollection(this);
 
     internal new CustomizationSection ParentCUI
     {

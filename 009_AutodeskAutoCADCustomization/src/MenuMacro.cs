@@ -425,6 +425,43 @@ namespace Autodesk.AutoCAD.Customization
         [XmlIgnore]
         public PopMenuCollection PopMenus => MenuRoot.PopMenuRoot.PopMenus;
 
+        [XmlIgnore]
+        public ToolbarCollection Toolbars => MenuRoot.ToolbarRoot.Toolbars;
+
+        [XmlIgnore]
+        public AcceleratorCollection Accelerators => new AcceleratorCollection(this);
+
+        [XmlIgnore]
+        public TemporaryOverrideCollection TemporaryOverrides => new TemporaryOverrideCollection(this);
+
+        [XmlIgnore]
+        public ImageMenuCollection ImageMenus => new ImageMenuCollection(this);
+
+        [XmlIgnore]
+        public ScreenMenuCollection ScreenMenus => new ScreenMenuCollection(this);
+
+        [XmlIgnore]
+        public TabletMenuCollection TabletMenus => new TabletMenuCollection(this);
+
+        [XmlIgnore]
+        public MouseButtonGroupCollection MouseButtons => new MouseButtonGroupCollection(MenuRoot.MouseButtonRoot);
+
+        [XmlIgnore]
+        public ButtonGroupCollection DigitizerButtons => new ButtonGroupCollection(MenuRoot.DigitizerButtonRoot);
+
+        [XmlIgnore]
+        public LspFileCollection LspFiles => new LspFileCollection(this);
+
+        /// <summary>The kinds of items of a group that SetModifiedItems marks changed.</summary>
+        public enum ItemsCollection { All, RibbonPanelSource, kLspFiles }
+
+        /// <summary>Marks the group's file modified (it is saved whole, whichever kind of item changed).</summary>
+        public void SetModifiedItems(ItemsCollection items)
+        {
+            if (Parent != null)
+                Parent.CUI.makeDirty();
+        }
+
         public event ShortcutKeyChangedEventHandler ShortcutKeyChanged;
         public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
         public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;

@@ -5,11 +5,42 @@ namespace Autodesk.AutoCAD.Customization
   using System.Xml.Serialization;
 
   /// <summary>
+  /// A list of elements of a customization file: the changes made between BeginUpdate and EndUpdate are told once,
+  /// at the end.
+  /// </summary>
+  public class CustomizationCollection : ArrayList
+  {
+    private int updating;
+    private bool changed;
+
+    public void BeginUpdate() => updating++;
+
+    public void EndUpdate()
+    {
+      if (--updating == 0 && changed)
+      {
+        changed = false;
+        OnChanged();
+      }
+    }
+
+    protected void Changed()
+    {
+      if (updating > 0)
+        changed = true;
+      else
+        OnChanged();
+    }
+
+    protected virtual void OnChanged() { }
+  }
+
+  /// <summary>
   /// A list of elements of one kind under one owner: an element added takes the owner as its parent (and then an
   /// id), an element already in the list is not added twice, and elements are found by their id. Adding or removing
   /// an element marks the owner's file modified.
   /// </summary>
-  public class CustomizationCollection<T> : ArrayList where T : class
+  public class CustomizationCollection<T> : CustomizationCollection where T : class
   {
     private readonly PostProcessable owner;
 
@@ -50,7 +81,9 @@ namespace Autodesk.AutoCAD.Customization
         RemoveAt(index);
     }
 
-    private void Modified()
+    private void Modified() => Changed();
+
+    protected override void OnChanged()
     {
       if (owner != null && InFile(owner))
         owner.GetCUI().makeDirty();

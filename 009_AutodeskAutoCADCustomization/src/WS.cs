@@ -11,6 +11,19 @@ namespace Autodesk.AutoCAD.Customization
 		public WorkspaceQuickAccessToolbar WorkspaceQuickAccessToolbar;
 		public WSToolbarRoot WSToolbarRoot=null;
 		public WSESWRoot WSESWRoot=null;
+
+		/// <summary>Whether the file starts in this workspace when no other is current.</summary>
+		[System.Xml.Serialization.XmlAttribute]
+		public bool DefaultWorkspace;
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspaceToolbarCollection WorkspaceToolbars => new WorkspaceToolbarCollection(this);
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspacePopMenuCollection WorkspacePopMenus => new WorkspacePopMenuCollection(this);
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspaceDockableWindowCollection DockableWindows => new WorkspaceDockableWindowCollection(this);
 		[System.Xml.Serialization.XmlAttributeAttribute] private ModelLayoutIgnoreToggle m_startOn;
 		private OnOffIgnoreToggle m_scrollbars;
 		private OnOffIgnoreToggle m_screenMenus;

@@ -803,6 +803,7 @@ namespace Autodesk.AutoCAD.Customization {
             WriteAttribute("LayoutModelTabs", @"", Write22_OnOffIgnoreToggle(((Autodesk.AutoCAD.Customization.Workspace)o).LayoutModelTabs));
     
             WriteAttribute("UID", "", ((Autodesk.AutoCAD.Customization.Workspace)o).UID);
+            if (o.DefaultWorkspace) WriteAttribute("DefaultWorkspace", "", "true");
     
             Write3_Revision("Revision", null, ((Autodesk.AutoCAD.Customization.Workspace)o).Revision, false, false);
     

@@ -1,0 +1,361 @@
+// The newer names of the first model's classes, as the editor calls them (one class under two names).
+global using VersionableElement = Autodesk.AutoCAD.Customization.Versionable;
+global using WorkspaceToolbar = Autodesk.AutoCAD.Customization.WSToolbar;
+global using WorkspacePopMenu = Autodesk.AutoCAD.Customization.WSPop;
+global using WorkspaceDockableWindow = Autodesk.AutoCAD.Customization.WSESW;
+global using TemporaryOverride = Autodesk.AutoCAD.Customization.Override;
+
+namespace Autodesk.AutoCAD.Customization
+{
+  using System;
+  using System.Collections;
+
+  /// <summary>
+  /// The typed list the editor works on over the list a root element of the file keeps (the first model's ArrayList,
+  /// which the file's reader and writer use): what is read, added, inserted or removed goes to that list, and a change
+  /// marks the file modified.
+  /// </summary>
+  public abstract class CustomizationListView : CustomizationCollection
+  {
+    protected abstract ArrayList Items { get; }
+
+    /// <summary>The element whose list this is (for the file it belongs to).</summary>
+    protected abstract PostProcessable Root { get; }
+
+    public override int Count => Items.Count;
+
+    public override object this[int index]
+    {
+      get { return Items[index]; }
+      set { Items[index] = value; Changed(); }
+    }
+
+    public override int Add(object value)
+    {
+      if (value is PostProcessable p && p.Parent == null)
+        p.Parent = Root;
+      int index = Items.Add(value);
+      Changed();
+      return index;
+    }
+
+    public override void Insert(int index, object value)
+    {
+      if (value is PostProcessable p && p.Parent == null)
+        p.Parent = Root;
+      Items.Insert(index, value);
+      Changed();
+    }
+
+    public override void InsertRange(int index, ICollection c)
+    {
+      Items.InsertRange(index, c);
+      Changed();
+    }
+
+    public override void Remove(object obj)
+    {
+      Items.Remove(obj);
+      Changed();
+    }
+
+    public override void RemoveAt(int index)
+    {
+      Items.RemoveAt(index);
+      Changed();
+    }
+
+    public override void Clear()
+    {
+      Items.Clear();
+      Changed();
+    }
+
+    public override int IndexOf(object value) => Items.IndexOf(value);
+
+    public override bool Contains(object item) => Items.Contains(item);
+
+    public override IEnumerator GetEnumerator() => Items.GetEnumerator();
+
+    public override void CopyTo(Array array, int arrayIndex) => Items.CopyTo(array, arrayIndex);
+
+    public override object[] ToArray() => Items.ToArray();
+
+    public override void Reverse(int index, int count)
+    {
+      Items.Reverse(index, count);
+      Changed();
+    }
+
+    protected override void OnChanged()
+    {
+      if (Root != null && Root.Parent != null)
+        Root.GetCUI().makeDirty();
+    }
+
+    /// <summary>The id of the element, or null.</summary>
+    protected static string IdOf(object element) => (element as AcCustElement)?.UID;
+
+    /// <summary>"name", or "name1", "name2" … : the first that isFree takes.</summary>
+    internal static string UniqueName(string name, Predicate<string> isFree)
+    {
+      string candidate = name;
+      for (int i = 1; !isFree(candidate); i++)
+        candidate = name + i;
+      return candidate;
+    }
+  }
+
+  /// <summary>The toolbars a workspace shows (its WSToolbarRoot's list).</summary>
+  public class WorkspaceToolbarCollection : CustomizationListView
+  {
+    public WorkspaceToolbarCollection(Workspace owner)
+    {
+      Owner = owner;
+    }
+
+    public Workspace Owner { get; }
+
+    protected override PostProcessable Root => Owner.WSToolbarRoot;
+
+    protected override ArrayList Items => Owner.WSToolbarRoot.WSToolbars;
+  }
+
+  /// <summary>The menus a workspace shows (its WSPopRoot's list).</summary>
+  public class WorkspacePopMenuCollection : CustomizationListView
+  {
+    public WorkspacePopMenuCollection(Workspace owner)
+    {
+      Owner = owner;
+    }
+
+    public Workspace Owner { get; }
+
+    protected override PostProcessable Root => Owner.WSPopRoot;
+
+    protected override ArrayList Items => Owner.WSPopRoot.WSPops;
+  }
+
+  /// <summary>The dockable windows of a workspace (its WSESWRoot's list).</summary>
+  public class WorkspaceDockableWindowCollection : CustomizationListView
+  {
+    public WorkspaceDockableWindowCollection(Workspace owner)
+    {
+      Owner = owner;
+    }
+
+    public Workspace Owner { get; }
+
+    protected override PostProcessable Root => Owner.WSESWRoot;
+
+    protected override ArrayList Items => Owner.WSESWRoot.WSESWs;
+
+    /// <summary>Adds the dockable windows the host knows and the workspace does not list yet.</summary>
+    public void PopulateFromRegistry() => Owner.WSESWRoot.PopulateFromRegistry();
+  }
+
+  /// <summary>The workspaces of a file.</summary>
+  public class WorkspaceCollection : CustomizationListView
+  {
+    private readonly CustomizationSection file;
+
+    public WorkspaceCollection(CustomizationSection file)
+    {
+      this.file = file;
+    }
+
+    protected override PostProcessable Root => file.CSection.Header.WorkspaceRoot;
+
+    protected override ArrayList Items => file.CSection.Header.WorkspaceRoot.Workspaces;
+
+    /// <summary>Makes the workspace of the given id the file's default (and no other).</summary>
+    public void SetDefaultWorkspace(string elementId)
+    {
+      foreach (Workspace w in Items)
+        w.DefaultWorkspace = w.ElementID == elementId;
+      Changed();
+    }
+
+    /// <summary>A copy of workspace (of this or another file) placed before insertBefore (or last); a name taken is
+    /// dealt with as action says.</summary>
+    public Workspace Clone(Workspace workspace, Workspace insertBefore, ref ContainerCloneAction action) =>
+      file.CloneWorkspace(workspace, workspace.GetCUI(), insertBefore, ref action);
+  }
+
+  /// <summary>The temporary override keys of a menu group (its OverrideRoot's list).</summary>
+  public class TemporaryOverrideCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public TemporaryOverrideCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot.OverrideRoot;
+
+    protected override ArrayList Items => group.MenuRoot.OverrideRoot.Overrides;
+
+    public TemporaryOverride FindTemporaryOverrideWithName(string name)
+    {
+      foreach (TemporaryOverride o in Items)
+        if (string.Equals(o.Name, name, StringComparison.OrdinalIgnoreCase))
+          return o;
+      return null;
+    }
+
+    public bool IsNameFree(string name) => FindTemporaryOverrideWithName(name) == null;
+
+    /// <summary>A copy of source (of this or another file) placed before insertBefore (or last).</summary>
+    public TemporaryOverride Clone(TemporaryOverride source, TemporaryOverride insertBefore) =>
+      group.Parent.CUI.CloneTemporaryOverride(source, source.GetCUI(), insertBefore);
+  }
+
+  /// <summary>The shortcut keys of a menu group (its AcceleratorRoot's list).</summary>
+  public class AcceleratorCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public AcceleratorCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot.AcceleratorRoot;
+
+    protected override ArrayList Items => group.MenuRoot.AcceleratorRoot.MenuAccelerators;
+
+    /// <summary>A copy of source (of this or another file) placed before insertBefore (or last).</summary>
+    public MenuAccelerator Clone(MenuAccelerator source, MenuAccelerator insertBefore) =>
+      group.Parent.CUI.CloneAccelerator(source, source.GetCUI(), insertBefore);
+  }
+
+  /// <summary>The image tile menus of a menu group (its ImageMenuRoot's list).</summary>
+  public class ImageMenuCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public ImageMenuCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot.ImageMenuRoot;
+
+    protected override ArrayList Items => group.MenuRoot.ImageMenuRoot.ImageMenus;
+  }
+
+  /// <summary>The screen menus of a menu group (its ScreenMenuRoot's list).</summary>
+  public class ScreenMenuCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public ScreenMenuCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot.ScreenMenuRoot;
+
+    protected override ArrayList Items => group.MenuRoot.ScreenMenuRoot.ScreenMenus;
+  }
+
+  /// <summary>The tablet menus of a menu group (its TabletMenuRoot's list).</summary>
+  public class TabletMenuCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public TabletMenuCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot.TabletMenuRoot;
+
+    protected override ArrayList Items => group.MenuRoot.TabletMenuRoot.TabletMenus;
+  }
+
+  /// <summary>The button groups of a ButtonRoot (the digitizer's or the mouse's).</summary>
+  public class ButtonGroupCollection : CustomizationListView
+  {
+    public ButtonGroupCollection(ButtonRoot owner)
+    {
+      Owner = owner;
+    }
+
+    public ButtonRoot Owner { get; }
+
+    protected override PostProcessable Root => Owner;
+
+    protected override ArrayList Items => Owner.ButtonGroups;
+
+    public ButtonGroup GetGroupByNumber(int number) => Owner.GetGroupByNumber(number);
+
+    public ArrayList GetCustomGroups() => Owner.GetCustomGroups();
+  }
+
+  /// <summary>The mouse's button groups.</summary>
+  public class MouseButtonGroupCollection : ButtonGroupCollection
+  {
+    public MouseButtonGroupCollection(ButtonRoot owner) : base(owner) { }
+  }
+
+  /// <summary>The LISP files a menu group loads (its MenuRoot's list).</summary>
+  public class LspFileCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public LspFileCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group.MenuRoot;
+
+    protected override ArrayList Items => group.MenuRoot.LSPFiles ?? (group.MenuRoot.LSPFiles = new ArrayList());
+  }
+
+  /// <summary>The macro groups of a menu group.</summary>
+  public class MacroGroupCollection : CustomizationListView
+  {
+    private readonly MenuGroup group;
+
+    public MacroGroupCollection(MenuGroup group)
+    {
+      this.group = group;
+    }
+
+    protected override PostProcessable Root => group;
+
+    protected override ArrayList Items => group.MacroGroups;
+  }
+
+  /// <summary>What a workspace's toolbar's Display holds.</summary>
+  public static class ToolbarDisplay
+  {
+    public const int Hide = 0;
+    public const int Show = 1;
+  }
+
+  /// <summary>A toolbar a workspace shows: the toolbar's menu group and id.</summary>
+  public partial class WSToolbar
+  {
+    [System.Xml.Serialization.XmlIgnore]
+    public string ToolbarId
+    {
+      get { return pUID; }
+      set { pUID = value; }
+    }
+  }
+
+  /// <summary>A menu a workspace shows: the menu's menu group and id.</summary>
+  public partial class WSPop
+  {
+    [System.Xml.Serialization.XmlIgnore]
+    public string PopMenuID
+    {
+      get { return pUID; }
+      set { pUID = value; }
+    }
+  }
+}
