@@ -162,7 +162,43 @@ namespace Autodesk.AutoCAD.Customization
         [Description("PROP_Value_NamedViewControl")]
         NamedViewControl,
         [Description("PROP_Value_WorkspacesControl")]
-        WorkspacesControl
+        WorkspacesControl,
+        // The controls the ribbon and dashboard panels show (no toolbar control type of their own).
+        ACAD_IPE_TEXT_HEIGHT_COMBO_CONTROL,
+        ArrayEditNameControl,
+        CustomControl,
+        DashboardColor,
+        FindTextControl,
+        LAYER_STATES_COMBO_CONTROL,
+        LIGHTS_BRIGHTNESS_SLIDER_CONTROL,
+        LIGHTS_COLOR_CORRECT_TEMP_CONTROL,
+        LIGHTS_CONTRAST_SLIDER_CONTROL,
+        LIGHTS_DATE_SLIDER_CONTROL,
+        LIGHTS_MIDTONES_SLIDER_CONTROL,
+        LIGHTS_TIME_SLIDER_CONTROL,
+        LOCKEDLAYER_TRANSPARENCY_SLIDER_CONTROL,
+        MldStyleControl,
+        RENDER_IMAGE_QUALITY_CONTROL,
+        RENDER_OUTPUT_FILE_CONTROL,
+        RENDER_OUTPUT_SIZE_CONTROL,
+        RENDER_PRESET_LIST,
+        RENDER_PROGRESS_CONTROL,
+        S3N_COMBO_CONTROL,
+        S3N_POINT_TRIPLET2_CONTROL,
+        S3N_POINT_TRIPLET3_CONTROL,
+        S3N_STEP_POS_SLIDER_CONTROL,
+        S3N_STEP_SECS_SLIDER_CONTROL,
+        S3N_ZOOM_SLIDER_CONTROL,
+        T2D_LAYER_FILTER_COMBO_CONTROL,
+        VSSTYLES_COMBO_CONTROL,
+        VS_EDGE_COLOR_CONTROL,
+        VS_EDGE_JITTER_SLIDER_CONTROL,
+        VS_EDGE_OVERHANG_SLIDER_CONTROL,
+        VS_INTERSECTION_EDGE_COLOR_CONTROL,
+        VS_OBSCURED_EDGE_COLOR_CONTROL,
+        VS_SILHOUETTE_EDGE_WIDTH_SLIDER_CONTROL,
+        /// <summary>No control chosen yet.</summary>
+        Unset = 0
     } ;
 
     /// <summary>
@@ -201,7 +237,21 @@ namespace Autodesk.AutoCAD.Customization
         [Description("PROP_Value_Overrides")]
         Overrides,
         [Description("PROP_Value_Legacy")]
-        Legacy
+        Legacy,
+        // The kinds of elements the command list filters by (no macro has them as its type).
+        Action,
+        Alias,
+        ContextMenu,
+        DialogControl,
+        KeyboardShortcut,
+        ManufacturerMenu,
+        MenuBarMacro,
+        MenuMacro,
+        MouseButton,
+        ScreenMenu,
+        TemporaryOverride,
+        kLegacyOnly,
+        kNonLegacy
     } ;
 
 
@@ -213,7 +263,14 @@ namespace Autodesk.AutoCAD.Customization
     {
         Replace,
         Rename,
-        Check
+        Check,
+        // What the editor's copy of a container does when the target holds one of that name.
+        Copy,
+        CreateNewUnique,
+        Error,
+        Override,
+        Preserve,
+        Skip
     } ;
 
     /// <summary>

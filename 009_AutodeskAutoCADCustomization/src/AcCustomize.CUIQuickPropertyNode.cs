@@ -53,11 +53,11 @@ namespace Autodesk.AutoCAD.Customization
 
                     if (NodeType == NodeTypes.RolloverTooltip)
                     {
-                        tmpOTC = this.CUIFile.CustomizationSection.MenuGroup.RolloverTooltipObjectTypes;
+                        tmpOTC = ((ElementBase)this.CUIFile).CustomizationSection.MenuGroup.RolloverTooltipObjectTypes;
                     }
                     else if (NodeType == NodeTypes.QuickProperty)
                     {
-                        tmpOTC = this.CUIFile.CustomizationSection.MenuGroup.QuickPropertiesObjectTypes;
+                        tmpOTC = ((ElementBase)this.CUIFile).CustomizationSection.MenuGroup.QuickPropertiesObjectTypes;
                     }
 
 

@@ -1714,7 +1714,7 @@ namespace Autodesk.AutoCAD.Customization{
 			if (UID != null)
 				toolbar.UID = UID;
 			toolbar.Aliases = aliasList;
-			toolbar.ToolbarItems = new ArrayList();
+			toolbar.ToolbarItems = new ToolbarItemCollection(toolbar);
 			toolbar.ToolbarOrient = orient;
 			if (bToolbarOn)
 				toolbar.ToolbarVisible = ToolbarVisible.show;
@@ -1745,7 +1745,7 @@ namespace Autodesk.AutoCAD.Customization{
 		//add to the toolbar's toolbarItems list
 		public bool AddToolbarItem(Toolbar toolbar, Object tbItem, object insertBefore) {
 			if (toolbar.ToolbarItems == null) {
-				toolbar.ToolbarItems = new ArrayList();
+				toolbar.ToolbarItems = new ToolbarItemCollection(toolbar);
 			}
 
 

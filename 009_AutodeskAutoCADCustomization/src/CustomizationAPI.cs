@@ -693,7 +693,7 @@ namespace Autodesk.AutoCAD.Customization
 
                 // The same collection is both source and target, so the items are reordered within
                 // the toolbar.
-                tb.CustomizationSection.MoveItems((CollectionBase)tb.ToolbarItems, (CollectionBase)tb.ToolbarItems, tbtnBase, al);
+                tb.CustomizationSection.MoveItems((IList)tb.ToolbarItems, (IList)tb.ToolbarItems, tbtnBase, al);
 
                 //update button preview
                 MainForm.updateToolbarPreview(tb);

@@ -58,6 +58,7 @@ namespace Autodesk.AutoCAD.Customization
 
 namespace Autodesk.AutoCAD.Customization
 {
+  using System;
   using System.Collections;
   using System.Collections.Specialized;
   using System.Xml.Serialization;
@@ -69,6 +70,15 @@ namespace Autodesk.AutoCAD.Customization
 
     [XmlIgnore]
     public abstract string ElementID { get; set; }
+
+    private System.Collections.Generic.Dictionary<string, bool> verticalSupport;
+
+    /// <summary>Whether the element is supported in the given menu group's file (vertical support), as set.</summary>
+    public bool GetVerticalSupport(string menuGroupName) =>
+      verticalSupport != null && verticalSupport.TryGetValue(menuGroupName, out bool supported) && supported;
+
+    public void SetVerticalSupport(string menuGroupName, bool supported) =>
+      (verticalSupport ??= new System.Collections.Generic.Dictionary<string, bool>())[menuGroupName] = supported;
 
     /// <summary>Adds this element's rows (its own GetPropertyBag) to bag, each bound to the object it edits.</summary>
     public void FillPropertyBag(PropertyBag bag)
@@ -109,6 +119,16 @@ namespace Autodesk.AutoCAD.Customization
   {
     protected abstract string[] AliasesOf(object item);
 
+    /// <summary>The item one of whose aliases is alias (whatever its case), or null.</summary>
+    protected object FindWithAlias(string alias)
+    {
+      foreach (object item in this)
+        foreach (string a in AliasesOf(item) ?? new string[0])
+          if (string.Equals(a, alias, StringComparison.OrdinalIgnoreCase))
+            return item;
+      return null;
+    }
+
     public StringCollection AllAliases
     {
       get
@@ -130,35 +150,188 @@ namespace Autodesk.AutoCAD.Customization
   public class ToolbarCollection : AliasedCollection
   {
     protected override string[] AliasesOf(object item) => ((Toolbar)item).Aliases;
+
+    /// <summary>The ToolbarRoot keeping the list.</summary>
+    internal ToolbarRoot Owner;
+
+    public Toolbar FindToolbarWithAlias(string alias) => (Toolbar)FindWithAlias(alias);
+
+    public bool IsNameFree(string name) => Owner.IsNameFree(name);
+
+    /// <summary>A copy of source (of this or another file, with its items) placed before insertBefore (or last); a
+    /// name taken is dealt with as action says.</summary>
+    public Toolbar Clone(Toolbar source, Toolbar insertBefore, ref ContainerCloneAction action) =>
+      Owner.GetCUI().CloneToolbar(source, false, source.GetCUI(), Owner, insertBefore, ref action);
+
+    /// <summary>A new toolbar named after the menu, with a button for each of its commands (separators kept), placed
+    /// before insertBefore (or last).</summary>
+    public Toolbar Clone(PopMenu source, object insertBefore, ref ContainerCloneAction action)
+    {
+      CustWrap cui = Owner.GetCUI();
+      Toolbar toolbar = cui.CreateToolbar(CustomizationListView.UniqueName(source.Name, IsNameFree));
+      if (insertBefore != null && IndexOf(insertBefore) >= 0)
+      {
+        Remove(toolbar);
+        Insert(IndexOf(insertBefore), toolbar);
+      }
+      foreach (object item in source.PopMenuItems)
+        if (item is PopMenuItem menuItem)
+        {
+          if (menuItem.IsSeparator)
+            cui.CreateToolbarSeparator(toolbar);
+          else if (menuItem.MenuMacroReference != null)
+            cui.CreateToolbarButton(toolbar, cui.CloneMenuMacro(menuItem.MenuMacroReference).UID, menuItem.Name);
+        }
+      return toolbar;
+    }
   }
 
-  /// <summary>A dashboard tool panel of a menu group.</summary>
-  public class ToolPanel : AcCustElement
+  /// <summary>A dashboard tool panel of a menu group: a toolbar whose items are laid out in rows, a row ending at a
+  /// button marked IsRowBreak.</summary>
+  public class ToolPanel : Toolbar
   {
-    public ToolPanel() : base(null) { }
+    public ToolPanel() { }
 
-    public string[] Aliases;
+    /// <summary>A new tool panel of the group, with a free alias of its own, added to the group's tool panels
+    /// (a flyout's panel too, which a flyout then shows).</summary>
+    public ToolPanel(MenuGroup group, bool flyoutTemp = false) : base(group)
+    {
+      StringCollection taken = group.ToolPanels.AllAliases;
+      Aliases = new[] { CustomizationListView.UniqueName("TP_" + (flyoutTemp ? "Flyout" : "Panel"), a => !taken.Contains(a)) };
+      Name = Aliases[0];
+      group.ToolPanels.Add(this);
+    }
 
-    public new MenuGroup Parent => (MenuGroup)base.Parent;
+    public new MenuGroup Parent => (MenuGroup)((PostProcessable)this).Parent;
+
+    /// <summary>The number of rows: one more than the row breaks.</summary>
+    public int Rows
+    {
+      get
+      {
+        int rows = 1;
+        foreach (object item in ToolbarItems)
+          if (item is ToolbarButton b && b.IsRowBreak)
+            rows++;
+        return rows;
+      }
+    }
+
+    /// <summary>The index of the break that ends row (from 1), or the number of items when the row has none.</summary>
+    public int indexOfRowBreak(int row)
+    {
+      for (int i = 0, r = 1; i < ToolbarItems.Count; i++)
+        if (ToolbarItems[i] is ToolbarButton b && b.IsRowBreak && r++ == row)
+          return i;
+      return ToolbarItems.Count;
+    }
+
+    /// <summary>The index of the first item of row (from 1).</summary>
+    public int indexOfRowStart(int row) => row <= 1 ? 0 : Math.Min(indexOfRowBreak(row - 1) + 1, ToolbarItems.Count);
   }
 
   public class ToolPanelCollection : AliasedCollection
   {
     protected override string[] AliasesOf(object item) => ((ToolPanel)item).Aliases;
+
+    public ToolPanel FindToolPanelWithAlias(string alias) => (ToolPanel)FindWithAlias(alias);
+
+    public bool IsNameFree(string name)
+    {
+      foreach (ToolPanel p in this)
+        if (string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))
+          return false;
+      return true;
+    }
   }
 
-  /// <summary>A panel of a menu group.</summary>
+  /// <summary>Where a tool panel shows on a dashboard panel: its upper part, or the lower part that opens on demand.</summary>
+  public enum PanelPosition { Upper, Lower, BACK = Lower }
+
+  /// <summary>A dashboard panel of a menu group: an upper tool panel and, when it has one, a lower tool panel.</summary>
   public class Panel : AcCustElement
   {
     public Panel() : base(null) { }
 
+    /// <summary>A new panel of the set's menu group, with a free name, added after its other panels.</summary>
+    public Panel(PanelSet set) : base(set.Group)
+    {
+      Name = CustomizationListView.UniqueName("Panel", set.Panels.IsNameFree);
+      Aliases = new[] { Name };
+      set.Panels.Add(this);
+    }
+
     public string[] Aliases;
 
+    public string Name;
+
+    public ToolPanel UpperToolPanel;
+
+    public ToolPanel LowerToolPanel;
+
+    /// <summary>The lower part (null when the panel has none).</summary>
+    public ToolPanel LowerPanel
+    {
+      get { return LowerToolPanel; }
+      set { LowerToolPanel = value; }
+    }
+
     public new MenuGroup Parent => (MenuGroup)base.Parent;
+  }
+
+  /// <summary>Puts a tool panel on a dashboard panel, at the given position.</summary>
+  public class ToolPanelRef
+  {
+    public ToolPanelRef(ToolPanel toolPanel, Panel panel, PanelPosition position)
+    {
+      ToolPanel = toolPanel;
+      if (position == PanelPosition.Upper)
+        panel.UpperToolPanel = toolPanel;
+      else
+        panel.LowerToolPanel = toolPanel;
+    }
+
+    public ToolPanel ToolPanel { get; }
+  }
+
+  /// <summary>The dashboard panels of a menu group.</summary>
+  public class PanelSet
+  {
+    public PanelSet(MenuGroup group)
+    {
+      Group = group;
+    }
+
+    public MenuGroup Group { get; }
+
+    public PanelCollection Panels => Group.Panels;
   }
 
   public class PanelCollection : AliasedCollection
   {
     protected override string[] AliasesOf(object item) => ((Panel)item).Aliases;
+
+    public bool IsNameFree(string name)
+    {
+      foreach (Panel p in this)
+        if (string.Equals(p.Name, name, StringComparison.OrdinalIgnoreCase))
+          return false;
+      return true;
+    }
+
+    /// <summary>A copy of panel (its tool panels' items shared) placed before insertBefore (or last), under a free name.</summary>
+    public Panel Clone(Panel panel, Panel insertBefore, ref ContainerCloneAction action)
+    {
+      Panel copy = new Panel { Name = UniqueName(panel.Name), UpperToolPanel = panel.UpperToolPanel, LowerToolPanel = panel.LowerToolPanel };
+      copy.Aliases = new[] { copy.Name };
+      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
+      if (index < 0)
+        Add(copy);
+      else
+        Insert(index, copy);
+      return copy;
+    }
+
+    private string UniqueName(string name) => CustomizationListView.UniqueName(name, IsNameFree);
   }
 }

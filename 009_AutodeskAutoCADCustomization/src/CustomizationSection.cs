@@ -7,7 +7,7 @@ namespace Autodesk.AutoCAD.Customization
   /// A customization file (.cuix, .cui) under the name the newer callers use: the file wrapper CustWrap with the
   /// members they call.
   /// </summary>
-  public class CustomizationSection : CustWrap
+  public class CustomizationSection : CustWrap, ElementBase
   {
     /// <summary>The host's callbacks for the model, set by the host's start.</summary>
     public static IHostServices HostServices { get; set; }
@@ -55,6 +55,53 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     public void MarkAllPartsModified() => makeDirty();
+
+    /// <summary>The file itself, as an element's CustomizationSection is the file it belongs to.</summary>
+    CustomizationSection ElementBase.CustomizationSection => this;
+
+    void ElementBase.SetIsModified() => makeDirty();
+
+    public CustWrap GetCUI() => this;
+
+    public void MakeDirty() => makeDirty();
+
+    /// <summary>Moves items (of source) into target before insertBefore (last when it is null or not in target), in
+    /// their order, and marks the file modified.</summary>
+    public void MoveItems(IList source, IList target, object insertBefore, ArrayList items)
+    {
+      foreach (object item in items)
+        source.Remove(item);
+      int index = insertBefore == null ? -1 : target.IndexOf(insertBefore);
+      foreach (object item in items)
+        if (index < 0)
+          target.Add(item);
+        else
+          target.Insert(index++, item);
+      makeDirty();
+    }
+
+    public void SetHeaderSectionIsModified() => makeDirty();
+
+    public void SetWorkspacesAreModified() => makeDirty();
+
+    /// <summary>The images changed: the file is saved again (with its images).</summary>
+    public void SetMNRRebuildRequired() => makeDirty();
+
+    /// <summary>The file's name without its folder and extension.</summary>
+    public string CUIFileBaseName => System.IO.Path.GetFileNameWithoutExtension(CUIFileName ?? string.Empty);
+
+    /// <summary>The enterprise differences shown per menu group in the property grid (vertical support): none
+    /// is read into this model.</summary>
+    public ArrayList mDiffs;
+
+    /// <summary>A new file gets the parts every file has (its macro group, mouse and digitizer buttons, tablet
+    /// menus); a file that has a macro group already is left as it is.</summary>
+    public void EnsureMenuHasDefaults()
+    {
+      EnsureHeaderSection();
+      if (MenuGroup.MacroGroups == null || MenuGroup.MacroGroups.Count == 0)
+        EnsureDefaultDrawing();
+    }
 
     /// <summary>
     /// Removes a partial file from the list, named by its file (with or without its folder) or by its menu group; the

@@ -42,7 +42,7 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				ArrayList moved = new ArrayList();
 				moved.Add(item.ToolbarItem);
-				toolbar.CustomizationSection.MoveItems((CollectionBase)toolbar.ToolbarItems, (CollectionBase)toolbar.ToolbarItems, dropTarget.ToolbarItem, moved);
+				toolbar.CustomizationSection.MoveItems((IList)toolbar.ToolbarItems, (IList)toolbar.ToolbarItems, dropTarget.ToolbarItem, moved);
 			}
 			else
 			{

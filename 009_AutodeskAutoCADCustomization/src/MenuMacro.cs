@@ -452,6 +452,9 @@ namespace Autodesk.AutoCAD.Customization
         [XmlIgnore]
         public LspFileCollection LspFiles => new LspFileCollection(this);
 
+        [XmlIgnore]
+        public PanelSet DashboardPanelSet => new PanelSet(this);
+
         /// <summary>The kinds of items of a group that SetModifiedItems marks changed.</summary>
         public enum ItemsCollection { All, RibbonPanelSource, kLspFiles }
 

@@ -359,3 +359,81 @@ namespace Autodesk.AutoCAD.Customization
     }
   }
 }
+
+namespace Autodesk.AutoCAD.Customization
+{
+  /// <summary>What an element and a file have in common: the file they belong to (a file is its own) and being
+  /// marked modified.</summary>
+  public interface ElementBase
+  {
+    CustomizationSection CustomizationSection { get; }
+
+    void SetIsModified();
+  }
+
+  /// <summary>A difference of a menu group's file from the enterprise file (vertical support).</summary>
+  public class CustomizationModification
+  {
+    public string MenuGroupName;
+
+    public string MenuGroupDisplayName;
+  }
+}
+
+namespace Autodesk.AutoCAD.Customization
+{
+  using System.Collections;
+
+  /// <summary>An item of a toolbar: a button (or separator), a flyout or a control.</summary>
+  public interface ToolbarItemBase
+  {
+    Toolbar Parent { get; }
+  }
+
+  /// <summary>The items of a toolbar, in their order.</summary>
+  public class ToolbarItemCollection : CustomizationCollection
+  {
+    public ToolbarItemCollection() { }
+
+    public ToolbarItemCollection(Toolbar toolbar)
+    {
+      Toolbar = toolbar;
+    }
+
+    /// <summary>The toolbar whose items these are.</summary>
+    internal Toolbar Toolbar;
+
+    public new ToolbarItemBase this[int index]
+    {
+      get { return (ToolbarItemBase)base[index]; }
+      set { base[index] = value; }
+    }
+
+    /// <summary>Puts item (made for this toolbar) at index, or last when index is out of range; an item in the list
+    /// already is moved there.</summary>
+    internal void Place(ToolbarItemBase item, int index)
+    {
+      Remove(item);
+      if (index >= 0 && index < Count)
+        Insert(index, item);
+      else
+        Add(item);
+    }
+
+    /// <summary>A copy of item (of this or another file; its command copied into this file as needed) placed before
+    /// insertBefore (or last).</summary>
+    public ToolbarItemBase Clone(ToolbarItemBase item, ToolbarItemBase insertBefore)
+    {
+      CustWrap cui = Toolbar.GetCUI();
+      CustWrap source = item.Parent.GetCUI();
+      MacroCloneAction macroAction = MacroCloneAction.UseExist;
+      ContainerCloneAction containerAction = ContainerCloneAction.Rename;
+      switch (item)
+      {
+        case ToolbarButton button: return cui.CloneToolbarButton(button, source, Toolbar, insertBefore, ref macroAction);
+        case ToolbarControl control: return cui.CloneToolbarControl(control, source, Toolbar, insertBefore);
+        default: return cui.CloneFlyout((ToolbarFlyout)item, source, Toolbar, insertBefore, ref containerAction);
+      }
+    }
+  }
+}

@@ -137,6 +137,39 @@ namespace Autodesk.AutoCAD.Customization
       OverrideItems.Add(OvItem);
     }
 
+    /// <summary>A new override of the menu group running macro on key down, added after its other overrides.</summary>
+    public Override(MenuGroup group, MenuMacro mmKeyDown) : this(group.MenuRoot.OverrideRoot, null, mmKeyDown, null)
+    {
+      group.TemporaryOverrides.Add(this);
+    }
+
+    /// <summary>A copy of src (its key, name and description, with new macros) added to the menu group's overrides
+    /// at index (at the end when index is -1).</summary>
+    public Override(MenuGroup group, Override src, int index) : this(group.MenuRoot.OverrideRoot, src, null, null)
+    {
+      if (index < 0)
+        group.TemporaryOverrides.Add(this);
+      else
+        group.TemporaryOverrides.Insert(index, this);
+    }
+
+    public bool IsShiftKey() => Key != null && Key.isShiftKey();
+
+    public bool IsLeftShiftKey() => Key != null && Key.isLeftShiftKey();
+
+    public bool IsRightShiftKey() => Key != null && Key.isRightShiftKey();
+
+    /// <summary>Takes src's key, name, description and what its keys run.</summary>
+    public void Replace(Override src)
+    {
+      Key = src.Key;
+      Name = src.Name;
+      Description = src.Description;
+      for (int i = 0; i < OverrideItems.Count && i < src.OverrideItems.Count; i++)
+        ((OverrideItem)OverrideItems[i]).MacroID = ((OverrideItem)src.OverrideItems[i]).MacroID;
+      UpdateRevision();
+    }
+
     public OverrideItem overrideItem()
     {
       return OverrideItems[0] as OverrideItem;

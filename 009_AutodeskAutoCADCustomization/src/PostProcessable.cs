@@ -7,7 +7,7 @@ namespace Autodesk.AutoCAD.Customization
 	/// Base for objects rebuilt from XML whose parent link is restored after loading by a top-down
 	/// PostProcess pass.
 	/// </summary>
-	public abstract class PostProcessable
+	public abstract class PostProcessable : ElementBase
 	{
 		private PostProcessable m_parent;
 
@@ -40,6 +40,18 @@ namespace Autodesk.AutoCAD.Customization
 		/// <summary>
 		/// Climbs to the root, which must be a CustSection whose CUI is set, or the cast fails.
 		/// </summary>
+		/// <summary>The file the element belongs to.</summary>
+		[XmlIgnore]
+		public CustomizationSection CustomizationSection => Parent == null ? null : GetCUI() as CustomizationSection;
+
+		/// <summary>Marks the element changed (a new revision) and its file modified.</summary>
+		public void SetIsModified()
+		{
+			(this as Versionable)?.UpdateRevision();
+			if (Parent != null)
+				GetCUI()?.makeDirty();
+		}
+
 		public CustWrap GetCUI()
 		{
 			PostProcessable pParent = this.Parent;

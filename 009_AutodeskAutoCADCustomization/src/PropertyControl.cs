@@ -715,7 +715,7 @@ namespace Autodesk.AutoCAD.Customization
                 PropertySpec pSpec = e.Bag.Properties.GetProperty("TransparencyAmount");
                 if (pSpec != null)
                 {
-                    pSpec.ReadOnly = !(val == YesNoIgnoreToggle.Yes);
+                    pSpec.ReadOnly = !(val == YesNoIgnoreToggle.yes);
                     // Selecting the bag again redraws the grid, so the changed read-only state of
                     // TransparencyAmount takes effect.
                     propertyGrid.SelectedObject = e.Bag;

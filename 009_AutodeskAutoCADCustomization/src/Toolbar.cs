@@ -18,7 +18,7 @@ namespace Autodesk.AutoCAD.Customization
         /// runtime type.
         /// </summary>
         [XmlElement("ToolbarFlyout", typeof(ToolbarFlyout)), XmlElement("ToolbarButton", typeof(ToolbarButton)), XmlElement("ToolbarControl", typeof(ToolbarControl))]
-        public ArrayList ToolbarItems;
+        public ToolbarItemCollection ToolbarItems;
 
         ToolbarOrient m_toolbarOrient;
         ToolbarVisible m_toolbarVisible;
@@ -177,6 +177,13 @@ namespace Autodesk.AutoCAD.Customization
         {
         }
 
+        /// <summary>A toolbar kept by another element than a ToolbarRoot (a dashboard tool panel's menu group).</summary>
+        protected Toolbar(PostProcessable par)
+            : base(par)
+        {
+            ToolbarItems = new ToolbarItemCollection(this);
+        }
+
         public Toolbar(ToolbarRoot par)
             : base(par)
         {
@@ -193,7 +200,7 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = tbIn.Name;
             this.Description = tbIn.Description;
             this.m_aliases = tbIn.Aliases;
-            this.ToolbarItems = new ArrayList();
+            this.ToolbarItems = new ToolbarItemCollection(this);
             this.ToolbarOrient = tbIn.ToolbarOrient;
             this.ToolbarVisible = tbIn.ToolbarVisible;
             // Keeps the same UID as the source, so the copy stands in for it rather than being a
@@ -254,7 +261,8 @@ namespace Autodesk.AutoCAD.Customization
             // A toolbar loaded with no items deserializes with a null list, so an empty list is
             // made before iterating.
             if (ToolbarItems == null)
-                ToolbarItems = new ArrayList();
+                ToolbarItems = new ToolbarItemCollection();
+            ToolbarItems.Toolbar = this;
 
             // Children are processed before this toolbar's own strings are registered.
             foreach (AcCustElement ae in ToolbarItems)

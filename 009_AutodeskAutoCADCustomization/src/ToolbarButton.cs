@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Customization
     /// ToolbarButton
     /// </summary>
     [XmlType]
-    public class ToolbarButton : Reference, IPropertyProvider
+    public class ToolbarButton : Reference, IPropertyProvider, ToolbarItemBase
     {
         XlateString m_name;
 
@@ -62,6 +62,37 @@ namespace Autodesk.AutoCAD.Customization
             : base(par)
         {
         }
+
+        /// <summary>A separator placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarButton(Toolbar par, int index)
+            : this(par)
+        {
+            par.ToolbarItems.Place(this, index);
+        }
+
+        /// <summary>A copy of src (its command and name; a separator when src is null or one) placed at index of the
+        /// toolbar's items (last when index is out of range).</summary>
+        public ToolbarButton(ToolbarButton src, Toolbar par, int index)
+            : this(par)
+        {
+            if (src != null && !src.IsSeparator)
+            {
+                MacroID = src.MacroID;
+                Name = src.Name;
+            }
+            par.ToolbarItems.Place(this, index);
+        }
+
+        /// <summary>A button of macroID placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarButton(string macroID, string name, Toolbar par, int index)
+            : this(macroID, name, par)
+        {
+            par.ToolbarItems.Place(this, index);
+        }
+
+        /// <summary>Whether the button ends a row of a dashboard tool panel.</summary>
+        [XmlIgnore]
+        public bool IsRowBreak;
 
         public ToolbarButton(string macroID, string name, Toolbar par)
             : base(par, macroID)

@@ -7,7 +7,7 @@ namespace Autodesk.AutoCAD.Customization
     /// ToolbarControl
     /// </summary>
     [XmlType]
-    public class ToolbarControl : AcCustElement, IPropertyProvider
+    public class ToolbarControl : AcCustElement, IPropertyProvider, ToolbarItemBase
     {
         /// <summary>
         /// The control kind; changing it through the property bumps the revision, while the
@@ -59,6 +59,16 @@ namespace Autodesk.AutoCAD.Customization
         {
             m_control = ct;
         }
+
+        /// <summary>A control placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarControl(ControlType ct, Toolbar parent, int index)
+            : this(ct, parent)
+        {
+            parent.ToolbarItems.Place(this, index);
+        }
+
+        [XmlIgnore]
+        public ControlType ControlType => Control;
 
         public ToolbarControl(ControlType ct, Toolbar parent)
             : base(parent)

@@ -7,7 +7,7 @@ namespace Autodesk.AutoCAD.Customization {
   ///	ToolbarFlyout provides the specific structure and context for a toolbar flyout
   /// </summary> 
   [XmlType, XmlRoot(IsNullable=false)]
-  public class ToolbarFlyout : AcCustElement, IPropertyProvider
+  public class ToolbarFlyout : AcCustElement, IPropertyProvider, ToolbarItemBase
   {
     XlateString m_flyoutName;
     XlateString m_description;
@@ -275,6 +275,28 @@ namespace Autodesk.AutoCAD.Customization {
       pTargetAlias = menuGrp + "." + alias;
     }
     
+
+    /// <summary>A flyout showing no toolbar yet, placed at index of par's items (last when out of range).</summary>
+    public ToolbarFlyout(Toolbar par, int index) : this(par) {
+      par.ToolbarItems.Place(this, index);
+    }
+
+    /// <summary>A copy of flyIn placed at index of par's items (last when out of range).</summary>
+    public ToolbarFlyout(ToolbarFlyout flyIn, Toolbar par, int index) : this(flyIn, par) {
+      par.ToolbarItems.Place(this, index);
+    }
+
+    /// <summary>A flyout of the toolbar alias of menuGrp, placed at index of par's items (last when out of range).</summary>
+    public ToolbarFlyout(string name, string desc, string menuGrp, string alias, Toolbar par, int index) : this(name, desc, menuGrp, alias, par) {
+      par.ToolbarItems.Place(this, index);
+    }
+
+    /// <summary>The alias of the toolbar the flyout shows, without its menu group.</summary>
+    [XmlIgnore]
+    public string ToolbarReference => UnqualifiedAlias;
+
+    [XmlIgnore]
+    public string MenuGroup => MenuGrp;
 
     public ToolbarFlyout(ToolbarFlyout flyIn,Toolbar par) : base(par) {
       UID=flyIn.UID;

@@ -35,6 +35,7 @@ namespace Autodesk.AutoCAD.Customization
             // Only this constructor makes the list; the serializer's constructor leaves it null
             // until PostProcess.
             Toolbars = new ToolbarCollection();
+            Toolbars.Owner = this;
         }
 
         public bool AddToolbar(Toolbar pm, object obj)
@@ -181,6 +182,7 @@ namespace Autodesk.AutoCAD.Customization
             // A file with no toolbars deserializes with a null list.
             if (Toolbars == null)
                 Toolbars = new ToolbarCollection();
+            Toolbars.Owner = this;
 
             foreach (Toolbar tb in Toolbars)
             {

@@ -80,7 +80,11 @@ namespace Autodesk.AutoCAD.Customization
 		ESWAutodeskAssistant = 70,
 		ESWTracePalette = 71,
 		ESWDraftAssist = 72,
-		AutoCAD = 73
+		AutoCAD = 73,
+		DoubleClickActionDuplicate = 74,
+		DoubleClickActionDuplicateError = 75,
+		QuickPropertyTreeNode = 76,
+		RolloverTooltipTreeNode = 77
 	}
 		
 }
