@@ -44,7 +44,7 @@ namespace Autodesk.AutoCAD.Customization
     public FileVersion CuiFileVersion => CSection.FileVersion;
 
     /// <summary>The partial files this file loads, by name.</summary>
-    public ArrayList PartialCuiFiles => CSection.Header.CommonConfiguration.CommonItems.PartialMenuFiles;
+    public PartialCuiFileCollection PartialCuiFiles => new PartialCuiFileCollection(this);
 
     public WorkspaceCollection Workspaces => new WorkspaceCollection(this);
 

@@ -71,6 +71,7 @@ namespace Autodesk.AutoCAD.Customization
                     }
                     m_name = XlateString.Assign(this, m_name, value);
                     UpdateRevision();
+                    (Parent?.Parent?.Parent as MenuGroup)?.OnMacroNameChanged(this);
                 }
             }
         }

@@ -382,7 +382,7 @@ namespace Autodesk.AutoCAD.Customization
         {
             this.Name = name;
             MenuRoot = new MenuRoot(this);
-            MacroGroups = new ArrayList(1);
+            MacroGroups = new MacroGroupCollection { Owner = this };
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -393,7 +393,7 @@ namespace Autodesk.AutoCAD.Customization
         public QuickAccessToolbarCollection QuickAccessToolbars;
 
         [XmlElementAttribute("MacroGroup", typeof(MacroGroup))]
-        public ArrayList MacroGroups;
+        public MacroGroupCollection MacroGroups;
 
         private string m_name;
         [XmlAttributeAttribute(DataType="ID")]
@@ -466,6 +466,9 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         public event ShortcutKeyChangedEventHandler ShortcutKeyChanged;
+        public event MacroNameChangedEventHandler MacroNameChanged;
+
+        internal void OnMacroNameChanged(Macro macro) => MacroNameChanged?.Invoke(this, new MacroNameChangedEventArgs(macro));
         public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
         public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;
 
@@ -489,7 +492,7 @@ namespace Autodesk.AutoCAD.Customization
             // A only in the build environment; it is not post-processed here.
             if (MacroGroups == null)
             {
-                MacroGroups = new ArrayList();
+                MacroGroups = new MacroGroupCollection();
                 MacroGroup macros = new MacroGroup(Name, CustWrap.IsBldEnv(), this);
                 // use the actual menuname.
                 MacroGroups.Add(macros);
@@ -502,6 +505,7 @@ namespace Autodesk.AutoCAD.Customization
                 }
             }
 
+            MacroGroups.Owner = this;
             if (MenuRoot == null)
                 MenuRoot = new MenuRoot(this);
             // The menu root is processed after the macro groups so macros exist before

@@ -315,19 +315,62 @@ namespace Autodesk.AutoCAD.Customization
     protected override ArrayList Items => group.MenuRoot.LSPFiles ?? (group.MenuRoot.LSPFiles = new ArrayList());
   }
 
-  /// <summary>The macro groups of a menu group.</summary>
-  public class MacroGroupCollection : CustomizationListView
+  /// <summary>A list a menu group keeps (read and written with the group); a change marks its file modified.</summary>
+  public class MenuGroupItemsCollection : CustomizationCollection
   {
-    private readonly MenuGroup group;
+    /// <summary>The menu group keeping the list.</summary>
+    [System.Xml.Serialization.XmlIgnore]
+    public MenuGroup Owner { get; set; }
 
-    public MacroGroupCollection(MenuGroup group)
+    public override int Add(object value)
     {
-      this.group = group;
+      int index = base.Add(value);
+      Changed();
+      return index;
     }
 
-    protected override PostProcessable Root => group;
+    public override void Insert(int index, object value)
+    {
+      base.Insert(index, value);
+      Changed();
+    }
 
-    protected override ArrayList Items => group.MacroGroups;
+    public override void RemoveAt(int index)
+    {
+      base.RemoveAt(index);
+      Changed();
+    }
+
+    public override void Remove(object obj)
+    {
+      int index = IndexOf(obj);
+      if (index >= 0)
+        RemoveAt(index);
+    }
+
+    protected override void OnChanged()
+    {
+      if (Owner != null && Owner.Parent != null)
+        Owner.Parent.CUI.makeDirty();
+    }
+  }
+
+  /// <summary>The macro groups of a menu group.</summary>
+  public class MacroGroupCollection : MenuGroupItemsCollection { }
+
+  /// <summary>The partial files a main file loads, by name (its header's list).</summary>
+  public class PartialCuiFileCollection : CustomizationListView
+  {
+    private readonly CustomizationSection file;
+
+    public PartialCuiFileCollection(CustomizationSection file)
+    {
+      this.file = file;
+    }
+
+    protected override PostProcessable Root => file.CSection.Header.CommonConfiguration.CommonItems;
+
+    protected override ArrayList Items => file.CSection.Header.CommonConfiguration.CommonItems.PartialMenuFiles;
   }
 
   /// <summary>What a workspace's toolbar's Display holds.</summary>
@@ -435,5 +478,41 @@ namespace Autodesk.AutoCAD.Customization
         default: return cui.CloneFlyout((ToolbarFlyout)item, source, Toolbar, insertBefore, ref containerAction);
       }
     }
+  }
+}
+
+namespace Autodesk.AutoCAD.Customization
+{
+  using System;
+  using System.Collections;
+
+  /// <summary>The macro whose name changed.</summary>
+  public class MacroNameChangedEventArgs : EventArgs
+  {
+    public MacroNameChangedEventArgs(Macro macro)
+    {
+      MacroChanged = macro;
+    }
+
+    public Macro MacroChanged { get; }
+  }
+
+  public delegate void MacroNameChangedEventHandler(object sender, MacroNameChangedEventArgs e);
+
+  /// <summary>The workspace toolbar whose settings changed.</summary>
+  public class WSToolbarChangedEventArgs : EventArgs
+  {
+    public WSToolbarChangedEventArgs(WorkspaceToolbar toolbar)
+    {
+      WorkspaceToolbarChanged = toolbar;
+    }
+
+    public WorkspaceToolbar WorkspaceToolbarChanged { get; }
+  }
+
+  /// <summary>An element holding other elements in a list (a ribbon row, panel or split button).</summary>
+  public interface ICustomizationContainer
+  {
+    CustomizationCollection ContainerCollection { get; }
   }
 }

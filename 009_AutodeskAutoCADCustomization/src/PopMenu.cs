@@ -202,6 +202,16 @@ namespace Autodesk.AutoCAD.Customization
 		/// Get Alias in the form POPn where n is a number.
 		/// </summary>
 		/// <returns></returns>
+		[XmlIgnore]
+		public string PopAlias => getPopAlias();
+
+		[XmlIgnore]
+		public string ShortcutAlias => getShortcutAlias();
+
+		/// <summary>The name as a menu shows it: without the mark (&amp;) of its access key.</summary>
+		[XmlIgnore]
+		public string DisplayName => Name == null ? null : System.Text.RegularExpressions.Regex.Replace(Name, "&(.)", "$1");
+
 		public String getPopAlias()
 		{
             if (Aliases.Length == 0)

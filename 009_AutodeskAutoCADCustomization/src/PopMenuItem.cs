@@ -115,6 +115,9 @@ namespace Autodesk.AutoCAD.Customization
             m_nameRef = new XlateStringRef(name, this);
         }
 
+        [XmlIgnore]
+        public string DisplayName => GetDisplayName();
+
         public string GetDisplayName()
         {
             if (IsSeparator)

@@ -27,6 +27,10 @@ namespace Autodesk.AutoCAD.Customization
 			}
 		}
 
+        /// <summary>The id of the menu shown as the submenu.</summary>
+        [XmlIgnore]
+        public string MenuReference => pUID;
+
         //
         // XML don't use
         //

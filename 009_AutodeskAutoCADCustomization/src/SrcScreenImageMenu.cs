@@ -56,6 +56,15 @@ namespace Autodesk.AutoCAD.Customization {
     }
 
     //Ctors
+    string m_name;
+
+    /// <summary>The label of the item: the name given it, else its command's name.</summary>
+    [XmlIgnore]
+    public string Name {
+      get { return m_name ?? MenuMacroReference?.macro.Name; }
+      set { m_name = value; }
+    }
+
     public ImageMenuItem() : base(null) {}
     public ImageMenuItem(ImageMenu par) : base(par) {}
     public ImageMenuItem(ImageMenu par, MenuMacro menuMac) : this(par, menuMac, null, null) {}
@@ -413,6 +422,15 @@ namespace Autodesk.AutoCAD.Customization {
     }
 
     //Ctors
+    string m_name;
+
+    /// <summary>The label of the item: the name given it, else its command's name.</summary>
+    [XmlIgnore]
+    public string Name {
+      get { return m_name ?? MenuMacroReference?.macro.Name; }
+      set { m_name = value; }
+    }
+
     public ScreenMenuItem() : base(null) {}
     public ScreenMenuItem(ScreenMenu par) : base(par) {}
     public ScreenMenuItem(ScreenMenu par, MenuMacro menuMac) : base(par, menuMac.UID) {}

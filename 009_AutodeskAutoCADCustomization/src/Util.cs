@@ -44,6 +44,11 @@ namespace Autodesk.AutoCAD.Customization
 			}
 		}
 
+		/// <summary>The text on one line: each line break (\r\n, \n or \r) a space.</summary>
+		internal static string ReplaceNewLineWithSpace(string s) {
+			return s == null ? null : s.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ');
+		}
+
 		internal static bool IsEqualNoCase(string a, string b) {
 			return string.Compare(a, b, StringComparison.OrdinalIgnoreCase) == 0;
 		}

@@ -465,6 +465,11 @@ namespace Autodesk.AutoCAD.Interop
 
 namespace Autodesk.AutoCAD.Runtime
 {
+	public partial class RegistryKey
+	{
+		public void Close() { _chiave.Close(); }
+	}
+
 	/// <summary>A runtime class: one for each of the stand-in's entity classes, named as the host names it ("AcDb" and
 	/// the class name).</summary>
 	public partial class RXClass : RXObject
