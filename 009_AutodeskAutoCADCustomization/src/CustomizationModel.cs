@@ -49,10 +49,99 @@ namespace Autodesk.AutoCAD.Customization
 
 namespace Autodesk.AutoCAD.Customization
 {
-  /// <summary>What a double click on an object of a type runs.</summary>
-  public class DoubleClickAction : PostProcessable
+  using System.Xml.Serialization;
+
+  /// <summary>What a double click on an object of a type (its DXF name) runs.</summary>
+  public class DoubleClickAction : AcCustElement
   {
+    private string dxfName;
+
     public DoubleClickAction() : base(null) { }
+
+    /// <summary>A new action of the menu group, under a free name, added after its other actions.</summary>
+    public DoubleClickAction(MenuGroup group) : base(group)
+    {
+      Name = CustomizationListView.UniqueName(LocalResources.GetString("TV_DoubleClickAction"),
+        n => { foreach (DoubleClickAction a in group.DoubleClickActions) if (a.Name == n) return false; return true; });
+      group.DoubleClickActions.Add(this);
+    }
+
+    [XmlAttribute]
+    public string Name;
+
+    /// <summary>The DXF name of the objects the action is for; a change is told to the menu group.</summary>
+    [XmlAttribute]
+    public string DxfName
+    {
+      get { return dxfName; }
+      set
+      {
+        if (dxfName == value)
+          return;
+        dxfName = value;
+        UpdateRevision();
+        Parent?.OnDoubleClickDxfNameChanged(this);
+      }
+    }
+
+    [XmlElement("DoubleClickCmd")]
+    public DoubleClickCmd DoubleClickCmd;
+
+    [XmlIgnore]
+    public new MenuGroup Parent => base.Parent as MenuGroup;
+
+    public override string GetUIDPrefix() => "DC" + UserPrefix();
+
+    public override void PostProcess(PostProcessable parent)
+    {
+      base.PostProcess(parent);
+      DoubleClickCmd?.PostProcess(this);
+    }
+  }
+
+  /// <summary>The command a double-click action runs.</summary>
+  public class DoubleClickCmd : Reference
+  {
+    private DoubleClickCmd() : base(null) { }
+
+    /// <summary>The command of action: macro is a command (MenuMacro) or another action's command.</summary>
+    public DoubleClickCmd(DoubleClickAction action, object macro)
+      : base(action, macro is DoubleClickCmd cmd ? cmd.MacroID : ((MenuMacro)macro).ElementID) { }
+
+    [XmlAttribute]
+    public override string MacroID
+    {
+      get { return base.MacroID; }
+      set { base.MacroID = value; }
+    }
+
+    public override void PostProcess(PostProcessable parent)
+    {
+      base.PostProcess(parent);
+      if (MacroID != null)
+        GetCUI().AddMacroRef(MacroID, this);
+    }
+  }
+
+  /// <summary>The double-click actions of a menu group.</summary>
+  public class DoubleClickCollection : MenuGroupItemsCollection
+  {
+    /// <summary>A copy of action (of this or another file; its command copied in when it is another file's) placed
+    /// before insertBefore (or last).</summary>
+    public DoubleClickAction Clone(DoubleClickAction action, DoubleClickAction insertBefore)
+    {
+      CustWrap cui = Owner.Parent.CUI;
+      DoubleClickAction copy = new DoubleClickAction(Owner) { Name = action.Name, DxfName = action.DxfName };
+      MenuMacro macro = action.DoubleClickCmd?.MenuMacroReference;
+      if (macro != null)
+        copy.DoubleClickCmd = new DoubleClickCmd(copy, action.GetCUI() == cui ? macro : cui.CloneMenuMacro(macro));
+      if (insertBefore != null && IndexOf(insertBefore) >= 0)
+      {
+        Remove(copy);
+        Insert(IndexOf(insertBefore), copy);
+      }
+      return copy;
+    }
   }
 }
 

@@ -373,6 +373,7 @@ namespace Autodesk.AutoCAD.Customization
     {
         public MenuGroup() : base(null)
         {
+            DoubleClickActions.Owner = this;
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -383,6 +384,7 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = name;
             MenuRoot = new MenuRoot(this);
             MacroGroups = new MacroGroupCollection { Owner = this };
+            DoubleClickActions.Owner = this;
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -472,6 +474,12 @@ namespace Autodesk.AutoCAD.Customization
         public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
         public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;
 
+        internal void OnDoubleClickDxfNameChanged(DoubleClickAction action) =>
+            DoubleClickDxfNameChanged?.Invoke(this, new DoubleClickDxfNameChangedEventArgs(action));
+
+        [XmlElement("DoubleClickAction", typeof(DoubleClickAction))]
+        public DoubleClickCollection DoubleClickActions = new DoubleClickCollection();
+
         [XmlIgnore]
         public new CustSection Parent
         {
@@ -506,12 +514,15 @@ namespace Autodesk.AutoCAD.Customization
             }
 
             MacroGroups.Owner = this;
+            DoubleClickActions.Owner = this;
             if (MenuRoot == null)
                 MenuRoot = new MenuRoot(this);
             // The menu root is processed after the macro groups so macros exist before
             // accelerators and roots that refer to them.
             MenuRoot.PostProcess(this);
             RibbonRoot.PostProcess(this);
+            foreach (PostProcessable action in DoubleClickActions)
+                action.PostProcess(this);
             foreach (PostProcessable qat in QuickAccessToolbars)
                 qat.PostProcess(this);
 

@@ -1180,6 +1180,8 @@ namespace Autodesk.AutoCAD.Customization {
             WriteElement("RibbonRoot", o.RibbonRoot);
             foreach (object qat in o.QuickAccessToolbars)
                 WriteElement("QuickAccessToolbar", qat);
+            foreach (object action in o.DoubleClickActions)
+                WriteElement("DoubleClickAction", action);
 
             WriteEndElement(o);
         }
