@@ -9,6 +9,9 @@ namespace Autodesk.AutoCAD.Customization
   /// </summary>
   public class CustomizationSection : CustWrap, ElementBase
   {
+    /// <summary>Set while the quick properties' lists are filled from the property inspector.</summary>
+    public static bool IsPopulatingQuickProperties { get; set; }
+
     /// <summary>The host's callbacks for the model, set by the host's start.</summary>
     public static IHostServices HostServices { get; set; }
 

@@ -14,5 +14,8 @@ namespace Autodesk.AutoCAD.Customization
         /// The id of a MenuMacro that's assigned to the scoped item.
         /// </summary>
 		string MacroID { get; set; }
+
+		/// <summary>The command run, or null when the id names none.</summary>
+		MenuMacro MenuMacroReference { get; }
     }
 }

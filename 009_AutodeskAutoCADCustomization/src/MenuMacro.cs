@@ -373,7 +373,7 @@ namespace Autodesk.AutoCAD.Customization
     {
         public MenuGroup() : base(null)
         {
-            DoubleClickActions.Owner = this;
+            OwnLists();
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -384,7 +384,7 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = name;
             MenuRoot = new MenuRoot(this);
             MacroGroups = new MacroGroupCollection { Owner = this };
-            DoubleClickActions.Owner = this;
+            OwnLists();
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -480,6 +480,22 @@ namespace Autodesk.AutoCAD.Customization
         [XmlElement("DoubleClickAction", typeof(DoubleClickAction))]
         public DoubleClickCollection DoubleClickActions = new DoubleClickCollection();
 
+        /// <summary>The object types whose properties the quick properties show.</summary>
+        [XmlElement("QuickPropertiesObjectType", typeof(ObjectType))]
+        public ObjectTypeCollection QuickPropertiesObjectTypes = new ObjectTypeCollection();
+
+        /// <summary>The object types whose properties the rollover tooltips show.</summary>
+        [XmlElement("RolloverTooltipObjectType", typeof(ObjectType))]
+        public ObjectTypeCollection RolloverTooltipObjectTypes = new ObjectTypeCollection();
+
+        /// <summary>Gives the group's own lists their owner.</summary>
+        private void OwnLists()
+        {
+            DoubleClickActions.Owner = this;
+            QuickPropertiesObjectTypes.Owner = this;
+            RolloverTooltipObjectTypes.Owner = this;
+        }
+
         [XmlIgnore]
         public new CustSection Parent
         {
@@ -514,7 +530,7 @@ namespace Autodesk.AutoCAD.Customization
             }
 
             MacroGroups.Owner = this;
-            DoubleClickActions.Owner = this;
+            OwnLists();
             if (MenuRoot == null)
                 MenuRoot = new MenuRoot(this);
             // The menu root is processed after the macro groups so macros exist before
@@ -523,6 +539,10 @@ namespace Autodesk.AutoCAD.Customization
             RibbonRoot.PostProcess(this);
             foreach (PostProcessable action in DoubleClickActions)
                 action.PostProcess(this);
+            foreach (PostProcessable type in QuickPropertiesObjectTypes)
+                type.PostProcess(this);
+            foreach (PostProcessable type in RolloverTooltipObjectTypes)
+                type.PostProcess(this);
             foreach (PostProcessable qat in QuickAccessToolbars)
                 qat.PostProcess(this);
 

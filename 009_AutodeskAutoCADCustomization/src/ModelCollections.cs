@@ -316,39 +316,41 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A list a menu group keeps (read and written with the group); a change marks its file modified.</summary>
-  public class MenuGroupItemsCollection : CustomizationCollection
+  public class MenuGroupItemsCollection : CollectionBase
   {
     /// <summary>The menu group keeping the list.</summary>
     [System.Xml.Serialization.XmlIgnore]
     public MenuGroup Owner { get; set; }
 
-    public override int Add(object value)
+    public object this[int index]
     {
-      int index = base.Add(value);
-      Changed();
-      return index;
+      get { return List[index]; }
+      set { List[index] = value; }
     }
 
-    public override void Insert(int index, object value)
+    public int Add(object value) => List.Add(value);
+
+    public void Insert(int index, object value) => List.Insert(index, value);
+
+    public void Remove(object value)
     {
-      base.Insert(index, value);
-      Changed();
+      if (List.Contains(value))
+        List.Remove(value);
     }
 
-    public override void RemoveAt(int index)
-    {
-      base.RemoveAt(index);
-      Changed();
-    }
+    public int IndexOf(object value) => List.IndexOf(value);
 
-    public override void Remove(object obj)
-    {
-      int index = IndexOf(obj);
-      if (index >= 0)
-        RemoveAt(index);
-    }
+    public bool Contains(object value) => List.Contains(value);
 
-    protected override void OnChanged()
+    protected override void OnInsertComplete(int index, object value) => Modified();
+
+    protected override void OnRemoveComplete(int index, object value) => Modified();
+
+    protected override void OnSetComplete(int index, object oldValue, object newValue) => Modified();
+
+    protected override void OnClearComplete() => Modified();
+
+    private void Modified()
     {
       if (Owner != null && Owner.Parent != null)
         Owner.Parent.CUI.makeDirty();

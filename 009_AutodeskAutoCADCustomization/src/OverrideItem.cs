@@ -93,6 +93,9 @@ namespace Autodesk.AutoCAD.Customization
 				Parent.UpdateRevision();
 		}
 
+		[XmlIgnore]
+		public MenuMacro MenuMacroReference => MacroID == null ? null : GetMenuMacro();
+
 		public MenuMacro GetMenuMacro()
 		{
 			return (MenuMacro)GetCUI().UIDTable[this.MacroID];

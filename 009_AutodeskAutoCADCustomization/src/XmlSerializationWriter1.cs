@@ -1169,7 +1169,7 @@ namespace Autodesk.AutoCAD.Customization {
     
             WriteAttribute("Name", @"", ((Autodesk.AutoCAD.Customization.MenuGroup)o).Name);
     
-            System.Collections.ArrayList a24 = ((Autodesk.AutoCAD.Customization.MenuGroup)o).MacroGroups;
+            System.Collections.IList a24 = ((Autodesk.AutoCAD.Customization.MenuGroup)o).MacroGroups;
             if (a24 != null) {
                 for (int ia24 = 0; ia24 < a24.Count; ia24++) {
                     Write24_MacroGroup("MacroGroup", null, ((Autodesk.AutoCAD.Customization.MacroGroup)a24[ia24]), false, false);
@@ -1182,6 +1182,10 @@ namespace Autodesk.AutoCAD.Customization {
                 WriteElement("QuickAccessToolbar", qat);
             foreach (object action in o.DoubleClickActions)
                 WriteElement("DoubleClickAction", action);
+            foreach (object type in o.QuickPropertiesObjectTypes)
+                WriteElement("QuickPropertiesObjectType", type);
+            foreach (object type in o.RolloverTooltipObjectTypes)
+                WriteElement("RolloverTooltipObjectType", type);
 
             WriteEndElement(o);
         }

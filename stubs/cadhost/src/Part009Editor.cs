@@ -527,6 +527,18 @@ namespace Autodesk.AutoCAD.Runtime
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
+	public partial class Transaction
+	{
+		/// <summary>Opens the object; an erased one too when openErased.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			DBObject obj = id.Oggetto;
+			if (!openErased || obj == null || !obj.IsErased) return GetObject(id, mode);
+			if (mode == OpenMode.ForWrite && !_aperti.Contains(obj)) _aperti.Add(obj);
+			return obj;
+		}
+	}
+
 	public abstract partial class DBObject : RXObject
 	{
 		public ObjectId Id => ObjectId;
@@ -551,7 +563,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
 namespace Autodesk.AutoCAD.Internal.PropertyInspector
 {
-	public enum StateValues { ValueOff = 0, ValueOn = 1 }
+	/// <summary>The state of a property of the quick properties' lists: off or on.</summary>
+	public static class StateValues { public const int ValueOff = 0; public const int ValueOn = 1; }
 
 	/// <summary>The property inspector's view of object classes: the display name of an object is its class's name
 	/// without the "AcDb"; the stand-in's classes have no subtypes, dynamic properties or categories of their own,
