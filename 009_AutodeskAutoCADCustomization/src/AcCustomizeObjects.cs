@@ -595,17 +595,6 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			get{ return m_userVersion; }
 		}
-
-		/// <summary>The user version under its newer name, as the property grid edits it.</summary>
-		[XmlIgnore]
-		public int UpdateVersion
-		{
-			get{ return m_userVersion; }
-			set{ m_userVersion = value; }
-		}
-
-		[XmlIgnore]
-		public UpdateType UpdateType;
 		[XmlAttribute]
 		public int SerializedUserVersion
 		{
@@ -691,6 +680,17 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			get{ return m_userVersion; }
 		}
+
+		/// <summary>The user version under its newer name, as the property grid edits it.</summary>
+		[XmlIgnore]
+		public int UpdateVersion
+		{
+			get{ return m_userVersion; }
+			set{ m_userVersion = value; }
+		}
+
+		[XmlIgnore]
+		public UpdateType UpdateType;
 		[XmlAttribute]
 		public int SerializedUserVersion
 		{

@@ -20,7 +20,7 @@ internal class CUIRibbonContainerTreeNode : CUIContainerTreeNode
 
     internal RibbonItem Item => Tag as RibbonItem;
 
-    protected void ReOrderNodes(CollectionBase container)
+    protected void ReOrderNodes(IList container)
     {
         // Split buttons and panel sources rebuild their children completely instead of reusing the
         // existing nodes.

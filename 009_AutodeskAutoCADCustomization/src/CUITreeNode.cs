@@ -1747,7 +1747,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		internal static bool workspaceExists(string name, CustomizationSection cui)
 		{
-			foreach (object workspace in (CollectionBase)cui.Workspaces)
+			foreach (object workspace in (IEnumerable)cui.Workspaces)
 			{
 				if (string.Compare(((Workspace)workspace).Name, name, StringComparison.OrdinalIgnoreCase) == 0)
 				{
@@ -1871,7 +1871,7 @@ namespace Autodesk.AutoCAD.Customization
 			object insertionNodeTag = getInsertionNodeTag(insertAfter, insertAfter: true);
 			int index = ((RibbonItemsCollectionBase<RibbonItem>)items).IndexOf(insertionNodeTag as RibbonItem);
 			RibbonItem separator = new RibbonSeparator(containerElement);
-			if (index > -1 && index < ((CollectionBase)items).Count)
+			if (index > -1 && index < ((ICollection)items).Count)
 			{
 				((RibbonItemsCollectionBase<RibbonItem>)items).Insert(index, separator);
 			}

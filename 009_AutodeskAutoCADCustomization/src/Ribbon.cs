@@ -118,44 +118,44 @@ namespace Autodesk.AutoCAD.Customization
     }
   }
 
-  public class RibbonPanelSourceCollection : CustomizationCollection<RibbonPanelSource>
+  public partial class RibbonPanelSourceCollection : RibbonItemsCollectionBase<RibbonPanelSource>
   {
     public RibbonPanelSourceCollection() { }
     public RibbonPanelSourceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonTabSourceCollection : CustomizationCollection<RibbonTabSource>
+  public class RibbonTabSourceCollection : RibbonItemsCollectionBase<RibbonTabSource>
   {
     public RibbonTabSourceCollection() { }
     public RibbonTabSourceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonPanelSourceReferenceCollection : CustomizationCollection<RibbonPanelSourceReference>
+  public class RibbonPanelSourceReferenceCollection : RibbonItemsCollectionBase<RibbonPanelSourceReference>
   {
     public RibbonPanelSourceReferenceCollection() { }
     public RibbonPanelSourceReferenceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonItemCollection : CustomizationCollection<RibbonItem>
+  public partial class RibbonItemCollection : RibbonItemsCollectionBase<RibbonItem>
   {
     public RibbonItemCollection() { }
     public RibbonItemCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class WorkspaceRibbonTabCollection : CustomizationCollection<WSRibbonTabSourceReference>
+  public class WorkspaceRibbonTabCollection : RibbonItemsCollectionBase<WSRibbonTabSourceReference>
   {
     public WorkspaceRibbonTabCollection() { }
     public WorkspaceRibbonTabCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class QuickAccessToolbarCollection : CustomizationCollection<QuickAccessToolbar>
+  public class QuickAccessToolbarCollection : RibbonItemsCollectionBase<QuickAccessToolbar>
   {
     public QuickAccessToolbarCollection() { }
     public QuickAccessToolbarCollection(PostProcessable owner) : base(owner) { }
   }
 
   /// <summary>The ribbon of a menu group: its panels and the tabs that show them.</summary>
-  public class RibbonRoot : PostProcessable
+  public partial class RibbonRoot : PostProcessable
   {
     [XmlElement("RibbonPanelSource", typeof(RibbonPanelSource))]
     public RibbonPanelSourceCollection RibbonPanelSources;
@@ -189,7 +189,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>Anything a ribbon panel holds; an item that runs a command names it by MacroID.</summary>
-  public abstract class RibbonItem : CustomizationReference
+  public abstract partial class RibbonItem : CustomizationReference
   {
     private string macroID;
 
@@ -222,9 +222,9 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A ribbon panel: rows of items, shown on the tabs that refer to it.</summary>
-  public class RibbonPanelSource : RibbonItem
+  public partial class RibbonPanelSource : RibbonItem
   {
-    private RibbonPanelSource() : base(null)
+    public RibbonPanelSource() : base(null)
     {
       Items = new RibbonItemCollection(this);
     }
@@ -244,7 +244,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A ribbon tab: the panels it shows, by reference.</summary>
-  public class RibbonTabSource : AcCustElement
+  public partial class RibbonTabSource : AcCustElement
   {
     private RibbonTabSource() : base(null)
     {
@@ -274,7 +274,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A panel shown on a tab, named by the panel's id.</summary>
-  public class RibbonPanelSourceReference : AcCustElement
+  public partial class RibbonPanelSourceReference : AcCustElement
   {
     private RibbonPanelSourceReference() : base(null) { }
 
@@ -285,7 +285,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A row of a panel (or of a row panel).</summary>
-  public class RibbonRow : RibbonItem
+  public partial class RibbonRow : RibbonItem
   {
     public RibbonRow() : this(null) { }
 
@@ -295,14 +295,17 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSplitButton", typeof(RibbonSplitButton)),
-     XmlElement("RibbonRowPanel", typeof(RibbonRowPanel)), XmlElement("RibbonSeparator", typeof(RibbonSeparator))]
+     XmlElement("RibbonRowPanel", typeof(RibbonRowPanel)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonFoldPanel", typeof(RibbonFoldPanel)), XmlElement("RibbonToggleButton", typeof(RibbonToggleButton)),
+     XmlElement("RibbonButton", typeof(RibbonButton)), XmlElement("RibbonDataBoundDropDown", typeof(RibbonDataBoundDropDown)),
+     XmlElement("RibbonGalleryControl", typeof(RibbonGalleryControl)), XmlElement("RibbonControl", typeof(RibbonControl))]
     public RibbonItemCollection Items;
 
     protected override IEnumerable Children => Items;
   }
 
   /// <summary>A block of rows inside a row.</summary>
-  public class RibbonRowPanel : RibbonItem
+  public partial class RibbonRowPanel : AbstractRibbonSubPanel
   {
     private RibbonRowPanel() : this(null) { }
 
@@ -312,13 +315,13 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     [XmlElement("RibbonRow", typeof(RibbonRow))]
-    public RibbonItemCollection Items;
+    public override RibbonItemCollection Items { get; set; }
 
     protected override IEnumerable Children => Items;
   }
 
   /// <summary>A button that runs a command.</summary>
-  public class RibbonCommandButton : RibbonItem
+  public partial class RibbonCommandButton : RibbonItem
   {
     private RibbonCommandButton() : base(null) { }
 
@@ -329,7 +332,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A button that drops down a list of command buttons.</summary>
-  public class RibbonSplitButton : RibbonItem
+  public partial class RibbonSplitButton : RibbonItem
   {
     private RibbonSplitButton() : this(null) { }
 
@@ -353,25 +356,26 @@ namespace Autodesk.AutoCAD.Customization
     [XmlAttribute]
     public string LargeImage;
 
-    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton))]
+    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonButton", typeof(RibbonButton)), XmlElement("RibbonToggleButton", typeof(RibbonToggleButton))]
     public RibbonItemCollection Items;
 
-    protected override IEnumerable Children => Items;
+    protected override IEnumerable Children => new ArrayList(Items) { Command };
   }
 
   /// <summary>A separator between the items of a row.</summary>
-  public class RibbonSeparator : RibbonItem
+  public partial class RibbonSeparator : RibbonItem
   {
     private RibbonSeparator() : base(null) { }
 
-    public RibbonSeparator(RibbonItem parent) : base(parent) { }
+    public RibbonSeparator(CustomizationElement parent) : base(parent) { }
 
     [XmlAttribute]
     public RibbonSeparatorStyle SeparatorStyle;
   }
 
   /// <summary>Where a panel folds out: the rows after it show when the panel is expanded.</summary>
-  public class RibbonPanelBreak : RibbonItem
+  public partial class RibbonPanelBreak : RibbonItem
   {
     private RibbonPanelBreak() : base(null) { }
 
@@ -379,7 +383,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The ribbon of a workspace: the tabs it shows, from any loaded file.</summary>
-  public class WSRibbonRoot : PostProcessable
+  public partial class WSRibbonRoot : PostProcessable
   {
     public WSRibbonRoot() : this(null) { }
 
@@ -409,7 +413,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A tab shown by a workspace: its menu group and id.</summary>
-  public class WSRibbonTabSourceReference : AcCustElement
+  public partial class WSRibbonTabSourceReference : AcCustElement
   {
     private WSRibbonTabSourceReference() : base(null) { }
 
@@ -427,7 +431,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A quick-access toolbar: the command buttons shown above the ribbon.</summary>
-  public class QuickAccessToolbar : RibbonItem
+  public partial class QuickAccessToolbar : RibbonItem
   {
     private QuickAccessToolbar() : this(null) { }
 
@@ -439,7 +443,10 @@ namespace Autodesk.AutoCAD.Customization
     [XmlAttribute]
     public string Name;
 
-    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator))]
+    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonSplitButton", typeof(RibbonSplitButton)), XmlElement("RibbonButton", typeof(RibbonButton)),
+     XmlElement("RibbonToggleButton", typeof(RibbonToggleButton)), XmlElement("RibbonDataBoundDropDown", typeof(RibbonDataBoundDropDown)),
+     XmlElement("RibbonControl", typeof(RibbonControl)), XmlElement("QuickAccessToolbarStandardItem", typeof(QuickAccessToolbarStandardItem))]
     public RibbonItemCollection Items;
 
     protected override IEnumerable Children => Items;
