@@ -19,7 +19,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// resource id.
 		/// </summary>
 		protected CUIContainerTreeNode( CustomizationSection cuiFile, object tag, NodeTypes nodeType, TreeNodeImageIndex imageIndex,
-			string labelOrResourceId, bool isResourceId)
+			string labelOrResourceId = null, bool isResourceId = false)
 			: base(cuiFile, tag, nodeType, imageIndex, labelOrResourceId, isResourceId)
 		{
 		}

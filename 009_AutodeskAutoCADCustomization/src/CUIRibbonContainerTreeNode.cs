@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.Customization;
 internal class CUIRibbonContainerTreeNode : CUIContainerTreeNode
 {
     protected CUIRibbonContainerTreeNode(CustomizationSection cuiFile, object tag, NodeTypes nodeType,
-        TreeNodeImageIndex imageIndex, string labelOrResourceId, bool isResourceId) :
+        TreeNodeImageIndex imageIndex, string labelOrResourceId = null, bool isResourceId = false) :
         base(cuiFile, tag, nodeType, imageIndex, labelOrResourceId, isResourceId)
     {
     }
@@ -19,6 +19,19 @@ internal class CUIRibbonContainerTreeNode : CUIContainerTreeNode
     protected RibbonRoot Ribbon => CUIFile.MenuGroup.RibbonRoot;
 
     internal RibbonItem Item => Tag as RibbonItem;
+
+    /// <summary>Moves the items of the dragged nodes within the container before the insertion point (after it when
+    /// insertAfter), then orders the child nodes as the container.</summary>
+    protected TreeNodeCollection ReOrderingNodes(IList container, ArrayList movedItems, TreeNode insertionNode, bool insertAfter)
+    {
+        TreeNode nextNode = getInsertionNode(insertionNode, insertAfter);
+        if (nextNode == null || !movedItems.Contains(nextNode.Tag))
+        {
+            CUIFile.MoveItems(container, container, nextNode?.Tag, movedItems);
+            ReOrderNodes(container);
+        }
+        return Nodes;
+    }
 
     protected void ReOrderNodes(IList container)
     {

@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.Customization;
 internal abstract class CUIRibbonItemNode : CUIRibbonContainerTreeNode
 {
     public CUIRibbonItemNode(CustomizationSection cuiFile, object tag, NodeTypes nodeType,
-        TreeNodeImageIndex imageIndex, string labelOrResourceId, bool isResourceId) :
+        TreeNodeImageIndex imageIndex, string labelOrResourceId = null, bool isResourceId = false) :
         base(cuiFile, tag, nodeType, imageIndex, labelOrResourceId, isResourceId)
     {
     }

@@ -524,6 +524,11 @@ namespace Autodesk.AutoCAD.Customization
 			}
 		}
 
+		/// <summary>Rename and Delete, run by the node's own rename and remove.</summary>
+		protected void addContextMenuRenameDelete(ContextMenuStrip cm) => addContextMenuRenameDelete(cm, cm_Rename_Click, cm_Remove_Click, false);
+
+		protected void addContextMenuRenameDelete(ContextMenuStrip cm, EventHandler ren, EventHandler del) => addContextMenuRenameDelete(cm, ren, del, false);
+
 		protected void addContextMenuRenameDelete(ContextMenuStrip cm, EventHandler ren, EventHandler del, bool useRemoveString)
 		{
 			addMenuItemSeparator(cm);

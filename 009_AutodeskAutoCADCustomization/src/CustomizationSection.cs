@@ -68,6 +68,37 @@ namespace Autodesk.AutoCAD.Customization
 
     public void MakeDirty() => makeDirty();
 
+    /// <summary>The element of the given id in this file, or null.</summary>
+    public object LookupElement(string elementId) => elementId == null ? null : UIDTable[elementId];
+
+    /// <summary>The loaded partial file of the menu group, or null.</summary>
+    internal new CustomizationSection getPartialCUI(string menuGroup) => base.getPartialCUI(menuGroup) as CustomizationSection;
+
+    /// <summary>The quick-access toolbar of the given id, or null.</summary>
+    public QuickAccessToolbar getQuickAccessToolbar(string elementId)
+    {
+      int i = MenuGroup.QuickAccessToolbars.IndexOf(elementId);
+      return i < 0 ? null : MenuGroup.QuickAccessToolbars[i];
+    }
+
+    /// <summary>Makes the workspace show toolbar (of the file source); returns the workspace's reference.</summary>
+    public WorkspaceQuickAccessToolbar CreateWSQuickAccessToolbar(Workspace workspace, QuickAccessToolbar toolbar, CustomizationSection source)
+    {
+      workspace.WorkspaceQuickAccessToolbar = new WorkspaceQuickAccessToolbar { MenuGroup = source.MenuGroupName, ToolbarId = toolbar.ElementID };
+      CustomizationCollection<WorkspaceQuickAccessToolbar>.Adopt(workspace.WorkspaceQuickAccessToolbar, workspace);
+      workspace.UpdateRevision();
+      makeDirty();
+      return workspace.WorkspaceQuickAccessToolbar;
+    }
+
+    /// <summary>Makes each workspace of this file that shows no quick-access toolbar show toolbar (of the file source).</summary>
+    public void AddWSQuickAccessToolbarToAllWorkspaces(QuickAccessToolbar toolbar, CustomizationSection source)
+    {
+      foreach (Workspace workspace in Workspaces)
+        if (workspace.WorkspaceQuickAccessToolbar == null || workspace.WorkspaceQuickAccessToolbar.ToolbarId == null)
+          CreateWSQuickAccessToolbar(workspace, toolbar, source);
+    }
+
     /// <summary>Moves items (of source) into target before insertBefore (last when it is null or not in target), in
     /// their order, and marks the file modified.</summary>
     public void MoveItems(IList source, IList target, object insertBefore, ArrayList items)

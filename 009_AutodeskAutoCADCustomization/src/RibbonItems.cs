@@ -350,6 +350,8 @@ namespace Autodesk.AutoCAD.Customization
       private set { TabIds = string.Join(" ", value); }
     }
 
+    public bool Contains(string tabId) => Tabs.Contains(tabId);
+
     public bool Remove(string tabId)
     {
       if (!Tabs.Contains(tabId))
