@@ -469,7 +469,7 @@ namespace Autodesk.AutoCAD.Customization
 				MainForm.ShowAlert(LocalResources.GetString("MSG_PleaseSaveCUIFirst"));
 				return;
 			}
-			Document partialDoc = Document.OpenFileForPartial(mCUIFile.CUIFileName, quiet: false);
+			Document partialDoc = Document.OpenFileForPartial(mCUIFile.CUIFileName, false);
 			if (partialDoc != null)
 			{
 				Document.MainCuiDoc.CUIFile.AddPartialMenu(partialDoc.CUIFile);

@@ -234,6 +234,19 @@ namespace Autodesk.AutoCAD.Customization
   public class PopMenuCollection : AliasedCollection
   {
     protected override string[] AliasesOf(object item) => ((PopMenu)item).Aliases;
+
+    /// <summary>The PopMenuRoot keeping the list.</summary>
+    internal PopMenuRoot Owner;
+
+    public bool IsNameFree(string name) => Owner.IsNameFree(name);
+
+    /// <summary>The first free alias of a menu (POPn), of a context menu when isContext.</summary>
+    public string NextAlias(bool isContext) => Owner.nextAlias(isContext);
+
+    /// <summary>A copy of menu (of this or another file, with its items) placed before insertBefore (or last); a name
+    /// taken is dealt with as action says.</summary>
+    public PopMenu Clone(PopMenu menu, PopMenu insertBefore, ref ContainerCloneAction action) =>
+      Owner.GetCUI().CloneMenu(menu, menu.GetCUI(), Owner, insertBefore, ref action);
   }
 
   public class ToolbarCollection : AliasedCollection
@@ -283,7 +296,7 @@ namespace Autodesk.AutoCAD.Customization
 
     /// <summary>A new tool panel of the group, with a free alias of its own, added to the group's tool panels
     /// (a flyout's panel too, which a flyout then shows).</summary>
-    public ToolPanel(MenuGroup group, bool flyoutTemp = false) : base(group)
+    public ToolPanel(MenuGroup group, bool flyoutTemp = false) : base((PostProcessable)group)
     {
       StringCollection taken = group.ToolPanels.AllAliases;
       Aliases = new[] { CustomizationListView.UniqueName("TP_" + (flyoutTemp ? "Flyout" : "Panel"), a => !taken.Contains(a)) };

@@ -38,7 +38,11 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>The file as it was opened (a menu source keeps its own name while CUIFileName names the result).</summary>
     public string CUIOriginalFileName { get; private set; }
 
-    public virtual string MenuGroupName => getMenuGroupName();
+    public virtual string MenuGroupName
+    {
+      get { return getMenuGroupName(); }
+      set { setMenuGroup(value); }
+    }
 
     public MenuGroup MenuGroup => CSection.MenuGroup;
 
@@ -67,6 +71,11 @@ namespace Autodesk.AutoCAD.Customization
     public CustWrap GetCUI() => this;
 
     public void MakeDirty() => makeDirty();
+
+    /// <summary>A copy of macro in this file: a new one when alwaysCopy, else a like macro of this file when there
+    /// is one.</summary>
+    public MenuMacro CloneMenuMacro(MenuMacro macro, bool alwaysCopy) =>
+      alwaysCopy ? CloneMenuMacro(macro) : CloneMenuMacro(macro, MacroCloneAction.UseExist);
 
     /// <summary>The element of the given id in this file, or null.</summary>
     public object LookupElement(string elementId) => elementId == null ? null : UIDTable[elementId];

@@ -467,7 +467,7 @@ namespace Autodesk.AutoCAD.Customization
 
     /// <summary>A copy of item (of this or another file; its command copied into this file as needed) placed before
     /// insertBefore (or last).</summary>
-    public ToolbarItemBase Clone(ToolbarItemBase item, ToolbarItemBase insertBefore)
+    public CustomizationElement Clone(ToolbarItemBase item, ToolbarItemBase insertBefore)
     {
       CustWrap cui = Toolbar.GetCUI();
       CustWrap source = item.Parent.GetCUI();

@@ -27,6 +27,7 @@ namespace Autodesk.AutoCAD.Customization
 		public PopMenuRoot(MenuRoot par) : base(par)
 		{
 			PopMenus = new PopMenuCollection();
+			PopMenus.Owner = this;
 		}
 		public bool AddPopMenu(PopMenu pm)
 		{
@@ -172,6 +173,7 @@ namespace Autodesk.AutoCAD.Customization
 			// their parent link.
 			if(PopMenus == null)
 				PopMenus = new PopMenuCollection();
+			PopMenus.Owner = this;
 			foreach(PopMenu pm in PopMenus)
 			{
 				pm.PostProcess(this);

@@ -184,6 +184,26 @@ namespace Autodesk.AutoCAD.Customization
             ToolbarItems = new ToolbarItemCollection(this);
         }
 
+        /// <summary>A new toolbar of the menu group, shown floating, under the first free default name (which is its
+        /// alias too), added after the group's other toolbars.</summary>
+        public Toolbar(MenuGroup group)
+            : this(group.MenuRoot.ToolbarRoot)
+        {
+            ToolbarRoot root = group.MenuRoot.ToolbarRoot;
+            string name = null;
+            for (int i = 1; name == null || !root.IsNameFree(name) || root.FindToolbarWithAlias(name) != null; i++)
+                name = LocalResources.GetString("CSTW_DefaultTBName") + i;
+            Name = name;
+            Aliases = new[] { name };
+            ToolbarItems = new ToolbarItemCollection(this);
+            ToolbarOrient = ToolbarOrient.floating;
+            ToolbarVisible = ToolbarVisible.show;
+            xval = 200;
+            yval = 200;
+            rows = 1;
+            root.Toolbars.Add(this);
+        }
+
         public Toolbar(ToolbarRoot par)
             : base(par)
         {

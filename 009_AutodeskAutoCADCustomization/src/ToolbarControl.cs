@@ -70,6 +70,12 @@ namespace Autodesk.AutoCAD.Customization
         [XmlIgnore]
         public ControlType ControlType => Control;
 
+        /// <summary>A copy of src placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarControl(ToolbarControl src, Toolbar parent, int index)
+            : this(src.Control, parent, index)
+        {
+        }
+
         public ToolbarControl(ControlType ct, Toolbar parent)
             : base(parent)
         {

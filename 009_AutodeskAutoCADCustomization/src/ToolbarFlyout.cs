@@ -293,7 +293,11 @@ namespace Autodesk.AutoCAD.Customization {
 
     /// <summary>The alias of the toolbar the flyout shows, without its menu group.</summary>
     [XmlIgnore]
-    public string ToolbarReference => UnqualifiedAlias;
+    public string ToolbarReference
+    {
+      get { return UnqualifiedAlias; }
+      set { pTargetAlias = value; }
+    }
 
     [XmlIgnore]
     public string MenuGroup => MenuGrp;
