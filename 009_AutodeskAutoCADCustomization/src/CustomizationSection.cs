@@ -77,6 +77,16 @@ namespace Autodesk.AutoCAD.Customization
     public MenuMacro CloneMenuMacro(MenuMacro macro, bool alwaysCopy) =>
       alwaysCopy ? CloneMenuMacro(macro) : CloneMenuMacro(macro, MacroCloneAction.UseExist);
 
+    /// <summary>The file's rows in the property pane: its menu group's name (editable unless the file is read-only)
+    /// and its file name.</summary>
+    public void FillPropertyBag(PropertyBag bag)
+    {
+      bag.Properties.Add(new PropertySpecWithMemberNameAndObject(this, "MenuGroupName", LocalResources.GetString("PROP_Name_Name"),
+        typeof(string), Util.PROP_CAT_General, LocalResources.GetString("PROP_Description_MenuGroup_Name"), MenuGroupName, ReadOnly));
+      bag.Properties.Add(new PropertySpecWithMemberNameAndObject(this, "FileName", LocalResources.GetString("PROP_Name_Filename"),
+        typeof(string), Util.PROP_CAT_General, LocalResources.GetString("PROP_Description_Filename"), FileName, true));
+    }
+
     /// <summary>The element of the given id in this file, or null.</summary>
     public object LookupElement(string elementId) => elementId == null ? null : UIDTable[elementId];
 

@@ -358,7 +358,14 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The macro groups of a menu group.</summary>
-  public class MacroGroupCollection : MenuGroupItemsCollection { }
+  public class MacroGroupCollection : MenuGroupItemsCollection
+  {
+    public new MacroGroup this[int index]
+    {
+      get { return (MacroGroup)base[index]; }
+      set { base[index] = value; }
+    }
+  }
 
   /// <summary>The partial files a main file loads, by name (its header's list).</summary>
   public class PartialCuiFileCollection : CustomizationListView

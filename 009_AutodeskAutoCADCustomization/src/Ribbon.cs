@@ -148,7 +148,7 @@ namespace Autodesk.AutoCAD.Customization
     public WorkspaceRibbonTabCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class QuickAccessToolbarCollection : RibbonItemsCollectionBase<QuickAccessToolbar>
+  public partial class QuickAccessToolbarCollection : RibbonItemsCollectionBase<QuickAccessToolbar>
   {
     public QuickAccessToolbarCollection() { }
     public QuickAccessToolbarCollection(PostProcessable owner) : base(owner) { }

@@ -548,3 +548,24 @@ namespace Autodesk.AutoCAD.Customization.RibbonHelper.Utility
   /// <summary>A namespace the editor's tree nodes import (using directive) without calling a member in it.</summary>
   internal static class ImportedByTheEditor { }
 }
+
+namespace Autodesk.AutoCAD.Customization
+{
+  public partial class QuickAccessToolbarCollection
+  {
+    /// <summary>A copy of toolbar (of this or another file, with its items) placed before insertBefore (or last),
+    /// under a name no other toolbar here has.</summary>
+    public QuickAccessToolbar Clone(QuickAccessToolbar toolbar, QuickAccessToolbar insertBefore, ref ContainerCloneAction action)
+    {
+      QuickAccessToolbar copy = (QuickAccessToolbar)RibbonItem.NewLike(toolbar);
+      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
+      if (index < 0)
+        Add(copy);
+      else
+        Insert(index, copy);
+      copy.CopyFrom(toolbar);
+      copy.GenerateUniqueName();
+      return copy;
+    }
+  }
+}

@@ -193,6 +193,18 @@ namespace Autodesk.AutoCAD.Customization
 			LayoutModelTabs = OnOffIgnoreToggle.ignore;
 			StartOn = ModelLayoutIgnoreToggle.ignore;
 		}
+		/// <summary>A new workspace of the file, under name, showing the dockable windows the host knows, added after
+		/// the file's other workspaces.</summary>
+		public Workspace(CustomizationSection cui, string name) : this(cui.CSection.Header.WorkspaceRoot)
+		{
+			Name = name;
+			WSPopRoot.WSPops = new System.Collections.ArrayList();
+			WSToolbarRoot.WSToolbars = new System.Collections.ArrayList();
+			WSESWRoot.WSESWs = new System.Collections.ArrayList();
+			WSESWRoot.PopulateFromRegistry();
+			cui.Workspaces.Add(this);
+		}
+
 		public Workspace(WorkspaceRoot par, string name) : base(par)
 		{
 			WSPopRoot = new WSPopRoot(this);

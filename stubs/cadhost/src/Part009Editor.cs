@@ -347,6 +347,7 @@ namespace Autodesk.AutoCAD.Internal
 
 		/// <summary>The host's feature flags: none is set, so each answers its default.</summary>
 		public static bool IsFlagOn(string flag, bool defaultValue) => defaultValue;
+		public static bool IsFlagOn(uint flag, bool defaultValue) => defaultValue;
 
 		/// <summary>A button image of an open customization file from the host's image cache: the stand-in keeps no
 		/// images (CUIBitmapAdd), so none is found.</summary>
