@@ -42,6 +42,9 @@ namespace Autodesk.AutoCAD.Customization
 			set { base.Parent = value; }
 		}
 		public ButtonGroup() : base(null) {}
+		/// <summary>A group of the root's buttons under the aliases (which carry the root's prefix).</summary>
+		public ButtonGroup(ButtonRoot par, string[] aliasList, BUTTONPREFIX prefix) : this(par, aliasList) {}
+
 		public ButtonGroup(ButtonRoot par, string[] aliasList) : base(par)
 		{
 			m_aliases = aliasList;

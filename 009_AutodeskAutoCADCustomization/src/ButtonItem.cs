@@ -20,6 +20,8 @@ namespace Autodesk.AutoCAD.Customization
 		}
 		public ButtonItem() : base(null) {}
 		public ButtonItem(AcCustElement par) : base(par) {}
+		public ButtonItem(ButtonGroup par, MenuMacro menuMac) : this(menuMac, par) {}
+
 		public ButtonItem(MenuMacro menuMac, AcCustElement par)
 			: base(par, menuMac.UID) {}
 

@@ -194,7 +194,35 @@ namespace Autodesk.AutoCAD.Customization
   public interface PopMenuItemBase { }
 
   /// <summary>The entries of a pull-down menu.</summary>
-  public class PopMenuItemCollection : ArrayList { }
+  public class PopMenuItemCollection : ArrayList
+  {
+    /// <summary>Puts item at index, or last when index is out of range; an item in the list already is moved there.</summary>
+    internal void Place(object item, int index)
+    {
+      Remove(item);
+      if (index >= 0 && index < Count)
+        Insert(index, item);
+      else
+        Add(item);
+    }
+
+    /// <summary>A copy of item (a command or a submenu, of this or another file) placed before insertBefore (or
+    /// last).</summary>
+    public AcCustElement Clone(PopMenuItemBase item, PopMenuItemBase insertBefore)
+    {
+      PopMenu menu = (insertBefore as AcCustElement)?.Parent as PopMenu ?? Owner;
+      CustWrap cui = menu.GetCUI();
+      MacroCloneAction macroAction = MacroCloneAction.UseExist;
+      ContainerCloneAction containerAction = ContainerCloneAction.Rename;
+      if (item is PopMenuRef submenu)
+        return cui.CloneSubMenuItem(submenu, submenu.GetCUI(), menu, insertBefore, ref containerAction);
+      PopMenuItem menuItem = (PopMenuItem)item;
+      return cui.CloneMenuItem(menuItem, menuItem.GetCUI(), menu, insertBefore, ref macroAction);
+    }
+
+    /// <summary>The menu whose entries these are.</summary>
+    internal PopMenu Owner;
+  }
 
   /// <summary>The commands (menu macros) of a macro group.</summary>
   public class MacroCollection : ArrayList

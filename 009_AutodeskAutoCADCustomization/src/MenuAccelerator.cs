@@ -16,6 +16,17 @@ namespace Autodesk.AutoCAD.Customization
         /// Empty or null key strings are normalized to "" before building the combo; with both
         /// empty the combo is forced to non-virtual so a blank shortcut never claims a virtual key.
         /// </summary>
+        /// <summary>A shortcut key (none chosen yet) running mac, placed at index of the group's shortcut keys (last
+        /// when index is out of range).</summary>
+        public MenuAccelerator(MenuMacro mac, MenuGroup group, int index)
+            : this(mac, null, null, false, group.MenuRoot.AcceleratorRoot)
+        {
+            if (index >= 0 && index < group.Accelerators.Count)
+                group.Accelerators.Insert(index, this);
+            else
+                group.Accelerators.Add(this);
+        }
+
         public MenuAccelerator(MenuMacro mac, string accelKeys, string key, bool bUseV, AcceleratorRoot par) : base(par, mac.UID)
         {
             if (accelKeys == null)

@@ -14,7 +14,12 @@ namespace Autodesk.AutoCAD.Customization
 		XlateString m_description;
         [XmlElement("PopMenuRef", typeof(PopMenuRef)), 
         XmlElement("PopMenuItem", typeof(PopMenuItem))]
-        public PopMenuItemCollection PopMenuItems;
+        public PopMenuItemCollection PopMenuItems
+        {
+            get { return m_popMenuItems; }
+            set { m_popMenuItems = value; if (value != null) value.Owner = this; }
+        }
+        PopMenuItemCollection m_popMenuItems;
 		XlateString m_name;			// Label (Name attribute in UIData)
 
         //

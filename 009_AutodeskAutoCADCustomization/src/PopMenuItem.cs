@@ -109,6 +109,22 @@ namespace Autodesk.AutoCAD.Customization
         {
         }
 
+        /// <summary>A separator placed at index of par's items (last when index is out of range).</summary>
+        public PopMenuItem(PopMenu par, int index)
+            : this(par)
+        {
+            par.PopMenuItems.Place(this, index);
+        }
+
+        /// <summary>An item running menuMac, placed at index of par's items, else before insertBefore, else last.</summary>
+        public PopMenuItem(MenuMacro menuMac, string name, PopMenuItemBase insertBefore, PopMenu par, int index)
+            : this(menuMac, name, par)
+        {
+            if ((index < 0 || index >= par.PopMenuItems.Count) && insertBefore != null)
+                index = par.PopMenuItems.IndexOf(insertBefore);
+            par.PopMenuItems.Place(this, index);
+        }
+
         public PopMenuItem(MenuMacro menuMac, string name, PopMenu par)
             : base(par, menuMac.UID)
         {

@@ -46,6 +46,13 @@ namespace Autodesk.AutoCAD.Customization
         {
         }
 
+        /// <summary>A submenu showing pm, placed at index of par's items (last when index is out of range).</summary>
+        public PopMenuRef(PopMenu pm, PopMenu par, int index)
+            : this(pm, par)
+        {
+            par.PopMenuItems.Place(this, index);
+        }
+
         public PopMenuRef(PopMenu pm, PopMenu par)
             : base(par)
         {

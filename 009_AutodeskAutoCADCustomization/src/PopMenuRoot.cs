@@ -11,6 +11,10 @@ namespace Autodesk.AutoCAD.Customization
 	{
 		[XmlElement("PopMenu", typeof(PopMenu))]
 		public PopMenuCollection PopMenus;
+		/// <summary>The name of the menu group the menus are of.</summary>
+		[XmlIgnore]
+		public string Name => Parent?.Parent?.Name;
+
 		[XmlIgnore]
 		public new MenuRoot Parent
 		{

@@ -68,6 +68,14 @@ namespace Autodesk.AutoCAD.Customization {
     public ImageMenuItem() : base(null) {}
     public ImageMenuItem(ImageMenu par) : base(par) {}
     public ImageMenuItem(ImageMenu par, MenuMacro menuMac) : this(par, menuMac, null, null) {}
+
+    /// <summary>A slide running menuMac, placed at index of the menu's items (last when index is out of range).</summary>
+    public ImageMenuItem(ImageMenu par, MenuMacro menuMac, int index) : this(par, menuMac, null, null) {
+      if (index >= 0 && index < par.ImageMenuItems.Count)
+        par.ImageMenuItems.Insert(index, this);
+      else
+        par.ImageMenuItems.Add(this);
+    }
     /// <summary>
     /// Throws NullReferenceException if menuMac is null; AddMenuItem checks for that before calling
     /// here.
@@ -205,6 +213,19 @@ namespace Autodesk.AutoCAD.Customization {
     
     //Ctors
     public ImageMenu() : base(null) {}
+
+    /// <summary>A new image menu of the group, under the first free default name, added after its other image menus.</summary>
+    public ImageMenu(MenuGroup group) : this(group.MenuRoot.ImageMenuRoot, FreeName(group.MenuRoot.ImageMenuRoot.ImageMenus)) {
+      group.MenuRoot.ImageMenuRoot.AddImageMenu(this);
+    }
+
+    /// <summary>The default image menu name with the first number no menu of the list has.</summary>
+    static string FreeName(ArrayList menus) {
+      string name = null;
+      for (int i = 1; name == null || menus != null && System.Linq.Enumerable.Any(System.Linq.Enumerable.Cast<ImageMenu>(menus), m => m.DialogTitle == name); i++)
+        name = LocalResources.GetString("CSTW_DefaultIMName") + i;
+      return name;
+    }
     public ImageMenu(ImageMenuRoot par, string name) : this(par, name, null, null) {}
     public ImageMenu(ImageMenuRoot par, string name, string[] aliases) : this(par, name, null, aliases) {}
     public ImageMenu(ImageMenuRoot par, string name, string desc, string[] aliasList) : base(par) {
@@ -587,6 +608,19 @@ namespace Autodesk.AutoCAD.Customization {
   
     //Ctor
     public ScreenMenu() : base(null) {}
+
+    /// <summary>A new screen menu of the group, under the first free default name, added after its other screen menus.</summary>
+    public ScreenMenu(MenuGroup group) : this(group.MenuRoot.ScreenMenuRoot, FreeName(group.MenuRoot.ScreenMenuRoot.ScreenMenus)) {
+      group.MenuRoot.ScreenMenuRoot.AddScreenMenu(this);
+    }
+
+    /// <summary>The default screen menu name with the first number no menu of the list has.</summary>
+    static string FreeName(ArrayList menus) {
+      string name = null;
+      for (int i = 1; name == null || menus != null && System.Linq.Enumerable.Any(System.Linq.Enumerable.Cast<ScreenMenu>(menus), m => m.Name == name); i++)
+        name = LocalResources.GetString("CSTW_DefaultScMName") + i;
+      return name;
+    }
     /// <summary>
     /// A menu made from a name alone gets a start line of 3 and the 22 blank lines.
     /// </summary>

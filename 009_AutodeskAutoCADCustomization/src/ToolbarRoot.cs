@@ -14,6 +14,10 @@ namespace Autodesk.AutoCAD.Customization
         [XmlElement("Toolbar", typeof(Toolbar))]
         public ToolbarCollection Toolbars;
 
+        /// <summary>The name of the menu group the toolbars are of.</summary>
+        [XmlIgnore]
+        public string Name => Parent?.Parent?.Name;
+
         [XmlIgnore]
         public new MenuRoot Parent
         {
