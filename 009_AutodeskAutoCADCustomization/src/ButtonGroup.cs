@@ -43,7 +43,8 @@ namespace Autodesk.AutoCAD.Customization
 		}
 		public ButtonGroup() : base(null) {}
 		/// <summary>A group of the root's buttons under the aliases (which carry the root's prefix).</summary>
-		public ButtonGroup(ButtonRoot par, string[] aliasList, BUTTONPREFIX prefix) : this(par, aliasList) {}
+		public ButtonGroup(ButtonRoot par, System.Collections.Specialized.StringCollection aliasList, BUTTONPREFIX prefix)
+			: this(par, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<string>(aliasList))) {}
 
 		public ButtonGroup(ButtonRoot par, string[] aliasList) : base(par)
 		{

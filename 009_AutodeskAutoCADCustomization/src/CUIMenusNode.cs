@@ -67,10 +67,10 @@ namespace Autodesk.AutoCAD.Customization
 				// this for sanity check in enduser mode
 				if (clone != null)
 				{
-					clone.Aliases.Clear();
+					clone.Aliases = new string[0];
 					// The copied aliases are replaced by the next free alias, so the clone does
 					// not share the source's alias.
-					clone.Aliases.Add(mCUIFile.MenuGroup.PopMenus.NextAlias(false));
+					clone.Aliases = new[] { mCUIFile.MenuGroup.PopMenus.NextAlias(false) };
 				}
 				addToWorkspaces(cm);
             }

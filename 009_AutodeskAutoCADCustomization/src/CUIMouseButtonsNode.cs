@@ -61,7 +61,7 @@ namespace Autodesk.AutoCAD.Customization
             {
                 // A custom group has no fixed label, so its first alias is used; groups without
                 // aliases are not shown.
-                if (bg.Aliases.Count > 0)
+                if (bg.Aliases.Length > 0)
                     populateMouseButtonGroup(this, bg.Aliases[0], bg, mCUIFile);
                 btnIdx++;
             }

@@ -128,7 +128,7 @@ internal class CUIPanelNode : CUIContainerTreeNode
                     // refer back to itself, so it is marked circular and its children are not
                     // populated, which stops endless recursion.
                     flyout.IsCircular = false;
-                    if (!((ToolbarItemBase)flyout).Parent.Aliases.Contains(flyout.ToolbarReference))
+                    if (Array.IndexOf(((ToolbarItemBase)flyout).Parent.Aliases, flyout.ToolbarReference) < 0)
                         node.PopulateChildNodes();
                     else
                         flyout.IsCircular = true;

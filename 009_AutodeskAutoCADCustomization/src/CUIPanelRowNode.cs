@@ -120,7 +120,7 @@ namespace Autodesk.AutoCAD.Customization
                             this.Nodes.Add(ctn);
                             
                             // Don't populate the child nodes when the Flyout is a circular reference
-                            if (!tbFlyout.Parent.Aliases.Contains(tbFlyout.ToolbarReference))
+                            if (Array.IndexOf(tbFlyout.Parent.Aliases, tbFlyout.ToolbarReference) < 0)
                             {
                                 ctn.PopulateChildNodes();
                                 

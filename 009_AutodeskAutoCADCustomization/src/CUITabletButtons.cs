@@ -65,7 +65,7 @@ namespace Autodesk.AutoCAD.Customization
             {
                 // Custom groups without an alias are skipped because the alias is their label, yet
                 // idx still advances.
-                if (bGrp.Aliases.Count > 0)
+                if (bGrp.Aliases.Length > 0)
                 {
                     populateTabletButtonGroup(this, bGrp.Aliases[0], idx, bGrp, mCUIFile);
                 }

@@ -318,7 +318,7 @@ namespace Autodesk.AutoCAD.Customization
 				// so a column node exists for every grid cell.
 				if (idx < tblMenu.TabletMenuItems.Count)
 				{
-					tabletItem = tblMenu.TabletMenuItems[idx];
+					tabletItem = (TabletMenuItem)tblMenu.TabletMenuItems[idx];
 				}
 				else
 				{

@@ -119,7 +119,7 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			if (this.ImageMenu != null)
 			{
-				MenuGroup menuGrp = ImageMenu.Parent;
+				MenuGroup menuGrp = ImageMenu.Parent.Parent.Parent;
 				if (menuGrp != null)
 				{
 					menuGrp.ImageMenus.Remove(this.ImageMenu);

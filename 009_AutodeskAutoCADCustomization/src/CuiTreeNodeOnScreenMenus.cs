@@ -136,7 +136,7 @@ namespace Autodesk.AutoCAD.Customization
 		}
         protected override bool OnDeleteElement()
 		{
-			MenuGroup menuGrp = ScreenMenu.Parent;
+			MenuGroup menuGrp = ScreenMenu.Parent.Parent.Parent;
 			if (menuGrp != null)
 			{
 				menuGrp.ScreenMenus.Remove (this.ScreenMenu);

@@ -231,7 +231,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The image tile menus of a menu group (its ImageMenuRoot's list).</summary>
-  public class ImageMenuCollection : CustomizationListView
+  public partial class ImageMenuCollection : CustomizationListView
   {
     private readonly MenuGroup group;
 
@@ -246,7 +246,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The screen menus of a menu group (its ScreenMenuRoot's list).</summary>
-  public class ScreenMenuCollection : CustomizationListView
+  public partial class ScreenMenuCollection : CustomizationListView
   {
     private readonly MenuGroup group;
 
@@ -261,7 +261,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The tablet menus of a menu group (its TabletMenuRoot's list).</summary>
-  public class TabletMenuCollection : CustomizationListView
+  public partial class TabletMenuCollection : CustomizationListView
   {
     private readonly MenuGroup group;
 
@@ -523,5 +523,64 @@ namespace Autodesk.AutoCAD.Customization
   public interface ICustomizationContainer
   {
     CustomizationCollection ContainerCollection { get; }
+  }
+}
+
+namespace Autodesk.AutoCAD.Customization
+{
+  using System.Collections;
+
+  /// <summary>The slides of an image menu.</summary>
+  public class ImageMenuItemCollection : ArrayList
+  {
+    internal ImageMenu Owner;
+
+    /// <summary>A copy of item (of this or another file; its command copied in as needed) placed before insertBefore
+    /// (or last).</summary>
+    public ImageMenuItem Clone(ImageMenuItem item, ImageMenuItem insertBefore)
+    {
+      MacroCloneAction action = MacroCloneAction.UseExist;
+      return Owner.GetCUI().CloneImageMenuItem(item, item.GetCUI(), Owner, insertBefore, ref action);
+    }
+  }
+
+  /// <summary>The lines of a screen menu.</summary>
+  public class ScreenMenuItemCollection : ArrayList
+  {
+    internal ScreenMenu Owner;
+
+    /// <summary>A copy of item (of this or another file; its command copied in as needed) placed before insertBefore
+    /// (or last).</summary>
+    public ScreenMenuItem Clone(ScreenMenuItem item, ScreenMenuItem insertBefore)
+    {
+      MacroCloneAction action = MacroCloneAction.UseExist;
+      return Owner.GetCUI().CloneScreenMenuItem(item, item.GetCUI(), Owner, insertBefore, ref action);
+    }
+  }
+
+  public partial class ImageMenuCollection
+  {
+    /// <summary>A copy of menu (of this or another file, with its slides) placed before insertBefore (or last); a name
+    /// taken is dealt with as action says.</summary>
+    public ImageMenu Clone(ImageMenu menu, ImageMenu insertBefore, ref ContainerCloneAction action) =>
+      group.Parent.CUI.CloneImageMenu(menu, menu.GetCUI(), group.MenuRoot.ImageMenuRoot, insertBefore, ref action);
+  }
+
+  public partial class ScreenMenuCollection
+  {
+    /// <summary>A copy of menu (of this or another file, with its lines) placed before insertBefore (or last); a name
+    /// taken is dealt with as action says.</summary>
+    public ScreenMenu Clone(ScreenMenu menu, ScreenMenu insertBefore, ref ContainerCloneAction action) =>
+      group.Parent.CUI.CloneScreenMenu(menu, menu.GetCUI(), group.MenuRoot.ScreenMenuRoot, insertBefore, ref action);
+  }
+
+  public partial class TabletMenuCollection
+  {
+    /// <summary>A copy of menu (of this or another file, with its items) placed before insertBefore (or last).</summary>
+    public TabletMenu Clone(TabletMenu menu, TabletMenu insertBefore)
+    {
+      ContainerCloneAction action = ContainerCloneAction.Rename;
+      return group.Parent.CUI.CloneTabletMenu(menu, menu.GetCUI(), group.MenuRoot.TabletMenuRoot, insertBefore, ref action);
+    }
   }
 }

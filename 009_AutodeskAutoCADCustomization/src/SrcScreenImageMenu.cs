@@ -209,7 +209,11 @@ namespace Autodesk.AutoCAD.Customization {
       }
     }
     [XmlElement("ImageMenuItem", typeof(ImageMenuItem))]
-    public ArrayList ImageMenuItems;
+    public ImageMenuItemCollection ImageMenuItems {
+      get { return m_imageMenuItems; }
+      set { m_imageMenuItems = value; if (value != null) value.Owner = this; }
+    }
+    ImageMenuItemCollection m_imageMenuItems;
     
     //Ctors
     public ImageMenu() : base(null) {}
@@ -229,7 +233,7 @@ namespace Autodesk.AutoCAD.Customization {
     public ImageMenu(ImageMenuRoot par, string name) : this(par, name, null, null) {}
     public ImageMenu(ImageMenuRoot par, string name, string[] aliases) : this(par, name, null, aliases) {}
     public ImageMenu(ImageMenuRoot par, string name, string desc, string[] aliasList) : base(par) {
-      ImageMenuItems = new ArrayList();
+      ImageMenuItems = new ImageMenuItemCollection();
       DialogTitle = name;
       Description = desc;
       // Written to the field directly, so the constructor's aliases do not raise a revision the
@@ -241,7 +245,7 @@ namespace Autodesk.AutoCAD.Customization {
       DialogTitle=imageIn.DialogTitle;
       Description=imageIn.Description;
       UID=imageIn.UID;
-      ImageMenuItems = new ArrayList();
+      ImageMenuItems = new ImageMenuItemCollection();
     }
 
     //Methods
@@ -249,7 +253,7 @@ namespace Autodesk.AutoCAD.Customization {
       // A null macro adds nothing and returns null instead of creating a blank; AddBlankLine is
       // the way to add a blank.
       if (menuMac==null) return(null);
-      if (ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if (ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       ImageMenuItem imageM = new ImageMenuItem(this, menuMac, sldName, sldLib);
       ImageMenuItems.Add(imageM);
       return(imageM);
@@ -258,7 +262,7 @@ namespace Autodesk.AutoCAD.Customization {
       return(true);
     }
     public void AddBlankLine() {
-      if (ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if (ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       // The parameterless constructor leaves Parent unset; PostProcess is where that parent is
       // supplied.
       ImageMenuItem blank = new ImageMenuItem();
@@ -303,7 +307,7 @@ namespace Autodesk.AutoCAD.Customization {
       base.PostProcess((ImageMenuRoot)smr);
       // An ImageMenu built by the parameterless constructor for XML reading has no list until this
       // point.
-      if(ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if(ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       foreach(AcCustElement element in ImageMenuItems) {
         element.PostProcess(this);
       }
@@ -579,7 +583,11 @@ namespace Autodesk.AutoCAD.Customization {
       }
     }
     [XmlElement("ScreenMenuItem", typeof(ScreenMenuItem))]
-    public ArrayList ScreenMenuItems;
+    public ScreenMenuItemCollection ScreenMenuItems {
+      get { return m_screenMenuItems; }
+      set { m_screenMenuItems = value; if (value != null) value.Owner = this; }
+    }
+    ScreenMenuItemCollection m_screenMenuItems;
 
     //Virtual property computed from contained CUIScreen items
     public int NumLines {
@@ -632,7 +640,7 @@ namespace Autodesk.AutoCAD.Customization {
       if(createBlankMenuItems) {
         // Every new populated menu starts with 22 blank lines; the capacity matches so the list
         // does not grow while they are added.
-        ScreenMenuItems = new ArrayList(22);
+        ScreenMenuItems = new ScreenMenuItemCollection();
         for(int temp1=0; temp1<22; temp1++) {
           AddBlankLine();
         }
@@ -655,13 +663,13 @@ namespace Autodesk.AutoCAD.Customization {
       // both menus.
       m_aliases=src.m_aliases;
       StartLine=src.StartLine;
-      ScreenMenuItems = new ArrayList();
+      ScreenMenuItems = new ScreenMenuItemCollection();
     }
 
     //Methods
     public ScreenMenuItem AddMenuItem(MenuMacro menuMac) {
       if (menuMac==null) return(null);
-      if (ScreenMenuItems==null)  ScreenMenuItems = new ArrayList();
+      if (ScreenMenuItems==null)  ScreenMenuItems = new ScreenMenuItemCollection();
       ScreenMenuItem ss = new ScreenMenuItem(this, menuMac);
 
       ScreenMenuItems.Add(ss); 
@@ -674,7 +682,7 @@ namespace Autodesk.AutoCAD.Customization {
     /// A blank line is an item with no macro, which is what BlankLine tests.
     /// </summary>
     public void AddBlankLine() {
-      if (ScreenMenuItems==null) ScreenMenuItems = new ArrayList();
+      if (ScreenMenuItems==null) ScreenMenuItems = new ScreenMenuItemCollection();
       ScreenMenuItem blank = new ScreenMenuItem(this);
       ScreenMenuItems.Add(blank);
     }
@@ -725,7 +733,7 @@ namespace Autodesk.AutoCAD.Customization {
     // Overriden to handle template restoration
     public override void PostProcess(PostProcessable smr) {
       base.PostProcess((ScreenMenuRoot)smr);
-      if(ScreenMenuItems==null) ScreenMenuItems = new ArrayList();
+      if(ScreenMenuItems==null) ScreenMenuItems = new ScreenMenuItemCollection();
       foreach(AcCustElement element in ScreenMenuItems) {
         element.PostProcess(this);
       }

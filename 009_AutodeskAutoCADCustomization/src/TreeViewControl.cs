@@ -650,7 +650,7 @@ namespace Autodesk.AutoCAD.Customization
             foreach (ButtonGroup group in cgroups)
             {
                 // A custom group without an alias has no label to show, so it gets no node.
-                if (group.Aliases.Count > 0)
+                if (group.Aliases.Length > 0)
                 {
                     populateMouseButtonGroup(mouseBtns, group.Aliases[0], group, cui);
                 }

@@ -121,7 +121,7 @@ namespace Autodesk.AutoCAD.Customization
 				PopMenu pm = thisFile.MenuGroup.PopMenus.Clone(menuNode.PopMenu, null, ref cAction);
 				// Aliases are cleared so the nested copy is not also registered as a top-level or
 				// shortcut menu under the source's aliases.
-				pm.Aliases.Clear();
+				pm.Aliases = new string[0];
 				// With no insertion element IndexOf returns -1, which the PopMenuRef constructor
 				// receives unchanged.
 				int index = popMenu.PopMenuItems.IndexOf(insertionObj as PopMenuItemBase);
