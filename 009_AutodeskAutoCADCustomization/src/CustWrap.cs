@@ -14,7 +14,7 @@ namespace Autodesk.AutoCAD.Customization{
 	using System.Collections.Specialized;
 	using System.ComponentModel;
 
-	public class CustWrap : IUidResolver {
+	public partial class CustWrap : IUidResolver {
 
 		/// <summary>
 		/// Initial capacity of the conversion hash tables.
@@ -347,8 +347,10 @@ namespace Autodesk.AutoCAD.Customization{
 				Stream fstr = IsPackage ? new MemoryStream() : new FileStream(CUIFileName, FileMode.Create, FileAccess.Write, FileShare.Read);
 				XmlSerializer x = new CUIParser();
 				x.Serialize(fstr, CSection);
-				if (IsPackage)
+				if (IsPackage) {
 					MenuPackage.WriteCustomizationPart(CUIFileName, ((MemoryStream)fstr).ToArray());
+					SaveImages();
+				}
 				fstr.Close(); // This will flush the contents of the file to disk.
 				makeClean();
 				result = true;

@@ -197,7 +197,6 @@ namespace Autodesk.AutoCAD.Customization
                 return strMainMenuPath;
             }
 
-#if CUI_EDITOR // workspace import: the model's newer workspace members (WorkspaceToolbar, WorkspacePopMenu, WorkspaceDockableWindow, menu bar, navigation bar and script settings) are not in the build yet (issue 20)
             /// <summary>
             /// Start updating for configWorkSpaces
             /// </summary>
@@ -504,7 +503,6 @@ namespace Autodesk.AutoCAD.Customization
 
             }
 
-#endif
             /// <summary>
             /// Save the workspace as a project (not supported)
             /// </summary>
@@ -516,7 +514,6 @@ namespace Autodesk.AutoCAD.Customization
             }
 
 
-#if CUI_EDITOR // images: BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
             /// <summary>
             /// Add an image into the cache. 
             /// </summary>
@@ -551,7 +548,6 @@ namespace Autodesk.AutoCAD.Customization
 
             }
 
-#endif
             /// <summary>
             /// Allow the user to customize toolbar buttons.
             /// </summary>
@@ -641,7 +637,6 @@ namespace Autodesk.AutoCAD.Customization
                 return 0;
             }
             
-#if CUI_EDITOR // images: BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
             /// <summary>
             /// Add an image into the cache. 
             /// </summary>
@@ -659,8 +654,6 @@ namespace Autodesk.AutoCAD.Customization
             }
 
 
-#endif
-#if CUI_EDITOR // toolbar button edits: the model's typed toolbar items (ToolbarItemBase, Toolbar.CustomizationSection, MoveItems) are not in the build yet (issue 20)
            /// <summary>
            /// Move button on the toolbar to another slot
            /// </summary>
@@ -847,7 +840,6 @@ namespace Autodesk.AutoCAD.Customization
                 MainForm.updateToolbarPreview(tb);
             }
 
-#endif
             /// <summary>
             /// indicate dragging  a button ended on toolbar.
             /// </summary>
@@ -949,7 +941,6 @@ namespace Autodesk.AutoCAD.Customization
 
                string ConvertMainMenu(string fileIn, bool bShowMsgBox);
 
-#if CUI_EDITOR // workspace import: the model's newer workspace members (WorkspaceToolbar, WorkspacePopMenu, WorkspaceDockableWindow, menu bar, navigation bar and script settings) are not in the build yet (issue 20)
                 /// <summary>
                 /// LPWStr passes each string as a null-terminated UTF-16 pointer.
                 /// </summary>
@@ -1015,18 +1006,14 @@ namespace Autodesk.AutoCAD.Customization
                                 int display
                                 );
 
-#endif
                 void SaveMenuAs ( string filename);
 
-#if CUI_EDITOR // images: BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
                 void AddImage  (
                                 int  hBitmap, 
                                 [In, MarshalAs(UnmanagedType.LPWStr)]   string resID
                                );
 
-#endif
 
-#if CUI_EDITOR // workspace import: the model's newer workspace members (WorkspaceToolbar, WorkspacePopMenu, WorkspaceDockableWindow, menu bar, navigation bar and script settings) are not in the build yet (issue 20)
                IntPtr startWorkspaceConfigRoot();
 
                int endWorkspaceConfigRoot( IntPtr ipCustWrap,
@@ -1041,7 +1028,6 @@ namespace Autodesk.AutoCAD.Customization
                                     bool     display, 
                                     bool     myWorkspaceFlag );
 
-#endif
                void CustomizeToolbar ( 
                                         [In, MarshalAs(UnmanagedType.LPWStr)]   string menuGrp,
                                         [In, MarshalAs(UnmanagedType.LPWStr)]   string tbUID
@@ -1053,10 +1039,7 @@ namespace Autodesk.AutoCAD.Customization
                int RenameWorkspace( [In, MarshalAs(UnmanagedType.LPWStr)]   string oldName, 
                                     [In, MarshalAs(UnmanagedType.LPWStr)]   string newName );
 
-#if CUI_EDITOR // images: BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
                void TransferImage  ( int  hBitmap );
-#endif
-#if CUI_EDITOR // toolbar button edits: the model's typed toolbar items (ToolbarItemBase, Toolbar.CustomizationSection, MoveItems) are not in the build yet (issue 20)
                
                
                void MoveToolbarButton(  [In, MarshalAs(UnmanagedType.LPWStr)] string groupName,
@@ -1083,7 +1066,6 @@ namespace Autodesk.AutoCAD.Customization
                                         [In, MarshalAs(UnmanagedType.LPWStr)] string toolbarAlias,
                                         int index
                                         );
-#endif
                void HandleDropToolbarButton  (
                                         [In, MarshalAs(UnmanagedType.LPWStr)] string groupName,
                                         [In, MarshalAs(UnmanagedType.LPWStr)] string toolbarAlias,

@@ -141,11 +141,9 @@ namespace Autodesk.AutoCAD.Customization
       return MainForm.mainTab.Visible;
     }
 
-#if CUI_EDITOR // BitmapCache needs the editor's ButtonControl, not in the build yet (issue 20)
     public Bitmap GetCachedImage(string imageId, bool return_null)
     {
       return BitmapCache.GetImage(imageId, true, return_null);
     }
-#endif
   }
 }

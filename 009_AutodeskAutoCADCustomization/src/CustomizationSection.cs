@@ -87,6 +87,35 @@ namespace Autodesk.AutoCAD.Customization
         typeof(string), Util.PROP_CAT_General, LocalResources.GetString("PROP_Description_Filename"), FileName, true));
     }
 
+    /// <summary>Starts the host's list of workspace settings; false when the file has no header to hold it.</summary>
+    public new bool startWorkspaceConfigRoot() => base.startWorkspaceConfigRoot() != null;
+
+    /// <summary>Adds or updates the host's setting of a workspace; false when it can't be made.</summary>
+    public new bool UpdateWorkspaceConfig(string name, bool display, bool myWorkspace) => base.UpdateWorkspaceConfig(name, display, myWorkspace) != null;
+
+    /// <summary>Updates (or makes) the workspace of the host's settings, with its status, navigation and menu bars
+    /// (on, off, ignore; null leaves a setting) and its script.</summary>
+    public Workspace UpdateWorkspace(string name, string uid, string scrollBars, string screenMenus, string layoutModelTabs,
+      string startOn, string statusBar, string navigationBar, string menuBar, string script)
+    {
+      Workspace ws = UpdateWorkspace(name, uid, scrollBars, screenMenus, layoutModelTabs, startOn);
+      if (ws == null)
+        return null;
+      System.ComponentModel.TypeConverter toggle = System.ComponentModel.TypeDescriptor.GetConverter(typeof(OnOffIgnoreToggle));
+      if (statusBar != null)
+        ws.StatusBar = (OnOffIgnoreToggle)toggle.ConvertFromInvariantString(statusBar);
+      if (navigationBar != null)
+        ws.NavigationBar = (OnOffIgnoreToggle)toggle.ConvertFromInvariantString(navigationBar);
+      if (menuBar != null)
+        ws.MenuBar = (OnOffIgnoreToggle)toggle.ConvertFromInvariantString(menuBar);
+      if (script != null)
+        ws.Script = script;
+      return ws;
+    }
+
+    /// <summary>Saves the changes: the file is written whole.</summary>
+    public bool SaveModifications() => Save();
+
     /// <summary>The element of the given id in this file, or null.</summary>
     public object LookupElement(string elementId) => elementId == null ? null : UIDTable[elementId];
 

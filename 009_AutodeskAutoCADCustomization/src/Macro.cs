@@ -8,7 +8,7 @@ namespace Autodesk.AutoCAD.Customization
     /// A class representing macros used thorougout the application
     /// </summary>
     [XmlTypeAttribute]
-    public class Macro : Versionable, IPropertyProvider, IImageContainer
+    public partial class Macro : Versionable, IPropertyProvider, IImageContainer
     {
         public Macro() : base(null) { }
         public Macro(string name, string command, string helpStr, MacroType mType, string smlImage, string lgImage, string labelID, MenuMacro par) : base(par)

@@ -11,7 +11,7 @@ namespace Autodesk.AutoCAD.Customization
   /// A customization package (.cuix): an Open Packaging Conventions file whose parts are the customization
   /// file (.cui) and its images, one part a file, named after it.
   /// </summary>
-  public class MenuPackage : IDisposable
+  public partial class MenuPackage : IDisposable
   {
     private Package package;
     private readonly Dictionary<string, DateTime> dates = new Dictionary<string, DateTime>(StringComparer.OrdinalIgnoreCase);
@@ -21,7 +21,12 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>A new, empty package file, replacing the file if it exists.</summary>
     public void CreatePackage(string packageFile) => Open(packageFile, FileMode.Create, FileAccess.ReadWrite);
 
-    public void OpenPackageForRead(string packageFile) => Open(packageFile, FileMode.Open, FileAccess.Read);
+    /// <summary>Opens the package for reading; false when the file is no package.</summary>
+    public bool OpenPackageForRead(string packageFile)
+    {
+      Open(packageFile, FileMode.Open, FileAccess.Read);
+      return IsOpen;
+    }
 
     public void OpenPackageForWrite(string packageFile) => Open(packageFile, FileMode.Open, FileAccess.ReadWrite);
 
@@ -55,6 +60,14 @@ namespace Autodesk.AutoCAD.Customization
         package.DeletePart(uri);
       dates[PartName(uri)] = DateTime.Now;
       return package.CreatePart(uri, ContentType(partName), CompressionOption.Normal).GetStream(FileMode.Create, FileAccess.Write);
+    }
+
+    /// <summary>Takes the part named partName out of the package (when it has one).</summary>
+    public void DeletePart(string partName)
+    {
+      Uri uri = PartUri(partName);
+      if (package != null && package.PartExists(uri))
+        package.DeletePart(uri);
     }
 
     /// <summary>The stream of the part named partName, or null when there is none.</summary>

@@ -12,6 +12,20 @@ namespace Autodesk.AutoCAD.Customization
 		public WSToolbarRoot WSToolbarRoot=null;
 		public WSESWRoot WSESWRoot=null;
 
+		/// <summary>Whether the workspace shows the status bar, the navigation bar and the menu bar (ignore: as they
+		/// are), and the script it runs when it is made current.</summary>
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle StatusBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle NavigationBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle MenuBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public string Script;
+
 		/// <summary>Whether the file starts in this workspace when no other is current.</summary>
 		[System.Xml.Serialization.XmlAttribute]
 		public bool DefaultWorkspace;

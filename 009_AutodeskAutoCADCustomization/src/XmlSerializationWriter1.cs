@@ -804,6 +804,10 @@ namespace Autodesk.AutoCAD.Customization {
     
             WriteAttribute("UID", "", ((Autodesk.AutoCAD.Customization.Workspace)o).UID);
             if (o.DefaultWorkspace) WriteAttribute("DefaultWorkspace", "", "true");
+            WriteAttribute("StatusBar", @"", Write22_OnOffIgnoreToggle(o.StatusBar));
+            WriteAttribute("NavigationBar", @"", Write22_OnOffIgnoreToggle(o.NavigationBar));
+            WriteAttribute("MenuBar", @"", Write22_OnOffIgnoreToggle(o.MenuBar));
+            WriteAttribute("Script", @"", o.Script);
     
             Write3_Revision("Revision", null, ((Autodesk.AutoCAD.Customization.Workspace)o).Revision, false, false);
     
