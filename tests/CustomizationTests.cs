@@ -117,6 +117,12 @@ namespace Quatania.Tests
 			row.Items.Add(new RibbonCommandButton(row) { MacroID = macro.ElementID, ButtonStyle = RibbonButtonStyle.SmallWithText });
 			RibbonTabSource home = cs.MenuGroup.RibbonRoot.RibbonTabSources[0];
 			home.Items.Add(new RibbonPanelSourceReference(home) { PanelId = panel.ElementID });
+			DoubleClickAction action = new DoubleClickAction(cs.MenuGroup) { DxfName = "LWPOLYLINE" };
+			action.DoubleClickCmd = new DoubleClickCmd(action, macro);
+			var type = new Autodesk.AutoCAD.Customization.ObjectType(cs.MenuGroup, "AcDbPolyline", "Polyline", false);
+			type.PropCollection.Add(new ObjectProperty(type, "Layer") { state = 1 });
+			cs.MenuGroup.QuickPropertiesObjectTypes.Add(type);
+			cs.Workspaces.SetDefaultWorkspace(cs.getWorkspace("Drafting").ElementID);
 			Assert.True(cs.IsModified);
 			cs.Save();
 
@@ -130,6 +136,12 @@ namespace Quatania.Tests
 			Assert.NotNull(back.getWorkspace("Drafting").WorkspaceRibbonRoot.FindTabReference("CADHOST", home.ElementID));
 			Assert.Equal("File", ((PopMenu)back.MenuGroup.PopMenus[0]).Name);
 			Assert.Empty(back.PartialCuiFiles);
+			DoubleClickAction actionBack = (DoubleClickAction)back.MenuGroup.DoubleClickActions[0];
+			Assert.Equal("LWPOLYLINE", actionBack.DxfName);
+			Assert.Equal("^C^CPROFS", actionBack.DoubleClickCmd.MenuMacroReference.macro.Command);
+			var typeBack = back.MenuGroup.QuickPropertiesObjectTypes.FindWithName("AcDbPolyline");
+			Assert.Equal(1, typeBack.PropCollection.FindWithName("Layer").state);
+			Assert.True(back.getWorkspace("Drafting").DefaultWorkspace);
 			string again = Path.Combine(Path.GetDirectoryName(file), "again.cuix");
 			back.SaveAs(again);
 			Assert.Equal(Parte(file), Parte(again));
