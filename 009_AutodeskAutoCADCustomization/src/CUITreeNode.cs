@@ -278,7 +278,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// will follow the insertion point, or at the end when there is none. Afterwards the tree
 		/// children are rebuilt in the model's new order.
 		/// </summary>
-		internal TreeNodeCollection reOrderingNodes(CollectionBase container, ArrayList movedItems, TreeNode insertionNode, bool insertAfter)
+		internal TreeNodeCollection reOrderingNodes(IList container, ArrayList movedItems, TreeNode insertionNode, bool insertAfter)
 		{
 			TreeNode nextNode = getInsertionNode(insertionNode, insertAfter);
 			// When the node that should follow the moved items is one of the moved items itself,
@@ -469,7 +469,7 @@ namespace Autodesk.AutoCAD.Customization
 				MainForm.ShowAlert(LocalResources.GetString("MSG_PleaseSaveCUIFirst"));
 				return;
 			}
-			Document partialDoc = Document.OpenFileForPartial(mCUIFile.CUIFileName, quiet: false);
+			Document partialDoc = Document.OpenFileForPartial(mCUIFile.CUIFileName, false);
 			if (partialDoc != null)
 			{
 				Document.MainCuiDoc.CUIFile.AddPartialMenu(partialDoc.CUIFile);
@@ -523,6 +523,11 @@ namespace Autodesk.AutoCAD.Customization
 				addMenuItem(cm, "CM_Delete", del, del != null && IsEditEnable);
 			}
 		}
+
+		/// <summary>Rename and Delete, run by the node's own rename and remove.</summary>
+		protected void addContextMenuRenameDelete(ContextMenuStrip cm) => addContextMenuRenameDelete(cm, cm_Rename_Click, cm_Remove_Click, false);
+
+		protected void addContextMenuRenameDelete(ContextMenuStrip cm, EventHandler ren, EventHandler del) => addContextMenuRenameDelete(cm, ren, del, false);
 
 		protected void addContextMenuRenameDelete(ContextMenuStrip cm, EventHandler ren, EventHandler del, bool useRemoveString)
 		{
@@ -1747,7 +1752,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		internal static bool workspaceExists(string name, CustomizationSection cui)
 		{
-			foreach (object workspace in (CollectionBase)cui.Workspaces)
+			foreach (object workspace in (IEnumerable)cui.Workspaces)
 			{
 				if (string.Compare(((Workspace)workspace).Name, name, StringComparison.OrdinalIgnoreCase) == 0)
 				{
@@ -1871,7 +1876,7 @@ namespace Autodesk.AutoCAD.Customization
 			object insertionNodeTag = getInsertionNodeTag(insertAfter, insertAfter: true);
 			int index = ((RibbonItemsCollectionBase<RibbonItem>)items).IndexOf(insertionNodeTag as RibbonItem);
 			RibbonItem separator = new RibbonSeparator(containerElement);
-			if (index > -1 && index < ((CollectionBase)items).Count)
+			if (index > -1 && index < ((ICollection)items).Count)
 			{
 				((RibbonItemsCollectionBase<RibbonItem>)items).Insert(index, separator);
 			}

@@ -373,6 +373,7 @@ namespace Autodesk.AutoCAD.Customization
     {
         public MenuGroup() : base(null)
         {
+            OwnLists();
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -382,7 +383,8 @@ namespace Autodesk.AutoCAD.Customization
         {
             this.Name = name;
             MenuRoot = new MenuRoot(this);
-            MacroGroups = new ArrayList(1);
+            MacroGroups = new MacroGroupCollection { Owner = this };
+            OwnLists();
             RibbonRoot = new RibbonRoot(this);
             QuickAccessToolbars = new QuickAccessToolbarCollection(this);
         }
@@ -393,7 +395,7 @@ namespace Autodesk.AutoCAD.Customization
         public QuickAccessToolbarCollection QuickAccessToolbars;
 
         [XmlElementAttribute("MacroGroup", typeof(MacroGroup))]
-        public ArrayList MacroGroups;
+        public MacroGroupCollection MacroGroups;
 
         private string m_name;
         [XmlAttributeAttribute(DataType="ID")]
@@ -425,9 +427,74 @@ namespace Autodesk.AutoCAD.Customization
         [XmlIgnore]
         public PopMenuCollection PopMenus => MenuRoot.PopMenuRoot.PopMenus;
 
+        [XmlIgnore]
+        public ToolbarCollection Toolbars => MenuRoot.ToolbarRoot.Toolbars;
+
+        [XmlIgnore]
+        public AcceleratorCollection Accelerators => new AcceleratorCollection(this);
+
+        [XmlIgnore]
+        public TemporaryOverrideCollection TemporaryOverrides => new TemporaryOverrideCollection(this);
+
+        [XmlIgnore]
+        public ImageMenuCollection ImageMenus => new ImageMenuCollection(this);
+
+        [XmlIgnore]
+        public ScreenMenuCollection ScreenMenus => new ScreenMenuCollection(this);
+
+        [XmlIgnore]
+        public TabletMenuCollection TabletMenus => new TabletMenuCollection(this);
+
+        [XmlIgnore]
+        public MouseButtonGroupCollection MouseButtons => new MouseButtonGroupCollection(MenuRoot.MouseButtonRoot);
+
+        [XmlIgnore]
+        public ButtonGroupCollection DigitizerButtons => new ButtonGroupCollection(MenuRoot.DigitizerButtonRoot);
+
+        [XmlIgnore]
+        public LspFileCollection LspFiles => new LspFileCollection(this);
+
+        [XmlIgnore]
+        public PanelSet DashboardPanelSet => new PanelSet(this);
+
+        /// <summary>The kinds of items of a group that SetModifiedItems marks changed.</summary>
+        public enum ItemsCollection { All, RibbonPanelSource, kLspFiles }
+
+        /// <summary>Marks the group's file modified (it is saved whole, whichever kind of item changed).</summary>
+        public void SetModifiedItems(ItemsCollection items)
+        {
+            if (Parent != null)
+                Parent.CUI.makeDirty();
+        }
+
         public event ShortcutKeyChangedEventHandler ShortcutKeyChanged;
+        public event MacroNameChangedEventHandler MacroNameChanged;
+
+        internal void OnMacroNameChanged(Macro macro) => MacroNameChanged?.Invoke(this, new MacroNameChangedEventArgs(macro));
         public event MenuGroupNameChangedEventHandler MenuGroupNameChanged;
         public event DoubleClickDxfNameChangedEventHandler DoubleClickDxfNameChanged;
+
+        internal void OnDoubleClickDxfNameChanged(DoubleClickAction action) =>
+            DoubleClickDxfNameChanged?.Invoke(this, new DoubleClickDxfNameChangedEventArgs(action));
+
+        [XmlElement("DoubleClickAction", typeof(DoubleClickAction))]
+        public DoubleClickCollection DoubleClickActions = new DoubleClickCollection();
+
+        /// <summary>The object types whose properties the quick properties show.</summary>
+        [XmlElement("QuickPropertiesObjectType", typeof(ObjectType))]
+        public ObjectTypeCollection QuickPropertiesObjectTypes = new ObjectTypeCollection();
+
+        /// <summary>The object types whose properties the rollover tooltips show.</summary>
+        [XmlElement("RolloverTooltipObjectType", typeof(ObjectType))]
+        public ObjectTypeCollection RolloverTooltipObjectTypes = new ObjectTypeCollection();
+
+        /// <summary>Gives the group's own lists their owner.</summary>
+        private void OwnLists()
+        {
+            DoubleClickActions.Owner = this;
+            QuickPropertiesObjectTypes.Owner = this;
+            RolloverTooltipObjectTypes.Owner = this;
+        }
 
         [XmlIgnore]
         public new CustSection Parent
@@ -449,7 +516,7 @@ namespace Autodesk.AutoCAD.Customization
             // A only in the build environment; it is not post-processed here.
             if (MacroGroups == null)
             {
-                MacroGroups = new ArrayList();
+                MacroGroups = new MacroGroupCollection();
                 MacroGroup macros = new MacroGroup(Name, CustWrap.IsBldEnv(), this);
                 // use the actual menuname.
                 MacroGroups.Add(macros);
@@ -462,12 +529,20 @@ namespace Autodesk.AutoCAD.Customization
                 }
             }
 
+            MacroGroups.Owner = this;
+            OwnLists();
             if (MenuRoot == null)
                 MenuRoot = new MenuRoot(this);
             // The menu root is processed after the macro groups so macros exist before
             // accelerators and roots that refer to them.
             MenuRoot.PostProcess(this);
             RibbonRoot.PostProcess(this);
+            foreach (PostProcessable action in DoubleClickActions)
+                action.PostProcess(this);
+            foreach (PostProcessable type in QuickPropertiesObjectTypes)
+                type.PostProcess(this);
+            foreach (PostProcessable type in RolloverTooltipObjectTypes)
+                type.PostProcess(this);
             foreach (PostProcessable qat in QuickAccessToolbars)
                 qat.PostProcess(this);
 

@@ -14,7 +14,12 @@ namespace Autodesk.AutoCAD.Customization
 		XlateString m_description;
         [XmlElement("PopMenuRef", typeof(PopMenuRef)), 
         XmlElement("PopMenuItem", typeof(PopMenuItem))]
-        public PopMenuItemCollection PopMenuItems;
+        public PopMenuItemCollection PopMenuItems
+        {
+            get { return m_popMenuItems; }
+            set { m_popMenuItems = value; if (value != null) value.Owner = this; }
+        }
+        PopMenuItemCollection m_popMenuItems;
 		XlateString m_name;			// Label (Name attribute in UIData)
 
         //
@@ -202,6 +207,16 @@ namespace Autodesk.AutoCAD.Customization
 		/// Get Alias in the form POPn where n is a number.
 		/// </summary>
 		/// <returns></returns>
+		[XmlIgnore]
+		public string PopAlias => getPopAlias();
+
+		[XmlIgnore]
+		public string ShortcutAlias => getShortcutAlias();
+
+		/// <summary>The name as a menu shows it: without the mark (&amp;) of its access key.</summary>
+		[XmlIgnore]
+		public string DisplayName => Name == null ? null : System.Text.RegularExpressions.Regex.Replace(Name, "&(.)", "$1");
+
 		public String getPopAlias()
 		{
             if (Aliases.Length == 0)

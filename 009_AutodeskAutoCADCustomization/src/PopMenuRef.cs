@@ -27,6 +27,10 @@ namespace Autodesk.AutoCAD.Customization
 			}
 		}
 
+        /// <summary>The id of the menu shown as the submenu.</summary>
+        [XmlIgnore]
+        public string MenuReference => pUID;
+
         //
         // XML don't use
         //
@@ -40,6 +44,13 @@ namespace Autodesk.AutoCAD.Customization
         public PopMenuRef()
             : base(null)
         {
+        }
+
+        /// <summary>A submenu showing pm, placed at index of par's items (last when index is out of range).</summary>
+        public PopMenuRef(PopMenu pm, PopMenu par, int index)
+            : this(pm, par)
+        {
+            par.PopMenuItems.Place(this, index);
         }
 
         public PopMenuRef(PopMenu pm, PopMenu par)

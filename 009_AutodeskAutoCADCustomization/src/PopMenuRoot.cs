@@ -11,6 +11,10 @@ namespace Autodesk.AutoCAD.Customization
 	{
 		[XmlElement("PopMenu", typeof(PopMenu))]
 		public PopMenuCollection PopMenus;
+		/// <summary>The name of the menu group the menus are of.</summary>
+		[XmlIgnore]
+		public string Name => Parent?.Parent?.Name;
+
 		[XmlIgnore]
 		public new MenuRoot Parent
 		{
@@ -27,6 +31,7 @@ namespace Autodesk.AutoCAD.Customization
 		public PopMenuRoot(MenuRoot par) : base(par)
 		{
 			PopMenus = new PopMenuCollection();
+			PopMenus.Owner = this;
 		}
 		public bool AddPopMenu(PopMenu pm)
 		{
@@ -172,6 +177,7 @@ namespace Autodesk.AutoCAD.Customization
 			// their parent link.
 			if(PopMenus == null)
 				PopMenus = new PopMenuCollection();
+			PopMenus.Owner = this;
 			foreach(PopMenu pm in PopMenus)
 			{
 				pm.PostProcess(this);

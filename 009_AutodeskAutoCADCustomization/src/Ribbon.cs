@@ -5,11 +5,42 @@ namespace Autodesk.AutoCAD.Customization
   using System.Xml.Serialization;
 
   /// <summary>
+  /// A list of elements of a customization file: the changes made between BeginUpdate and EndUpdate are told once,
+  /// at the end.
+  /// </summary>
+  public class CustomizationCollection : ArrayList
+  {
+    private int updating;
+    private bool changed;
+
+    public void BeginUpdate() => updating++;
+
+    public void EndUpdate()
+    {
+      if (--updating == 0 && changed)
+      {
+        changed = false;
+        OnChanged();
+      }
+    }
+
+    protected void Changed()
+    {
+      if (updating > 0)
+        changed = true;
+      else
+        OnChanged();
+    }
+
+    protected virtual void OnChanged() { }
+  }
+
+  /// <summary>
   /// A list of elements of one kind under one owner: an element added takes the owner as its parent (and then an
   /// id), an element already in the list is not added twice, and elements are found by their id. Adding or removing
   /// an element marks the owner's file modified.
   /// </summary>
-  public class CustomizationCollection<T> : ArrayList where T : class
+  public class CustomizationCollection<T> : CustomizationCollection where T : class
   {
     private readonly PostProcessable owner;
 
@@ -50,7 +81,9 @@ namespace Autodesk.AutoCAD.Customization
         RemoveAt(index);
     }
 
-    private void Modified()
+    private void Modified() => Changed();
+
+    protected override void OnChanged()
     {
       if (owner != null && InFile(owner))
         owner.GetCUI().makeDirty();
@@ -85,44 +118,44 @@ namespace Autodesk.AutoCAD.Customization
     }
   }
 
-  public class RibbonPanelSourceCollection : CustomizationCollection<RibbonPanelSource>
+  public partial class RibbonPanelSourceCollection : RibbonItemsCollectionBase<RibbonPanelSource>
   {
     public RibbonPanelSourceCollection() { }
     public RibbonPanelSourceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonTabSourceCollection : CustomizationCollection<RibbonTabSource>
+  public class RibbonTabSourceCollection : RibbonItemsCollectionBase<RibbonTabSource>
   {
     public RibbonTabSourceCollection() { }
     public RibbonTabSourceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonPanelSourceReferenceCollection : CustomizationCollection<RibbonPanelSourceReference>
+  public class RibbonPanelSourceReferenceCollection : RibbonItemsCollectionBase<RibbonPanelSourceReference>
   {
     public RibbonPanelSourceReferenceCollection() { }
     public RibbonPanelSourceReferenceCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class RibbonItemCollection : CustomizationCollection<RibbonItem>
+  public partial class RibbonItemCollection : RibbonItemsCollectionBase<RibbonItem>
   {
     public RibbonItemCollection() { }
     public RibbonItemCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class WorkspaceRibbonTabCollection : CustomizationCollection<WSRibbonTabSourceReference>
+  public class WorkspaceRibbonTabCollection : RibbonItemsCollectionBase<WSRibbonTabSourceReference>
   {
     public WorkspaceRibbonTabCollection() { }
     public WorkspaceRibbonTabCollection(PostProcessable owner) : base(owner) { }
   }
 
-  public class QuickAccessToolbarCollection : CustomizationCollection<QuickAccessToolbar>
+  public partial class QuickAccessToolbarCollection : RibbonItemsCollectionBase<QuickAccessToolbar>
   {
     public QuickAccessToolbarCollection() { }
     public QuickAccessToolbarCollection(PostProcessable owner) : base(owner) { }
   }
 
   /// <summary>The ribbon of a menu group: its panels and the tabs that show them.</summary>
-  public class RibbonRoot : PostProcessable
+  public partial class RibbonRoot : PostProcessable
   {
     [XmlElement("RibbonPanelSource", typeof(RibbonPanelSource))]
     public RibbonPanelSourceCollection RibbonPanelSources;
@@ -156,7 +189,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>Anything a ribbon panel holds; an item that runs a command names it by MacroID.</summary>
-  public abstract class RibbonItem : CustomizationReference
+  public abstract partial class RibbonItem : CustomizationReference
   {
     private string macroID;
 
@@ -189,9 +222,9 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A ribbon panel: rows of items, shown on the tabs that refer to it.</summary>
-  public class RibbonPanelSource : RibbonItem
+  public partial class RibbonPanelSource : RibbonItem
   {
-    private RibbonPanelSource() : base(null)
+    public RibbonPanelSource() : base(null)
     {
       Items = new RibbonItemCollection(this);
     }
@@ -211,7 +244,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A ribbon tab: the panels it shows, by reference.</summary>
-  public class RibbonTabSource : AcCustElement
+  public partial class RibbonTabSource : AcCustElement
   {
     private RibbonTabSource() : base(null)
     {
@@ -241,7 +274,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A panel shown on a tab, named by the panel's id.</summary>
-  public class RibbonPanelSourceReference : AcCustElement
+  public partial class RibbonPanelSourceReference : AcCustElement
   {
     private RibbonPanelSourceReference() : base(null) { }
 
@@ -252,7 +285,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A row of a panel (or of a row panel).</summary>
-  public class RibbonRow : RibbonItem
+  public partial class RibbonRow : RibbonItem
   {
     public RibbonRow() : this(null) { }
 
@@ -262,14 +295,17 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSplitButton", typeof(RibbonSplitButton)),
-     XmlElement("RibbonRowPanel", typeof(RibbonRowPanel)), XmlElement("RibbonSeparator", typeof(RibbonSeparator))]
+     XmlElement("RibbonRowPanel", typeof(RibbonRowPanel)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonFoldPanel", typeof(RibbonFoldPanel)), XmlElement("RibbonToggleButton", typeof(RibbonToggleButton)),
+     XmlElement("RibbonButton", typeof(RibbonButton)), XmlElement("RibbonDataBoundDropDown", typeof(RibbonDataBoundDropDown)),
+     XmlElement("RibbonGalleryControl", typeof(RibbonGalleryControl)), XmlElement("RibbonControl", typeof(RibbonControl))]
     public RibbonItemCollection Items;
 
     protected override IEnumerable Children => Items;
   }
 
   /// <summary>A block of rows inside a row.</summary>
-  public class RibbonRowPanel : RibbonItem
+  public partial class RibbonRowPanel : AbstractRibbonSubPanel
   {
     private RibbonRowPanel() : this(null) { }
 
@@ -279,13 +315,13 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     [XmlElement("RibbonRow", typeof(RibbonRow))]
-    public RibbonItemCollection Items;
+    public override RibbonItemCollection Items { get; set; }
 
     protected override IEnumerable Children => Items;
   }
 
   /// <summary>A button that runs a command.</summary>
-  public class RibbonCommandButton : RibbonItem
+  public partial class RibbonCommandButton : RibbonItem
   {
     private RibbonCommandButton() : base(null) { }
 
@@ -296,7 +332,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A button that drops down a list of command buttons.</summary>
-  public class RibbonSplitButton : RibbonItem
+  public partial class RibbonSplitButton : RibbonItem
   {
     private RibbonSplitButton() : this(null) { }
 
@@ -320,25 +356,26 @@ namespace Autodesk.AutoCAD.Customization
     [XmlAttribute]
     public string LargeImage;
 
-    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton))]
+    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonButton", typeof(RibbonButton)), XmlElement("RibbonToggleButton", typeof(RibbonToggleButton))]
     public RibbonItemCollection Items;
 
-    protected override IEnumerable Children => Items;
+    protected override IEnumerable Children => new ArrayList(Items) { Command };
   }
 
   /// <summary>A separator between the items of a row.</summary>
-  public class RibbonSeparator : RibbonItem
+  public partial class RibbonSeparator : RibbonItem
   {
     private RibbonSeparator() : base(null) { }
 
-    public RibbonSeparator(RibbonItem parent) : base(parent) { }
+    public RibbonSeparator(CustomizationElement parent) : base(parent) { }
 
     [XmlAttribute]
     public RibbonSeparatorStyle SeparatorStyle;
   }
 
   /// <summary>Where a panel folds out: the rows after it show when the panel is expanded.</summary>
-  public class RibbonPanelBreak : RibbonItem
+  public partial class RibbonPanelBreak : RibbonItem
   {
     private RibbonPanelBreak() : base(null) { }
 
@@ -346,7 +383,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>The ribbon of a workspace: the tabs it shows, from any loaded file.</summary>
-  public class WSRibbonRoot : PostProcessable
+  public partial class WSRibbonRoot : PostProcessable
   {
     public WSRibbonRoot() : this(null) { }
 
@@ -376,7 +413,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A tab shown by a workspace: its menu group and id.</summary>
-  public class WSRibbonTabSourceReference : AcCustElement
+  public partial class WSRibbonTabSourceReference : AcCustElement
   {
     private WSRibbonTabSourceReference() : base(null) { }
 
@@ -394,7 +431,7 @@ namespace Autodesk.AutoCAD.Customization
   }
 
   /// <summary>A quick-access toolbar: the command buttons shown above the ribbon.</summary>
-  public class QuickAccessToolbar : RibbonItem
+  public partial class QuickAccessToolbar : RibbonItem
   {
     private QuickAccessToolbar() : this(null) { }
 
@@ -406,7 +443,10 @@ namespace Autodesk.AutoCAD.Customization
     [XmlAttribute]
     public string Name;
 
-    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator))]
+    [XmlElement("RibbonCommandButton", typeof(RibbonCommandButton)), XmlElement("RibbonSeparator", typeof(RibbonSeparator)),
+     XmlElement("RibbonSplitButton", typeof(RibbonSplitButton)), XmlElement("RibbonButton", typeof(RibbonButton)),
+     XmlElement("RibbonToggleButton", typeof(RibbonToggleButton)), XmlElement("RibbonDataBoundDropDown", typeof(RibbonDataBoundDropDown)),
+     XmlElement("RibbonControl", typeof(RibbonControl)), XmlElement("QuickAccessToolbarStandardItem", typeof(QuickAccessToolbarStandardItem))]
     public RibbonItemCollection Items;
 
     protected override IEnumerable Children => Items;

@@ -56,9 +56,26 @@ namespace Autodesk.AutoCAD.Customization {
     }
 
     //Ctors
+    string m_name;
+
+    /// <summary>The label of the item: the name given it, else its command's name.</summary>
+    [XmlIgnore]
+    public string Name {
+      get { return m_name ?? MenuMacroReference?.macro.Name; }
+      set { m_name = value; }
+    }
+
     public ImageMenuItem() : base(null) {}
     public ImageMenuItem(ImageMenu par) : base(par) {}
     public ImageMenuItem(ImageMenu par, MenuMacro menuMac) : this(par, menuMac, null, null) {}
+
+    /// <summary>A slide running menuMac, placed at index of the menu's items (last when index is out of range).</summary>
+    public ImageMenuItem(ImageMenu par, MenuMacro menuMac, int index) : this(par, menuMac, null, null) {
+      if (index >= 0 && index < par.ImageMenuItems.Count)
+        par.ImageMenuItems.Insert(index, this);
+      else
+        par.ImageMenuItems.Add(this);
+    }
     /// <summary>
     /// Throws NullReferenceException if menuMac is null; AddMenuItem checks for that before calling
     /// here.
@@ -192,14 +209,31 @@ namespace Autodesk.AutoCAD.Customization {
       }
     }
     [XmlElement("ImageMenuItem", typeof(ImageMenuItem))]
-    public ArrayList ImageMenuItems;
+    public ImageMenuItemCollection ImageMenuItems {
+      get { return m_imageMenuItems; }
+      set { m_imageMenuItems = value; if (value != null) value.Owner = this; }
+    }
+    ImageMenuItemCollection m_imageMenuItems;
     
     //Ctors
     public ImageMenu() : base(null) {}
+
+    /// <summary>A new image menu of the group, under the first free default name, added after its other image menus.</summary>
+    public ImageMenu(MenuGroup group) : this(group.MenuRoot.ImageMenuRoot, FreeName(group.MenuRoot.ImageMenuRoot.ImageMenus)) {
+      group.MenuRoot.ImageMenuRoot.AddImageMenu(this);
+    }
+
+    /// <summary>The default image menu name with the first number no menu of the list has.</summary>
+    static string FreeName(ArrayList menus) {
+      string name = null;
+      for (int i = 1; name == null || menus != null && System.Linq.Enumerable.Any(System.Linq.Enumerable.Cast<ImageMenu>(menus), m => m.DialogTitle == name); i++)
+        name = LocalResources.GetString("CSTW_DefaultIMName") + i;
+      return name;
+    }
     public ImageMenu(ImageMenuRoot par, string name) : this(par, name, null, null) {}
     public ImageMenu(ImageMenuRoot par, string name, string[] aliases) : this(par, name, null, aliases) {}
     public ImageMenu(ImageMenuRoot par, string name, string desc, string[] aliasList) : base(par) {
-      ImageMenuItems = new ArrayList();
+      ImageMenuItems = new ImageMenuItemCollection();
       DialogTitle = name;
       Description = desc;
       // Written to the field directly, so the constructor's aliases do not raise a revision the
@@ -211,7 +245,7 @@ namespace Autodesk.AutoCAD.Customization {
       DialogTitle=imageIn.DialogTitle;
       Description=imageIn.Description;
       UID=imageIn.UID;
-      ImageMenuItems = new ArrayList();
+      ImageMenuItems = new ImageMenuItemCollection();
     }
 
     //Methods
@@ -219,7 +253,7 @@ namespace Autodesk.AutoCAD.Customization {
       // A null macro adds nothing and returns null instead of creating a blank; AddBlankLine is
       // the way to add a blank.
       if (menuMac==null) return(null);
-      if (ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if (ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       ImageMenuItem imageM = new ImageMenuItem(this, menuMac, sldName, sldLib);
       ImageMenuItems.Add(imageM);
       return(imageM);
@@ -228,7 +262,7 @@ namespace Autodesk.AutoCAD.Customization {
       return(true);
     }
     public void AddBlankLine() {
-      if (ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if (ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       // The parameterless constructor leaves Parent unset; PostProcess is where that parent is
       // supplied.
       ImageMenuItem blank = new ImageMenuItem();
@@ -273,7 +307,7 @@ namespace Autodesk.AutoCAD.Customization {
       base.PostProcess((ImageMenuRoot)smr);
       // An ImageMenu built by the parameterless constructor for XML reading has no list until this
       // point.
-      if(ImageMenuItems==null) ImageMenuItems = new ArrayList();
+      if(ImageMenuItems==null) ImageMenuItems = new ImageMenuItemCollection();
       foreach(AcCustElement element in ImageMenuItems) {
         element.PostProcess(this);
       }
@@ -413,6 +447,15 @@ namespace Autodesk.AutoCAD.Customization {
     }
 
     //Ctors
+    string m_name;
+
+    /// <summary>The label of the item: the name given it, else its command's name.</summary>
+    [XmlIgnore]
+    public string Name {
+      get { return m_name ?? MenuMacroReference?.macro.Name; }
+      set { m_name = value; }
+    }
+
     public ScreenMenuItem() : base(null) {}
     public ScreenMenuItem(ScreenMenu par) : base(par) {}
     public ScreenMenuItem(ScreenMenu par, MenuMacro menuMac) : base(par, menuMac.UID) {}
@@ -540,7 +583,11 @@ namespace Autodesk.AutoCAD.Customization {
       }
     }
     [XmlElement("ScreenMenuItem", typeof(ScreenMenuItem))]
-    public ArrayList ScreenMenuItems;
+    public ScreenMenuItemCollection ScreenMenuItems {
+      get { return m_screenMenuItems; }
+      set { m_screenMenuItems = value; if (value != null) value.Owner = this; }
+    }
+    ScreenMenuItemCollection m_screenMenuItems;
 
     //Virtual property computed from contained CUIScreen items
     public int NumLines {
@@ -569,6 +616,19 @@ namespace Autodesk.AutoCAD.Customization {
   
     //Ctor
     public ScreenMenu() : base(null) {}
+
+    /// <summary>A new screen menu of the group, under the first free default name, added after its other screen menus.</summary>
+    public ScreenMenu(MenuGroup group) : this(group.MenuRoot.ScreenMenuRoot, FreeName(group.MenuRoot.ScreenMenuRoot.ScreenMenus)) {
+      group.MenuRoot.ScreenMenuRoot.AddScreenMenu(this);
+    }
+
+    /// <summary>The default screen menu name with the first number no menu of the list has.</summary>
+    static string FreeName(ArrayList menus) {
+      string name = null;
+      for (int i = 1; name == null || menus != null && System.Linq.Enumerable.Any(System.Linq.Enumerable.Cast<ScreenMenu>(menus), m => m.Name == name); i++)
+        name = LocalResources.GetString("CSTW_DefaultScMName") + i;
+      return name;
+    }
     /// <summary>
     /// A menu made from a name alone gets a start line of 3 and the 22 blank lines.
     /// </summary>
@@ -580,7 +640,7 @@ namespace Autodesk.AutoCAD.Customization {
       if(createBlankMenuItems) {
         // Every new populated menu starts with 22 blank lines; the capacity matches so the list
         // does not grow while they are added.
-        ScreenMenuItems = new ArrayList(22);
+        ScreenMenuItems = new ScreenMenuItemCollection();
         for(int temp1=0; temp1<22; temp1++) {
           AddBlankLine();
         }
@@ -603,13 +663,13 @@ namespace Autodesk.AutoCAD.Customization {
       // both menus.
       m_aliases=src.m_aliases;
       StartLine=src.StartLine;
-      ScreenMenuItems = new ArrayList();
+      ScreenMenuItems = new ScreenMenuItemCollection();
     }
 
     //Methods
     public ScreenMenuItem AddMenuItem(MenuMacro menuMac) {
       if (menuMac==null) return(null);
-      if (ScreenMenuItems==null)  ScreenMenuItems = new ArrayList();
+      if (ScreenMenuItems==null)  ScreenMenuItems = new ScreenMenuItemCollection();
       ScreenMenuItem ss = new ScreenMenuItem(this, menuMac);
 
       ScreenMenuItems.Add(ss); 
@@ -622,7 +682,7 @@ namespace Autodesk.AutoCAD.Customization {
     /// A blank line is an item with no macro, which is what BlankLine tests.
     /// </summary>
     public void AddBlankLine() {
-      if (ScreenMenuItems==null) ScreenMenuItems = new ArrayList();
+      if (ScreenMenuItems==null) ScreenMenuItems = new ScreenMenuItemCollection();
       ScreenMenuItem blank = new ScreenMenuItem(this);
       ScreenMenuItems.Add(blank);
     }
@@ -673,7 +733,7 @@ namespace Autodesk.AutoCAD.Customization {
     // Overriden to handle template restoration
     public override void PostProcess(PostProcessable smr) {
       base.PostProcess((ScreenMenuRoot)smr);
-      if(ScreenMenuItems==null) ScreenMenuItems = new ArrayList();
+      if(ScreenMenuItems==null) ScreenMenuItems = new ScreenMenuItemCollection();
       foreach(AcCustElement element in ScreenMenuItems) {
         element.PostProcess(this);
       }

@@ -18,7 +18,7 @@ namespace Autodesk.AutoCAD.Customization
         /// runtime type.
         /// </summary>
         [XmlElement("ToolbarFlyout", typeof(ToolbarFlyout)), XmlElement("ToolbarButton", typeof(ToolbarButton)), XmlElement("ToolbarControl", typeof(ToolbarControl))]
-        public ArrayList ToolbarItems;
+        public ToolbarItemCollection ToolbarItems;
 
         ToolbarOrient m_toolbarOrient;
         ToolbarVisible m_toolbarVisible;
@@ -177,6 +177,33 @@ namespace Autodesk.AutoCAD.Customization
         {
         }
 
+        /// <summary>A toolbar kept by another element than a ToolbarRoot (a dashboard tool panel's menu group).</summary>
+        protected Toolbar(PostProcessable par)
+            : base(par)
+        {
+            ToolbarItems = new ToolbarItemCollection(this);
+        }
+
+        /// <summary>A new toolbar of the menu group, shown floating, under the first free default name (which is its
+        /// alias too), added after the group's other toolbars.</summary>
+        public Toolbar(MenuGroup group)
+            : this(group.MenuRoot.ToolbarRoot)
+        {
+            ToolbarRoot root = group.MenuRoot.ToolbarRoot;
+            string name = null;
+            for (int i = 1; name == null || !root.IsNameFree(name) || root.FindToolbarWithAlias(name) != null; i++)
+                name = LocalResources.GetString("CSTW_DefaultTBName") + i;
+            Name = name;
+            Aliases = new[] { name };
+            ToolbarItems = new ToolbarItemCollection(this);
+            ToolbarOrient = ToolbarOrient.floating;
+            ToolbarVisible = ToolbarVisible.show;
+            xval = 200;
+            yval = 200;
+            rows = 1;
+            root.Toolbars.Add(this);
+        }
+
         public Toolbar(ToolbarRoot par)
             : base(par)
         {
@@ -193,7 +220,7 @@ namespace Autodesk.AutoCAD.Customization
             this.Name = tbIn.Name;
             this.Description = tbIn.Description;
             this.m_aliases = tbIn.Aliases;
-            this.ToolbarItems = new ArrayList();
+            this.ToolbarItems = new ToolbarItemCollection(this);
             this.ToolbarOrient = tbIn.ToolbarOrient;
             this.ToolbarVisible = tbIn.ToolbarVisible;
             // Keeps the same UID as the source, so the copy stands in for it rather than being a
@@ -254,7 +281,8 @@ namespace Autodesk.AutoCAD.Customization
             // A toolbar loaded with no items deserializes with a null list, so an empty list is
             // made before iterating.
             if (ToolbarItems == null)
-                ToolbarItems = new ArrayList();
+                ToolbarItems = new ToolbarItemCollection();
+            ToolbarItems.Toolbar = this;
 
             // Children are processed before this toolbar's own strings are registered.
             foreach (AcCustElement ae in ToolbarItems)

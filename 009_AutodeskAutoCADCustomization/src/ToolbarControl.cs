@@ -7,7 +7,7 @@ namespace Autodesk.AutoCAD.Customization
     /// ToolbarControl
     /// </summary>
     [XmlType]
-    public class ToolbarControl : AcCustElement, IPropertyProvider
+    public class ToolbarControl : AcCustElement, IPropertyProvider, ToolbarItemBase
     {
         /// <summary>
         /// The control kind; changing it through the property bumps the revision, while the
@@ -58,6 +58,22 @@ namespace Autodesk.AutoCAD.Customization
             : base(null)
         {
             m_control = ct;
+        }
+
+        /// <summary>A control placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarControl(ControlType ct, Toolbar parent, int index)
+            : this(ct, parent)
+        {
+            parent.ToolbarItems.Place(this, index);
+        }
+
+        [XmlIgnore]
+        public ControlType ControlType => Control;
+
+        /// <summary>A copy of src placed at index of the toolbar's items (last when index is out of range).</summary>
+        public ToolbarControl(ToolbarControl src, Toolbar parent, int index)
+            : this(src.Control, parent, index)
+        {
         }
 
         public ToolbarControl(ControlType ct, Toolbar parent)

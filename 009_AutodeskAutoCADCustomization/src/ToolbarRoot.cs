@@ -14,6 +14,10 @@ namespace Autodesk.AutoCAD.Customization
         [XmlElement("Toolbar", typeof(Toolbar))]
         public ToolbarCollection Toolbars;
 
+        /// <summary>The name of the menu group the toolbars are of.</summary>
+        [XmlIgnore]
+        public string Name => Parent?.Parent?.Name;
+
         [XmlIgnore]
         public new MenuRoot Parent
         {
@@ -35,6 +39,7 @@ namespace Autodesk.AutoCAD.Customization
             // Only this constructor makes the list; the serializer's constructor leaves it null
             // until PostProcess.
             Toolbars = new ToolbarCollection();
+            Toolbars.Owner = this;
         }
 
         public bool AddToolbar(Toolbar pm, object obj)
@@ -181,6 +186,7 @@ namespace Autodesk.AutoCAD.Customization
             // A file with no toolbars deserializes with a null list.
             if (Toolbars == null)
                 Toolbars = new ToolbarCollection();
+            Toolbars.Owner = this;
 
             foreach (Toolbar tb in Toolbars)
             {

@@ -11,6 +11,33 @@ namespace Autodesk.AutoCAD.Customization
 		public WorkspaceQuickAccessToolbar WorkspaceQuickAccessToolbar;
 		public WSToolbarRoot WSToolbarRoot=null;
 		public WSESWRoot WSESWRoot=null;
+
+		/// <summary>Whether the workspace shows the status bar, the navigation bar and the menu bar (ignore: as they
+		/// are), and the script it runs when it is made current.</summary>
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle StatusBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle NavigationBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public OnOffIgnoreToggle MenuBar = OnOffIgnoreToggle.ignore;
+
+		[System.Xml.Serialization.XmlAttribute]
+		public string Script;
+
+		/// <summary>Whether the file starts in this workspace when no other is current.</summary>
+		[System.Xml.Serialization.XmlAttribute]
+		public bool DefaultWorkspace;
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspaceToolbarCollection WorkspaceToolbars => new WorkspaceToolbarCollection(this);
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspacePopMenuCollection WorkspacePopMenus => new WorkspacePopMenuCollection(this);
+
+		[System.Xml.Serialization.XmlIgnore]
+		public WorkspaceDockableWindowCollection DockableWindows => new WorkspaceDockableWindowCollection(this);
 		[System.Xml.Serialization.XmlAttributeAttribute] private ModelLayoutIgnoreToggle m_startOn;
 		private OnOffIgnoreToggle m_scrollbars;
 		private OnOffIgnoreToggle m_screenMenus;
@@ -180,6 +207,18 @@ namespace Autodesk.AutoCAD.Customization
 			LayoutModelTabs = OnOffIgnoreToggle.ignore;
 			StartOn = ModelLayoutIgnoreToggle.ignore;
 		}
+		/// <summary>A new workspace of the file, under name, showing the dockable windows the host knows, added after
+		/// the file's other workspaces.</summary>
+		public Workspace(CustomizationSection cui, string name) : this(cui.CSection.Header.WorkspaceRoot)
+		{
+			Name = name;
+			WSPopRoot.WSPops = new System.Collections.ArrayList();
+			WSToolbarRoot.WSToolbars = new System.Collections.ArrayList();
+			WSESWRoot.WSESWs = new System.Collections.ArrayList();
+			WSESWRoot.PopulateFromRegistry();
+			cui.Workspaces.Add(this);
+		}
+
 		public Workspace(WorkspaceRoot par, string name) : base(par)
 		{
 			WSPopRoot = new WSPopRoot(this);

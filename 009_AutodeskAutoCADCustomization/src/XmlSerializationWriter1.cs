@@ -803,6 +803,11 @@ namespace Autodesk.AutoCAD.Customization {
             WriteAttribute("LayoutModelTabs", @"", Write22_OnOffIgnoreToggle(((Autodesk.AutoCAD.Customization.Workspace)o).LayoutModelTabs));
     
             WriteAttribute("UID", "", ((Autodesk.AutoCAD.Customization.Workspace)o).UID);
+            if (o.DefaultWorkspace) WriteAttribute("DefaultWorkspace", "", "true");
+            WriteAttribute("StatusBar", @"", Write22_OnOffIgnoreToggle(o.StatusBar));
+            WriteAttribute("NavigationBar", @"", Write22_OnOffIgnoreToggle(o.NavigationBar));
+            WriteAttribute("MenuBar", @"", Write22_OnOffIgnoreToggle(o.MenuBar));
+            WriteAttribute("Script", @"", o.Script);
     
             Write3_Revision("Revision", null, ((Autodesk.AutoCAD.Customization.Workspace)o).Revision, false, false);
     
@@ -1168,7 +1173,7 @@ namespace Autodesk.AutoCAD.Customization {
     
             WriteAttribute("Name", @"", ((Autodesk.AutoCAD.Customization.MenuGroup)o).Name);
     
-            System.Collections.ArrayList a24 = ((Autodesk.AutoCAD.Customization.MenuGroup)o).MacroGroups;
+            System.Collections.IList a24 = ((Autodesk.AutoCAD.Customization.MenuGroup)o).MacroGroups;
             if (a24 != null) {
                 for (int ia24 = 0; ia24 < a24.Count; ia24++) {
                     Write24_MacroGroup("MacroGroup", null, ((Autodesk.AutoCAD.Customization.MacroGroup)a24[ia24]), false, false);
@@ -1179,6 +1184,12 @@ namespace Autodesk.AutoCAD.Customization {
             WriteElement("RibbonRoot", o.RibbonRoot);
             foreach (object qat in o.QuickAccessToolbars)
                 WriteElement("QuickAccessToolbar", qat);
+            foreach (object action in o.DoubleClickActions)
+                WriteElement("DoubleClickAction", action);
+            foreach (object type in o.QuickPropertiesObjectTypes)
+                WriteElement("QuickPropertiesObjectType", type);
+            foreach (object type in o.RolloverTooltipObjectTypes)
+                WriteElement("RolloverTooltipObjectType", type);
 
             WriteEndElement(o);
         }

@@ -347,6 +347,7 @@ namespace Autodesk.AutoCAD.Internal
 
 		/// <summary>The host's feature flags: none is set, so each answers its default.</summary>
 		public static bool IsFlagOn(string flag, bool defaultValue) => defaultValue;
+		public static bool IsFlagOn(uint flag, bool defaultValue) => defaultValue;
 
 		/// <summary>A button image of an open customization file from the host's image cache: the stand-in keeps no
 		/// images (CUIBitmapAdd), so none is found.</summary>
@@ -465,6 +466,11 @@ namespace Autodesk.AutoCAD.Interop
 
 namespace Autodesk.AutoCAD.Runtime
 {
+	public partial class RegistryKey
+	{
+		public void Close() { _chiave.Close(); }
+	}
+
 	/// <summary>A runtime class: one for each of the stand-in's entity classes, named as the host names it ("AcDb" and
 	/// the class name).</summary>
 	public partial class RXClass : RXObject
@@ -522,6 +528,18 @@ namespace Autodesk.AutoCAD.Runtime
 
 namespace Autodesk.AutoCAD.DatabaseServices
 {
+	public partial class Transaction
+	{
+		/// <summary>Opens the object; an erased one too when openErased.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			DBObject obj = id.Oggetto;
+			if (!openErased || obj == null || !obj.IsErased) return GetObject(id, mode);
+			if (mode == OpenMode.ForWrite && !_aperti.Contains(obj)) _aperti.Add(obj);
+			return obj;
+		}
+	}
+
 	public abstract partial class DBObject : RXObject
 	{
 		public ObjectId Id => ObjectId;
@@ -546,7 +564,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
 
 namespace Autodesk.AutoCAD.Internal.PropertyInspector
 {
-	public enum StateValues { ValueOff = 0, ValueOn = 1 }
+	/// <summary>The state of a property of the quick properties' lists: off or on.</summary>
+	public static class StateValues { public const int ValueOff = 0; public const int ValueOn = 1; }
 
 	/// <summary>The property inspector's view of object classes: the display name of an object is its class's name
 	/// without the "AcDb"; the stand-in's classes have no subtypes, dynamic properties or categories of their own,
