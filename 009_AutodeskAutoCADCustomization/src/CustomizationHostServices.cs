@@ -125,12 +125,10 @@ namespace Autodesk.AutoCAD.Customization
       return loadedMenuGroupNames;
     }
 
-#if CUI_EDITOR // the quick properties (ObjectType, quickPropertyControl) are not in the build yet (issue 20)
     public void GeneratePropertyCollection(ObjectType ot)
     {
       quickPropertyControl.GeneratePropertyCollection(ot);
     }
-#endif
 
     public bool LazyLoading()
     {

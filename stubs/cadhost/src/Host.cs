@@ -77,6 +77,8 @@ namespace CadHost
 				}
 				catch (ReflectionTypeLoadException e) { tipi = e.Types.Where(t => t != null).ToArray(); }
 				catch (System.Exception) { continue; }
+				// a type that needs an assembly Mono lacks (WPF) to load is left out, as GetTypes leaves out one that fails
+				tipi = tipi.Where(t => { try { typeof(IExtensionApplication).IsAssignableFrom(t); return true; } catch (TypeLoadException) { return false; } }).ToArray();
 				foreach (Type t in tipi.Where(t => t.IsClass && !t.IsAbstract && typeof(IExtensionApplication).IsAssignableFrom(t)))
 				{
 					try

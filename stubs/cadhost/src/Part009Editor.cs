@@ -584,6 +584,18 @@ namespace Autodesk.AutoCAD.Internal.PropertyInspector
 		public static Dictionary<string, StringCollection> GetNonEntityObjectTypes(bool rollover) => new Dictionary<string, StringCollection>();
 		public static bool IsDynamicProperty(CustomProperty.PropertyCollectable property, StringCollection guid) => false;
 		public static int GetCategoryId(CustomProperty.PropertyCollectable property) => property.CategoryId;
+
+		/// <summary>The properties the inspector shows for objects of the class: its public readable properties, in
+		/// one General category.</summary>
+		public static CustomProperty.CollectionVector GetProperties(RXClass rxClass)
+		{
+			CustomProperty.CategoryCollectable general = new CustomProperty.CategoryCollectable { Name = "General" };
+			foreach (System.Reflection.PropertyInfo p in rxClass.Tipo.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).OrderBy(p => p.Name))
+				general.Properties.Add(new CustomProperty.PropertyCollectable { Name = p.Name });
+			CustomProperty.CollectionVector all = new CustomProperty.CollectionVector();
+			all.Add(general);
+			return all;
+		}
 	}
 
 	public static class ObjectPropertyManagerPropertyUtility
@@ -618,6 +630,7 @@ namespace Autodesk.AutoCAD.Internal.CustomProperty
 		private readonly List<CollectableObject> _voci = new List<CollectableObject>();
 		public int Count() => _voci.Count;
 		public CollectableObject Item(int index) => _voci[index];
+		internal void Add(CollectableObject item) => _voci.Add(item);
 	}
 }
 
