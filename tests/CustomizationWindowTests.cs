@@ -1,0 +1,129 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Customization;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Runtime;
+using Xunit;
+
+namespace Quatania.Tests
+{
+	/// <summary>The Customize User Interface window (CUI and the commands that open it) from the host, on a copy of the
+	/// host's main file.</summary>
+	public class CustomizationWindowTests
+	{
+		static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(CustomizationWindowTests).Assembly.CodeBase).LocalPath);
+
+		readonly string cartella = Path.Combine(Path.GetTempPath(), "cuiwin-" + Guid.NewGuid().ToString("N"));
+		readonly string main;
+
+		public CustomizationWindowTests()
+		{
+			Directory.CreateDirectory(cartella);
+			main = Path.Combine(cartella, "main.cuix");
+			File.Copy(Path.Combine(Dir, "cadhost.cuix"), main);
+		}
+
+		/// <summary>Typed into the host before a command that opens the window: the window is driven as the named step
+		/// says, then closed with the button of that name.</summary>
+		[CommandMethod("PROVACUI")]
+		public static void Prova()
+		{
+			Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
+			string passo = ed.GetString("Passo: ").StringResult, chiudi = ed.GetString("Chiudi: ").StringResult;
+			Timer timer = new Timer { Interval = 300 };
+			timer.Tick += (s, e) =>
+			{
+				Form f = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+				if (f == null) return;
+				timer.Dispose();
+				try { Guida(f as MainForm, passo); }
+				catch (System.Exception ex) { Console.WriteLine("errore " + ex); }
+				Console.WriteLine("fine");
+				f.Controls.Find(chiudi, true).OfType<Button>().First().PerformClick();
+			};
+			timer.Start();
+		}
+
+		static CUITreeNode Nodo(TreeNodeCollection nodi, Func<CUITreeNode, bool> cerca)
+		{
+			foreach (TreeNode n in nodi)
+			{
+				if (n is CUITreeNode c && cerca(c)) return c;
+				n.Expand();
+				CUITreeNode trovato = Nodo(n.Nodes, cerca);
+				if (trovato != null) return trovato;
+			}
+			return null;
+		}
+
+		static void Seleziona(MainForm form, CUITreeNode nodo)
+		{
+			form.TreeViewControl.TreeView.SelectNodes(new ArrayList { nodo });
+		}
+
+		/// <summary>The command of that name selected in the command list.</summary>
+		static void Comando(MainForm form, string nome)
+		{
+			CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+			lista.ScrollToSingleUid(form.CustPageCmdListCtrl.Entries.Cast<CommandListEntry>().First(c => c.CommandName == nome).UidPair);
+		}
+
+		/// <summary>A row of the property pane set as the grid sets it: through the bag's descriptor.</summary>
+		static void Imposta(MainForm form, string membro, object valore)
+		{
+			PropertyBag bag = (PropertyBag)form.CustPagePropertyControl.PropertyGrid.SelectedObject;
+			PropertySpec riga = bag.Properties.GetProperty(membro);
+			try { TypeDescriptor.GetProperties(bag)[riga.Name].SetValue(bag, valore); }
+			catch (System.Exception ex) { Console.WriteLine("rifiutato " + membro + ": " + (ex.InnerException ?? ex).Message); }
+		}
+
+		static void Guida(MainForm form, string passo)
+		{
+			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			if (passo == "comando")
+			{
+				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
+				Imposta(form, "Command", "^C^CQSAVE");
+				Comando(form, "Select");
+				Imposta(form, "Name", "");
+				Imposta(form, "Name", "Seleziona");
+			}
+		}
+
+		string Host(params string[] righe)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "cadhost.exe") + "\"")
+			{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+			psi.EnvironmentVariables["CAD_MENUNAME"] = Path.Combine(cartella, "main");
+			using (Process host = Process.Start(psi))
+			{
+				host.StandardInput.Write(string.Join("\n", righe) + "\nQUIT\n");
+				host.StandardInput.Close();
+				return CadHost.Output(host, 90);
+			}
+		}
+
+		/// <summary>The macros of the named commands of a file.</summary>
+		static string[] Comandi(string file, params string[] nomi)
+		{
+			MenuMacro[] macro = new CustomizationSection(file).MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).ToArray();
+			return nomi.Select(n => macro.FirstOrDefault(m => m.macro.Name == n)?.macro.Command).ToArray();
+		}
+
+		[Fact]
+		public void CuiShowsTheTreeAndOkSavesTheCommandsNewNameAndMacroAndAnEmptyNameIsRefused()
+		{
+			string output = Host("PROVACUI", "comando", "okButton", "CUI");
+			Assert.Contains("fine", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Contains("rifiutato Name", output);
+			Assert.Contains("albero Workspaces|Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
+			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
+		}
+	}
+}
