@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.Customization;
 using Autodesk.AutoCAD.EditorInput;
@@ -85,6 +86,22 @@ namespace Quatania.Tests
 		static void Guida(MainForm form, string passo)
 		{
 			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			if (passo == "nuovo")
+			{
+				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
+				// a click on a tool strip button reaches the strip's ItemClicked (Mono's PerformClick raises only the button's Click)
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
+				Imposta(form, "Name", "Nuovo");
+				Imposta(form, "Command", "^C^CNUOVO");
+				Comando(form, "Nuovo");
+				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
+				CUITreeNode barraNodo = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Seleziona(form, barraNodo);
+				ContextMenuStrip menu = new ContextMenuStrip();
+				typeof(CUITreeNode).GetMethod("addContextMenuItems", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barraNodo, new object[] { menu });
+				menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Paste").PerformClick();
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -124,6 +141,17 @@ namespace Quatania.Tests
 			Assert.Contains("rifiutato Name", output);
 			Assert.Contains("albero Workspaces|Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
 			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
+		}
+	
+		[Fact]
+		public void ANewCommandFromTheCommandListPastedOnAToolbarThroughTheTreesMenuIsSaved()
+		{
+			string output = Host("PROVACUI", "nuovo", "okButton", "CUI");
+			Assert.Contains("fine", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Equal(new[] { "^C^CNUOVO" }, Comandi(main, "Nuovo"));
+			Toolbar barra = (Toolbar)new CustomizationSection(main).MenuGroup.Toolbars[0];
+			Assert.Equal("Nuovo", barra.ToolbarItems.OfType<ToolbarButton>().Last().Name);
 		}
 	}
 }

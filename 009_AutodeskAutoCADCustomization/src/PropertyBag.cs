@@ -242,7 +242,7 @@ namespace Autodesk.AutoCAD.Customization
       public override Type PropertyType => Type.GetType(spec.TypeName) ?? typeof(string);
 
       public override TypeConverter Converter => string.IsNullOrEmpty(spec.ConverterTypeName)
-        ? base.Converter : (TypeConverter)Activator.CreateInstance(Type.GetType(spec.ConverterTypeName));
+        ? base.Converter : (TypeConverter)CreateInstance(Type.GetType(spec.ConverterTypeName));
 
       public override object GetEditor(Type editorBaseType)
       {
