@@ -102,6 +102,27 @@ namespace Quatania.Tests
 				typeof(CUITreeNode).GetMethod("addContextMenuItems", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barraNodo, new object[] { menu });
 				menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Paste").PerformClick();
 			}
+			if (passo == "tasti")
+			{
+				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator));
+				PropertyBag bag = (PropertyBag)form.CustPagePropertyControl.PropertyGrid.SelectedObject;
+				PropertyDescriptor tasti = TypeDescriptor.GetProperties(bag)[bag.Properties.GetProperty("KeyCombo").Name];
+				Timer dialogo = new Timer { Interval = 300 };
+				dialogo.Tick += (s, e) =>
+				{
+					Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Name == "KeysDialog");
+					if (d == null) return;
+					dialogo.Dispose();
+					Control casella = d.Controls.Find("textBox1", true)[0];
+					casella.GetType().GetMethod("OnKeyDown_", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(casella, new object[] { new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Q) });
+					d.Controls.Find("buttonOk", true).OfType<Button>().First().PerformClick();
+				};
+				dialogo.Start();
+				// as the grid does: the row's editor edits the value, the grid sets what it returns
+				object valore = ((System.Drawing.Design.UITypeEditor)tasti.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, tasti.GetValue(bag));
+				Console.WriteLine("tasti " + tasti.GetValue(bag) + " -> " + valore);
+				tasti.SetValue(bag, valore);
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -142,7 +163,7 @@ namespace Quatania.Tests
 			Assert.Contains("albero Workspaces|Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
 			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
 		}
-	
+
 		[Fact]
 		public void ANewCommandFromTheCommandListPastedOnAToolbarThroughTheTreesMenuIsSaved()
 		{
@@ -152,6 +173,15 @@ namespace Quatania.Tests
 			Assert.Equal(new[] { "^C^CNUOVO" }, Comandi(main, "Nuovo"));
 			Toolbar barra = (Toolbar)new CustomizationSection(main).MenuGroup.Toolbars[0];
 			Assert.Equal("Nuovo", barra.ToolbarItems.OfType<ToolbarButton>().Last().Name);
+		}
+
+		[Fact]
+		public void AShortcutKeySetThroughTheKeysDialogIsSaved()
+		{
+			string output = Host("PROVACUI", "tasti", "okButton", "CUI");
+			Assert.Contains("tasti Ctrl+S -> Ctrl+Shift+Q", output);
+			MenuAccelerator tasto = (MenuAccelerator)new CustomizationSection(main).MenuGroup.Accelerators[0];
+			Assert.Equal("Ctrl+Shift+Q", tasto.KeyCombo.ToString());
 		}
 	}
 }

@@ -114,8 +114,13 @@ namespace Autodesk.AutoCAD.Customization
         IServiceProvider provider,
         object value)
     {
-      // Opening the modal editor never changes the value.
-      return value;
+      // The keys pressed in KeysDialog replace the shortcut's keys; Cancel or no key leaves them.
+      using (KeysDialog dialog = new KeysDialog(value is AccelKeyCombo, ShortcutName, value?.ToString()))
+      {
+        if (dialog.ShowDialog() != DialogResult.OK || Util.IsEmpty(dialog.Key))
+          return value;
+        return value is OverrideKey ? (object)new OverrideKey(dialog.Key) : new AccelKeyCombo(dialog.Key);
+      }
     }
   }//KeysEditor
 }
