@@ -19,6 +19,8 @@ namespace Quatania.Tests
 	{
 		static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(CustomizationWindowTests).Assembly.CodeBase).LocalPath);
 
+		static readonly BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
 		readonly string cartella = Path.Combine(Path.GetTempPath(), "cuiwin-" + Guid.NewGuid().ToString("N"));
 		readonly string main;
 
@@ -74,6 +76,15 @@ namespace Quatania.Tests
 			lista.ScrollToSingleUid(form.CustPageCmdListCtrl.Entries.Cast<CommandListEntry>().First(c => c.CommandName == nome).UidPair);
 		}
 
+		/// <summary>The item of that text clicked in the node's context menu, the node selected first.</summary>
+		static void Voce(TreeViewControl albero, CUITreeNode nodo, string testo)
+		{
+			albero.TreeView.SelectNodes(new ArrayList { nodo });
+			ContextMenuStrip menu = new ContextMenuStrip();
+			typeof(CUITreeNode).GetMethod("addContextMenuItems", Tutti).Invoke(nodo, new object[] { menu });
+			menu.Items.Cast<ToolStripItem>().First(i => i.Text == testo).PerformClick();
+		}
+
 		/// <summary>A row of the property pane set as the grid sets it: through the bag's descriptor.</summary>
 		static void Imposta(MainForm form, string membro, object valore)
 		{
@@ -85,7 +96,9 @@ namespace Quatania.Tests
 
 		static void Guida(MainForm form, string passo)
 		{
-			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes.Cast<TreeNode>().Take(1).SelectMany(r => r.Nodes.Cast<TreeNode>()).Select(n => n.Text)));
+			TabControl pagine = (TabControl)form.Controls.Find("tabControl", true)[0];
+			Console.WriteLine("pagine " + string.Join("|", pagine.TabPages.Cast<TabPage>().Select(p => p.Name)) + " scelta " + form.SelectedTab + " a sinistra " + form.TransferLeftMainCUIFile?.CUIFileName);
 			if (passo == "nuovo")
 			{
 				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
@@ -122,6 +135,27 @@ namespace Quatania.Tests
 				object valore = ((System.Drawing.Design.UITypeEditor)tasti.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, tasti.GetValue(bag));
 				Console.WriteLine("tasti " + tasti.GetValue(bag) + " -> " + valore);
 				tasti.SetValue(bag, valore);
+			}
+			if (passo.StartsWith("importa="))
+			{
+				// the file dialog of the left side's Open answered with the file to import from
+				Timer dialogo = new Timer { Interval = 300 };
+				dialogo.Tick += (s, e) =>
+				{
+					Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().GetField("owner", Tutti)?.GetValue(x) is FileDialog);
+					if (d == null) return;
+					dialogo.Dispose();
+					FileDialog fd = (FileDialog)d.GetType().GetField("owner", Tutti).GetValue(d);
+					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Tutti).GetValue(fd)).Text = passo.Substring(8);
+					((Button)typeof(FileDialog).GetField("openSaveButton", Tutti).GetValue(fd)).PerformClick();
+				};
+				dialogo.Start();
+				ToolStrip barra = form.getLeftTransferTreeView.Controls.OfType<ToolStrip>().First();
+				typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items[1]) });
+				CUITreeNode sorgente = Nodo(form.getLeftTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Console.WriteLine("sinistra " + sorgente?.Text);
+				Voce(form.getLeftTransferTreeView.TreeViewControl, sorgente, "Copy");
+				Voce(form.getRightTransferTreeView.TreeViewControl, Nodo(form.getRightTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection), "Paste");
 			}
 			if (passo == "comando")
 			{
@@ -182,6 +216,26 @@ namespace Quatania.Tests
 			Assert.Contains("tasti Ctrl+S -> Ctrl+Shift+Q", output);
 			MenuAccelerator tasto = (MenuAccelerator)new CustomizationSection(main).MenuGroup.Accelerators[0];
 			Assert.Equal("Ctrl+Shift+Q", tasto.KeyCombo.ToString());
+		}
+	
+		[Fact]
+		public void CuiimportCopiesAToolbarOfAnotherFileIntoTheMainFile()
+		{
+			string secondo = Path.Combine(cartella, "secondo.cuix");
+			CustomizationSection altro = new CustomizationSection((string)null, "SECONDO");
+			altro.CreateToolbar("Strada");
+			altro.SaveAs(secondo);
+			string output = Host("PROVACUI", "importa=" + secondo, "okButton", "CUIIMPORT");
+			Assert.Contains("sinistra Strada", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Contains("Strada", new CustomizationSection(main).MenuGroup.Toolbars.Cast<Toolbar>().Select(t => t.Name));
+		}
+	
+		[Fact]
+		public void QuickcuiOpensTheCustomizePageAloneAndCuiexportTheTransferPageWithTheMainFileOnTheLeft()
+		{
+			Assert.Contains("pagine customizeTab scelta CustomizeTab a sinistra \n", Host("PROVACUI", "", "cancelButton", "QUICKCUI"));
+			Assert.Contains("pagine customizeTab|transferTab scelta TransferTab a sinistra " + main, Host("PROVACUI", "", "cancelButton", "CUIEXPORT"));
 		}
 	}
 }
