@@ -1,0 +1,241 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.AutoCAD.Customization;
+using Autodesk.AutoCAD.EditorInput;
+using Autodesk.AutoCAD.Runtime;
+using Xunit;
+
+namespace Quatania.Tests
+{
+	/// <summary>The Customize User Interface window (CUI and the commands that open it) from the host, on a copy of the
+	/// host's main file.</summary>
+	public class CustomizationWindowTests
+	{
+		static readonly string Dir = Path.GetDirectoryName(new Uri(typeof(CustomizationWindowTests).Assembly.CodeBase).LocalPath);
+
+		static readonly BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+		readonly string cartella = Path.Combine(Path.GetTempPath(), "cuiwin-" + Guid.NewGuid().ToString("N"));
+		readonly string main;
+
+		public CustomizationWindowTests()
+		{
+			Directory.CreateDirectory(cartella);
+			main = Path.Combine(cartella, "main.cuix");
+			File.Copy(Path.Combine(Dir, "cadhost.cuix"), main);
+		}
+
+		/// <summary>Typed into the host before a command that opens the window: the window is driven as the named step
+		/// says, then closed with the button of that name.</summary>
+		[CommandMethod("PROVACUI")]
+		public static void Prova()
+		{
+			Editor ed = Autodesk.AutoCAD.ApplicationServices.Application.DocumentManager.MdiActiveDocument.Editor;
+			string passo = ed.GetString("Passo: ").StringResult, chiudi = ed.GetString("Chiudi: ").StringResult;
+			Timer timer = new Timer { Interval = 300 };
+			timer.Tick += (s, e) =>
+			{
+				Form f = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal);
+				if (f == null) return;
+				timer.Dispose();
+				try { Guida(f as MainForm, passo); }
+				catch (System.Exception ex) { Console.WriteLine("errore " + ex); }
+				Console.WriteLine("fine");
+				f.Controls.Find(chiudi, true).OfType<Button>().First().PerformClick();
+			};
+			timer.Start();
+		}
+
+		static CUITreeNode Nodo(TreeNodeCollection nodi, Func<CUITreeNode, bool> cerca)
+		{
+			foreach (TreeNode n in nodi)
+			{
+				if (n is CUITreeNode c && cerca(c)) return c;
+				n.Expand();
+				CUITreeNode trovato = Nodo(n.Nodes, cerca);
+				if (trovato != null) return trovato;
+			}
+			return null;
+		}
+
+		static void Seleziona(MainForm form, CUITreeNode nodo)
+		{
+			form.TreeViewControl.TreeView.SelectNodes(new ArrayList { nodo });
+		}
+
+		/// <summary>The command of that name selected in the command list.</summary>
+		static void Comando(MainForm form, string nome)
+		{
+			CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+			lista.ScrollToSingleUid(form.CustPageCmdListCtrl.Entries.Cast<CommandListEntry>().First(c => c.CommandName == nome).UidPair);
+		}
+
+		/// <summary>The item of that text clicked in the node's context menu, the node selected first.</summary>
+		static void Voce(TreeViewControl albero, CUITreeNode nodo, string testo)
+		{
+			albero.TreeView.SelectNodes(new ArrayList { nodo });
+			ContextMenuStrip menu = new ContextMenuStrip();
+			typeof(CUITreeNode).GetMethod("addContextMenuItems", Tutti).Invoke(nodo, new object[] { menu });
+			menu.Items.Cast<ToolStripItem>().First(i => i.Text == testo).PerformClick();
+		}
+
+		/// <summary>A row of the property pane set as the grid sets it: through the bag's descriptor.</summary>
+		static void Imposta(MainForm form, string membro, object valore)
+		{
+			PropertyBag bag = (PropertyBag)form.CustPagePropertyControl.PropertyGrid.SelectedObject;
+			PropertySpec riga = bag.Properties.GetProperty(membro);
+			try { TypeDescriptor.GetProperties(bag)[riga.Name].SetValue(bag, valore); }
+			catch (System.Exception ex) { Console.WriteLine("rifiutato " + membro + ": " + (ex.InnerException ?? ex).Message); }
+		}
+
+		static void Guida(MainForm form, string passo)
+		{
+			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes.Cast<TreeNode>().Take(1).SelectMany(r => r.Nodes.Cast<TreeNode>()).Select(n => n.Text)));
+			TabControl pagine = (TabControl)form.Controls.Find("tabControl", true)[0];
+			Console.WriteLine("pagine " + string.Join("|", pagine.TabPages.Cast<TabPage>().Select(p => p.Name)) + " scelta " + form.SelectedTab + " a sinistra " + form.TransferLeftMainCUIFile?.CUIFileName);
+			if (passo == "nuovo")
+			{
+				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
+				// a click on a tool strip button reaches the strip's ItemClicked (Mono's PerformClick raises only the button's Click)
+				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
+				Imposta(form, "Name", "Nuovo");
+				Imposta(form, "Command", "^C^CNUOVO");
+				Comando(form, "Nuovo");
+				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
+				CUITreeNode barraNodo = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Seleziona(form, barraNodo);
+				ContextMenuStrip menu = new ContextMenuStrip();
+				typeof(CUITreeNode).GetMethod("addContextMenuItems", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barraNodo, new object[] { menu });
+				menu.Items.Cast<ToolStripItem>().First(i => i.Text == "Paste").PerformClick();
+			}
+			if (passo == "tasti")
+			{
+				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator));
+				PropertyBag bag = (PropertyBag)form.CustPagePropertyControl.PropertyGrid.SelectedObject;
+				PropertyDescriptor tasti = TypeDescriptor.GetProperties(bag)[bag.Properties.GetProperty("KeyCombo").Name];
+				Timer dialogo = new Timer { Interval = 300 };
+				dialogo.Tick += (s, e) =>
+				{
+					Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Name == "KeysDialog");
+					if (d == null) return;
+					dialogo.Dispose();
+					Control casella = d.Controls.Find("textBox1", true)[0];
+					casella.GetType().GetMethod("OnKeyDown_", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(casella, new object[] { new KeyEventArgs(Keys.Control | Keys.Shift | Keys.Q) });
+					d.Controls.Find("buttonOk", true).OfType<Button>().First().PerformClick();
+				};
+				dialogo.Start();
+				// as the grid does: the row's editor edits the value, the grid sets what it returns
+				object valore = ((System.Drawing.Design.UITypeEditor)tasti.GetEditor(typeof(System.Drawing.Design.UITypeEditor))).EditValue(null, null, tasti.GetValue(bag));
+				Console.WriteLine("tasti " + tasti.GetValue(bag) + " -> " + valore);
+				tasti.SetValue(bag, valore);
+			}
+			if (passo.StartsWith("importa="))
+			{
+				// the file dialog of the left side's Open answered with the file to import from
+				Timer dialogo = new Timer { Interval = 300 };
+				dialogo.Tick += (s, e) =>
+				{
+					Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && x.GetType().GetField("owner", Tutti)?.GetValue(x) is FileDialog);
+					if (d == null) return;
+					dialogo.Dispose();
+					FileDialog fd = (FileDialog)d.GetType().GetField("owner", Tutti).GetValue(d);
+					((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Tutti).GetValue(fd)).Text = passo.Substring(8);
+					((Button)typeof(FileDialog).GetField("openSaveButton", Tutti).GetValue(fd)).PerformClick();
+				};
+				dialogo.Start();
+				ToolStrip barra = form.getLeftTransferTreeView.Controls.OfType<ToolStrip>().First();
+				typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items[1]) });
+				CUITreeNode sorgente = Nodo(form.getLeftTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Console.WriteLine("sinistra " + sorgente?.Text);
+				Voce(form.getLeftTransferTreeView.TreeViewControl, sorgente, "Copy");
+				Voce(form.getRightTransferTreeView.TreeViewControl, Nodo(form.getRightTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection), "Paste");
+			}
+			if (passo == "comando")
+			{
+				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
+				Imposta(form, "Command", "^C^CQSAVE");
+				Comando(form, "Select");
+				Imposta(form, "Name", "");
+				Imposta(form, "Name", "Seleziona");
+			}
+		}
+
+		string Host(params string[] righe)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "cadhost.exe") + "\"")
+			{ UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+			psi.EnvironmentVariables["CAD_MENUNAME"] = Path.Combine(cartella, "main");
+			using (Process host = Process.Start(psi))
+			{
+				host.StandardInput.Write(string.Join("\n", righe) + "\nQUIT\n");
+				host.StandardInput.Close();
+				return CadHost.Output(host, 90);
+			}
+		}
+
+		/// <summary>The macros of the named commands of a file.</summary>
+		static string[] Comandi(string file, params string[] nomi)
+		{
+			MenuMacro[] macro = new CustomizationSection(file).MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).ToArray();
+			return nomi.Select(n => macro.FirstOrDefault(m => m.macro.Name == n)?.macro.Command).ToArray();
+		}
+
+		[Fact]
+		public void CuiShowsTheTreeAndOkSavesTheCommandsNewNameAndMacroAndAnEmptyNameIsRefused()
+		{
+			string output = Host("PROVACUI", "comando", "okButton", "CUI");
+			Assert.Contains("fine", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Contains("rifiutato Name", output);
+			Assert.Contains("albero Workspaces|Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
+			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
+		}
+
+		[Fact]
+		public void ANewCommandFromTheCommandListPastedOnAToolbarThroughTheTreesMenuIsSaved()
+		{
+			string output = Host("PROVACUI", "nuovo", "okButton", "CUI");
+			Assert.Contains("fine", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Equal(new[] { "^C^CNUOVO" }, Comandi(main, "Nuovo"));
+			Toolbar barra = (Toolbar)new CustomizationSection(main).MenuGroup.Toolbars[0];
+			Assert.Equal("Nuovo", barra.ToolbarItems.OfType<ToolbarButton>().Last().Name);
+		}
+
+		[Fact]
+		public void AShortcutKeySetThroughTheKeysDialogIsSaved()
+		{
+			string output = Host("PROVACUI", "tasti", "okButton", "CUI");
+			Assert.Contains("tasti Ctrl+S -> Ctrl+Shift+Q", output);
+			MenuAccelerator tasto = (MenuAccelerator)new CustomizationSection(main).MenuGroup.Accelerators[0];
+			Assert.Equal("Ctrl+Shift+Q", tasto.KeyCombo.ToString());
+		}
+	
+		[Fact]
+		public void CuiimportCopiesAToolbarOfAnotherFileIntoTheMainFile()
+		{
+			string secondo = Path.Combine(cartella, "secondo.cuix");
+			CustomizationSection altro = new CustomizationSection((string)null, "SECONDO");
+			altro.CreateToolbar("Strada");
+			altro.SaveAs(secondo);
+			string output = Host("PROVACUI", "importa=" + secondo, "okButton", "CUIIMPORT");
+			Assert.Contains("sinistra Strada", output);
+			Assert.DoesNotContain("errore", output);
+			Assert.Contains("Strada", new CustomizationSection(main).MenuGroup.Toolbars.Cast<Toolbar>().Select(t => t.Name));
+		}
+	
+		[Fact]
+		public void QuickcuiOpensTheCustomizePageAloneAndCuiexportTheTransferPageWithTheMainFileOnTheLeft()
+		{
+			Assert.Contains("pagine customizeTab scelta CustomizeTab a sinistra \n", Host("PROVACUI", "", "cancelButton", "QUICKCUI"));
+			Assert.Contains("pagine customizeTab|transferTab scelta TransferTab a sinistra " + main, Host("PROVACUI", "", "cancelButton", "CUIEXPORT"));
+		}
+	}
+}
