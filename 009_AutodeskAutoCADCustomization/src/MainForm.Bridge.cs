@@ -6,7 +6,7 @@ namespace Autodesk.AutoCAD.Customization
   /// <summary>
   /// The members of the Customize window that the host bridge (CustomizationAPI.CustomizationBridge) calls: the open
   /// files by menu group, their toolbars and quick-access toolbars, and the window's launches for a toolbar, the tool
-  /// palettes and the quick properties, which wait for the window (not in this build yet).
+  /// palettes and the quick properties (the window on its customize page).
   /// </summary>
   public partial class MainForm
   {
@@ -35,13 +35,14 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>Shows the changed toolbar in the window's preview: the preview is part of the window.</summary>
     public static void updateToolbarPreview(Toolbar tb) { }
 
-    public static void InitForCustomizeToolbar(string menuGroupName, string toolbarId) => NotBuilt();
+    public static void InitForCustomizeToolbar(string menuGroupName, string toolbarId) => CUICommand();
 
-    public static void InitForCustomizeToolpalettes() => NotBuilt();
+    public static void InitForCustomizeToolpalettes() => CUICommand();
 
-    public static void InitForCustomizeQuickProperties(string objectClassName, string objectDisplayName, string subtypeDisplayName, string subtypeGUID) => NotBuilt();
+    public static void InitForCustomizeQuickProperties(string objectClassName, string objectDisplayName, string subtypeDisplayName, string subtypeGUID) => CUICommand();
 
-    public static void HandleDropToolbarButtons(string groupName, string toolbarId, int index) => NotBuilt();
+    public static void HandleDropToolbarButtons(string groupName, string toolbarId, int index) =>
+      Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\nDropping buttons on a toolbar of the host is not in this build (the host shows no toolbars).\n");
 
     /// <summary>
     /// The destination workspace shows the quick-access toolbar of the source workspace (in the file of the handle);

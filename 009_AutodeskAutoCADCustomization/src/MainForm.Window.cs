@@ -123,9 +123,8 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     /// <summary>Opens the main file (with its partial files) and the enterprise file, then shows the window.</summary>
-    static partial void OpenWindow(TabPageIndex page, bool quick, bool export, ref bool opened)
+    static void OpenWindow(TabPageIndex page, bool quick, bool export)
     {
-      opened = true;
       using (MainForm form = new MainForm(quick))
       {
         try

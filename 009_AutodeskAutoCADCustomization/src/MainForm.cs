@@ -129,17 +129,7 @@ namespace Autodesk.AutoCAD.Customization
     }
 
     /// <summary>Opens the window on the page asked for: the window is MainForm.Window.cs.</summary>
-    static partial void OpenWindow(TabPageIndex page, bool quick, bool export, ref bool opened);
-
-    static void Open(TabPageIndex page, bool quick, bool export)
-    {
-      bool opened = false;
-      OpenWindow(page, quick, export, ref opened);
-      if (!opened)
-        NotBuilt();
-    }
-
-    private static void NotBuilt() => acad.DocumentManager.MdiActiveDocument.Editor.WriteMessage("\nThe Customize User Interface window is not in this build yet.\n");
+    static void Open(TabPageIndex page, bool quick, bool export) => OpenWindow(page, quick, export);
 
     /// <summary>CUI: the window on its customize page.</summary>
     public static void CUICommand() => Open(TabPageIndex.CustomizeTab, false, false);
