@@ -454,11 +454,7 @@ namespace Autodesk.AutoCAD.Customization
     {
       Panel copy = new Panel { Name = UniqueName(panel.Name), UpperToolPanel = panel.UpperToolPanel, LowerToolPanel = panel.LowerToolPanel };
       copy.Aliases = new[] { copy.Name };
-      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
-      if (index < 0)
-        Add(copy);
-      else
-        Insert(index, copy);
+      CustomizationListView.InsertBefore(this, copy, insertBefore);
       return copy;
     }
 

@@ -96,6 +96,16 @@ namespace Autodesk.AutoCAD.Customization
     /// <summary>The id of the element, or null.</summary>
     protected static string IdOf(object element) => (element as AcCustElement)?.UID;
 
+    /// <summary>Places item in list before insertBefore, last when insertBefore is null or not in the list.</summary>
+    internal static void InsertBefore(IList list, object item, object insertBefore)
+    {
+      int index = insertBefore == null ? -1 : list.IndexOf(insertBefore);
+      if (index < 0)
+        list.Add(item);
+      else
+        list.Insert(index, item);
+    }
+
     /// <summary>"name", or "name1", "name2" … : the first that isFree takes.</summary>
     internal static string UniqueName(string name, Predicate<string> isFree)
     {

@@ -267,11 +267,7 @@ namespace Autodesk.AutoCAD.Customization
       CopyProperties(type.PropCollection, copy.PropCollection, copy);
       foreach (ObjectSubtype sub in type.SubtypeList)
         copy.SubtypeList.Add(new ObjectSubtype(Owner, sub.ClassName, sub.DisplayName, sub.GUID, copy) { isEnabled = sub.isEnabled, state = sub.state });
-      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
-      if (index < 0)
-        Add(copy);
-      else
-        Insert(index, copy);
+      CustomizationListView.InsertBefore(this, copy, insertBefore);
       return copy;
     }
 

@@ -22,11 +22,7 @@ namespace Autodesk.AutoCAD.Customization
     {
       RibbonItem copy = RibbonItem.NewLike(item);
       copy.CopyFrom(item);
-      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
-      if (index < 0)
-        Add(copy);
-      else
-        Insert(index, copy);
+      CustomizationListView.InsertBefore(this, copy, insertBefore);
       return copy;
     }
   }
@@ -51,11 +47,7 @@ namespace Autodesk.AutoCAD.Customization
       RibbonPanelSource copy = new RibbonPanelSource();
       copy.CopyFrom(panel);
       copy.Text = CustomizationListView.UniqueName(panel.Text ?? string.Empty, IsTextFree);
-      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
-      if (index < 0)
-        Add(copy);
-      else
-        Insert(index, copy);
+      CustomizationListView.InsertBefore(this, copy, insertBefore);
       return copy;
     }
   }
@@ -558,11 +550,7 @@ namespace Autodesk.AutoCAD.Customization
     public QuickAccessToolbar Clone(QuickAccessToolbar toolbar, QuickAccessToolbar insertBefore, ref ContainerCloneAction action)
     {
       QuickAccessToolbar copy = (QuickAccessToolbar)RibbonItem.NewLike(toolbar);
-      int index = insertBefore == null ? -1 : IndexOf(insertBefore);
-      if (index < 0)
-        Add(copy);
-      else
-        Insert(index, copy);
+      CustomizationListView.InsertBefore(this, copy, insertBefore);
       copy.CopyFrom(toolbar);
       copy.GenerateUniqueName();
       return copy;
