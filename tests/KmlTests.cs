@@ -115,6 +115,29 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void GeExpWritesABlockWhoseNameIsShorterThanItsMarkerAsAPlacemark()
+		{
+			ObjectId palo;
+			using (Transaction tr = Doc.Database.TransactionManager.StartTransaction())
+			{
+				BlockTableRecord r = new BlockTableRecord { Name = "PALO" };
+				palo = ((BlockTable)tr.GetObject(Doc.Database.BlockTableId, OpenMode.ForWrite)).Add(r);
+				tr.AddNewlyCreatedDBObject(r, true);
+				tr.Commit();
+			}
+			long blocco = Aggiungi(new BlockReference(new Point3d(2311966.462, 4640636.377, 0), palo));
+			string kml = Path.Combine(Path.GetTempPath(), "geexp_palo.kml");
+			File.Delete(kml);
+			Doc.SendStringToExecute(blocco + "\nITALY-E\n", false, false, false);
+			using (Rispondi(kml))
+				Esporta(() => Quatania.ge_exp.Main.Start());
+
+			XElement pm = XDocument.Load(kml).Descendants(K + "Placemark").Single();
+			Assert.Equal("Nome: PALO", pm.Element(K + "description").Value);
+			Assert.Equal(12.4924, Coord(pm.Descendants(K + "coordinates").Single().Value)[0], 5);
+		}
+
+		[Fact]
 		public void CreateFileKmlWritesEachEntityKindInKml21Order()
 		{
 			coord a = new coord("12.1", "41.1", "0"), b = new coord("12.2", "41.2", "0"), c = new coord("12.2", "41.1", "0");

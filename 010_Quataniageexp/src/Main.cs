@@ -790,9 +790,7 @@ public class Main
     public string formatBlockDesc( string desc )
     {
 	    string newDesc;
-	    // Substring(0, 5) throws when desc is shorter than 5 characters; the length 5 matches
-	    // k_blockrefIdf.
-	    if ( desc.Substring(0, 5) == k_blockrefIdf )
+	    if ( desc.Length >= k_blockrefIdf.Length && desc.Substring(0, k_blockrefIdf.Length) == k_blockrefIdf )
 		    newDesc = k_blockrefIdf + "Nome: ";
 	    else
 		    newDesc = "Nome: ";
