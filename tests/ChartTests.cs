@@ -173,9 +173,9 @@ namespace Quatania.Tests
 		public void PieSweepsEachShareClockwiseFromTheRight()
 		{
 			ChartProcedure pie = ChartProcedureFactoryClass.GetFactory().GetProcedure(CDChartType.Cake, "", "");
-			Bitmap b = Draw(pie, Proc(CDColor.Black, P(0.25, color: CDColor.Red), P(0.75, color: CDColor.Blue)));
+			Bitmap b = Draw(pie, Proc(CDColor.Black, P(1, color: CDColor.Red), P(3, color: CDColor.Blue)));
 			Assert.True(Red(b.GetPixel(W / 2 + 20, H / 2 + 20)));
-			Assert.True(Blue(b.GetPixel(W / 2 - 20, H / 2 - 20)));
+			Assert.All(new[] { b.GetPixel(W / 2 - 20, H / 2 + 20), b.GetPixel(W / 2 - 20, H / 2 - 20), b.GetPixel(W / 2 + 20, H / 2 - 20) }, c => Assert.True(Blue(c)));
 		}
 
 		[Fact]

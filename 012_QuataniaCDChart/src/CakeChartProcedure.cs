@@ -93,9 +93,9 @@ namespace Quatania.CDChart
 
                     foreach (float value in _values[i])
                     {
-                        // The raw value becomes the sweep directly, as value * 360 degrees. A
-                        // value of 0.25 sweeps 90 degrees.
-                        sectorPercentage = (float)value;
+                        // The sweep is the value's share of its series, times 360 degrees. A
+                        // share of 0.25 sweeps 90 degrees.
+                        sectorPercentage = _percentages[i][z];
                         float sectorSpan = sectorPercentage * 360f;
 
                         graph.FillPie(
