@@ -69,6 +69,8 @@ namespace Quatania.Tests
 				Assert.Null(general.GetValue("PrinterStyleSheetDir"));  // MIGRATE of the source's default folder: the destination's own stands
 			}
 			Assert.Null(Registry.CurrentUser.OpenSubKey(Destination + @"\Profiles\<<Unnamed Profile>>\Drawing Window"));  // IGNORE
+			using (RegistryKey palettes = Registry.CurrentUser.OpenSubKey(Destination + @"\Profiles\<<Unnamed Profile>>\Palettes"))
+				Assert.Equal(new object[] { 300, "Left" }, new[] { palettes.GetValue("Width"), palettes.GetValue("Dock") });  // COPY of a key: its values as they are
 			Assert.NotNull(Registry.CurrentUser.OpenSubKey(Destination + @"\Profiles\<<Cad 2009 Unnamed Profile>>\General"));  // the installed profile, kept
 
 			Assert.True(File.Exists(folder + "/dst/roaming/Plot Styles/roads.ctb"));

@@ -32,6 +32,7 @@ key "$hkcu" 'Cad\R16.2\CAD-07\Profiles\<<Unnamed Profile>>\General' "Units=Metri
 	"PrinterConfigDir=$s/custom/plotters" "PrinterStyleSheetDir=$s/roaming/Plot Styles" "TemplatePath=$s/local/Template" \
 	"LastDrawing=$s/local/Drawings/site.dwg" "DefaultFormatForSave=dword:8"
 key "$hkcu" 'Cad\R16.2\CAD-07\Profiles\<<Unnamed Profile>>\Drawing Window' "Background=dword:0"
+key "$hkcu" 'Cad\R16.2\CAD-07\Profiles\<<Unnamed Profile>>\Palettes' "Width=dword:300" "Dock=Left"
 key "$hkcu" 'Cad\R17.1\CAD-09\Profiles\<<Unnamed Profile>>\General' "Units=Imperial" \
 	"PrinterConfigDir=$t/roaming/plotters" "PrinterStyleSheetDir=$t/roaming/Plot Styles" "TemplatePath=$t/local/Template"
 mkdir -p "$s/custom/plotters"

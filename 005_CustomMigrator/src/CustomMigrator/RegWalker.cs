@@ -106,8 +106,8 @@ namespace CustomMigrator
                     else
                     {
                         // Under a key the validator answered Copy, no value is passed to the
-                        // validator and none is written; only the subkey structure is recreated.
-                        eAction = RegEntryAction.Ignore;
+                        // validator; each is written as it is.
+                        eAction = RegEntryAction.Copy;
                     }
                     if (eAction != RegEntryAction.Ignore)
                     {
