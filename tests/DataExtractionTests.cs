@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.AutoCAD.DataExtraction;
 using Autodesk.AutoCAD.DataExtractionWizard;
@@ -19,7 +20,8 @@ namespace Quatania.Tests
 		/// <summary>Typed into the host before EATTEXT: the wizard is driven as a user does. Next on the drawings
 		/// page; the attributes page's blocks and properties are listed, the property typed first is unticked and
 		/// the second one's display name is renamed to the third; Next; the data page's columns are listed, the
-		/// output file is typed and Finish clicked.</summary>
+		/// renamed column's header is clicked twice (descending), the filters are reset, the output file is typed and
+		/// Finish clicked.</summary>
 		[CommandMethod("PROVAEATTEXT")]
 		public static void Prova()
 		{
@@ -53,6 +55,10 @@ namespace Quatania.Tests
 					timer.Dispose();
 					ReviewDataPanel dati = (ReviewDataPanel)pagina;
 					Console.WriteLine("colonne " + string.Join("|", dati.DataList.GetColumnHeadersInDisplayOrder().Where(c => c.Width > 0).Select(c => c.Text)));
+					int rinominata = ((ListView)dati.DataList).Columns.Cast<ColumnHeader>().First(c => c.Text == alias).Index;
+					for (int i = 0; i < 2; i++)
+						typeof(ListView).GetMethod("OnColumnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dati.DataList, new object[] { new ColumnClickEventArgs(rinominata) });
+					dati.DataList.ResetAllFilters();
 					dati.OutputFile.Text = file;
 					w.NavigateFinish.PerformClick();
 				}
@@ -96,7 +102,7 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
-		public void TheWizardListsBlocksAndAttributesAndWritesTheChosenColumnsUnderTheirAliases()
+		public void TheWizardListsBlocksAndAttributesAndWritesTheChosenColumnsUnderTheirAliasesInTheirSort()
 		{
 			string csv = Temp(".csv");
 			string r = Host("PROVAEATTEXT\nALTEZZA\nNUMERO\nNumero palo\n" + csv + "\nEATTEXT\nQUIT\n");
@@ -105,6 +111,7 @@ namespace Quatania.Tests
 			Assert.Contains("colonne Count|Name|Numero palo|CODICE|DESCRIZIONE", r);
 			Assert.Equal("Count,Name,Numero palo,CODICE,DESCRIZIONE", File.ReadLines(csv).First());
 			Assert.Equal(6, File.ReadAllLines(csv).Length);
+			Assert.Equal(new[] { "1,PALO,P03,,", "1,PALO,P02,,", "1,PALO,P01,," }, File.ReadLines(csv).Skip(1).Take(3));  // sorted descending on the renamed column, kept by a filter reset
 		}
 	}
 }

@@ -652,9 +652,9 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			{
 				idxc = GetIDxColumn(ch);
 				DebugUtil.Assert(idxc != null, "null IDxColumn associated with Column header in DxListView");
-				// The parsed name is compared with DisplayName, case sensitive; if no header
-				// matches, column 0 is used.
-				bFound = (null != idxc && idxc.DisplayName.CompareTo(sort) == 0);
+				// The parsed name is compared with DisplayNameAlias, the name the sort string is
+				// written with, case sensitive; if no header matches, column 0 is used.
+				bFound = (null != idxc && idxc.DisplayNameAlias.CompareTo(sort) == 0);
 				if (bFound)
 					break;
 				i++;

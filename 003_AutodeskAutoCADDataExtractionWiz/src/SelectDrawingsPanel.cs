@@ -654,9 +654,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
                                             alreadyProcessed.Add(dwgFilename.ToLower(info));
                                     }
                                 }
-                                // result is always None here because it was reset at the start of
-                                // this filename, so this branch does not run as written.
-                                if (result != DialogResult.None)
+                                if (drawings.Count == 0)
                                 {
                                     MessageBox.Show(string.Format(LocalResources.GetString("NoDwgsFoundInSheetSet"), filename), LocalResources.GetString("AppName"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                     result = sdlgOpenFile.ShowDialog();
