@@ -68,6 +68,16 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void AGroupNotListedIsNotUnloadedAMissingFileIsNotMadeTheMenuAndABareMenuPrompts()
+		{
+			string output = Host("CUIUNLOAD NONCARICATO", "MENU " + Path.Combine(cartella, "manca.cuix"), "MENUNAME", "", "MENU", main);
+			Assert.Contains("Customization group or file not found: NONCARICATO", output);
+			Assert.Contains("Menu not loaded.", output);
+			Assert.Contains("<" + Path.ChangeExtension(main, null) + ">", output);
+			Assert.Contains("Enter name of menu or customization file: " + main, output);
+		}
+
+		[Fact]
 		public void MenuConvertsTheExampleMenuSourceIntoTheMainFile()
 		{
 			string mnu = Path.Combine(cartella, "strade.mnu");

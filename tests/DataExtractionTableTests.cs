@@ -87,8 +87,8 @@ namespace Quatania.Tests
 		[Fact]
 		public void TheTableMenuHasItemsOnlyForExtractionTablesAndSelectsThem()
 		{
-			string r = Host("SELECT\n52\nMENU\nSELECT\n50 52\nMENU\n2\nERASE\nQUIT\n");
-			Assert.Contains("Command: MENU\nThe menu has no items.", r);
+			string r = Host("SELECT\n52\nCONTEXTMENU\nSELECT\n50 52\nCONTEXTMENU\n2\nERASE\nQUIT\n");
+			Assert.Contains("Command: CONTEXTMENU\nThe menu has no items.", r);
 			Assert.Contains("1 Update Data Extraction Tables\n2 Select Data Extraction Tables\n", r);
 			Assert.Matches(new Regex("^erased\t50\tTable.*\nStatus bar: \n", RegexOptions.Multiline), r);
 			Assert.DoesNotContain("erased\t52", r);

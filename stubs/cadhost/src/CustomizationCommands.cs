@@ -6,7 +6,10 @@
 // argument may follow the command on its line (as a sent command string has it), else it is prompted for.
 using System;
 using System.IO;
+using System.IO.Packaging;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using Autodesk.AutoCAD.ApplicationServices;
 using Autodesk.AutoCAD.DatabaseServices;
 
@@ -69,12 +72,14 @@ namespace CadHost
 					return true;
 				case "CUIUNLOAD":
 					string group = Argument(argument, "Enter the name of a customization group or file to unload: ");
+					int partials = PartialFiles();
 					Call("RemovePartialMenu", Find(group) ?? group);
-					Console.WriteLine("Customization group unloaded: " + group);
+					Console.WriteLine(PartialFiles() < partials ? "Customization group unloaded: " + group : "Customization group or file not found: " + group);
 					return true;
 				case "MENU":
 					string menu = Argument(argument, "Enter name of menu or customization file: ");
 					string converted = (string)Call("ConvertMainMenu", Find(menu) ?? menu, false);
+					if (!File.Exists(converted)) converted = null;
 					if (converted != null) Application.SetSystemVariable("MENUNAME", Path.Combine(Path.GetDirectoryName(converted), Path.GetFileNameWithoutExtension(converted)));
 					Console.WriteLine(converted == null ? "Menu not loaded." : "Main customization file: " + converted);
 					return true;
@@ -130,6 +135,16 @@ namespace CadHost
 		{
 			try { return fileName.Length == 0 ? null : HostApplicationServices.Current.FindFile(fileName, null, FindFileHint.Default); }
 			catch (Autodesk.AutoCAD.Runtime.Exception) { return null; }
+		}
+
+		/// <summary>The number of partial files the main customization file lists (the PartialMenuFile elements of its package's .cui).</summary>
+		private static int PartialFiles()
+		{
+			string main = Path.GetFullPath((string)Application.GetSystemVariable("MENUNAME") + ".cuix");
+			if (!File.Exists(main)) return 0;
+			using (Package package = Package.Open(main, FileMode.Open, FileAccess.Read))
+				return package.GetParts().Where(p => p.Uri.OriginalString.EndsWith(".cui", StringComparison.OrdinalIgnoreCase))
+					.Sum(p => { using (Stream s = p.GetStream()) return XDocument.Load(s).Descendants("PartialMenuFile").Count(); });
 		}
 
 		/// <summary>Calls a member of the bridge by name, as the host calls it through its interface.</summary>

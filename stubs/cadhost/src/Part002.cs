@@ -5,7 +5,7 @@
 // draws nothing), text styles, the entity jig, the drawing's change events and the host's internal
 // utilities. The tray, the bubble and the menus are reached from typed commands, as the host reads all
 // input: TRAY lists the tray items and clicks one (a right click), BUBBLE closes the open bubble by its
-// link or by its close button, MENU lists the context menu of the pick-first selection and clicks the
+// link or by its close button, CONTEXTMENU lists the context menu of the pick-first selection and clicks the
 // item chosen; ERASE and ATTEDIT erase objects and change an attribute's value. A jig reads its point
 // as the next typed point. A text is as wide as its number of characters times its height and its
 // style's width factor (the host measures no fonts). Mono's WinForms menus have no native handle and
@@ -418,7 +418,7 @@ namespace CadHost
 				case "\u0003": return true;
 				case "TRAY": Tray(); return true;
 				case "BUBBLE": Bubble(); return true;
-				case "MENU": Menu(); return true;
+				case "CONTEXTMENU": Menu(); return true;
 				case "ERASE": Erase(); return true;
 				case "ATTEDIT": AttEdit(); return true;
 			}
