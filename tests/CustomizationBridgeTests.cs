@@ -54,6 +54,18 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void CuiloadKeepsTheLetterCaseOfThePartialFilesPathSoCuiunloadFindsIt()
+		{
+			string parziale = Path.Combine(cartella, "Maiuscole", "extra.cuix");
+			Directory.CreateDirectory(Path.GetDirectoryName(parziale));
+			new CustomizationSection((string)null, "EXTRA").SaveAs(parziale);
+			Host("CUILOAD " + parziale);
+			Assert.Equal(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>().Last());
+			Host("CUIUNLOAD EXTRA");
+			Assert.DoesNotContain(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>());
+		}
+
+		[Fact]
 		public void TheCommandsTheRibbonSendsUnloadAndReloadThePartialFileAndSetTheMenuBar()
 		{
 			string parziale = Parziale();

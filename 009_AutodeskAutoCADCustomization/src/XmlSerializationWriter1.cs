@@ -637,9 +637,7 @@ namespace Autodesk.AutoCAD.Customization {
                     catch (Autodesk.AutoCAD.Runtime.Exception) {
                         // unknown path - just save full path
                     }
-                    // Every entry is written in lower case, whether it is a bare name or a full
-                    // path, so the letter case of the stored path is never kept.
-                    WriteElementString("PartialMenuFile", null, path.ToLower());
+                    WriteElementString("PartialMenuFile", null, path);
                 }
             }
     
