@@ -102,6 +102,22 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void ContextMenusUpToPop999OfALoadedPartialFileStayOffTheWorkspacesMenuBar()
+		{
+			string mnu = Path.Combine(cartella, "contesto.mnu");
+			File.WriteAllLines(mnu, new[]
+			{
+				"***MENUGROUP=CONTESTO",
+				"***POP1", "ID_Menu [&Menu]", "ID_Linea [Linea]^C^CLINE",
+				"***POP998", "ID_Mn998 [Arco]", "ID_Arco [Arco]^C^CARC",
+				"***POP999", "ID_Mn999 [Cerchio]", "ID_Cerchio [Cerchio]^C^CCIRCLE",
+			});
+			Host("MENU " + mnu, "MENU " + main, "CUILOAD " + Path.ChangeExtension(mnu, ".cuix"));
+			Assert.Equal(new[] { "ID_Menu" }, new CustomizationSection(main).getWorkspace("Drafting").WorkspacePopMenus.Cast<WSPop>()
+				.Where(p => p.MenuGroup == "CONTESTO").Select(p => p.PopMenuID));
+		}
+
+		[Fact]
 		public void WorkspaceRenamesAndDeletesAWorkspaceAndANameThatIsNoneLeavesTheFile()
 		{
 			string output = Host("-WORKSPACE", "R", "Drafting", "Disegno", "-WORKSPACE", "D", "Nessuno");

@@ -275,9 +275,8 @@ namespace Autodesk.AutoCAD.Customization
                     {
                         continue;
                     }
-                    // Shortcut aliases are "POP0" or "POP500" to "POP998". For example "POP501"
-                    // matches, but "POP999" does not.
-                    if ((pop > 499 && pop < 999) || pop == 0)
+                    // Shortcut aliases are "POP0" or "POP500" to "POP999".
+                    if ((pop > 499 && pop < 1000) || pop == 0)
                     {
                         return a;
                     }
