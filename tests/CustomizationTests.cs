@@ -147,6 +147,18 @@ namespace Quatania.Tests
 			Assert.Equal(Parte(file), Parte(again));
 		}
 
+		[Fact]
+		public void AToolbarAddedToAWorkspaceIsShownThereWhenItIsShown()
+		{
+			string file = Path.Combine(Cartella(), "main.cuix");
+			File.Copy(MainCui, file);
+			CustomizationSection cs = new CustomizationSection(file);
+			Workspace ws = cs.getWorkspace("Drafting");
+			Toolbar vista = cs.CreateToolbar("Vista"), nascosta = cs.CreateToolbar("Nascosta", null, new[] { "Nascosta" }, false, ToolbarOrient.floating, 200, 200, 1, null);
+			Assert.Equal(ToolbarDisplay.Show, cs.CreateWSToolbar(ws, vista, cs).Display);
+			Assert.Equal(ToolbarDisplay.Hide, cs.CreateWSToolbar(ws, nascosta, cs).Display);
+		}
+
 		/// <summary>The customization part of a package, as text.</summary>
 		static string Parte(string cuix)
 		{

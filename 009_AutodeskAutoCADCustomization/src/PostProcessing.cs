@@ -286,8 +286,7 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			pUID = tb.UID;
 			MenuGroup = menuGrp;
-			// Inverted mapping: a visible toolbar stores 0 and a hidden one stores 1.
-			Display = tb.ToolbarVisible == ToolbarVisible.show ? 0 : 1 ;
+			Display = tb.ToolbarVisible == ToolbarVisible.show ? 1 : 0 ;
 			ToolbarOrient = tb.ToolbarOrient;
 			xval = tb.xval ;
 			yval = tb.yval ;
