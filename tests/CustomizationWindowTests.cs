@@ -94,6 +94,17 @@ namespace Quatania.Tests
 			catch (System.Exception ex) { Console.WriteLine("rifiutato " + membro + ": " + (ex.InnerException ?? ex).Message); }
 		}
 
+		/// <summary>The node dragged onto the lower part of the target, as the target's tree gets it: over, then dropped.</summary>
+		static void Trascina(CUITreeNode nodo, CUITreeNode bersaglio)
+		{
+			bersaglio.EnsureVisible();
+			TreeView albero = bersaglio.TreeView;
+			System.Drawing.Point punto = albero.PointToScreen(new System.Drawing.Point(bersaglio.Bounds.X + 5, bersaglio.Bounds.Bottom - 2));
+			DragEventArgs e = new DragEventArgs(new DataObject(new global::MultiSelectTreeview.MultiSelectTreeview.DragDropNodes(nodo, new ArrayList { nodo })), 0, punto.X, punto.Y, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.None);
+			typeof(Control).GetMethod("OnDragOver", Tutti).Invoke(albero, new object[] { e });
+			typeof(Control).GetMethod("OnDragDrop", Tutti).Invoke(albero, new object[] { e });
+		}
+
 		static void Guida(MainForm form, string passo)
 		{
 			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes.Cast<TreeNode>().Take(1).SelectMany(r => r.Nodes.Cast<TreeNode>()).Select(n => n.Text)));
@@ -157,6 +168,12 @@ namespace Quatania.Tests
 				Voce(form.getLeftTransferTreeView.TreeViewControl, sorgente, "Copy");
 				Voce(form.getRightTransferTreeView.TreeViewControl, Nodo(form.getRightTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection), "Paste");
 			}
+			if (passo == "barra")
+			{
+				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Workspace w && w.Name == "Drafting"));
+				TreeViewControl contenuto = form.Controls.Find("workspaceTreeView", true).OfType<WorkspaceTreeView>().First().TreeViewControl;
+				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), Nodo(contenuto.TreeView.Nodes, n => n.Text == "Standard"));
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -207,6 +224,19 @@ namespace Quatania.Tests
 			Assert.Equal(new[] { "^C^CNUOVO" }, Comandi(main, "Nuovo"));
 			Toolbar barra = (Toolbar)new CustomizationSection(main).MenuGroup.Toolbars[0];
 			Assert.Equal("Nuovo", barra.ToolbarItems.OfType<ToolbarButton>().Last().Name);
+		}
+
+		[Fact]
+		public void AToolbarDroppedOnAWorkspacesToolbarIsAddedToThatWorkspaceShown()
+		{
+			CustomizationSection cs = new CustomizationSection(main);
+			cs.CreateToolbar("Extra");
+			cs.Save();
+			string output = Host("PROVACUI", "barra", "okButton", "CUI");
+			Assert.DoesNotContain("errore", output);
+			cs = new CustomizationSection(main);
+			Toolbar extra = cs.MenuGroup.Toolbars.Cast<Toolbar>().Single(t => t.Name == "Extra");
+			Assert.Equal(ToolbarDisplay.Show, cs.getWorkspace("Drafting").WorkspaceToolbars.Cast<WSToolbar>().Single(w => w.ToolbarId == extra.ElementID).Display);
 		}
 
 		[Fact]

@@ -53,9 +53,7 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			CUIToolbarNode srcToolbarNode = sourceNode as CUIToolbarNode;
 			CUIWSToolbarNode srcWsToolbarNode = sourceNode as CUIWSToolbarNode;
-			// The direct parent's tag is used as the workspace here, while UpdateLabel and
-			// removeFromWS read the grandparent's tag.
-			Workspace ws = this.Parent.Tag as Workspace;
+			Workspace ws = this.Parent.Parent.Tag as Workspace;
 
 			if (srcWsToolbarNode != null)
 			{
