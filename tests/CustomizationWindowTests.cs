@@ -174,6 +174,13 @@ namespace Quatania.Tests
 				TreeViewControl contenuto = form.Controls.Find("workspaceTreeView", true).OfType<WorkspaceTreeView>().First().TreeViewControl;
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), Nodo(contenuto.TreeView.Nodes, n => n.Text == "Standard"));
 			}
+			if (passo == "incolla")
+			{
+				Comando(form, "Select");
+				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
+				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator && n.Text == "List Package"), "Paste");
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -237,6 +244,18 @@ namespace Quatania.Tests
 			cs = new CustomizationSection(main);
 			Toolbar extra = cs.MenuGroup.Toolbars.Cast<Toolbar>().Single(t => t.Name == "Extra");
 			Assert.Equal(ToolbarDisplay.Show, cs.getWorkspace("Drafting").WorkspaceToolbars.Cast<WSToolbar>().Single(w => w.ToolbarId == extra.ElementID).Display);
+		}
+
+		[Fact]
+		public void ACommandPastedOnTheLastShortcutKeyIsAppendedAfterIt()
+		{
+			CustomizationSection cs = new CustomizationSection(main);
+			foreach (MenuMacro m in cs.MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Where(m => m.macro.Name != "Save"))
+				new MenuAccelerator(m, cs.MenuGroup, -1);
+			cs.Save();
+			Assert.Contains("fine", Host("PROVACUI", "incolla", "okButton", "CUI"));
+			cs = new CustomizationSection(main);
+			Assert.Equal(new[] { "Save", "Select", "Customize", "List Package", "Select" }, cs.MenuGroup.Accelerators.Cast<MenuAccelerator>().Select(a => cs.getMenuMacro(a.MacroID).macro.Name));
 		}
 
 		[Fact]

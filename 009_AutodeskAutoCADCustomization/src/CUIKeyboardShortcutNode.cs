@@ -189,9 +189,8 @@ namespace Autodesk.AutoCAD.Customization
 
 			bool after = noMode == MultiSelectTreeview.NodeOverMode.Top ? false : true;
 			TreeNode node = CUITreeNode.getInsertionNode(insertionNode, after);
-			// The index is computed from the parent's child collection but is used to insert into
-			// this node's children, and it also becomes the accelerator's position.
-			int index = CUITreeNode.getInsertionIndex(Parent.Nodes, node);
+			// The index in this node's children is also the accelerator's position.
+			int index = CUITreeNode.getInsertionIndex(Nodes, node);
 			TreeNode newNode = new CUIShortcutKeyNode(new MenuAccelerator(mMacro, mCUIFile.MenuGroup, index), mCUIFile);
 			Nodes.Insert(index, newNode);
 			return newNode;
