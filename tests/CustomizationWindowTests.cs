@@ -181,6 +181,8 @@ namespace Quatania.Tests
 				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
 				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator && n.Text == "List Package"), "Paste");
 			}
+			if (passo == "lisp")
+				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "b.lsp"), Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "c.lsp"));
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -256,6 +258,17 @@ namespace Quatania.Tests
 			Assert.Contains("fine", Host("PROVACUI", "incolla", "okButton", "CUI"));
 			cs = new CustomizationSection(main);
 			Assert.Equal(new[] { "Save", "Select", "Customize", "List Package", "Select" }, cs.MenuGroup.Accelerators.Cast<MenuAccelerator>().Select(a => cs.getMenuMacro(a.MacroID).macro.Name));
+		}
+
+		[Fact]
+		public void ALispFileDraggedBelowTheLastOneGoesLast()
+		{
+			CustomizationSection cs = new CustomizationSection(main);
+			foreach (string f in new[] { "a.lsp", "b.lsp", "c.lsp" })
+				cs.MenuGroup.LspFiles.Add(f);
+			cs.Save();
+			Assert.Contains("fine", Host("PROVACUI", "lisp", "okButton", "CUI"));
+			Assert.Equal(new[] { "a.lsp", "c.lsp", "b.lsp" }, new CustomizationSection(main).MenuGroup.LspFiles.Cast<string>());
 		}
 
 		[Fact]

@@ -42,8 +42,8 @@ namespace Autodesk.AutoCAD.Customization
                 LspFileCollection lspFiles = this.Tag as LspFileCollection;
                 foreach(String l in nodes) 
                     lspFiles.Remove(l);
-                // With no target, the files are moved to the front of the list.
-                int insertionIndex = realInsNode == null ? 0 : lspFiles.IndexOf(realInsNode.Tag as String);
+                // With no target, the files are appended at the end.
+                int insertionIndex = realInsNode == null ? lspFiles.Count : lspFiles.IndexOf(realInsNode.Tag as String);
                 lspFiles.InsertRange(insertionIndex, nodes);
                 rePopulateChildNodes();
                 mCUIFile.MenuGroup.SetModifiedItems(MenuGroup.ItemsCollection.kLspFiles);
