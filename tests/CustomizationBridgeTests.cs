@@ -118,6 +118,17 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void AMnemonicNamedWithASlashIsMarkedAlsoOnTheLabelsFirstTwoLetters()
+		{
+			string mnu = Path.Combine(cartella, "mnemonici.mnu");
+			File.WriteAllLines(mnu, new[] { "***MENUGROUP=MNEMONICI", "***POP1", "ID_File [/FFile]", "ID_Open [/OOpen]^C^COPEN", "ID_Close [/SClose]^C^CCLOSE" });
+			Host("MENU " + mnu);
+			PopMenu menu = new CustomizationSection(Path.ChangeExtension(mnu, ".cuix")).MenuGroup.MenuRoot.PopMenuRoot.PopMenus.Cast<PopMenu>().Single();
+			Assert.Equal("&File", menu.Name);
+			Assert.Equal(new[] { "&Open", "Clo&se" }, menu.PopMenuItems.Cast<PopMenuItem>().Select(i => i.Name));
+		}
+
+		[Fact]
 		public void WorkspaceRenamesAndDeletesAWorkspaceAndANameThatIsNoneLeavesTheFile()
 		{
 			string output = Host("-WORKSPACE", "R", "Drafting", "Disegno", "-WORKSPACE", "D", "Nessuno");

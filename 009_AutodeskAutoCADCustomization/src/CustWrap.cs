@@ -2245,14 +2245,13 @@ namespace Autodesk.AutoCAD.Customization{
 					}
 
 					// A label of the form "/Xtext" names its mnemonic letter X explicitly. The two
-					// prefix characters are dropped, and the search for X starts at index 2 of
-					// what is left, so the first two characters never get the marker. For "/tPrint
+					// prefix characters are dropped and X is searched in what is left. For "/tPrint
 					// Setup" the label becomes "Print Setup", the match is found at index 4, and
 					// the result is "Prin&t Setup".
 					if (mcurrent.pLabel_string.StartsWith("/")) {
 						string status = mcurrent.pLabel_string[1].ToString();
 						mcurrent.pLabel_string = mcurrent.pLabel_string.Remove(0, 2);
-						int pos = mcurrent.pLabel_string.ToUpper().IndexOf(status.ToUpper(), 2);
+						int pos = mcurrent.pLabel_string.ToUpper().IndexOf(status.ToUpper());
 						if (pos >= 0)
 							mcurrent.pLabel_string = mcurrent.pLabel_string.Insert(pos, "&");
 					}
