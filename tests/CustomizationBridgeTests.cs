@@ -54,6 +54,18 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void CuiloadKeepsTheLetterCaseOfThePartialFilesPathSoCuiunloadFindsIt()
+		{
+			string parziale = Path.Combine(cartella, "Maiuscole", "extra.cuix");
+			Directory.CreateDirectory(Path.GetDirectoryName(parziale));
+			new CustomizationSection((string)null, "EXTRA").SaveAs(parziale);
+			Host("CUILOAD " + parziale);
+			Assert.Equal(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>().Last());
+			Host("CUIUNLOAD EXTRA");
+			Assert.DoesNotContain(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>());
+		}
+
+		[Fact]
 		public void TheCommandsTheRibbonSendsUnloadAndReloadThePartialFileAndSetTheMenuBar()
 		{
 			string parziale = Parziale();
@@ -97,6 +109,33 @@ namespace Quatania.Tests
 				.Select(i => i is ToolbarButton b ? (b.IsSeparator ? "(separator)" : b.Name) : i.GetType().Name));
 			Assert.Equal(new[] { "SHIFT+CTRL+E", "SHIFT+CTRL+P", "F9" }, gruppo.MenuRoot.AcceleratorRoot.MenuAccelerators.Cast<MenuAccelerator>()
 				.Select(a => (a.KeyCombo.accKeys == AccelKeys.NONE ? "" : a.KeyCombo.accKeys.ToString().Replace("SHIFTCTRL", "SHIFT+CTRL") + "+") + (a.KeyCombo.AccelChar ?? a.KeyCombo.VirtualChar)));
+		}
+
+		[Fact]
+		public void ContextMenusUpToPop999OfALoadedPartialFileStayOffTheWorkspacesMenuBar()
+		{
+			string mnu = Path.Combine(cartella, "contesto.mnu");
+			File.WriteAllLines(mnu, new[]
+			{
+				"***MENUGROUP=CONTESTO",
+				"***POP1", "ID_Menu [&Menu]", "ID_Linea [Linea]^C^CLINE",
+				"***POP998", "ID_Mn998 [Arco]", "ID_Arco [Arco]^C^CARC",
+				"***POP999", "ID_Mn999 [Cerchio]", "ID_Cerchio [Cerchio]^C^CCIRCLE",
+			});
+			Host("MENU " + mnu, "MENU " + main, "CUILOAD " + Path.ChangeExtension(mnu, ".cuix"));
+			Assert.Equal(new[] { "ID_Menu" }, new CustomizationSection(main).getWorkspace("Drafting").WorkspacePopMenus.Cast<WSPop>()
+				.Where(p => p.MenuGroup == "CONTESTO").Select(p => p.PopMenuID));
+		}
+
+		[Fact]
+		public void AMnemonicNamedWithASlashIsMarkedAlsoOnTheLabelsFirstTwoLetters()
+		{
+			string mnu = Path.Combine(cartella, "mnemonici.mnu");
+			File.WriteAllLines(mnu, new[] { "***MENUGROUP=MNEMONICI", "***POP1", "ID_File [/FFile]", "ID_Open [/OOpen]^C^COPEN", "ID_Close [/SClose]^C^CCLOSE" });
+			Host("MENU " + mnu);
+			PopMenu menu = new CustomizationSection(Path.ChangeExtension(mnu, ".cuix")).MenuGroup.MenuRoot.PopMenuRoot.PopMenus.Cast<PopMenu>().Single();
+			Assert.Equal("&File", menu.Name);
+			Assert.Equal(new[] { "&Open", "Clo&se" }, menu.PopMenuItems.Cast<PopMenuItem>().Select(i => i.Name));
 		}
 
 		[Fact]
