@@ -50,7 +50,7 @@ namespace Quatania.Tests
 			string output = Host("CUILOAD", parziale, "CUILOAD " + Path.Combine(cartella, "manca.cuix"));
 			Assert.Contains("Customization file loaded: " + parziale, output);
 			Assert.Contains("Customization file not loaded.", output);
-			Assert.Equal(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>().Last());
+			Assert.Equal(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>().Last());
 		}
 
 		[Fact]
@@ -73,10 +73,10 @@ namespace Quatania.Tests
 			string output = Host("_cuiunload PARZIALE ", "RIBBON ");
 			Assert.Contains("unloaded: PARZIALE", output);
 			Assert.Contains("draws no ribbon", output);
-			Assert.DoesNotContain(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>());
+			Assert.DoesNotContain(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>());
 			output = Host("_cuiload \"" + parziale + "\"", "MENUBAR 1", "MENUBAR", "");
 			Assert.Contains("Enter new value for MENUBAR <1>:", output);
-			Assert.Contains(parziale.ToLower(), new CustomizationSection(main).PartialCuiFiles.Cast<string>());
+			Assert.Contains(parziale, new CustomizationSection(main).PartialCuiFiles.Cast<string>());
 		}
 
 		[Fact]
