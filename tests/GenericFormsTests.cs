@@ -163,6 +163,23 @@ namespace Quatania.Tests
 			}
 		}
 
+		/// <summary>Entering and leaving the empty last row makes no record; a value typed into it makes one, holding it.</summary>
+		[Fact]
+		public void AValueTypedIntoTheNewRowMakesOneRecordHoldingIt()
+		{
+			using (Form form = new Form())
+			{
+				IDatiTable tab = Tabella();
+				DataGridView dgv = Griglia(tab, form).DataGridView1;
+				dgv.CurrentCell = dgv[1, 3];
+				dgv.CurrentCell = dgv[1, 0];
+				Assert.Equal(3, tab.Cast<IDatiRecord>().Count());
+
+				Scrivi(dgv, 1, 3, "25", 1, 0);
+				Assert.Equal(new[] { "10", "15", "20.5", "25" }, tab.Cast<IDatiRecord>().Select(r => r.getDescrizioneDato(PROG, 5)));
+			}
+		}
+
 		[Fact]
 		public void ColumnSetupReordersTheVisibleColumnsOfTheTableParameters()
 		{

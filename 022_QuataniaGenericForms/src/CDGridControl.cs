@@ -1002,6 +1002,9 @@ namespace Quatania.GenericForms
         /// </summary>
         private void dataGridView1_UserAddedRow(object sender, DataGridViewRowEventArgs e)
         {
+            // Only while a value is typed: Mono also raises it whenever the current cell lands on the
+            // new row, so CellValidating calls it when a value is committed there.
+            if (dataGridView1.IsCurrentCellInEditMode == false) return;
             dataTable.addNew();
             arrayRows.Clear();
             foreach (IGroupIterator record in dataTable)
@@ -1155,9 +1158,13 @@ namespace Quatania.GenericForms
         {
             dataGridView1.Rows[e.RowIndex].ErrorText = String.Empty;
 
-            // The new-row placeholder has no record in the "record" column yet, so it is not
-            // validated.
-            if (dataGridView1.Rows[e.RowIndex].IsNewRow == true) return;
+            // The new-row placeholder gets its record when a value is typed into it; left empty, it
+            // is not validated.
+            if (dataGridView1.Rows[e.RowIndex].IsNewRow == true)
+            {
+                if (e.FormattedValue.ToString() == "") return;
+                dataGridView1_UserAddedRow(sender, new DataGridViewRowEventArgs(dataGridView1.Rows[e.RowIndex]));
+            }
             
             string value = e.FormattedValue.ToString();
 
@@ -1167,7 +1174,8 @@ namespace Quatania.GenericForms
                 if (dataGridView1[e.ColumnIndex, e.RowIndex].Value.ToString() == value) return;
             
             DatoMgd colonna = (DatoMgd)arrayCols[e.ColumnIndex];
-            IDatiRecord riga = (IDatiRecord)dataGridView1["record", e.RowIndex].Value;
+            // Mono reads the new row's cells as empty until it commits the row: its record is the current one.
+            IDatiRecord riga = (IDatiRecord)dataGridView1["record", e.RowIndex].Value ?? currentRecord;
 
 
             // The record is written here, during validation, not after it. On success the value
@@ -1179,7 +1187,12 @@ namespace Quatania.GenericForms
                 cellValidating = true;
                 gridReload = true;
             }
-            else e.Cancel = true;
+            else
+            {
+                e.Cancel = true;
+                // A refused value takes back the new row's record, so the value typed next makes it once.
+                if (dataGridView1.Rows[e.RowIndex].IsNewRow == true) dataTable.Remove(riga);
+            }
 
             // Professional editing to include new values in combobox columns 
             DataGridViewCell cell = dataGridView1[e.ColumnIndex, e.RowIndex];
