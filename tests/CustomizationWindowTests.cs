@@ -157,6 +157,13 @@ namespace Quatania.Tests
 				Voce(form.getLeftTransferTreeView.TreeViewControl, sorgente, "Copy");
 				Voce(form.getRightTransferTreeView.TreeViewControl, Nodo(form.getRightTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection), "Paste");
 			}
+			if (passo == "cancella")
+			{
+				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
+				typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
+				Imposta(form, "Name", "Nuovo");
+				typeof(CommandListView).GetMethod("OnKeyDown", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], new object[] { new KeyEventArgs(Keys.Delete) });
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -207,6 +214,13 @@ namespace Quatania.Tests
 			Assert.Equal(new[] { "^C^CNUOVO" }, Comandi(main, "Nuovo"));
 			Toolbar barra = (Toolbar)new CustomizationSection(main).MenuGroup.Toolbars[0];
 			Assert.Equal("Nuovo", barra.ToolbarItems.OfType<ToolbarButton>().Last().Name);
+		}
+
+		[Fact]
+		public void ACommandMadeWithNewAndDeletedWithTheDeleteKeyIsNotSaved()
+		{
+			Assert.Contains("fine", Host("PROVACUI", "cancella", "okButton", "CUI"));
+			Assert.Equal(new[] { "Select", "Save", "Customize", "List Package" }, new CustomizationSection(main).MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Select(m => m.macro.Name));
 		}
 
 		[Fact]

@@ -306,6 +306,22 @@ namespace Autodesk.AutoCAD.Customization
         case EventAction.New:
           CommandListInterface.AddNew(commandListControl, Document.MainCuiFile ?? Document.EnterpriseCUIFile);
           break;
+        case EventAction.Delete:
+          foreach (UidPair deleted in args.Selected)
+          {
+            MenuMacro gone = deleted.Cui.getMenuMacro(deleted.Uid);
+            gone.Parent.MenuMacros.Remove(gone);
+            gone.SetIsModified();
+          }
+          commandListControl.Remove(args.Selected);
+          break;
+        case EventAction.Reset:
+        case EventAction.Rename:
+          MenuMacro changed = args.SelectedSingle.Cui.getMenuMacro(args.SelectedSingle.Uid);
+          if (args.Action == EventAction.Reset)
+            changed.ResetToDefault();
+          changed.UpdateViews(args.SelectedSingle.Cui);
+          goto case EventAction.Selected;
         case EventAction.Selected:
         case EventAction.DoubleClick:
         case EventAction.Edit:
