@@ -164,6 +164,14 @@ namespace Quatania.Tests
 				Imposta(form, "Name", "Nuovo");
 				typeof(CommandListView).GetMethod("OnKeyDown", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], new object[] { new KeyEventArgs(Keys.Delete) });
 			}
+			if (passo == "incolla")
+			{
+				Comando(form, "Customize");
+				typeof(CommandListView).GetMethod("copyCommand", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], null);
+				CUITreeNode barra = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Voce(form.TreeViewControl, barra, "Paste");
+				Console.WriteLine("barra " + string.Join("|", barra.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -221,6 +229,12 @@ namespace Quatania.Tests
 		{
 			Assert.Contains("fine", Host("PROVACUI", "cancella", "okButton", "CUI"));
 			Assert.Equal(new[] { "Select", "Save", "Customize", "List Package" }, new CustomizationSection(main).MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Select(m => m.macro.Name));
+		}
+
+		[Fact]
+		public void ACommandPastedOnAToolbarShowsInTheTree()
+		{
+			Assert.Contains("barra Select|Save|Customize\n", Host("PROVACUI", "incolla", "cancelButton", "CUI"));
 		}
 
 		[Fact]

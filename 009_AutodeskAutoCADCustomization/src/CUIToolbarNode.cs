@@ -211,8 +211,9 @@ namespace Autodesk.AutoCAD.Customization
 				}
 				int index = tb.ToolbarItems.IndexOf(overTag as ToolbarItemBase);
 				ToolbarControl control = new ToolbarControl(controlId, tb, index);
-				// The constructor inserts the item into the toolbar, and the matching tree node is
-				// looked up afterwards so it can be returned for selection.
+				// The constructor inserts the item into the toolbar; the toolbar's nodes are made
+				// again (keeping the others) so the new item's node can be returned for selection.
+				populateToolbarItems(tb, cui, (CUITreeNode)tbNode, true);
 				return tv.FindTreeNodeTag(control, tbNode.Nodes);
 			}
 			else
@@ -227,6 +228,7 @@ namespace Autodesk.AutoCAD.Customization
 
 				int buttonIndex = tb.ToolbarItems.IndexOf(overTag as ToolbarItemBase);
 				ToolbarButton button = new ToolbarButton(menuMacroClone.ElementID, null, tb, buttonIndex);
+				populateToolbarItems(tb, cui, (CUITreeNode)tbNode, true);
 				return tv.FindTreeNodeTag(button, tbNode.Nodes);
 			}
 		}
