@@ -172,6 +172,14 @@ namespace Quatania.Tests
 				Voce(form.TreeViewControl, barra, "Paste");
 				Console.WriteLine("barra " + string.Join("|", barra.Nodes.Cast<TreeNode>().Select(n => n.Text)));
 			}
+			if (passo == "contenitore")
+			{
+				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar), "Copy");
+				CUITreeNode barre = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection && n.Parent?.Text == "CD-C");
+				TreeNode file = barre.Parent;
+				Voce(form.TreeViewControl, barre, "Paste");
+				Console.WriteLine("cd-c " + string.Join("|", file.Nodes.Cast<TreeNode>().Select(n => n.Text)) + " barre " + string.Join("|", barre.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			}
 			if (passo == "comando")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
@@ -235,6 +243,14 @@ namespace Quatania.Tests
 		public void ACommandPastedOnAToolbarShowsInTheTree()
 		{
 			Assert.Contains("barra Select|Save|Customize\n", Host("PROVACUI", "incolla", "cancelButton", "CUI"));
+		}
+
+		[Fact]
+		public void AToolbarPastedOnTheCollapsedToolbarsOfAPartialFileShowsOnceThereAndTheFileKeepsItsBranch()
+		{
+			string output = Host("PROVACUI", "contenitore", "cancelButton", "CUI");
+			Assert.Contains("cd-c Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
+			Assert.Contains(" barre Standard\n", output);
 		}
 
 		[Fact]

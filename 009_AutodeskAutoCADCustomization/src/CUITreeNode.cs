@@ -379,7 +379,8 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				exitLazyLoadMode();
 			}
-			PopulateChildNodes();
+			else
+				PopulateChildNodes();
 			if (forceExitLazyMode)
 			{
 				foreach (object childNode in Nodes)

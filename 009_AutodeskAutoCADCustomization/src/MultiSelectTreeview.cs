@@ -105,10 +105,9 @@ namespace Autodesk.AutoCAD.Customization
 			if (clones.Count == 0)
 				return;
 			if (FindTreeNodeTag(clones[0]) == null)
-			{
-				CUITreeNode container = target.CUIParent ?? target;
-				container.rePopulateChildNodes();
-			}
+				target.rePopulateChildNodes();
+			if (FindTreeNodeTag(clones[0]) == null && target.CUIParent != null)
+				target.CUIParent.rePopulateChildNodes();
 			SelectTags(clones);
 		}
 
