@@ -21,7 +21,7 @@ namespace Quatania.Tests
 
 		static readonly BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-		readonly string cartella = Path.Combine(Path.GetTempPath(), "cuiwin-" + Guid.NewGuid().ToString("N"));
+		readonly string cartella = Path.Combine(Path.GetTempPath(), "CuiWin-" + Guid.NewGuid().ToString("N"));
 		readonly string main;
 
 		public CustomizationWindowTests()
@@ -180,7 +180,9 @@ namespace Quatania.Tests
 				Voce(form.TreeViewControl, barre, "Paste");
 				Console.WriteLine("cd-c " + string.Join("|", file.Nodes.Cast<TreeNode>().Select(n => n.Text)) + " barre " + string.Join("|", barre.Nodes.Cast<TreeNode>().Select(n => n.Text)));
 			}
-			if (passo == "comando")
+			if (passo == "trasferimento")
+				pagine.SelectedIndex = 1;
+			if (passo == "comando" || passo == "trasferimento")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
 				Imposta(form, "Command", "^C^CQSAVE");
@@ -251,6 +253,13 @@ namespace Quatania.Tests
 			string output = Host("PROVACUI", "contenitore", "cancelButton", "CUI");
 			Assert.Contains("cd-c Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
 			Assert.Contains(" barre Standard\n", output);
+		}
+
+		[Fact]
+		public void AfterTheTransferPageOkSavesTheMainFileOfAFolderWithCapitals()
+		{
+			Assert.Contains("fine", Host("PROVACUI", "trasferimento", "okButton", "CUI"));
+			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
 		}
 
 		[Fact]

@@ -246,7 +246,6 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				return null;
 			}
-			doc.CUIFile.CUIFileName = key;
 			if (left)
 			{
 				mLeftXferCUIIDoc = doc;
