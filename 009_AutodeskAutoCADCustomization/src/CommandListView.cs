@@ -267,8 +267,8 @@ namespace Autodesk.AutoCAD.Customization
 			ContextMenuStrip = contextMenu;
 		}
 		private void CommandListView_SelectedIndexChanged(object sender, EventArgs e) {
-			// A left-button selection change is not reported, so clicks in progress do not raise
-			// CommandSelected.
+			// A left-button selection change is reported on release, by OnMouseClick, so clicks in
+			// progress do not raise CommandSelected.
 			if( WinF.Control.MouseButtons != WinF.MouseButtons.Left ){
 				Parent.CommandSelected();
 			}
@@ -280,6 +280,9 @@ namespace Autodesk.AutoCAD.Customization
 		}
 		protected override void OnMouseClick(WinF.MouseEventArgs e)
 		{
+			if( e.Button == WinF.MouseButtons.Left) {
+				Parent.CommandSelected();
+			}
 			if(         (e.Button == WinF.MouseButtons.Right)
 				&& (WinF.Control.ModifierKeys == WinF.Keys.None))
 			{
