@@ -278,16 +278,22 @@ namespace Autodesk.AutoCAD.Customization
 				m_currentSelectedIndex = -1;
 			}
 		}
+		// Built on the context-menu message: the press has selected the row, the menu is not shown yet.
+		protected override void WndProc(ref WinF.Message m)
+		{
+			if(         (m.Msg == 0x007B) // WM_CONTEXTMENU
+				&& (WinF.Control.ModifierKeys == WinF.Keys.None))
+			{
+				createContextMenu( false);
+			}
+			base.WndProc( ref m);
+		}
 		protected override void OnMouseClick(WinF.MouseEventArgs e)
 		{
 			if( e.Button == WinF.MouseButtons.Left) {
 				Parent.CommandSelected();
 			}
-			if(         (e.Button == WinF.MouseButtons.Right)
-				&& (WinF.Control.ModifierKeys == WinF.Keys.None))
-			{
-				createContextMenu( false);
-			} else if(  (e.Button == WinF.MouseButtons.Left)
+			if(         (e.Button == WinF.MouseButtons.Left)
 				&& ( WinF.Control.ModifierKeys == WinF.Keys.None)
 				&& ( getItemIndexAt( e.X, e.Y) == m_previousSelectedIndex))
 			{
