@@ -21,7 +21,7 @@ namespace Quatania.Tests
 
 		static readonly BindingFlags Tutti = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-		readonly string cartella = Path.Combine(Path.GetTempPath(), "cuiwin-" + Guid.NewGuid().ToString("N"));
+		readonly string cartella = Path.Combine(Path.GetTempPath(), "CuiWin-" + Guid.NewGuid().ToString("N"));
 		readonly string main;
 
 		public CustomizationWindowTests()
@@ -174,7 +174,7 @@ namespace Quatania.Tests
 				TreeViewControl contenuto = form.Controls.Find("workspaceTreeView", true).OfType<WorkspaceTreeView>().First().TreeViewControl;
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), Nodo(contenuto.TreeView.Nodes, n => n.Text == "Standard"));
 			}
-			if (passo == "incolla")
+			if (passo == "incollatasto")
 			{
 				Comando(form, "Select");
 				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
@@ -183,7 +183,32 @@ namespace Quatania.Tests
 			}
 			if (passo == "lisp")
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "b.lsp"), Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "c.lsp"));
-			if (passo == "comando")
+			if (passo == "cancella")
+			{
+				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
+				typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
+				Imposta(form, "Name", "Nuovo");
+				typeof(CommandListView).GetMethod("OnKeyDown", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], new object[] { new KeyEventArgs(Keys.Delete) });
+			}
+			if (passo == "incolla")
+			{
+				Comando(form, "Customize");
+				typeof(CommandListView).GetMethod("copyCommand", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], null);
+				CUITreeNode barra = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
+				Voce(form.TreeViewControl, barra, "Paste");
+				Console.WriteLine("barra " + string.Join("|", barra.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			}
+			if (passo == "contenitore")
+			{
+				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar), "Copy");
+				CUITreeNode barre = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection && n.Parent?.Text == "CD-C");
+				TreeNode file = barre.Parent;
+				Voce(form.TreeViewControl, barre, "Paste");
+				Console.WriteLine("cd-c " + string.Join("|", file.Nodes.Cast<TreeNode>().Select(n => n.Text)) + " barre " + string.Join("|", barre.Nodes.Cast<TreeNode>().Select(n => n.Text)));
+			}
+			if (passo == "trasferimento")
+				pagine.SelectedIndex = 1;
+			if (passo == "comando" || passo == "trasferimento")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is CustomizationReference r && r.MenuMacroReference?.macro.Name == "Save"));
 				Imposta(form, "Command", "^C^CQSAVE");
@@ -255,7 +280,7 @@ namespace Quatania.Tests
 			foreach (MenuMacro m in cs.MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Where(m => m.macro.Name != "Save"))
 				new MenuAccelerator(m, cs.MenuGroup, -1);
 			cs.Save();
-			Assert.Contains("fine", Host("PROVACUI", "incolla", "okButton", "CUI"));
+			Assert.Contains("fine", Host("PROVACUI", "incollatasto", "okButton", "CUI"));
 			cs = new CustomizationSection(main);
 			Assert.Equal(new[] { "Save", "Select", "Customize", "List Package", "Select" }, cs.MenuGroup.Accelerators.Cast<MenuAccelerator>().Select(a => cs.getMenuMacro(a.MacroID).macro.Name));
 		}
@@ -269,6 +294,34 @@ namespace Quatania.Tests
 			cs.Save();
 			Assert.Contains("fine", Host("PROVACUI", "lisp", "okButton", "CUI"));
 			Assert.Equal(new[] { "a.lsp", "c.lsp", "b.lsp" }, new CustomizationSection(main).MenuGroup.LspFiles.Cast<string>());
+		}
+
+		[Fact]
+		public void ACommandMadeWithNewAndDeletedWithTheDeleteKeyIsNotSaved()
+		{
+			Assert.Contains("fine", Host("PROVACUI", "cancella", "okButton", "CUI"));
+			Assert.Equal(new[] { "Select", "Save", "Customize", "List Package" }, new CustomizationSection(main).MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Select(m => m.macro.Name));
+		}
+
+		[Fact]
+		public void ACommandPastedOnAToolbarShowsInTheTree()
+		{
+			Assert.Contains("barra Select|Save|Customize\n", Host("PROVACUI", "incolla", "cancelButton", "CUI"));
+		}
+
+		[Fact]
+		public void AToolbarPastedOnTheCollapsedToolbarsOfAPartialFileShowsOnceThereAndTheFileKeepsItsBranch()
+		{
+			string output = Host("PROVACUI", "contenitore", "cancelButton", "CUI");
+			Assert.Contains("cd-c Quick Access Toolbars|Ribbon|Toolbars|Menus|", output);
+			Assert.Contains(" barre Standard\n", output);
+		}
+
+		[Fact]
+		public void AfterTheTransferPageOkSavesTheMainFileOfAFolderWithCapitals()
+		{
+			Assert.Contains("fine", Host("PROVACUI", "trasferimento", "okButton", "CUI"));
+			Assert.Equal(new[] { "^C^CSELECT", "^C^CQSAVE" }, Comandi(main, "Seleziona", "Save"));
 		}
 
 		[Fact]

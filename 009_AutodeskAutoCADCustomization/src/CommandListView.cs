@@ -267,8 +267,8 @@ namespace Autodesk.AutoCAD.Customization
 			ContextMenuStrip = contextMenu;
 		}
 		private void CommandListView_SelectedIndexChanged(object sender, EventArgs e) {
-			// A left-button selection change is not reported, so clicks in progress do not raise
-			// CommandSelected.
+			// A left-button selection change is reported on release, by OnMouseClick, so clicks in
+			// progress do not raise CommandSelected.
 			if( WinF.Control.MouseButtons != WinF.MouseButtons.Left ){
 				Parent.CommandSelected();
 			}
@@ -278,13 +278,22 @@ namespace Autodesk.AutoCAD.Customization
 				m_currentSelectedIndex = -1;
 			}
 		}
-		protected override void OnMouseClick(WinF.MouseEventArgs e)
+		// Built on the context-menu message: the press has selected the row, the menu is not shown yet.
+		protected override void WndProc(ref WinF.Message m)
 		{
-			if(         (e.Button == WinF.MouseButtons.Right)
+			if(         (m.Msg == 0x007B) // WM_CONTEXTMENU
 				&& (WinF.Control.ModifierKeys == WinF.Keys.None))
 			{
 				createContextMenu( false);
-			} else if(  (e.Button == WinF.MouseButtons.Left)
+			}
+			base.WndProc( ref m);
+		}
+		protected override void OnMouseClick(WinF.MouseEventArgs e)
+		{
+			if( e.Button == WinF.MouseButtons.Left) {
+				Parent.CommandSelected();
+			}
+			if(         (e.Button == WinF.MouseButtons.Left)
 				&& ( WinF.Control.ModifierKeys == WinF.Keys.None)
 				&& ( getItemIndexAt( e.X, e.Y) == m_previousSelectedIndex))
 			{
