@@ -65,7 +65,7 @@ namespace CadHost
 			{
 				case "CUILOAD":
 					string file = Argument(argument, "Enter name of customization file to load: ");
-					string main = Path.GetFullPath((string)Application.GetSystemVariable("MENUNAME") + ".cuix");
+					string main = MainFile();
 					if (string.Equals(Find(file), main, StringComparison.OrdinalIgnoreCase)) { Console.WriteLine("Already loaded as the main customization file: " + main); return true; }
 					string loaded = (string)Call("AddPartialMenu", Find(file) ?? file);
 					Console.WriteLine(loaded == null ? "Customization file not loaded." : "Customization file loaded: " + loaded);
@@ -137,10 +137,13 @@ namespace CadHost
 			catch (Autodesk.AutoCAD.Runtime.Exception) { return null; }
 		}
 
+		/// <summary>The main customization file (MENUNAME's package).</summary>
+		private static string MainFile() => Path.GetFullPath((string)Application.GetSystemVariable("MENUNAME") + ".cuix");
+
 		/// <summary>The number of partial files the main customization file lists (the PartialMenuFile elements of its package's .cui).</summary>
 		private static int PartialFiles()
 		{
-			string main = Path.GetFullPath((string)Application.GetSystemVariable("MENUNAME") + ".cuix");
+			string main = MainFile();
 			if (!File.Exists(main)) return 0;
 			using (Package package = Package.Open(main, FileMode.Open, FileAccess.Read))
 				return package.GetParts().Where(p => p.Uri.OriginalString.EndsWith(".cui", StringComparison.OrdinalIgnoreCase))
