@@ -69,11 +69,28 @@ namespace Quatania.Tests
 			form.TreeViewControl.TreeView.SelectNodes(new ArrayList { nodo });
 		}
 
+		static CommandListView Lista(MainForm form) => form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
+
 		/// <summary>The command of that name selected in the command list.</summary>
 		static void Comando(MainForm form, string nome)
 		{
-			CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
-			lista.ScrollToSingleUid(form.CustPageCmdListCtrl.Entries.Cast<CommandListEntry>().First(c => c.CommandName == nome).UidPair);
+			Lista(form).ScrollToSingleUid(form.CustPageCmdListCtrl.Entries.Cast<CommandListEntry>().First(c => c.CommandName == nome).UidPair);
+		}
+
+		/// <summary>The command of that name selected in the command list and copied, as its menu's Copy does.</summary>
+		static void Copia(MainForm form, string nome)
+		{
+			Comando(form, nome);
+			typeof(CommandListView).GetMethod("copyCommand", Tutti).Invoke(Lista(form), null);
+		}
+
+		/// <summary>A command made with the command list's New button and named.</summary>
+		static void Nuovo(MainForm form, string nome)
+		{
+			ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
+			// a click on a tool strip button reaches the strip's ItemClicked (Mono's PerformClick raises only the button's Click)
+			typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
+			Imposta(form, "Name", nome);
 		}
 
 		/// <summary>The item of that text clicked in the node's context menu, the node selected first.</summary>
@@ -112,14 +129,9 @@ namespace Quatania.Tests
 			Console.WriteLine("pagine " + string.Join("|", pagine.TabPages.Cast<TabPage>().Select(p => p.Name)) + " scelta " + form.SelectedTab + " a sinistra " + form.TransferLeftMainCUIFile?.CUIFileName);
 			if (passo == "nuovo")
 			{
-				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
-				// a click on a tool strip button reaches the strip's ItemClicked (Mono's PerformClick raises only the button's Click)
-				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
-				Imposta(form, "Name", "Nuovo");
+				Nuovo(form, "Nuovo");
 				Imposta(form, "Command", "^C^CNUOVO");
-				Comando(form, "Nuovo");
-				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
-				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
+				Copia(form, "Nuovo");
 				CUITreeNode barraNodo = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
 				Seleziona(form, barraNodo);
 				ContextMenuStrip menu = new ContextMenuStrip();
@@ -176,24 +188,19 @@ namespace Quatania.Tests
 			}
 			if (passo == "incollatasto")
 			{
-				Comando(form, "Select");
-				CommandListView lista = form.CustPageCmdListCtrl.Controls.Find("listView1", true).OfType<CommandListView>().First();
-				typeof(CommandListView).GetMethod("copyCommand", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(lista, null);
+				Copia(form, "Select");
 				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator && n.Text == "List Package"), "Paste");
 			}
 			if (passo == "lisp")
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "b.lsp"), Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "c.lsp"));
 			if (passo == "cancella")
 			{
-				ToolStrip barra = form.CustPageCmdListCtrl.Controls.OfType<ToolStrip>().First(t => t.Items.ContainsKey("NewButton"));
-				typeof(ToolStrip).GetMethod("OnItemClicked", Tutti).Invoke(barra, new object[] { new ToolStripItemClickedEventArgs(barra.Items["NewButton"]) });
-				Imposta(form, "Name", "Nuovo");
-				typeof(CommandListView).GetMethod("OnKeyDown", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], new object[] { new KeyEventArgs(Keys.Delete) });
+				Nuovo(form, "Nuovo");
+				typeof(CommandListView).GetMethod("OnKeyDown", Tutti).Invoke(Lista(form), new object[] { new KeyEventArgs(Keys.Delete) });
 			}
 			if (passo == "incolla")
 			{
-				Comando(form, "Customize");
-				typeof(CommandListView).GetMethod("copyCommand", Tutti).Invoke(form.CustPageCmdListCtrl.Controls.Find("listView1", true)[0], null);
+				Copia(form, "Customize");
 				CUITreeNode barra = Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar);
 				Voce(form.TreeViewControl, barra, "Paste");
 				Console.WriteLine("barra " + string.Join("|", barra.Nodes.Cast<TreeNode>().Select(n => n.Text)));
