@@ -188,7 +188,8 @@ namespace Autodesk.AutoCAD.Customization
 				return null;
 
 			bool after = noMode == MultiSelectTreeview.NodeOverMode.Top ? false : true;
-			TreeNode node = CUITreeNode.getInsertionNode(insertionNode, after);
+			// Over a key the key after it (or the key itself, on Top); over this node, the end.
+			TreeNode node = insertionNode is CUIShortcutKeyNode ? CUITreeNode.getInsertionNode(insertionNode, after) : null;
 			// The index in this node's children is also the accelerator's position.
 			int index = CUITreeNode.getInsertionIndex(Nodes, node);
 			TreeNode newNode = new CUIShortcutKeyNode(new MenuAccelerator(mMacro, mCUIFile.MenuGroup, index), mCUIFile);

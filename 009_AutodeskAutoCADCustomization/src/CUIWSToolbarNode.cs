@@ -150,6 +150,7 @@ namespace Autodesk.AutoCAD.Customization
 				// node's Parent is gone.
 				ws.UpdateRevision();
 			}
+			CUIFile.SetWorkspacesAreModified();
 			this.Parent.Nodes.Remove(this);
 		}
 	}

@@ -3,7 +3,7 @@
 // its global name, then runs the commands typed on standard input until QUIT or the end of input, when
 // it calls Terminate. The host's own commands: SELECT (sets the pick-first selection from typed ids),
 // SAVE (writes the drawing back to its file), QUIT, the customization commands (CustomizationCommands.cs) and those of
-// Part002.cs (TRAY, BUBBLE, MENU, ERASE, ATTEDIT).
+// Part002.cs (TRAY, BUBBLE, CONTEXTMENU, ERASE, ATTEDIT).
 // Usage: cadhost.exe [drawing]
 using System;
 using System.Collections.Concurrent;
