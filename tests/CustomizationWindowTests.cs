@@ -122,6 +122,20 @@ namespace Quatania.Tests
 			typeof(Control).GetMethod("OnDragDrop", Tutti).Invoke(albero, new object[] { e });
 		}
 
+		/// <summary>The next conflict dialog answered with the button of that name.</summary>
+		static void Rispondi(string bottone)
+		{
+			Timer dialogo = new Timer { Interval = 300 };
+			dialogo.Tick += (s, e) =>
+			{
+				Form d = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x is MsgBox && x.Visible);
+				if (d == null) return;
+				dialogo.Dispose();
+				d.Controls.Find(bottone, true).OfType<Button>().First().PerformClick();
+			};
+			dialogo.Start();
+		}
+
 		static void Guida(MainForm form, string passo)
 		{
 			Console.WriteLine("albero " + string.Join("|", form.TreeViewControl.TreeView.Nodes.Cast<TreeNode>().Take(1).SelectMany(r => r.Nodes.Cast<TreeNode>()).Select(n => n.Text)));
@@ -180,16 +194,33 @@ namespace Quatania.Tests
 				Voce(form.getLeftTransferTreeView.TreeViewControl, sorgente, "Copy");
 				Voce(form.getRightTransferTreeView.TreeViewControl, Nodo(form.getRightTransferTreeView.TreeViewControl.TreeView.Nodes, n => n.Tag is ToolbarCollection), "Paste");
 			}
-			if (passo == "barra")
+			if (passo == "barra" || passo == "togli")
 			{
 				Seleziona(form, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Workspace w && w.Name == "Drafting"));
 				TreeViewControl contenuto = form.Controls.Find("workspaceTreeView", true).OfType<WorkspaceTreeView>().First().TreeViewControl;
-				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), Nodo(contenuto.TreeView.Nodes, n => n.Text == "Standard"));
+				CUITreeNode standard = Nodo(contenuto.TreeView.Nodes, n => n.Text == "Standard");
+				if (passo == "barra")
+					Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), standard);
+				else
+					standard.GetType().GetMethod("removeFromWS", Tutti).Invoke(standard, new object[] { null, EventArgs.Empty });
 			}
 			if (passo == "incollatasto")
 			{
 				Copia(form, "Select");
 				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is MenuAccelerator && n.Text == "List Package"), "Paste");
+			}
+			if (passo == "incollatasti")
+			{
+				Copia(form, "Customize");
+				Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "Shortcut Keys"), "Paste");
+			}
+			if (passo == "duplica")
+			{
+				foreach (string risposta in new[] { "cancelButton", "rename" })
+				{
+					Rispondi(risposta);
+					Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Standard"), "Duplicate");
+				}
 			}
 			if (passo == "lisp")
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "b.lsp"), Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "c.lsp"));
@@ -290,6 +321,32 @@ namespace Quatania.Tests
 			Assert.Contains("fine", Host("PROVACUI", "incollatasto", "okButton", "CUI"));
 			cs = new CustomizationSection(main);
 			Assert.Equal(new[] { "Save", "Select", "Customize", "List Package", "Select" }, cs.MenuGroup.Accelerators.Cast<MenuAccelerator>().Select(a => cs.getMenuMacro(a.MacroID).macro.Name));
+		}
+
+		[Fact]
+		public void ACommandPastedOnTheShortcutKeysNodeIsAppendedLast()
+		{
+			CustomizationSection cs = new CustomizationSection(main);
+			new MenuAccelerator(cs.MenuGroup.MacroGroups.Cast<MacroGroup>().SelectMany(g => g.MenuMacros.Cast<MenuMacro>()).Single(m => m.macro.Name == "List Package"), cs.MenuGroup, -1);
+			cs.Save();
+			Assert.Contains("fine", Host("PROVACUI", "incollatasti", "okButton", "CUI"));
+			cs = new CustomizationSection(main);
+			Assert.Equal(new[] { "Save", "List Package", "Customize" }, cs.MenuGroup.Accelerators.Cast<MenuAccelerator>().Select(a => cs.getMenuMacro(a.MacroID).macro.Name));
+		}
+
+		[Fact]
+		public void AToolbarRemovedFromAWorkspaceIsSavedHiddenThere()
+		{
+			Assert.Contains("fine", Host("PROVACUI", "togli", "okButton", "CUI"));
+			Assert.Equal(ToolbarDisplay.Hide, new CustomizationSection(main).getWorkspace("Drafting").WorkspaceToolbars.Cast<WSToolbar>().Single().Display);
+		}
+
+		[Fact]
+		public void ADuplicatedToolbarAsksOnItsNameCancelAddingNothingAndRenameACopyOfIt()
+		{
+			string output = Host("PROVACUI", "duplica", "okButton", "CUI");
+			Assert.DoesNotContain("errore", output);
+			Assert.Equal(new[] { "Copy of Standard", "Standard" }, new CustomizationSection(main).MenuGroup.Toolbars.Cast<Toolbar>().Select(t => t.Name).OrderBy(n => n));
 		}
 
 		[Fact]

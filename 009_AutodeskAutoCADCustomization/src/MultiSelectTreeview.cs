@@ -93,14 +93,31 @@ namespace Autodesk.AutoCAD.Customization
 			MacroCloneAction macroAction = MacroCloneAction.Check;
 			ContainerCloneAction containerAction = ContainerCloneAction.Check;
 			ArrayList clones = new ArrayList();
+			bool rename, all, cancelled = false;
 			foreach (object item in nodes)
 			{
 				CUITreeNode source = item as CUITreeNode;
 				if (source == null)
 					continue;
-				object clone = target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref containerAction);
+				object clone = null;
+				// Check throws on an element of that name: the user's answer clones it again, or stops.
+				for (ContainerCloneAction action = containerAction; ; )
+				{
+					try { clone = target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref action); break; }
+					catch (DuplicateContainerException)
+					{
+						cancelled = !Answer(MsgBox.ShowContainerConflictDialog(source.Text, LocalResources.GetString("DLG_ContConflictBody")), out rename, out all);
+						if (cancelled)
+							break;
+						action = rename ? ContainerCloneAction.Rename : ContainerCloneAction.Replace;
+						if (all)
+							containerAction = action;
+					}
+				}
 				if (clone != null)
 					clones.Add(clone);
+				if (cancelled)
+					break;
 			}
 			if (clones.Count == 0)
 				return;
@@ -109,6 +126,14 @@ namespace Autodesk.AutoCAD.Customization
 			if (FindTreeNodeTag(clones[0]) == null && target.CUIParent != null)
 				target.CUIParent.rePopulateChildNodes();
 			SelectTags(clones);
+		}
+
+		/// <summary>The conflict dialog's answer: false for Cancel; else whether to rename (or replace), and whether for all the nodes left.</summary>
+		private static bool Answer(MsgBox.DialogResults answer, out bool rename, out bool all)
+		{
+			rename = answer == MsgBox.DialogResults.Rename || answer == MsgBox.DialogResults.RenameAll;
+			all = answer == MsgBox.DialogResults.RenameAll || answer == MsgBox.DialogResults.ReplaceAll;
+			return answer != MsgBox.DialogResults.Cancel;
 		}
 
 		private void SelectTags(IList tags)
@@ -156,11 +181,28 @@ namespace Autodesk.AutoCAD.Customization
 		private void DropCommandEntries(CUITreeNode target, CommandList commands, NodeOverMode mode)
 		{
 			ArrayList added = new ArrayList();
+			MacroCloneAction macroAction = MacroCloneAction.Check;
+			bool rename, all, cancelled = false;
 			foreach (CommandListEntry entry in commands)
 			{
-				TreeNode node = target.OnCommandListDrop(entry, target, mode, MacroCloneAction.Check);
+				TreeNode node = null;
+				for (MacroCloneAction action = macroAction; ; )
+				{
+					try { node = target.OnCommandListDrop(entry, target, mode, action); break; }
+					catch (Autodesk.AutoCAD.MNUParser.DuplicateMacroException)
+					{
+						cancelled = !Answer(MsgBox.ShowMacroConflictDialog(entry.MenuMacro), out rename, out all);
+						if (cancelled)
+							break;
+						action = rename ? MacroCloneAction.Rename : MacroCloneAction.Replace;
+						if (all)
+							macroAction = action;
+					}
+				}
 				if (node != null)
 					added.Add(node);
+				if (cancelled)
+					break;
 			}
 			if (added.Count > 0)
 				SelectNodes(added);
