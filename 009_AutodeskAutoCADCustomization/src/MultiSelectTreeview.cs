@@ -93,27 +93,16 @@ namespace Autodesk.AutoCAD.Customization
 			MacroCloneAction macroAction = MacroCloneAction.Check;
 			ContainerCloneAction containerAction = ContainerCloneAction.Check;
 			ArrayList clones = new ArrayList();
-			bool rename, all, cancelled = false;
+			bool cancelled = false;
 			foreach (object item in nodes)
 			{
 				CUITreeNode source = item as CUITreeNode;
 				if (source == null)
 					continue;
-				object clone = null;
-				// Check throws on an element of that name: the user's answer clones it again, or stops.
-				for (ContainerCloneAction action = containerAction; ; )
-				{
-					try { clone = target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref action); break; }
-					catch (DuplicateContainerException)
-					{
-						cancelled = !Answer(MsgBox.ShowContainerConflictDialog(source.Text, LocalResources.GetString("DLG_ContConflictBody")), out rename, out all);
-						if (cancelled)
-							break;
-						action = rename ? ContainerCloneAction.Rename : ContainerCloneAction.Replace;
-						if (all)
-							containerAction = action;
-					}
-				}
+				object clone = AskOnConflict<object, ContainerCloneAction, DuplicateContainerException>(
+					action => target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref action),
+					() => MsgBox.ShowContainerConflictDialog(source.Text, LocalResources.GetString("DLG_ContConflictBody")),
+					ref containerAction, ContainerCloneAction.Rename, ContainerCloneAction.Replace, ref cancelled);
 				if (clone != null)
 					clones.Add(clone);
 				if (cancelled)
@@ -128,12 +117,27 @@ namespace Autodesk.AutoCAD.Customization
 			SelectTags(clones);
 		}
 
-		/// <summary>The conflict dialog's answer: false for Cancel; else whether to rename (or replace), and whether for all the nodes left.</summary>
-		private static bool Answer(MsgBox.DialogResults answer, out bool rename, out bool all)
+		/// <summary>
+		/// The copy run with the action kept for all; where it throws the conflict E (as Check does), the user's answer
+		/// runs it again with the rename or the replace action, kept for the rest of the copy when it is an "all" answer;
+		/// Cancel sets cancelled and gives nothing.
+		/// </summary>
+		private static T AskOnConflict<T, TAction, E>(Func<TAction, T> copy, Func<MsgBox.DialogResults> ask, ref TAction forAll, TAction rename, TAction replace, ref bool cancelled) where E : Exception
 		{
-			rename = answer == MsgBox.DialogResults.Rename || answer == MsgBox.DialogResults.RenameAll;
-			all = answer == MsgBox.DialogResults.RenameAll || answer == MsgBox.DialogResults.ReplaceAll;
-			return answer != MsgBox.DialogResults.Cancel;
+			for (TAction action = forAll; ; )
+			{
+				try { return copy(action); }
+				catch (E)
+				{
+					MsgBox.DialogResults answer = ask();
+					cancelled = answer == MsgBox.DialogResults.Cancel;
+					if (cancelled)
+						return default(T);
+					action = answer == MsgBox.DialogResults.Rename || answer == MsgBox.DialogResults.RenameAll ? rename : replace;
+					if (answer == MsgBox.DialogResults.RenameAll || answer == MsgBox.DialogResults.ReplaceAll)
+						forAll = action;
+				}
+			}
 		}
 
 		private void SelectTags(IList tags)
@@ -182,23 +186,13 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			ArrayList added = new ArrayList();
 			MacroCloneAction macroAction = MacroCloneAction.Check;
-			bool rename, all, cancelled = false;
+			bool cancelled = false;
 			foreach (CommandListEntry entry in commands)
 			{
-				TreeNode node = null;
-				for (MacroCloneAction action = macroAction; ; )
-				{
-					try { node = target.OnCommandListDrop(entry, target, mode, action); break; }
-					catch (Autodesk.AutoCAD.MNUParser.DuplicateMacroException)
-					{
-						cancelled = !Answer(MsgBox.ShowMacroConflictDialog(entry.MenuMacro), out rename, out all);
-						if (cancelled)
-							break;
-						action = rename ? MacroCloneAction.Rename : MacroCloneAction.Replace;
-						if (all)
-							macroAction = action;
-					}
-				}
+				TreeNode node = AskOnConflict<TreeNode, MacroCloneAction, Autodesk.AutoCAD.MNUParser.DuplicateMacroException>(
+					action => target.OnCommandListDrop(entry, target, mode, action),
+					() => MsgBox.ShowMacroConflictDialog(entry.MenuMacro),
+					ref macroAction, MacroCloneAction.Rename, MacroCloneAction.Replace, ref cancelled);
 				if (node != null)
 					added.Add(node);
 				if (cancelled)
