@@ -222,6 +222,14 @@ namespace Quatania.Tests
 					Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Standard"), "Duplicate");
 				}
 			}
+			if (passo == "sostituisci")
+			{
+				foreach (Func<CUITreeNode, bool> elemento in new Func<CUITreeNode, bool>[] { n => n.Tag is Toolbar t && t.Name == "Standard", n => n.Tag is PopMenu m && m.Name == "File" })
+				{
+					Rispondi("replace");
+					Voce(form.TreeViewControl, Nodo(form.TreeViewControl.TreeView.Nodes, elemento), "Duplicate");
+				}
+			}
 			if (passo == "lisp")
 				Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "b.lsp"), Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Text == "c.lsp"));
 			if (passo == "cancella")
@@ -347,6 +355,15 @@ namespace Quatania.Tests
 			string output = Host("PROVACUI", "duplica", "okButton", "CUI");
 			Assert.DoesNotContain("errore", output);
 			Assert.Equal(new[] { "Copy of Standard", "Standard" }, new CustomizationSection(main).MenuGroup.Toolbars.Cast<Toolbar>().Select(t => t.Name).OrderBy(n => n));
+		}
+
+		[Fact]
+		public void ADuplicateAnsweredReplaceLeavesTheToolbarAndTheMenuAsTheyWere()
+		{
+			Assert.DoesNotContain("errore", Host("PROVACUI", "sostituisci", "okButton", "CUI"));
+			MenuGroup gruppo = new CustomizationSection(main).MenuGroup;
+			Assert.Equal(new[] { "Standard:2" }, gruppo.Toolbars.Cast<Toolbar>().Select(t => t.Name + ":" + t.ToolbarItems.Count));
+			Assert.Equal(new[] { "File:3:POP1" }, gruppo.PopMenus.Cast<PopMenu>().Select(m => m.Name + ":" + m.PopMenuItems.Count + ":" + string.Join(",", m.Aliases)));
 		}
 
 		[Fact]

@@ -99,8 +99,10 @@ namespace Autodesk.AutoCAD.Customization
 				CUITreeNode source = item as CUITreeNode;
 				if (source == null)
 					continue;
+				// A Replace whose element is the source itself (a copy onto its own container) leaves it as it is.
 				object clone = AskOnConflict<object, ContainerCloneAction, DuplicateContainerException>(
-					action => target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref action),
+					action => action == ContainerCloneAction.Replace && target.Tag is IList elements && elements.Contains(source.Tag) ? null
+						: target.OnCloneNode(source, nodeOver, mode, ref macroAction, ref action),
 					() => MsgBox.ShowContainerConflictDialog(source.Text, LocalResources.GetString("DLG_ContConflictBody")),
 					ref containerAction, ContainerCloneAction.Rename, ContainerCloneAction.Replace, ref cancelled);
 				if (clone != null)
