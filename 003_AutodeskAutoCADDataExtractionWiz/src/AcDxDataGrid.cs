@@ -89,7 +89,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 
 			float maxWidth=0;
 
-			int nRows = dt.Rows.Count;
+			int nRows = (DataSource is DataView) ? ((DataView)DataSource).Count : dt.Rows.Count;
 
 
 			Graphics g = Graphics.FromHwnd(Handle);
