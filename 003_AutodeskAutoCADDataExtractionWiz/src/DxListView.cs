@@ -116,7 +116,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 				dc = ch.Tag as DataColumn;
 				// Sort replaces m_dt, so tags still point at columns of the old table; each is
 				// matched by name to the new table, or set to null if the name is gone.
-				if (m_dt.Columns.Contains(dc.ColumnName))
+				if (dc != null && m_dt.Columns.Contains(dc.ColumnName))
 				{
 					dc = m_dt.Columns[dc.ColumnName];
 				}
@@ -218,7 +218,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 				for (c = 0; c < Columns.Count; c++)
 				{
 					idxc = GetIDxColumn(c);
-					vlf = idxc.ValueFilter as IDxValueListFilter;
+					vlf = (idxc != null) ? idxc.ValueFilter as IDxValueListFilter : null;
 					// seriously inefficient! -- but want to get this in
 					if (vlf != null && vlf.Count > 0)
 					{
