@@ -636,9 +636,9 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
                             // keep drawings from an earlier sheet set from being added again.
                             drawings.Clear();
                             string ext = Path.GetExtension(filename);
-                            // The comparison is case-sensitive, so an extension such as ".DST"
-                            // takes the drawing branch instead.
-                            if (ext.CompareTo(".dst") == 0)
+                            // The comparison ignores case, so an extension such as ".DST"
+                            // is also treated as a sheet set.
+                            if (string.Compare(ext, ".dst", true, info) == 0)
                             {
                                 AcSmUtils.GetDrawingsFromSheetSet(filename, drawings);
                                 foreach (System.Collections.DictionaryEntry pair in drawings)
@@ -945,7 +945,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 					wizardManager.WizardBase.NavigateNext.Enabled = false;
 				}
 			}
-			if (DrawingsListView.Items.Count > 0)
+			if (DrawingsListView.Items.Count > 0 && DrawingsListView.FocusedItem != null)
 			{
 				// Reselects the focused item so a selection remains after removal.
 				DrawingsListView.FocusedItem.Selected = true;
