@@ -133,18 +133,13 @@ namespace Autodesk.AutoCAD.AcSeamless
 
         public static void WriteXML(string filePath, HighlightList dataList)
         {
-            try
+            // The list is serialized into memory first, so a serialization failure leaves any
+            // existing file untouched; failures are passed on to the caller.
+            using (var buffer = new MemoryStream())
             {
-                // File.Create truncates an existing file, so a serialization failure can leave it
-                // empty or partial, and the swallowed exception gives the caller no sign of this.
-                using (var file = File.Create(filePath))
-                {
-                    var ser = new XmlSerializer(typeof(HighlightList));
-                    ser.Serialize(file, dataList);
-                }
-            }
-            catch
-            {
+                var ser = new XmlSerializer(typeof(HighlightList));
+                ser.Serialize(buffer, dataList);
+                File.WriteAllBytes(filePath, buffer.ToArray());
             }
         }
 
