@@ -343,7 +343,7 @@ namespace Autodesk.AutoCAD.AcSeamless
 					{
 						var prev = key.GetValue(UPDATES_PREV_REV_KEY);
 						var curr = key.GetValue(UPDATES_CURR_REV_KEY);
-						var currprofile = profileKey.GetValue(UPDATES_CURR_REV_KEY, 0);
+						var currprofile = profileKey?.GetValue(UPDATES_CURR_REV_KEY);
 						var isFirstUpdate = key.GetValue(UPDATES_IS_FIRST_UPDATE);
 						var lastUpdate = key.GetValue(UPDATES_LAST_UPDATE_DATETIME);
 						var visitedTabs = key.GetValue(UPDATES_VISITED_TABS);
@@ -575,7 +575,7 @@ namespace Autodesk.AutoCAD.AcSeamless
 
 				// The unnamed default value of the Profiles key names the current profile.
 				object value = profileKey.GetValue("");
-				return $@"{path}\{value.ToString()}";
+				return value == null ? null : $@"{path}\{value}";
 			}
 		}
 		private static string GetBaseProductHKCU()
