@@ -563,7 +563,7 @@ namespace CustomMigrator
                 }
                 else if (EndsWithIgnoreCase(Key, @"General\ToolPalettePath"))
                 {
-                    return @"%RoamableRootFolder%Support\ToolPalette";
+                    return m_DestEnvVars.Expand(@"%RoamableRootFolder%Support\ToolPalette");
                 }
 			}
 			return RetVal;
