@@ -57,7 +57,7 @@ namespace Quatania.SezioniParametriche
 
         private void comboBoxVertice_TextChanged(object sender, EventArgs e)
         {
-            comboBoxValore.Text = comboBoxValore.Text.Trim();
+            comboBoxVertice.Text = comboBoxVertice.Text.Trim();
             OnLeggeChanged();
         }
 
