@@ -140,6 +140,7 @@ namespace Quatania.PaletteNormativaTracciato
       // Set only by CellValueChanged. Ending an edit without changing the text writes nothing back
       // to the standard.
       if (!isChanged) return;
+      isChanged = false;
       // E' necessario impostare il Number Decimal Separator perchè perchè nel Controllo è settato sempre .
       if (Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator != ".")
       {
@@ -166,7 +167,10 @@ namespace Quatania.PaletteNormativaTracciato
     {
       double tmp = 0;
       string value = (string)e.FormattedValue;
-      if (!double.TryParse(value, out tmp))
+      // Read with the dot, as CellEndEdit converts it.
+      CultureInfo ci = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
+      ci.NumberFormat.NumberDecimalSeparator = ".";
+      if (!double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out tmp))
       {
         dataGridViewCorsie.CancelEdit();
       }
