@@ -172,6 +172,7 @@ namespace Quatania.PaletteNormativaTracciato
             {
                 return;
             }
+            isChanged = false;
 
             // Se si passa con Alt-tab, ad un altro programma, si perde l'impostazione locale e il
             // valore torna ad essere con la virgola, mentre noi piano piano. Quindi ogni volta lo reimposto
@@ -223,7 +224,7 @@ namespace Quatania.PaletteNormativaTracciato
                 return; //intestazione di colonna
             }
 
-            if (dataGridViewGenerali.ReadOnly)
+            if (dataGridViewGenerali.ReadOnly || dataGridViewGenerali.Rows[e.RowIndex].ReadOnly)
             {
                 return;
             }
@@ -276,7 +277,9 @@ namespace Quatania.PaletteNormativaTracciato
 
                 if (datoMinReale <= dato.tipo && dato.tipo <= datoMaxReale)
                 {
-                    isGoodValue = Double.TryParse(stringaNuova, out dato.reale);
+                    CultureInfo cultVal = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
+                    cultVal.NumberFormat.NumberDecimalSeparator = ".";
+                    isGoodValue = Double.TryParse(stringaNuova, NumberStyles.Float | NumberStyles.AllowThousands, cultVal, out dato.reale);
                 }
 
                 if (!isGoodValue)
