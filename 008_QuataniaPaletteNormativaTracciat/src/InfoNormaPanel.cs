@@ -62,9 +62,11 @@ namespace Quatania.PaletteNormativaTracciato
          */
         public int aggiorna(INormaMgd normaPiattaforma, int readOnlyDato)
         {
+            if (norma != null)
+                norma.DatoChanged -= new DatoEventHandler(norma_DatoChanged);
             norma = normaPiattaforma;
-            // Each call adds one more handler, so calling aggiorna again with the same norm makes
-            // every DatoChanged be forwarded once per call.
+            // The handler is removed from the previous norm before being added to the current one,
+            // so every DatoChanged is forwarded once.
             norma.DatoChanged +=new DatoEventHandler(norma_DatoChanged);
 
             return aggiorna(readOnlyDato);
@@ -89,9 +91,10 @@ namespace Quatania.PaletteNormativaTracciato
 
         void norma_DatoChanged(object sender, DatoEventArgs e)
         {
-            // Forwards the norm's change to this panel's listeners; it assumes that at least one
-            // listener has subscribed.
-            OnNormaChanged(this, e);
+            // Forwards the norm's change to this panel's listeners, if any have subscribed.
+            DatoChangedEventHandler handler = OnNormaChanged;
+            if (handler != null)
+                handler(this, e);
         }
 	}
 }
