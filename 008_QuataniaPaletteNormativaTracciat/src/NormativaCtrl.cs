@@ -777,6 +777,11 @@ namespace Quatania.PaletteNormativaTracciato
             }
             // The row index doubles as the list index, which relies on the grid and the list being
             // in the same order.
+            if (e.RowIndex >= listaPiattaforme.Count)
+            {
+                isInAggiornamento = false;
+                return;
+            }
             IPiattaformaIterator_0810 piatt = listaPiattaforme[e.RowIndex] as IPiattaformaIterator_0810;
             // aggiorno le col di piattaforma corrente
             switch (e.ColumnIndex)
@@ -1154,7 +1159,7 @@ namespace Quatania.PaletteNormativaTracciato
 
             double pk = 0;
             // Calcola la progressiva e la setta nel button
-            if (trac.getDatiSuPunto(pt, ref pk) == 1)
+            if (pt != null && trac.getDatiSuPunto(pt, ref pk) == 1)
                 e.InputValue = pk.ToString();            
         }
 
@@ -1190,14 +1195,20 @@ namespace Quatania.PaletteNormativaTracciato
 
                 IPiattaformaIterator_0810 piattToDelete = listaPiattaforme[_userDeletingRowIndex] as IPiattaformaIterator_0810;
             
-                // List entry, row and event are touched only when the alignment confirms the
-                // deletion with 1. The row is removed from the grid either way.
+                // The event is raised only when the alignment confirms the deletion with 1.
+                // Otherwise the grid is rebuilt so the kept platform gets its row back.
                 if(trac.EliminaAggiornaPiattaforma(piattToDelete) == 1)
                 {
                     listaPiattaforme.RemoveAt(_userDeletingRowIndex);
                     _userDeletingRowIndex = -1;
                     aggiornaPiattaformeGrid();
                     OnPiattaformaRemoved(tipo);
+                }
+                else
+                {
+                    listaPiattaforme.RemoveAt(_userDeletingRowIndex);
+                    _userDeletingRowIndex = -1;
+                    aggiornaPiattaformeGrid();
                 }
             }
         }
