@@ -111,6 +111,8 @@ namespace Quatania.PaletteNormativaTracciato
             campoSx = 103;
             campoDx = 104;
             AggiornaRiga(campoSx, campoDx, "N. corsie", ref index);
+            // SetValues raises CellValueChanged; a refresh is not a user edit.
+            isChanged = false;
 
             // Always returns 1; no failure is reported to the caller.
             return 1;
@@ -159,20 +161,14 @@ namespace Quatania.PaletteNormativaTracciato
             // to parse and what to set.
             this.dataGridViewPiattaforma["Sx", index].Tag = codSx;
             // A cell is locked when its result flags share any bit with the read-only mask, for
-            // example mask 4 and result 6 give 4, which is above zero. The lock is never cleared
-            // here, so a cell locked once stays locked on later refreshes.
-            if (((int)resSx & _readOnlyDato) > 0)
-            {
-                this.dataGridViewPiattaforma["Sx", index].ReadOnly = true;
-            }
+            // example mask 4 and result 6 give 4, which is above zero. The lock is recomputed on
+            // every refresh, so a cell that is no longer masked becomes editable again.
+            this.dataGridViewPiattaforma["Sx", index].ReadOnly = ((int)resSx & _readOnlyDato) > 0;
 
             // Il campo destro è editabile o meno
             this.dataGridViewPiattaforma["Dx", index].ToolTipText = sugDx;
             this.dataGridViewPiattaforma["Dx", index].Tag = codDx;
-            if (((int)resDx & _readOnlyDato) > 0)
-            {
-                this.dataGridViewPiattaforma["Dx", index].ReadOnly = true;
-            }
+            this.dataGridViewPiattaforma["Dx", index].ReadOnly = ((int)resDx & _readOnlyDato) > 0;
 
             index += 1;
         }
@@ -204,7 +200,9 @@ namespace Quatania.PaletteNormativaTracciato
                     break;
 
                 default:
-                    if (!Double.TryParse(stringaNuova, out reale))
+                    CultureInfo cultVal = (CultureInfo)Thread.CurrentThread.CurrentCulture.Clone();
+                    cultVal.NumberFormat.NumberDecimalSeparator = ".";
+                    if (!Double.TryParse(stringaNuova, NumberStyles.Float | NumberStyles.AllowThousands, cultVal, out reale))
                     {
                         dataGridViewPiattaforma.CancelEdit();
                     }
@@ -220,6 +218,7 @@ namespace Quatania.PaletteNormativaTracciato
             {
                 return;
             }
+            isChanged = false;
 
             // Se si passa con Alt-tab, ad un altro programma, si perde l'impostazione locale e il
             // valore torna ad essere con la virgola, mentre noi piano piano. Quindi ogni volta lo reimposto
