@@ -249,10 +249,10 @@ namespace Autodesk.AutoCAD.Customization
             if (localActions == null || localActions.Count == 0)
                 return;
 
-            // Node indexes are taken from collection indexes below. If the counts differ, for
-            // example while lazy-loaded, the nodes and actions do not line up, so nothing is
+            // Node indexes are taken from collection indexes below. While lazy-loaded, or if the
+            // counts differ, the nodes and actions do not line up, so nothing is
             // touched.
-            if (localActions.Count != Nodes.Count)
+            if (mLazyLoad || localActions.Count != Nodes.Count)
                 return;
 
             // fetch all the actions from the loaded UI
