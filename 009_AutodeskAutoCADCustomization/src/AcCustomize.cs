@@ -603,7 +603,7 @@ namespace Autodesk.AutoCAD.Customization
             // new item.
             if (noMode == MultiSelectTreeview.NodeOverMode.Bottom)
             {
-                return CUIParent.OnCommandListDrop(cle, insertionNode, noMode, macroAction);
+                return CUIParent.OnCommandListDrop(cle, insertionNode, MultiSelectTreeview.NodeOverMode.Middle, macroAction);
             }
 
             return base.OnCommandListDrop(cle, insertionNode, noMode, macroAction);
