@@ -59,15 +59,21 @@ namespace Autodesk.AutoCAD.Customization
 
 		private static System.Enum convertLocalisedEnumDescription(System.Type enumType, string s)
 		{
+			// The keys dialog writes Ctrl, Alt, Shift; the descriptions put Shift before Alt, so
+			// the modifiers are compared in any order.
+			string[] wanted = s.Split('+');
+			System.Array.Sort(wanted, System.StringComparer.Ordinal);
 			foreach(System.Enum o in System.Enum.GetValues(enumType))
 			{
-				if(EnumDescConverter.GetEnumDescription(enumType, o) == s)
+				string[] parts = EnumDescConverter.GetEnumDescription(enumType, o).Split('+');
+				System.Array.Sort(parts, System.StringComparer.Ordinal);
+				if(string.Join("+", parts) == string.Join("+", wanted))
 				{
 					return o;
 				}
 			}
-			// Returns null when no localized description matches. The cast at the call site then
-			// throws NullReferenceException.
+			// Returns null when no localized description matches. The call site then
+			// falls back to NONE.
 			return null;
 		}
 		/// <summary>For the reader of the customization file, which sets the keys from their attributes.</summary>
@@ -105,11 +111,12 @@ namespace Autodesk.AutoCAD.Customization
 				}
 				// have to convert from localized
 				// name to single unlocalized Enum
-				m_accKeys
-					= (AccelKeys)convertLocalisedEnumDescription(
+				System.Enum parsedKeys
+					= convertLocalisedEnumDescription(
 						typeof(AccelKeys),
 						localizedEnumName
 					);
+				m_accKeys = parsedKeys == null ? AccelKeys.NONE : (AccelKeys)parsedKeys;
 			}
 			string key = tmp[count - 1].Trim();
 			// a key name longer than one character is a VirtualKey
