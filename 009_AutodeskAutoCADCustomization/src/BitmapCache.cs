@@ -71,9 +71,9 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		internal static void RebuildImageList()
 		{
-			// A rebuild happens only when the counts differ, for example after images were added
-			// to the cache without reaching the list, as AddImageStrip does.
-			if (m_ImageList.Images.Count != m_imageCache.Count)
+			// A rebuild happens when the counts differ, for example after images were added
+			// to the cache without reaching the list, as AddImageStrip does, or when the icon size changed.
+			if (m_ImageList.Images.Count != m_imageCache.Count || m_ImageList.ImageSize != MainForm.ScaledImageSize)
 			{
 				m_ImageList.Images.Clear();
 				// Set the size before re-adding, since each image is scaled to this size as it
@@ -279,6 +279,7 @@ namespace Autodesk.AutoCAD.Customization
 			if (!HasResourceId(idFrom)) return false;
 
 			int nIndex = resourceIndex(idFrom);
+			if (nIndex >= m_imageCache.Count) return false;
 			// Keep the bitmap before RemoveImage drops it from the cache, so it can be stored
 			// under the new id.
 			var bmp = m_imageCache[nIndex] as Bitmap;
