@@ -42,7 +42,7 @@ namespace Autodesk.AutoCAD.Customization
 					files.Remove(s);
 				}
 
-				CustomizationSection upperNode = (insertionNode == null) ? null : insertionNode.Tag as CustomizationSection;
+				CustomizationSection upperNode = (insertNode == null) ? null : insertNode.Tag as CustomizationSection;
 				// With no target section, the files are appended at the end.
 				int insertionIndex = (upperNode == null) ? files.Count : files.IndexOf(upperNode.CUIFileName);
 				
