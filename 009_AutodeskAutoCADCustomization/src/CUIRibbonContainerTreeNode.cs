@@ -91,8 +91,8 @@ internal class CUIRibbonContainerTreeNode : CUIContainerTreeNode
     }
 
     /// <summary>
-    /// Only Standard size gives SmallWithText, and only when text is shown; every other size and
-    /// text combination maps to SmallWithoutText.
+    /// Standard size gives SmallWithText when text is shown, and Large size gives LargeWithText or
+    /// LargeWithoutText; every other size and text combination maps to SmallWithoutText.
     /// </summary>
     private static RibbonButtonStyle ConvertRibbonButtonStyle(bool bShowText, Autodesk.Windows.RibbonItemSize size)
     {
@@ -101,6 +101,8 @@ internal class CUIRibbonContainerTreeNode : CUIContainerTreeNode
             style = RibbonButtonStyle.SmallWithText;
         else if (!bShowText && size == Autodesk.Windows.RibbonItemSize.Standard)
             style = RibbonButtonStyle.SmallWithoutText;
+        else if (size == Autodesk.Windows.RibbonItemSize.Large)
+            style = bShowText ? RibbonButtonStyle.LargeWithText : RibbonButtonStyle.LargeWithoutText;
         return style;
     }
 
