@@ -43,6 +43,7 @@ namespace Autodesk.AutoCAD.Customization {
             // The row is built with this sub-panel as its owner before CopyFrom fills it.
             RibbonRow row =new RibbonRow(RowPanel);
             row.CopyFrom(rowNode.Row);
+            RowPanel.Items.Add(row);
             
 
             CUIRibbonRowNode newNode = new CUIRibbonRowNode(row, CUIFile);
@@ -112,7 +113,8 @@ namespace Autodesk.AutoCAD.Customization {
             RibbonFoldPanel foldPanel = new RibbonFoldPanel(prNode.Row);
             CUIRibbonFoldPanelNode foldPanelNode = new CUIRibbonFoldPanelNode(foldPanel, cs);
             // Relies on CanConvert2FoldPanel: an empty sub-panel passes that check but has no
-            // Items[0], so this line would fail for it.
+            // Items[0], so it yields an empty fold panel.
+            if (RowPanel.Items.Count > 0)
             foreach (RibbonItem item in (RowPanel.Items[0] as RibbonRow).Items) {
                 // ButtonStyle is set through reflection because only some item types have it;
                 // those types are made large with text.
