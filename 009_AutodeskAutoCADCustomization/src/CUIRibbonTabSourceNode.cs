@@ -48,7 +48,7 @@ namespace Autodesk.AutoCAD.Customization
                     if (string.CompareOrdinal(tabRef.MenuGroup, TabSource.MenuGroup.Name) == 0 &&
                         string.CompareOrdinal(tabRef.TabId, TabSource.ElementID) == 0)
                         MSTreeView.SetCheckState(this, MultiSelectTreeview.TreeNodeCheckState.Checked, true);
-                    else if ((!string.IsNullOrEmpty(TabSource.Text) ? TabSource.Text : TabSource.Name) == TabSource.Text)
+                    else if ((!string.IsNullOrEmpty(tabRef.TabSource.Text) ? tabRef.TabSource.Text : tabRef.TabSource.Name) == TabSource.Text)
                     {
                         // Also, if this tab is from another CUI
                         if (this.CUIFile != ws.CustomizationSection)
