@@ -218,12 +218,19 @@ namespace Autodesk.AutoCAD.Customization
                 if (TabSelector.Contains(tabID))
                 {
                     // The id is removed first so that Insert places it before the target tab. If
-                    // Insert fails, the id stays removed and the tree is not refreshed.
+                    // Insert fails, the id is put back where it was.
+                    string[] oldTabs = TabSelector.Tabs;
+                    int oldIndex = Array.IndexOf(oldTabs, tabID);
+                    string nextId = (oldIndex >= 0 && oldIndex + 1 < oldTabs.Length) ? oldTabs[oldIndex + 1] : null;
                     TabSelector.Remove(tabID);
                     if (TabSelector.Insert(tabID, tabNode.TabSource.ElementID))
                     {
                         rePopulateChildNodes();
                         TabSelector.SetIsModified();
+                    }
+                    else if (nextId == null || !TabSelector.Insert(tabID, nextId))
+                    {
+                        TabSelector.Append(tabID);
                     }
                 }
             }
@@ -406,9 +413,10 @@ namespace Autodesk.AutoCAD.Customization
                         {
                             // Recursing with true means children are always cloned as toolbar
                             // items, so a flyout inside the child resolves against toolbars. A
-                            // null child from a macro-less button is still added to the split
-                            // button.
+                            // null child from a macro-less button is skipped.
                             ribItemChild = CloneToolbarOrDashBoardItem(childTIB, rsb, true);
+                            if (ribItemChild == null)
+                                continue;
                             rsb.Items.Add(ribItemChild);
 
                             //Pick the first small and large image, then finish
@@ -442,6 +450,8 @@ namespace Autodesk.AutoCAD.Customization
                         foreach (ToolbarItemBase childTIB in ((Toolbar)childToolPanel).ToolbarItems)
                         {
                             ribItemChild = CloneToolbarOrDashBoardItem(childTIB, rsb, true);
+                            if (ribItemChild == null)
+                                continue;
                             rsb.Items.Add(ribItemChild);
 
                             //Pick the first small and large image, then finish
