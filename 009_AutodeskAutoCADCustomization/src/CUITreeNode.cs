@@ -1296,7 +1296,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		internal CUIRibbonPanelSourceNode CreateNewRibbonSourcePanel()
 		{
-			CUITreeNode ribbonPanelsNode = GetRibbonPanelsNode();
+			CUITreeNode ribbonPanelsNode = GetRibbonPanelsNode() ?? (this as CUIRootRibbonPanelsNode);
 			bool nameExists = true;
 			string panelName = null;
 			string defaultName = LocalResources.GetString("CSTW_DefaultPNLName");
@@ -1307,7 +1307,7 @@ namespace Autodesk.AutoCAD.Customization
 				nameExists = ribbonPanelsNode.itemExist(panelName);
 				number++;
 			}
-			CUIRootRibbonPanelsNode rootRibbonPanelsNode = GetRibbonPanelsNode() as CUIRootRibbonPanelsNode;
+			CUIRootRibbonPanelsNode rootRibbonPanelsNode = ribbonPanelsNode as CUIRootRibbonPanelsNode;
 			if (rootRibbonPanelsNode == null)
 			{
 				return null;
