@@ -102,7 +102,10 @@ namespace Autodesk.AutoCAD.Customization
       }
       
       // Every other source is cloned as an item into the referenced toolbar.
-      return CUIQATToolbarNode.toolbarClone(mCUIFile, GetQATToolbar(), sourceNode, nodeOver, noMode, ref mAction, ref cAction);
+      QuickAccessToolbar qatToolbar = GetQATToolbar();
+      if (qatToolbar == null)
+        return null;
+      return CUIQATToolbarNode.toolbarClone(mCUIFile, qatToolbar, sourceNode, nodeOver, noMode, ref mAction, ref cAction);
     }
 
     //  Handle command list drop on a toolbar node or on a toolbar item
@@ -163,7 +166,10 @@ namespace Autodesk.AutoCAD.Customization
       // A drop on the middle of the node goes after the last item; other modes pass no insertion
       // node.
       TreeNode tbItemNode = (MultiSelectTreeview.NodeOverMode.Middle == noMode) ? CUITreeNode.getLastNode(this) : null;
-      return commandListDrop(mCUIFile, GetQATToolbar(), this, cle,tbItemNode, noMode, macroAction);
+      QuickAccessToolbar qatToolbar = GetQATToolbar();
+      if (qatToolbar == null)
+        return null;
+      return commandListDrop(mCUIFile, qatToolbar, this, cle,tbItemNode, noMode, macroAction);
     }
 
     public QuickAccessToolbar GetQATToolbar()
