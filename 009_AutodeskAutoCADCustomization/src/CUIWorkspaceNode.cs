@@ -152,10 +152,10 @@ namespace Autodesk.AutoCAD.Customization
 				if (string.CompareOrdinal(wt.ToolbarId, 0, QAT_NodeNamePrefix, 0, QAT_NodeNamePrefix.Length) == 0)
 				{
 					// Remove the element
-					Toolbar tb = cuiFileFromGroup(wt.MenuGroup).getToolbar(wt.ToolbarId);
+					Toolbar tb = cuiFileFromGroup(wt.MenuGroup)?.getToolbar(wt.ToolbarId);
 					ToolbarCollection toolbars = (MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.Toolbars) as CUIToolbarsNode).Tag
 						as ToolbarCollection;
-					if (toolbars != null && toolbars.Contains(tb))
+					if (tb != null && toolbars != null && toolbars.Contains(tb))
 						toolbars.Remove(tb);
 				}
 			}
