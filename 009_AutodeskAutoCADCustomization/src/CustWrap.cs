@@ -872,7 +872,7 @@ namespace Autodesk.AutoCAD.Customization{
 						}
 						ContainerCloneAction ca = ContainerCloneAction.Check;
 						if (newpop == null) {
-							newpop = CloneMenu(oldpop, sourceCUI, CSection.MenuGroup.MenuRoot.PopMenuRoot, insertBefore, ref ca);
+							newpop = CloneMenu(oldpop, sourceCUI, CSection.MenuGroup.MenuRoot.PopMenuRoot, null, ref ca);
 						}
 						newwspop.MenuGroup = getMenuGroupName();
 						newwspop.pUID = newpop.UID;
@@ -2569,7 +2569,7 @@ namespace Autodesk.AutoCAD.Customization{
 				}
 			}
 			makeDirty();
-			return null;
+			return menAcc;
 		}
 
 		public Override CreateTemporaryOverride(MenuMacro mac, object insertBefore) {
