@@ -25,13 +25,13 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         //This function is invoked whenever the "checked" or "unchecked" option is enables.
-        //If the state is not specified it will be 1. 2 is for indeterminate state.
+        //If the state is not specified it will be 2. 2 is for indeterminate state.
         public object ConvertBack(object value, Type targetType, object parameter,
                                   System.Globalization.CultureInfo culture)
         {
-            // Null (indeterminate) goes back as 1. Any other value is returned as the bool itself.
+            // Null (indeterminate) goes back as 2. Any other value is returned as the bool itself.
             if (value == null)
-                return 1;
+                return 2;
 
             return (bool)value;
         }
