@@ -214,9 +214,8 @@ namespace Autodesk.AutoCAD.Customization
 				ShowAlert(LocalResources.GetString("MSG_SameMenuGroupAsMain"));
 				return null;
 			}
-			// This check uses the group name as given while other lookups upper-case it, so it
-			// depends on the name's case.
-			if (mPartialGroups.Contains(groupName))
+			// This check upper-cases the group name like the other lookups, so case doesn't matter.
+			if (mPartialGroups.Contains(groupName.ToUpper()))
 			{
 				ShowAlert(LocalResources.GetString("MSG_MultipleMenuGroupError"));
 				return null;
@@ -227,7 +226,7 @@ namespace Autodesk.AutoCAD.Customization
 			{
 				doc.Save();
 			}
-			mPartialGroups.Add(groupName, doc);
+			mPartialGroups.Add(groupName.ToUpper(), doc);
 			return doc;
 		}
 
@@ -500,7 +499,7 @@ namespace Autodesk.AutoCAD.Customization
 			MenuGroup menuGroup = sender as MenuGroup;
 			// Hashtable entries move from the old group name to the new one; mDocuments is keyed
 			// by filename, so that call only matches if a key equals the old name.
-			replaceItem(mPartialGroups, eventArgs.OldName, menuGroup.Name);
+			replaceItem(mPartialGroups, eventArgs.OldName.ToUpper(), menuGroup.Name.ToUpper());
 			replaceItem(mDocuments, eventArgs.OldName, menuGroup.Name);
 		}
 
@@ -589,9 +588,8 @@ namespace Autodesk.AutoCAD.Customization
 				{
 					mDocuments.Remove(doc.Filename);
 					Autodesk.AutoCAD.Internal.Utils.CUIBitmapRemove(doc.Filename);
-					// Partial removal here uses the exact group name, while other paths upper-case
-					// it.
-					mPartialGroups.Remove(doc.CUIFile.MenuGroup.Name);
+					// Partial removal here upper-cases the group name, like the other paths.
+					mPartialGroups.Remove(doc.CUIFile.MenuGroup.Name.ToUpper());
 				}
 			}
 			catch (Exception ex)
@@ -625,7 +623,7 @@ namespace Autodesk.AutoCAD.Customization
 				bool bAlreadyOpen = false;
 				foreach (Document partialDoc in PartialDocuments)
 				{
-					if (partialDoc.Filename == partialFile)
+					if (partialDoc.Filename == storedFilename(partialFile))
 					{
 						bAlreadyOpen = true;
 						break;
