@@ -49,8 +49,8 @@ namespace Autodesk.AutoCAD.Customization
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad( e );
-            // Boxes are filled at load, so a settings object assigned through FilterSettings
-            // before showing is the one displayed.
+            // Boxes are filled at load, so the values of a settings object assigned through
+            // FilterSettings before showing are the ones displayed.
             InitValues();
         }
 
@@ -65,7 +65,7 @@ namespace Autodesk.AutoCAD.Customization
         public FilterSettings FilterSettings
         {
             get { return mFilterSettings; }
-            set { mFilterSettings = value; }
+            set { mFilterSettings.CopyFrom(value); }
         }
 
         protected override void Dispose( bool disposing )
