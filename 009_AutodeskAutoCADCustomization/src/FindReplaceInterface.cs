@@ -420,8 +420,8 @@ namespace Autodesk.AutoCAD.Customization
 				ObjectHits objectHits = (ObjectHits)m_objectHitsList[m_iterationIndex];
 				ArrayList propertyHits = objectHits.PropertyHits;
 				objectCount = m_objectHitsList.Count;
-				// Stays 1 when nothing is replaced, so the cursor still advances one hit.
-				int hitCount = 1;
+				// Stays 1 for a name-only match, so the cursor still advances one hit.
+				int hitCount = ((propertyHits == null) ? 1 : ((ArrayList)propertyHits[m_propertyIndex + m_propertyIndex + 1]).Count);
 				PropertyBag propertyBag = objectHits.PropertyBag;
 				// Nothing is written to a read-only file; the cursor still moves past the hit.
 				if (propertyHits != null && replace && !propertyBag.UidResolver.ReadOnly)
