@@ -696,7 +696,8 @@ namespace Autodesk.AutoCAD.Customization
                 return ;
 
             // The preview is drawn at the bitmap's own size times the DPI scale factor.
-            _groupPreview.BackgroundImage = BitmapManipulator.MakeTransparentBitmapCopy(info.Bitmap, this.GetAbsoluteScaleFactor().Scale(info.Bitmap.Size));
+            if (info.Bitmap != null)
+                _groupPreview.BackgroundImage = BitmapManipulator.MakeTransparentBitmapCopy(info.Bitmap, this.GetAbsoluteScaleFactor().Scale(info.Bitmap.Size));
 
             _buttonDelete.Enabled = !_activeDocument.ReadOnly;
             _buttonExport.Enabled = true;
@@ -884,7 +885,10 @@ namespace Autodesk.AutoCAD.Customization
                         // remark this image for creation.
                         if (_activeDocument.LooseImagesSandbox.ContainsKey(currImage.Name))
                         {
-                            ((CustWrap.CachedImage)_activeDocument.LooseImagesSandbox[currImage.Name]).Action = CustWrap.CachedImage.ActionType.Remove;
+                            CustWrap.CachedImage existing = (CustWrap.CachedImage)_activeDocument.LooseImagesSandbox[currImage.Name];
+                            _activeDocument.LooseImagesSandbox[currImage.Name] = existing.Bitmap != null
+                                ? new CustWrap.CachedImage(currImage.Name, existing.Bitmap, CustWrap.CachedImage.ActionType.Remove)
+                                : new CustWrap.CachedImage(currImage.Name, existing.PathName, CustWrap.CachedImage.ActionType.Remove);
                         }
                         else
                         {
