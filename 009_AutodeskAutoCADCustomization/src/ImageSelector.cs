@@ -352,7 +352,7 @@ namespace Autodesk.AutoCAD.Customization
 					toolTip1.Content = imageName;
 					toolTip1.Show();
 
-					if (EnableDragDrop && _bIsMouseDown)
+					if (EnableDragDrop && _bIsMouseDown && selectedItem >= 0 && selectedItem < _imageList.Images.Count)
 					{
 						// The drag carries the index as text plus the bitmap. _bIsMouseDown is
 						// then cleared, so one press starts at most one drag.
