@@ -127,6 +127,12 @@ namespace Autodesk.AutoCAD.Customization
 				int visibleRows = height / itemHeight;
 				if (rows <= visibleRows)
 				{
+					if (imageSelector.TopRow != 0)
+					{
+						imageSelector.TopRow = 0;
+						imageSelector.Invalidate();
+					}
+					vScrollBar1.Value = 0;
 					vScrollBar1.Visible = false;
 					return;
 				}
