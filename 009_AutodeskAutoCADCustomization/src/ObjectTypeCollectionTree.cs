@@ -167,7 +167,7 @@ namespace Autodesk.AutoCAD.Customization
                                 }
 
                                 // A class that is not registered stays in the tree, disabled and
-                                // forced On. Each subtype gets a disabled copy.
+                                // forced On. Each subtype is disabled with it.
                                 if (my_class == null)
                                 {
                                     objType.isEnabled = false;
@@ -175,11 +175,7 @@ namespace Autodesk.AutoCAD.Customization
 
                                     int iWithSubtypes = objType.SubtypeList.Count;
                                     foreach (ObjectSubtype sub in objType.SubtypeList)
-                                    {
-                                        ObjectSubtype objSubType = new ObjectSubtype(((MenuGroupItemsCollection)objectTypes).Owner, ((ObjectType)sub).ClassName, ((ObjectType)sub).DisplayName, sub.GUID, objType);
-                                        ((ObjectType)objSubType).isEnabled = false;
-                                        objType.SubtypeList.Add(objSubType);
-                                    }
+                                        ((ObjectType)sub).isEnabled = false;
                                     List.Add(objType);
 
                                     // Skips the display name lookup, since there is no class to
