@@ -259,6 +259,7 @@ namespace Autodesk.AutoCAD.Customization
             x.OverrideItems.Add(y);
           }
 
+          indx = OverrideList.IndexOf(this);
           OverrideList.Insert(indx +1, x);
         }
       }
