@@ -533,25 +533,37 @@ namespace Autodesk.AutoCAD.Customization
                 return;
 
             // Handlers are added every time a bag is selected. A bag selected again, for example
-            // by WSESW_AfterSetValue, gets them added a second time.
+            // by WSESW_AfterSetValue, has them removed first so each is attached only once.
+            bag.AfterGetInternalValue -= CUI_AfterGetInternalValue;
             bag.AfterGetInternalValue += CUI_AfterGetInternalValue;
+            bag.AfterSetInternalValue -= CUI_AfterSetInternalValue;
             bag.AfterSetInternalValue += CUI_AfterSetInternalValue;
 
             if (bag.BagContainsType(typeof(WorkspaceDockableWindow)))
             {
+                bag.AfterSetValue -= WSESW_AfterSetValue;
                 bag.AfterSetValue += WSESW_AfterSetValue;
+                bag.BeforeSetValue -= WSESW_BeforeSetValue;
                 bag.BeforeSetValue += WSESW_BeforeSetValue;
             }
 
             if (bag.BagContainsType(typeof(ScreenMenu)))
+            {
+                bag.BeforeSetValue -= ScreenMenuLines_BeforeSetValue;
                 bag.BeforeSetValue += ScreenMenuLines_BeforeSetValue;
+            }
 
             if (bag.BagContainsType(typeof(TabletMenu)))
+            {
+                bag.BeforeSetValue -= TabletMenuLines_BeforeSetValue;
                 bag.BeforeSetValue += TabletMenuLines_BeforeSetValue;
+            }
 
             if (bag.BagContainsType(typeof(Workspace)))
             {
+                bag.BeforeSetValue -= Workspace_BeforeSetValue;
                 bag.BeforeSetValue += Workspace_BeforeSetValue;
+                bag.SetValue -= Workspace_SetValue;
                 bag.SetValue += Workspace_SetValue;
 
                 // Without a SCREENMENU command the ScreenMenus property is removed, so it is never
@@ -574,6 +586,7 @@ namespace Autodesk.AutoCAD.Customization
                 int p1 = bag.Properties.IndexOfMemberName(Non_Negative_List[i]);
                 if (-1 < p1 && !bag.Properties[p1].ReadOnly)
                 {
+                    bag.BeforeSetValue -= positiveInteger_BeforeSetValue;
                     bag.BeforeSetValue += positiveInteger_BeforeSetValue;
                     break; // found one!
                 }
@@ -581,12 +594,18 @@ namespace Autodesk.AutoCAD.Customization
 
             int p2 = bag.Properties.IndexOfMemberName("ElementID");
             if (p2 >= 0 && !bag.Properties[p2].ReadOnly)
+            {
+                bag.BeforeSetValue -= UID_BeforeSetValue;
                 bag.BeforeSetValue += UID_BeforeSetValue;
+            }
 
 
             int p3 = bag.Properties.IndexOfMemberName("Name");
             if (p3 >= 0 && !bag.Properties[p3].ReadOnly)
+            {
+                bag.BeforeSetValue -= Name_BeforeSetValue;
                 bag.BeforeSetValue += Name_BeforeSetValue;
+            }
 
         }
 
@@ -659,9 +678,9 @@ namespace Autodesk.AutoCAD.Customization
 
                     if (temp.macro.Revision != null)
                     {
-                        // This writes through temp.Revision, while the null check is on
-                        // temp.macro.Revision.
-                        temp.Revision.UpdateVersion = (int)e.Value;
+                        // This writes through temp.macro.Revision, the same revision the null
+                        // check is on.
+                        temp.macro.Revision.UpdateVersion = (int)e.Value;
                         m_obj.SetIsModified();
                     }
                 }
@@ -680,7 +699,7 @@ namespace Autodesk.AutoCAD.Customization
                     MenuMacro temp = m_obj as MenuMacro;
                     if (temp.macro.Revision != null)
                     {
-                        temp.Revision.UpdateType = (UpdateType)e.Value;
+                        temp.macro.Revision.UpdateType = (UpdateType)e.Value;
                         m_obj.SetIsModified();
                     }
                 }
