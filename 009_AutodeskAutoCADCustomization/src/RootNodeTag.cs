@@ -61,6 +61,7 @@ namespace Autodesk.AutoCAD.Customization
 
             // The file name is always read-only and is read from the file object itself, not from
             // this tag.
+            if (m_node.CUIFile != null)
             bag.Properties.Add(new PropertySpecWithMemberNameAndObject(
                 m_node.CUIFile, "FileName",
                 LocalResources.GetString("PROP_Name_Filename"),
