@@ -137,13 +137,13 @@ namespace Autodesk.AutoCAD.Customization {
   // Class providing specific structure and context for an image menu
   [XmlType]
   public class ImageMenu : AcCustElement, IAcCustContainer, IPropertyProvider {
-    [XmlElement("Alias", typeof(string))]
     private string[] m_aliases;
 
     private XlateString m_dialogTitle;
     private XlateString m_description;
     
     //Service Methods
+    [XmlElement("Alias", typeof(string))]
     public string[] Aliases { 
       get {
         if(m_aliases==null)
@@ -591,15 +591,15 @@ namespace Autodesk.AutoCAD.Customization {
 
     //Virtual property computed from contained CUIScreen items
     public int NumLines {
-      // Reads the list directly, so it throws NullReferenceException when the menu was built with
+      // Counts an absent list as zero lines, which is the state when the menu was built with
       // createBlankMenuItems false and no item has been added yet.
       get {
-        return(ScreenMenuItems.Count);
+        return(ScreenMenuItems==null ? 0 : ScreenMenuItems.Count);
       }
       set {
         // The difference from the current count picks the direction: setting 25 on a 22-line menu
         // gives a delta of 3, so three blank lines are appended.
-        int delta = value - ScreenMenuItems.Count;
+        int delta = value - NumLines;
         if(delta < 0) {
           // A shrink drops items from the end, so the first value items survive; a count of 5
           // reduced to 3 removes indices 3 and 4. A negative value reaches RemoveRange with a
