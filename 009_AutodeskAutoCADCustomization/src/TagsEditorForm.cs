@@ -271,8 +271,8 @@ namespace Autodesk.AutoCAD.Customization
               GETTEXTEX GTParams;
               GTParams = new GETTEXTEX();
              
-              // Two more than the reported length leaves room for the terminating null.
-              GTParams.cb = Length + 2; 
+              // cb is in bytes: two per UTF-16 unit, plus one unit for the terminating null.
+              GTParams.cb = (Length + 1) * 2; 
               GTParams.flags = GT_DEFAULT;   
               GTParams.codepage = 1200;   
 
