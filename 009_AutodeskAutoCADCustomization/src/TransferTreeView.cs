@@ -190,7 +190,7 @@ namespace Autodesk.AutoCAD.Customization
 		private void OnOpen()
 		{
 			Document doc = mDocument;
-            if (doc.IsModified)
+            if (doc != null && doc.IsModified)
             {
                 // Declining the save prompt cancels the open and keeps the current document.
                 if (MainForm.SaveDocument(doc, true) == false)
@@ -209,7 +209,7 @@ namespace Autodesk.AutoCAD.Customization
 				tmpMainForm.CloseTransferDocument(doc, false);
 				// A document that was never given a file name left an untitled entry in the
 				// drop-down, which is removed here.
-				if (doc.CUIFile.CUIFileName == null)
+				if (doc != null && doc.CUIFile.CUIFileName == null)
 				{
 					MainForm.RemoveMRUEmptyDoc(FileNavList);
 				}
@@ -244,7 +244,7 @@ namespace Autodesk.AutoCAD.Customization
             MainForm mainForm = MainForm.mainTab;
             // The return value is checked because a declined save aborts creating the new
             // document.
-            if (MainForm.SaveDocument(mDocument, true) == false)
+            if (mDocument != null && MainForm.SaveDocument(mDocument, true) == false)
             {
                 return;
             }
@@ -366,9 +366,8 @@ namespace Autodesk.AutoCAD.Customization
                 }
 
                 Document newDocument = Document.OpenFileForXferTab(rowFileName, mLeftToRight);
-                // mDocument is dereferenced here even though the earlier check allowed it to be
-                // null.
-                if (mDocument.CUIFile.CUIFileName == null)
+                // mDocument may be null here after a failed main file open.
+                if (mDocument != null && mDocument.CUIFile.CUIFileName == null)
                 {
                     //Erase this bogus one
                     MainForm.RemoveMRUEmptyDoc(FileNavList);
@@ -376,7 +375,7 @@ namespace Autodesk.AutoCAD.Customization
 
                 if (newDocument == null)
 					{
-                        MainForm.SelectMRU(FileNavList, mDocument.Filename); 
+                        MainForm.SelectMRU(FileNavList, mDocument?.Filename); 
                         return;
 					}
 
