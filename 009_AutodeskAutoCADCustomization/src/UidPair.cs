@@ -63,12 +63,12 @@ namespace Autodesk.AutoCAD.Customization
         }
 
         /// <summary>
-        /// Uses the reference hash, so pairs that compare equal can still hash differently in
+        /// Hashes on the uid only, so pairs that compare equal always hash the same in
         /// hashed collections.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return m_uid == null ? 0 : m_uid.GetHashCode();
         }
 
         /// <summary>
