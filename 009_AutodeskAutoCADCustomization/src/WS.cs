@@ -229,6 +229,7 @@ namespace Autodesk.AutoCAD.Customization
 			ScrollBars = OnOffIgnoreToggle.ignore;
 			LayoutModelTabs = OnOffIgnoreToggle.ignore;
 			StartOn = ModelLayoutIgnoreToggle.ignore;
+			Name = name;
 		}
 
 		/// <summary>
