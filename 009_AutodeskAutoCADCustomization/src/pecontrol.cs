@@ -371,7 +371,7 @@ namespace Autodesk.AutoCAD.Customization
 						if (results == null) results = new System.Collections.ArrayList();
 						results.Add(i);
 						// Skipping past the whole match keeps matches from overlapping.
-						i += ssLen;
+						i += Math.Max(ssLen, 1);
 					}
 				}
 			}
