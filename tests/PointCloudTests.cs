@@ -251,7 +251,7 @@ namespace Quatania.Tests
 					Assert.Equal(button == "toolStripCancButton" ? DialogResult.No : DialogResult.OK, form.DialogResult);
 				}
 			Assert.Equal(0, dizf.Getmindist());
-			Assert.Equal(1, dizf.Getlinesamp());
+			Assert.Equal(3, dizf.Getlinesamp());
 			Assert.Equal(0, param.getApplyFilter());
 		}
 

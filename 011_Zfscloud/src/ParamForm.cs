@@ -81,12 +81,11 @@ namespace Zfscloud
             textBoxline.Text = param.getIDizf().Getlinesamp().ToString();
 
             // ricalcola totale
-            Int32 pixsamp = param.getIDizf().Getpixnum() / param.getIDizf().Getpixsamp();
-            // The step values come straight from the settings, so a zero pixel or line step throws
-            // DivideByZeroException here while the form is built. The TextChanged handlers guard
-            // against this, but this first total does not. Integer division drops the remainder,
+            Int32 pixsamp = param.getIDizf().Getpixsamp() > 0 ? param.getIDizf().Getpixnum() / param.getIDizf().Getpixsamp() : 0;
+            // The step values come straight from the settings, so a pixel or line step below 1
+            // counts as zero points here, as in the TextChanged handlers. Integer division drops the remainder,
             // so 1000 pixels with step 3 gives 333.
-            Int32 linesamp = param.getIDizf().Getlinenum() / param.getIDizf().Getlinesamp();
+            Int32 linesamp = param.getIDizf().Getlinesamp() > 0 ? param.getIDizf().Getlinenum() / param.getIDizf().Getlinesamp() : 0;
             textBoxtotalpix.Text = (linesamp * pixsamp).ToString();
             
             // Filtering starts switched on for every import, whatever the settings hold.
@@ -121,8 +120,8 @@ namespace Zfscloud
 
             if (checkBoxfilt.Checked)
             {
-                // Everything below runs only when the filter box is checked. Otherwise the values
-                // typed on the Filtri tab are never written back, even the subsampling steps.
+                // The filter limits below are read only when the filter box is checked. Otherwise
+                // the limits typed on the Filtri tab are not written back.
                 param.setApplyFilter(1);
                 // leggi filtri
                 double dist;
@@ -152,19 +151,22 @@ namespace Zfscloud
                     param.getIDizf().Setmaxrf(rf);
 
                 }
-                // The text is stored even when it is zero or negative, which the preview handlers
-                // would have ignored.
-                if (textBoxpixel.Text != null)
-                {
-                    Int32.TryParse(textBoxpixel.Text.ToString(), out rf);
-                    param.getIDizf().Setpixsamp(rf);
-                }
-                if (textBoxline.Text != null)
-                {
-                    Int32.TryParse(textBoxline.Text.ToString(), out rf);
-                    param.getIDizf().Setlinesamp(rf);
-                }
-
+            }
+            else
+            {
+                param.setApplyFilter(0);
+            }
+            int samp;
+            // A step that is missing, not a number or below 1 is not stored, so the old value stays.
+            if (textBoxpixel.Text != null)
+            {
+                if (Int32.TryParse(textBoxpixel.Text.ToString(), out samp) && samp > 0)
+                    param.getIDizf().Setpixsamp(samp);
+            }
+            if (textBoxline.Text != null)
+            {
+                if (Int32.TryParse(textBoxline.Text.ToString(), out samp) && samp > 0)
+                    param.getIDizf().Setlinesamp(samp);
             }
 
             this.Close();

@@ -36,8 +36,7 @@ namespace Zfscloud
             return zfsdata;
         }
         /// <summary>
-        /// The only value the form writes is 1, when filtering is checked. Nothing here resets it
-        /// to 0.
+        /// The form writes 1 when filtering is checked and 0 when it is not.
         /// </summary>
         public void setApplyFilter(Int32 filt)
         {
