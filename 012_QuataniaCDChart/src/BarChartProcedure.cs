@@ -115,6 +115,10 @@ namespace Quatania.CDChart
 
                         double currVal = c.XValue;
 
+                        // An unpaired last point has no end X, so it makes no bar.
+                        if (j == n / 2)
+                            break;
+
                         if (first)
                         {
 
