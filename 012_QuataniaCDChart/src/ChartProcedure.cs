@@ -395,6 +395,7 @@ namespace Quatania.CDChart
             foreach (ISerie serie in tmpList)
                 _serie.Add(serie);
 
+            this._lenght = 0;
             //Ciclo donde se cargan los datos iniciales y finales.
             if (this._serie != null)
             {
