@@ -117,15 +117,15 @@ namespace Quatania.CDChart
                     p.DashStyle = e.LineStyle;
                     float xOffset = 0;
                     // DrawLine adds a 10-pixel sample line at the right edge and shifts the text
-                    // left by 11. With a width of 200, the line runs from 190 to 200 and the text
+                    // left by 11. With the right edge at 200, the line runs from 190 to 200 and the text
                     // ends at 189.
                     if (e.DrawLine)
                     {
                         xOffset = 10;
-                        graph.DrawLine(p, new PointF(rect.Width, rect.Y + (s.Height / 2) + drawedSize), new PointF(rect.Width - xOffset, (rect.Y + (s.Height / 2) + drawedSize)));
+                        graph.DrawLine(p, new PointF(rect.Right, rect.Y + (s.Height / 2) + drawedSize), new PointF(rect.Right - xOffset, (rect.Y + (s.Height / 2) + drawedSize)));
                     }
                     // Far alignment makes this point the right end of the text.
-                    graph.DrawString(e.Text, f, new SolidBrush(_color), new PointF(rect.Width - (xOffset + 1), rect.Y + drawedSize), format);
+                    graph.DrawString(e.Text, f, new SolidBrush(_color), new PointF(rect.Right - (xOffset + 1), rect.Y + drawedSize), format);
                     drawedSize += s.Height;
                 }
             }
