@@ -175,7 +175,7 @@ namespace Quatania.CDChart
                     this._labelRotations[j] = new float[this._pVertexPosition[j].Length];
 
                     //Payasadas para la localización de los labels en y
-                    if (this._hasLabels[j] && !_rotateLabels)
+                    if (this._hasLabels[j] && _showLabels && !_rotateLabels)
                     {
                         for (int i = 1; i < count; i++)
                             this._pLabelPositions[j][i - 1] =
