@@ -235,11 +235,10 @@ namespace Quatania.CDChart
 		/// </summary>
 		/// <param name="styleType">Il tipo flel Grafico</param>
 		/// <param name="pathFileStyle">Il percorso fisico del grafico</param>
-        public Style(GraphViewType styleType, string pathFileStyle)
+        public Style(GraphViewType styleType, string pathFileStyle) : this()
         {
             // With an empty path, and likewise a null StringBuilder in the other constructor, the
-            // object is left with no band list and default fields, unlike the parameterless
-            // constructor.
+            // object keeps the defaults set by the parameterless constructor.
             if(pathFileStyle != "")
             {
                 GraphStyle = styleType;
@@ -253,7 +252,7 @@ namespace Quatania.CDChart
 		/// </summary>
 		/// <param name="styleType">Il tipo flel Grafico</param>
 		/// <param name="pathFileStyle">Il percorso fisico del grafico</param>
-        public Style(GraphViewType styleType, StringBuilder pathFileStyle)
+        public Style(GraphViewType styleType, StringBuilder pathFileStyle) : this()
         {
             if(pathFileStyle != null)
             {
@@ -291,6 +290,8 @@ namespace Quatania.CDChart
             {
                 return;
             }
+            if(!readLine.EndsWith("\n"))
+                readLine += "\n";
             ChartDataType dato = new ChartDataType();
             NumberFormatInfo digitSeparator = new NumberFormatInfo();
             digitSeparator.NumberDecimalSeparator = ".";
@@ -298,8 +299,8 @@ namespace Quatania.CDChart
             string data = "";
             string value = "";
             int index = 0;
-            // Reads line by line as "<tag>value". The last line is processed only if it ends with
-            // a newline.
+            // Reads line by line as "<tag>value". A missing final newline is added above, so the
+            // last line is processed too.
             while((index = readLine.IndexOf('\n')) != -1)
             {
                 //Prendiamo la linea fino alla fine (esclusa la fine riga)
@@ -337,9 +338,8 @@ namespace Quatania.CDChart
                 {
                     try
                     {
-                        // Parsed as an integer, so a fractional title height such as "2.5" fails
-                        // and becomes 0.
-                        TitleHeight = int.Parse(value, digitSeparator);
+                        // Parsed as a float, so a fractional title height such as "2.5" is kept.
+                        TitleHeight = float.Parse(value, digitSeparator);
                     }
                     catch
                     {
