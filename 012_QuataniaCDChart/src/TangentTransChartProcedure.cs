@@ -188,7 +188,7 @@ namespace Quatania.CDChart
                     bool first = true;
                     float iniVal = 0;
                     int j = 0;
-                    for (int i = 0; i < n; i++)
+                    for (int i = 0; i < (n / 2) * 2; i++)
                     {
                         // The first X is the zero reference, so every series is drawn starting at
                         // 0.
