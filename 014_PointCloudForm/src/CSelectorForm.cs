@@ -743,13 +743,13 @@ namespace PointCloudForm
             try
             {
                 double tmp;
-                tmp = double.Parse(textBox_Thickness.Text);
+                tmp = double.Parse(textBox_Thickness.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture);
                 // Zero or negative values fall back to a thickness of 1.0. An empty or non-numeric
                 // entry raises FormatException and gets the same fallback through the catch below.
                 if (tmp <= 0)
                     modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(1.0));
                 else
-                    modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(double.Parse(textBox_Thickness.Text)));
+                    modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(tmp));
             }
             catch (FormatException)
             {
@@ -766,7 +766,7 @@ namespace PointCloudForm
             // gives every visited box the thickness shown in the textbox.
             modelSelector.SetActiveBoxMgd((int)(tabControl_Selection.SelectedIndex));
             double thickness;
-            if (!double.TryParse(textBox_Thickness.Text, out thickness) || thickness <= 0)
+            if (!double.TryParse(textBox_Thickness.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out thickness) || thickness <= 0)
                 thickness = 1.0;
             modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), thickness);
 		}
