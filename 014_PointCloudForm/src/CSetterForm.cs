@@ -515,10 +515,12 @@ namespace PointCloudForm
         /// <summary>
         /// Unlike the other radio buttons this one is wired to CheckedChanged, so it also fires
         /// when the triangle colour is set from code and when the button becomes unchecked. In the
-        /// unchecked case it still applies kFromFile.
+        /// unchecked case it does nothing.
         /// </summary>
         private void radioButton_TrianglesRGBColor_CheckedChanged(object sender, System.EventArgs e)
         {
+            if ( !radioButton_TrianglesRGBColor.Checked )
+                return;
             Visible = false;
             entitySetter.SetTriangleColorMgd( CommonStructMgd.CloudColorMode.kFromFile );
             Visible = true;
