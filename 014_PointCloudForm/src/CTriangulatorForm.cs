@@ -302,8 +302,7 @@ namespace PointCloudForm
 					if(item.Index == e.Index)
 					{
 						int cancIndex = this.nameSelectionList.IndexOf(item.Text);
-						// A name that is no longer in the list, for example after UpdateListView
-						// cleared it, removes nothing.
+						// A name that is no longer in the list removes nothing.
 						if (cancIndex < 0) break;
 						this.nameSelectionList.RemoveAt(cancIndex);
 						break;
@@ -314,9 +313,11 @@ namespace PointCloudForm
 
 		public void UpdateListView(string modelName, string[] pointsSelectionName)
 		{
-			// Chosen names are cleared on every call, even for another model. Tick marks already
-			// shown are not reset.
+			// Chosen names are rebuilt from the ticked items on every call, even for another model.
+			// Tick marks already shown are not reset.
 			this.nameSelectionList.Clear();
+			foreach(ListViewItem checkedItem in this.listView_Selection.CheckedItems)
+				this.nameSelectionList.Add(checkedItem.Text);
 
 			// Names are added only for the model on show. Empty and already listed names are
 			// skipped, and existing items are never removed.
