@@ -71,6 +71,7 @@ namespace PointCloudForm
 				{
 					_pts.Clear();
 					_lines.Clear();
+					newline=true;
 					Invalidate();
 				}
 			}
@@ -389,16 +390,16 @@ namespace PointCloudForm
 
 		private void UpdateEntsPosition()
 		{
-			// Indices follow the snapshot taken on middle-button press, so _pts and _lines must
-			// not grow between press and drag.
-			for(int i =0; i<this._pts.Count;i++)
+			// Indices follow the snapshot taken on middle-button press, so marks added between
+			// press and drag are left where they are.
+			for(int i =0; i<this._pts.Count && i<this._pts_save.Count;i++)
 			{
 				Point save =this._pts_save[i];
 				Point update = new Point(save.X+deltaX,this._pts_save[i].Y+deltaY);
 				this._pts[i]=update;
 			}
 			//mi riprendo la lunghezza del segmento originale (prima che il ciclo gli aggiunga la lunghezza del mouse)
-			for(int i =0; i<this._lines.Count;i++)
+			for(int i =0; i<this._lines.Count && i<this._lines_save.Count;i++)
 			{
 				ArrayList ptstemp = ( ArrayList)this._lines_save[i];//in oggetto è del tipo ArrayList
 				for(int j=0;j<ptstemp.Count;j++)
