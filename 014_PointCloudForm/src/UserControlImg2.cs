@@ -283,7 +283,7 @@ namespace PointCloudForm
                xOriginImg = xOriginCur + deltaX;
                yOriginImg = yOriginCur + deltaY;
 
-               this.Invalidate();
+               this.Invalidate(true);
            }
        }
        
