@@ -36,7 +36,8 @@ namespace Quatania.ProjectManager
         /// <summary>
         /// Takes the simple name before the first comma, so "Foo, Version=..." loads "Foo.dll" from
         /// the install folder. The folder path is concatenated directly, so it is expected to end
-        /// with a separator.
+        /// with a separator. A name with no file there gives null without a message, as the runtime
+        /// probes for assemblies that need not exist (satellites, serializers, UI automation).
         /// </summary>
         private static Assembly currDom_AssemblyResolve(Object sender, ResolveEventArgs args)
         {
@@ -44,7 +45,10 @@ namespace Quatania.ProjectManager
             int i = args.Name.IndexOf(",");
             string nomeAssembly = args.Name.Remove(i) + ".dll";
             string completePath = Utils().GetCDPath() + nomeAssembly;
-            asm = Assembly.LoadFrom(completePath);
+            if (File.Exists(completePath))
+                asm = Assembly.LoadFrom(completePath);
+            else
+                return null;
 
             if (asm == null)
             {
