@@ -206,7 +206,8 @@ namespace Quatania.ProjectManager
                 return;
             }
             HeaderCtrl test;
-            headerCtrlList.TryGetValue(activated, out test);
+            if (!headerCtrlList.TryGetValue(activated, out test))
+                return;
             if (ComboIndex >= 0 && ComboIndex < InsiemeDiSelezioneIds.Count)
             {
                 test.setComboSelezioneIndex(ComboIndex);
@@ -236,7 +237,7 @@ namespace Quatania.ProjectManager
             }
             controlList.Clear();
             headerCtrlList.Clear();
-            insiemeDiSelezioneIds.Clear();
+            insiemeDiSelezioneIds = new ArrayList();
         }
     }
 }
