@@ -308,9 +308,11 @@ namespace Quatania.CDChartControl
 						Font testFont = new Font("Verdana", 6);
 						SizeF size = e.Graphics.MeasureString(s, testFont);
 						// Legend width is twice the width of the longest visible band text at
-						// Verdana 6. It keeps its old value when the legend is off.
+						// Verdana 6. It is zero when the legend is off.
 						_legendWidth = (int)size.Width *2;
 					}
+					else
+						_legendWidth = 0;
 					
 					// Calcula o grafico
 					_graphWidth = rectangle.Width - (_margin + _legendWidth);
@@ -354,10 +356,9 @@ namespace Quatania.CDChartControl
 					// Verifica o tamanho do titulo
 					Font titleFont = new Font("Verdana", titleHeigth);
 					SizeF size = e.Graphics.MeasureString(titleText, titleFont);
-					// The title height is subtracted from _graphHeight on every paint, but
-					// _graphHeight is only recomputed when ResizeDiagram is true or the scale is
-					// not yet defined. With ResizeDiagram false, each repaint shrinks the plot
-					// further.
+					// The title height is subtracted from _graphHeight for this paint only and is
+					// added back after the grid is drawn, so the plot keeps its size across
+					// repaints.
 					_graphHeight = _graphHeight - (int)(size.Height);
 					StringFormat stringFormat = new StringFormat();
 					stringFormat.Alignment = StringAlignment.Center;
@@ -381,9 +382,8 @@ namespace Quatania.CDChartControl
 						band.GetDato(dato);
 						// Band height is its share of the summed visible band lengths, scaled to
 						// the plot height: lengths 30 and 70 on a 200 px plot give 60 and 140 px.
-						// If every visible band has zero length, totHeight is 0 and the share is
-						// not finite.
-						relHeigth = (float)dato.RealVal * 100/totHeight;
+						// If every visible band has zero length, totHeight is 0 and the share is 0.
+						relHeigth = totHeight != 0 ? (float)dato.RealVal * 100/totHeight : 0.0f;
 					// Calcula a altura hachurada
 						intHeigth = System.Convert.ToInt32(Math.Round((relHeigth/100) * _graphHeight));
 					// Define a area a ser hachurada
@@ -413,6 +413,7 @@ namespace Quatania.CDChartControl
 				// Desenha o grid
 				Rectangle gridRect = new Rectangle(new Point(_margin/2 + _legendWidth, _margin/2 + integerHeigth), new Size(_graphWidth, _graphHeight));
 				e.Graphics.DrawRectangle(new Pen(_gridColor, 1), gridRect);
+				_graphHeight = _graphHeight + integerHeigth;
 
 				// LimitsChanged is raised once after the first real paint, so listeners get the
 				// limits that the style sets up.
@@ -579,7 +580,7 @@ namespace Quatania.CDChartControl
 			if (scale > 0.1)
 			{
 				_chartScale = scale;
-				if (_bands != null)
+				if (_bands != null && _bands.Length > 0)
 				{
 					ChartProcedure procedure = null;
 					foreach (IBand band in _bands)
@@ -594,7 +595,7 @@ namespace Quatania.CDChartControl
 					}
 					// Verifica se tem que mudar os limites
 					this.Update();
-					// When _bands is empty, procedure stays null and reading IniProg throws.
+					// The limits are taken from the last band's procedure.
 					_iniProg = procedure.IniProg;
 					_endProg = procedure.EndProg;
 					if (LimitsChanged != null)
