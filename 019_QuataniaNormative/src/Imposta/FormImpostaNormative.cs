@@ -175,6 +175,8 @@ namespace Quatania.Normative.Imposta
 			( (System.Data.DataView)dataGridCorsiaDx.DataSource ).AllowNew = false;
 
 			// ColumnChanged also fires for writes made by code, hence the _controllaValore guard.
+			_corsieSx.ColumnChanging += new System.Data.DataColumnChangeEventHandler( dati_ColumnChanging );
+			_corsieDx.ColumnChanging += new System.Data.DataColumnChangeEventHandler( dati_ColumnChanging );
 			_corsieSx.ColumnChanged += new System.Data.DataColumnChangeEventHandler( dati_ColumnSxChanged );
 			_corsieDx.ColumnChanged += new System.Data.DataColumnChangeEventHandler( dati_ColumnDxChanged );
 		}
@@ -906,6 +908,12 @@ namespace Quatania.Normative.Imposta
 
 		private void dati_ColumnChanged(object sender, System.Data.DataColumnChangeEventArgs e)
 		{
+		}
+
+		private void dati_ColumnChanging(object sender, System.Data.DataColumnChangeEventArgs e)
+		{
+			if( _controllaValore )
+				_valorePrecedente = e.Row[ e.Column ].ToString();
 		}
 
 		/// <summary>
