@@ -213,7 +213,7 @@ namespace cdribbon
                     if (cdr.newPanels.ContainsKey(panelTemplate.Name))
                     {
                         RibbonPanelSourceReference panelRef = new RibbonPanelSourceReference(newtab);
-                        panelRef.PanelId = cdr.newPanels[panelTemplate.Text];
+                        panelRef.PanelId = cdr.newPanels[panelTemplate.Name];
                         newtab.Items.Add(panelRef);
                     }
                     else
@@ -231,7 +231,7 @@ namespace cdribbon
                         newtab.Items.Add(panelRef);
 
                         //e la aggiungo all'elenco dei gruppi dove sono concentrati tutti i gruppi di CD
-                        cdr.newPanels.Add(newPanel.Name, newPanel.ElementID);
+                        cdr.newPanels.Add(panelTemplate.Name, newPanel.ElementID);
                     }
                 }
 
