@@ -53,6 +53,7 @@ namespace Quatania.GenericForms
             // method returns false and the list is left unchanged.
             if ((((ICDObjectMgd)record).getDato(colonna.intero, dato) & 1024) == 1024)
             {
+                campoDiBits.Clear();
                 if (dato.cdObj is IBitDato)
                 {
                     ((IBitDato)dato.cdObj).getListaBit(lista);
