@@ -257,6 +257,10 @@ namespace Quatania.GenericForms
                 {
                     _grid[1, nRow].ReadOnly = true;
                 }
+                else
+                {
+                    _grid[1, nRow].ReadOnly = false;
+                }
 
 
                 //aggiorna l'altezza della riga
