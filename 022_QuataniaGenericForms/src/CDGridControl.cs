@@ -53,8 +53,7 @@ namespace Quatania.GenericForms
         private IDatiTable dataTable = null;
         /// <summary>
         /// Holds every record of the table in enumeration order, including those the filter hides,
-        /// so its indexes do not follow grid rows. Paste compares its Count with target row indexes
-        /// to decide when to append records.
+        /// so its indexes do not follow grid rows. Paste adds the records it appends to it.
         /// </summary>
         private ArrayList arrayRows = new ArrayList();
         /// <summary>
@@ -398,6 +397,8 @@ namespace Quatania.GenericForms
                                             DataGridViewCDImageButtonColumn imgButtonColonna = new DataGridViewCDImageButtonColumn();
                                             dgvColonna = imgButtonColonna;
                                         }
+                                        else
+                                            dgvColonna = new DataGridViewImageColumn();
                                     }
                                     else
                                         dgvColonna = new DataGridViewImageColumn();
@@ -913,7 +914,7 @@ namespace Quatania.GenericForms
         /// </summary>
         private void pasteFromClipboard()
         {
-            if (DataGridView1.ReadOnly) return;
+            if (DataGridView1.ReadOnly || dataGridView1ReadOnly) return;
             // First retrieve data from the clipboard and parse it
             string s = Clipboard.GetText();
             if (s == "") return;
@@ -958,8 +959,8 @@ namespace Quatania.GenericForms
             {
                 values = lines[row].Split('\t');
                 // If the row number involved in the paste action are greater than the actual rows
-                // in the myDatiTable data structure then add a record to the structure and copy the values
-                if ((row + startRow) > (arrayRows.Count - 1))
+                // shown in the grid then add a record to the structure and copy the values
+                if ((row + startRow) > (dataGridView1.Rows.Count - (dataGridView1.AllowUserToAddRows ? 1 : 0) - 1))
                 {
                     IDatiRecord dataRecord = dataTable.addNew();
                     arrayRows.Add(dataRecord);
@@ -967,7 +968,7 @@ namespace Quatania.GenericForms
                     // Paste the row of data into the current selected cell for the number of cols revrieved from the clipboard
                     // However check that the total number of columns in the datatable haven't been exceeded
                     if ((numCols + startColumn) > (arrayCols.Count - 1)) numCols = (arrayCols.Count - startColumn);
-                    for (int col = 0; col < numCols; col++)
+                    for (int col = 0; col < numCols && col < values.Length; col++)
                     {
                         string values1 = values[col];
                         // verificaDato writes into the record itself. The cell is updated only
@@ -981,7 +982,7 @@ namespace Quatania.GenericForms
                     // Paste the row of data into the current selected cell for the number of cols revrieved from the clipboard
                     // However check that the total number of columns in the datatable haven't been exceeded
                     if ((numCols + startColumn) > (arrayCols.Count - 1)) numCols = (arrayCols.Count - startColumn);
-                    for (int col = 0; col < numCols; col++)
+                    for (int col = 0; col < numCols && col < values.Length; col++)
                     {
                         string values1 = values[col];
                         if (verificaDato((DatoMgd)arrayCols[col + startColumn], (IDatiRecord)dataGridView1["record", row + startRow].Value, values1, out newCellValue)) dataGridView1[col + startColumn, row + startRow].Value = newCellValue;
@@ -1012,7 +1013,7 @@ namespace Quatania.GenericForms
                 arrayRows.Add(record);
             }
             currentRecord = (IDatiRecord)arrayRows[arrayRows.Count - 1];//Do it here to ensure new record is selected
-            dataGridView1["record", arrayRows.Count - 1].Value = currentRecord;
+            dataGridView1["record", e.Row.Index].Value = currentRecord;
         }
 
         /// <summary>
@@ -1204,11 +1205,11 @@ namespace Quatania.GenericForms
                 DataGridViewComboBoxCell combCell = (DataGridViewComboBoxCell)cell;
                 if (combCell.Items.Contains(e.FormattedValue) == false)
                 {
-                    if (combCell.Tag != null)
+                    if (dataGridView1.Columns[e.ColumnIndex].Tag != null)
                     {
                         combCell.Items.Add(e.FormattedValue);
                         combCell.Value = e.FormattedValue;
-                        DataGridViewComboBoxColumnEditData data = (DataGridViewComboBoxColumnEditData)combCell.Tag;
+                        DataGridViewComboBoxColumnEditData data = (DataGridViewComboBoxColumnEditData)dataGridView1.Columns[e.ColumnIndex].Tag;
                         data._editData = e.FormattedValue;
                     }
                 }
@@ -1309,7 +1310,7 @@ namespace Quatania.GenericForms
             {
                 DataGridViewSelectedCellCollection cellsInput = dataGridView1.SelectedCells;
 
-                if (cellsInput.Count != 0)
+                if (cellsInput.Count != 0 && !dataGridView1ReadOnly)
                 {
                     foreach (DataGridViewCell oneSelectedCellbypathe in cellsInput)
                     {
@@ -1421,7 +1422,7 @@ namespace Quatania.GenericForms
                 if (((DatoMgd)ColonneVisual[i]).stringa == DataGridView1.Columns[e.Column.Name].HeaderText) found = true;
                 else i++;
             }
-            if (found)
+            if (found && e.Column.DisplayIndex < ColonneVisual.Count)
             {
                 DatoMgd d = new DatoMgd();
                 d = ((DatoMgd)ColonneVisual[i]);
@@ -1579,9 +1580,9 @@ namespace Quatania.GenericForms
             if (dataGridView1.CurrentCell.GetType() == typeof(DataGridViewComboBoxCell))
             {
                 DataGridViewCell cell = dataGridView1.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                if (cell.Tag != null)
+                if (dataGridView1.Columns[e.ColumnIndex].Tag != null)
                 {
-                    DataGridViewComboBoxColumnEditData data = (DataGridViewComboBoxColumnEditData)cell.Tag;
+                    DataGridViewComboBoxColumnEditData data = (DataGridViewComboBoxColumnEditData)dataGridView1.Columns[e.ColumnIndex].Tag;
                     if (data._editData != null)
                     {
                         cell.Value = data._editData;
@@ -1650,12 +1651,13 @@ namespace Quatania.GenericForms
                 case 3: // quantita'
                 case 7: // importo
                     DatoMgd dato = new DatoMgd();
+                    dato.reale = double.NaN;
                     // For types 2, 3 and 7 the host fills dato through
-                    // CDGridControlCurrentProgToChange, and its reale becomes the input. The event
+                    // CDGridControlCurrentProgToChange, and its reale, when set, becomes the input. The event
                     // is raised without a null check, so such columns need a subscriber.
                     DatiTableEventArgs gridEvent = new DatiTableEventArgs(dataTable.getTipo(), currentRecord, dato);
                     progToChangeHandler(sender, gridEvent);
-                    e.InputValue = dato.reale.ToString();
+                    if (!double.IsNaN(dato.reale)) e.InputValue = dato.reale.ToString();
                     break;
                 case 4: // descrizionebreve, codicearticolofornitore, descrizioneestesa
                 case 5:
