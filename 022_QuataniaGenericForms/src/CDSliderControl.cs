@@ -223,6 +223,7 @@ namespace Quatania.GenericForms
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
             this.OnTextChanged(e);
+            base.OnTextChanged(e);
         }
 
         /// <summary>
@@ -285,9 +286,9 @@ namespace Quatania.GenericForms
             if (!isRangeOk())
                 return false;
             double step = (_max - _min) / _nStep;
-            // The cast truncates, so 0.29 with step 0.1 gives index 2. Values outside Min..Max
+            // The value rounds to the nearest index, so 0.29 with step 0.1 gives index 3. Values outside Min..Max
             // clamp to the slider ends.
-            sliderVal = (int)((reale - _min) / step);
+            sliderVal = (int)Math.Round((reale - _min) / step);
             if (sliderVal < colorSlider1.Minimum)
                 sliderVal = colorSlider1.Minimum;
             if (sliderVal > colorSlider1.Maximum)
