@@ -93,7 +93,7 @@ namespace Quatania.GenericForms
         /// </summary>
         private int getIndexPolilineaProgetto(IPolilinea p)
         {
-            if(p == null)
+            if(p == null || tablePolilineeProfilo == null)
                 return -1;
 
             String profileName;
@@ -376,7 +376,7 @@ namespace Quatania.GenericForms
                 DataGridViewRow row = dataGridViewDrawOptions.Rows[e.RowIndex];
 
                 // The mask is read fresh from tracciato on each click, so changes made elsewhere
-                // are kept. The entry value is then added or subtracted. Example: mask 5 and entry
+                // are kept. The entry bits are then set or cleared. Example: mask 5 and entry
                 // 2 now checked gives 7.
                 dato = new DatoMgd();
                 dato.tipo = 22401;
@@ -386,11 +386,11 @@ namespace Quatania.GenericForms
                 // EditedFormattedValue holds the new state, before it is committed to the cell.
                 if ((bool)row.Cells[e.ColumnIndex].EditedFormattedValue)
                 {
-                    dato.intero += ((DatoMgd)disegnoInUscitaValues[e.RowIndex]).intero;
+                    dato.intero |= ((DatoMgd)disegnoInUscitaValues[e.RowIndex]).intero;
                 }
                 else
                 {
-                    dato.intero -= ((DatoMgd)disegnoInUscitaValues[e.RowIndex]).intero;
+                    dato.intero &= ~((DatoMgd)disegnoInUscitaValues[e.RowIndex]).intero;
                 }
                 tracciato.setDato(dato, 0);
             }
@@ -420,11 +420,11 @@ namespace Quatania.GenericForms
                             if ((bool)row.Cells[e.ColumnIndex].EditedFormattedValue)
                             {
                                 // Rows 0 and 1 of this grid map to flag entries 6 and 7.
-                                dato.intero += ((DatoMgd)disegnoInUscitaValues[e.RowIndex + 6]).intero;
+                                dato.intero |= ((DatoMgd)disegnoInUscitaValues[e.RowIndex + 6]).intero;
                             }
                             else
                             {
-                                dato.intero -= ((DatoMgd)disegnoInUscitaValues[e.RowIndex + 6]).intero;
+                                dato.intero &= ~((DatoMgd)disegnoInUscitaValues[e.RowIndex + 6]).intero;
                             }
                             tracciato.setDato(dato, 0);
                         }
