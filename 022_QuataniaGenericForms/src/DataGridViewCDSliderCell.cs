@@ -65,6 +65,7 @@ namespace Quatania.GenericForms
 
         void DataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
+            ((DataGridView)sender).CellEndEdit -= new DataGridViewCellEventHandler(DataGridView_CellEndEdit);
             this.DataGridView.Rows[this.RowIndex].Height = 
                 this.DataGridView.RowTemplate.Height;
             this.DataGridView.ClearSelection();
