@@ -138,9 +138,9 @@ namespace Quatania.calcRot
 						case 9: 
 						case 10: 
 						case 11: 
-							// Tabs 1 and 3 to 11 take their title from the table, so a null table
-							// here throws before the null check further down.
-							Tp.Text = (ptrTable.getDescrizioneTipo());
+							// Tabs 1 and 3 to 11 take their title from the table; a null table
+							// leaves the title empty.
+							Tp.Text = (ptrTable != null ? ptrTable.getDescrizioneTipo() : "");
 							break;
 					}
 		
@@ -242,8 +242,7 @@ namespace Quatania.calcRot
 			IPoint3DMgd p1 = p.GetNewCADPoint3D();
 		
 			int r = p.GetGeneralUtils().GetPoint(null, e.Msg, p1);
-			if (r != 0)
-				e.Pnt = p1;
+			e.Pnt = (r != 0) ? p1 : null;
 		
 			this.cdForm.Visible = (true);
 			this._EnableMainWindow(false);
@@ -408,8 +407,7 @@ namespace Quatania.calcRot
 
 		/// <summary>
 		/// Picks a point in the drawing and writes its chain on the alignment into the edited
-		/// value. The result of GetPoint is not checked, so the value of p1 is used even when the
-		/// pick is cancelled.
+		/// value. The value is written only when GetPoint reports a picked point.
 		/// </summary>
 		private void gridControl_CDGridControlCurrentProgToChange(object sender, DatiTableEventArgs _args)
 		{
@@ -420,13 +418,16 @@ namespace Quatania.calcRot
 			CADFactoryClass p = CADFactoryClass.GetFactory((CadType)_diz.getStateInfo(CDMSG.CDCADTYPE));
 			IPoint3DMgd p1 = p.GetNewCADPoint3D();
 		
-			p.GetGeneralUtils().GetPoint(null, _diz.TrMsg("Seleziona punto: "), p1);
+			int r = p.GetGeneralUtils().GetPoint(null, _diz.TrMsg("Seleziona punto: "), p1);
 		
-			double _prog = 0;
+			if (r != 0)
+			{
+				double _prog = 0;
 
-			tracciato.getDatiSuPunto(p1, ref _prog);
+				tracciato.getDatiSuPunto(p1, ref _prog);
 		
-			_args.Dato.reale = _prog;
+				_args.Dato.reale = _prog;
+			}
 			this.cdForm.Visible = (true);
 			this._EnableMainWindow(false);
 		}
