@@ -1313,12 +1313,12 @@ namespace Quatania.raccordiProfiloForm
 				// locked.
 				if (tracciatoAssociato.getTipoTracciato() == 0)
 				{	
-					comboBoxTipo.SelectedItem = diz.TrMsg("Ferroviario");
+					comboBoxTipo.SelectedIndex = 1;
 					dato2.intero = 3105;
 				}
 				else
 				{
-					comboBoxTipo.SelectedItem = diz.TrMsg("Stradale");
+					comboBoxTipo.SelectedIndex = 0;
 					dato2.intero = 3103;
 				}
 
@@ -1337,12 +1337,12 @@ namespace Quatania.raccordiProfiloForm
 				
 				if (dato3.intero == 3105)
 				{
-					comboBoxTipo.SelectedItem = diz.TrMsg("Ferroviario");
+					comboBoxTipo.SelectedIndex = 1;
                     menuItemImpostaRaccordi.Enabled = false;
 				}
 				else
 				{
-					comboBoxTipo.SelectedItem = diz.TrMsg("Stradale");
+					comboBoxTipo.SelectedIndex = 0;
 					menuItemImpostaRaccordi.Enabled = true;
 				}
 			}
