@@ -79,6 +79,7 @@ namespace Quatania.raccordiProfiloForm
 			frm.profilo.setFlagCoordinateLocali(1);
 			frm.ShowDialog();
 			long idPro = 0;
+			long idCaricato = 0;
 			// Continuo a ciclare finchè non premo OK e manco è stato selezionato un profilo.
 			while(frm.Seleziona)
 			{
@@ -100,9 +101,8 @@ namespace Quatania.raccordiProfiloForm
 						// overwritten. Otherwise they could no longer be released.
 						if(frm.profilo.isValido())    // se il profilo di partenza è valido lo elimino ma tiro su i suoi dati
 							frm.profilo.liberaPtr();
-						if(((ITracciatoMgd)frm.tracciatoAssociato).isValido())
-									((ITracciatoMgd)frm.tracciatoAssociato).liberaPtr();
 						frm.profilo=tmpPro;
+						idCaricato = idPro;
 						if (iret== 2)
 						{
 							normaProfilo =(INormaMgd)nm.getNorma(INormaFactoryMgd.NORMA_RACCORDI);
@@ -118,7 +118,13 @@ namespace Quatania.raccordiProfiloForm
 							bck.X=-stToMod.X;bck.Y=-stToMod.Y;bck.Z=-stToMod.Z;
 							frm.profilo.trasla(bck);
 							frm.profilo.setFlagCoordinateLocali(1);
+							if(((ITracciatoMgd)frm.tracciatoAssociato).isValido())
+								((ITracciatoMgd)frm.tracciatoAssociato).liberaPtr();
 							frm.tracciatoAssociato = (ITracciato_0810)myCart.getTracciatoAssociato() ;
+						}
+						else
+						{
+							stToMod = new Punto3dMgd();
 						}
 					}
 					else
@@ -148,11 +154,11 @@ namespace Quatania.raccordiProfiloForm
 				{
 					MessageBox.Show(diz.TrMsg("Errore nel disegno del profilo"));
 				}
-				else if (!frm.MantieniOriginale() && idPro!=0)
+				else if (!frm.MantieniOriginale() && idCaricato!=0)
 				{
 					CADFactoryClass factory = CADFactoryClass.GetFactory(CadType.Autocad);
 					IObjectIdMgd objId = factory.GetNewCADObjectId();
-					objId.setFromInt64(idPro);
+					objId.setFromInt64(idCaricato);
 					factory.GetEntityUtils().EraseObject(objId);
 				}				  
 				// The tracciato is redrawn only when its norma was changed in the form.
