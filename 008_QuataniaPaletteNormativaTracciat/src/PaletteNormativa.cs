@@ -298,10 +298,11 @@ namespace Quatania.PaletteNormativaTracciato
             PropertyPaletteSet paletteSet = CDProjectManager.getPropertyPaletteSet();
             paletteSet.KeepFocus = false;
 
-            factory.GetGeneralUtils().GetPoint(
+            if (factory.GetGeneralUtils().GetPoint(
                 null,
                 msg,
-                pnt);
+                pnt) == 0)
+                pnt = null;
 
             paletteSet.KeepFocus = true;
         }
