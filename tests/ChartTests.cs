@@ -129,6 +129,8 @@ namespace Quatania.Tests
 			Assert.True(Green(b.GetPixel(X(50, 200), H / 2)));
 			Assert.True(Red(b.GetPixel(X(150, 200), H / 2)));
 			Assert.False(Ink(b.GetPixel(X(50, 200), 10)));
+			// an unpaired last point is left out
+			Assert.True(Green(Draw(Named("VERIFICA COMPLESSIVA VELOCITA'"), Proc(CDColor.Black, P(0, state: CDState.OK), P(100), P(100))).GetPixel(X(50, 100), H / 2)));
 		}
 
 		[Fact]
@@ -167,6 +169,8 @@ namespace Quatania.Tests
 			Bitmap b = Draw(Named("AND.ALTIMETRICO"), Proc(CDColor.Green, P(0, desc: "r", type: CDElemType.HTangent), P(100), P(100, type: CDElemType.ConvexCirc), P(200)));
 			Assert.True(Near(b, X(50, 200), H / 2, Green));
 			Assert.False(Near(b, X(50, 200), H / 5, Green));
+			// an unpaired last point is left out
+			Assert.True(Near(Draw(Named("AND.ALTIMETRICO"), Proc(CDColor.Green, P(0, desc: "r", type: CDElemType.HTangent), P(100), P(100))), X(50, 100), H / 2, Green));
 		}
 
 		[Fact]

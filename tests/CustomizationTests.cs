@@ -102,6 +102,14 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void AShortcutWrittenWithAltBeforeShiftKeepsBothModifiers()
+		{
+			// the keys dialog writes Ctrl, Alt, Shift; the modifiers' names put Shift before Alt
+			Assert.Equal(AccelKeys.SHIFTALT, new AccelKeyCombo("Alt+Shift+Q").accKeys);
+			Assert.Equal(AccelKeys.SHIFTCTRLALT, new AccelKeyCombo("Ctrl+Alt+Shift+F2").accKeys);
+		}
+
+		[Fact]
 		public void ARibbonPanelAndACommandAddedToTheMainFileSurviveASaveAndAReopen()
 		{
 			string file = Path.Combine(Cartella(), "main.cuix");

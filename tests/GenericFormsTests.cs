@@ -181,6 +181,22 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void UnderAFilterAValueTypedIntoTheNewRowMakesARecordAndTheShownRowsKeepTheirOwn()
+		{
+			using (Form form = new Form())
+			{
+				IDatiTable tab = Tabella();
+				CDGridControl grid = Griglia(tab, form);
+				DataGridView dgv = grid.DataGridView1;
+				grid.FilterExpressionList = new List<CFilterExpression> { new CFilterExpression { ColumnName = dgv.Columns[0].DataPropertyName, ColumnOperation = "xxx..", ColumnValue = "ASSE" } };
+				grid.aggiornaRighe(false);
+				Scrivi(dgv, 1, 2, "25", 1, 1);
+				Scrivi(dgv, 1, 1, "16", 1, 0);
+				Assert.Equal(new[] { "10", "16", "20.5", "25" }, tab.Cast<IDatiRecord>().Select(r => r.getDescrizioneDato(PROG, 5)));
+			}
+		}
+
+		[Fact]
 		public void ColumnSetupReordersTheVisibleColumnsOfTheTableParameters()
 		{
 			using (Form form = new Form())

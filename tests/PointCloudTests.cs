@@ -235,6 +235,18 @@ namespace Quatania.Tests
 		}
 
 		[Fact]
+		public void ParamFormOpensOnAScanWithAZeroStep()
+		{
+			string scan = Scan("par0");
+			File.WriteAllLines(scan, new[] { "pixsamp 0" }.Concat(File.ReadAllLines(scan)));
+			var dizf = Dizfs_namespaceMgd.IDizfFactoryMgd.getFactory().getDizf();
+			Assert.Equal(1, dizf.GetGeneralData(scan));
+			Zfscloud.IProcessingParam param = Zfscloud.ProcParamFactory.getProcessingParam(dizf);
+			using (var form = new Zfscloud.ParamForm(scan, ref param))
+				Assert.Equal("0", F<TextBox>(form, "textBoxtotalpix").Text);
+		}
+
+		[Fact]
 		public void ParamFormLeavesTheScanAsItWasOnCancelAndWithoutFilter()
 		{
 			var dizf = Dizfs_namespaceMgd.IDizfFactoryMgd.getFactory().getDizf();

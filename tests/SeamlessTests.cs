@@ -59,6 +59,18 @@ namespace Quatania.Tests
 		const string State = @"Software\Quatania\Update\cadhost", Profile = @"Software\Quatania\cadhost\Profiles\<<Unnamed Profile>>";
 
 		[Fact]
+		public void AProfileWithoutItsOwnRevisionTakesTheStoredOne()
+		{
+			SetUp();
+			string profile = Path.Combine(folder, ".mono", "registry", "CurrentUser", Profile.ToLowerInvariant().Replace('\\', '/'));
+			Directory.CreateDirectory(profile);
+			File.WriteAllText(Path.Combine(profile, "values.xml"), "<values>\n</values>\n");
+			string output = Session();
+			Assert.Contains("  Previous Version:2 Current Version:3", output);
+			Assert.Contains("Skipping HighlightItem - ID HL_SAVE", output);
+		}
+
+		[Fact]
 		public void FirstStartShowsTheNewRevisionsHighlightsAndASecondKeepsThemWithNoNewUpdate()
 		{
 			SetUp();

@@ -115,6 +115,8 @@ namespace Quatania.Tests
 			xy._yControl.comboBoxQuote.Text = "PROGETTO";
 			xy._yControl.comboBoxSopraelevazione.SelectedIndex = 3;
 			Assert.Equal("XR(P1;2.5)Y(PROGETTO-HS)", ultima);
+			xy._xrControl.comboBoxVertice.Text = " P1 ";   // typed with spaces: the law holds the vertex trimmed
+			Assert.Equal("XR(P1;2.5)Y(PROGETTO-HS)", ultima);
 			xy._xrControl.comboBoxValore.SelectedIndex = 1;   // a preset is a slope: the unit turns to %, no symbol
 			Assert.Equal("XR(P1;RD)Y(PROGETTO-HS)", ultima);
 			xy.comboBoxX.SelectedIndex = 1;
