@@ -40,7 +40,7 @@ namespace Autodesk.AutoCAD.Customization
 				}
 			}	
 		}
-		// begin #544427 - Ribbon - Incorrect error message when pasting unsupported commands
+		// Ribbon and dashboard commands cannot be pasted here.
 		internal override bool IsPasteAllowed()
 		{
 			// if MainForm.mainTab.mCopiedItems contain element of Dashboard or Ribbon, don't allow paste 
@@ -56,7 +56,6 @@ namespace Autodesk.AutoCAD.Customization
 			// This gives the same dashboard and ribbon rule for paste as the drag-over check.
 			return base.IsPasteAllowed();
 		}
-		// end #544427
 		#endregion
 	}
 }

@@ -106,9 +106,7 @@ namespace Autodesk.AutoCAD.Customization {
         /// Both insertion arguments are this node, so the separator goes next to this button.
         /// </summary>
         void appendQATToolbarItemSeparator(object sender, EventArgs e) {
-            var node1 = this;
-            var node0 = this;
-            addQATToolbarItemSeparator(node0, node1);
+            addQATToolbarItemSeparator(this, this);
         }
 
         /// <summary>

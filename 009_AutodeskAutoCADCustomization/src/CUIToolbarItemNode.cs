@@ -118,7 +118,7 @@ namespace Autodesk.AutoCAD.Customization
 			return parentHandleReordering(nodes, insertionNode, insertAfter);
 		}
 
-		// begin #544427 - Ribbon - Incorrect error message when pasting unsupported commands
+		// Ribbon and dashboard commands cannot be pasted here.
 		internal override bool IsPasteAllowed()
 		{
 			// if MainForm.mainTab.mCopiedItems contain element of Dashboard or Ribbon, don't allow paste 
@@ -133,7 +133,6 @@ namespace Autodesk.AutoCAD.Customization
 			}
 			return base.IsPasteAllowed();
 		}
-		// end #544427
 		protected override void addContextMenuItems(ContextMenuStrip cm)
 		{
 			addEditMenuItem(cm, "CM_InsertSeparator", new EventHandler(insertToolbarItemSeparator));

@@ -288,14 +288,14 @@ namespace Autodesk.AutoCAD.Customization
 				// Wraps MoveItems in BeginUpdate and EndUpdate so a CustomizationCollection is
 				// notified once for the whole move rather than once per item. EndUpdate has to run
 				// for every BeginUpdate.
-				if ((object)container is CustomizationCollection)
+				if (container is CustomizationCollection)
 				{
-					((CustomizationCollection)(object)container).BeginUpdate();
+					((CustomizationCollection)container).BeginUpdate();
 				}
 				((ElementBase)CUIFile).CustomizationSection.MoveItems(container, container, (nextNode != null) ? (nextNode.Tag as CustomizationElement) : null, movedItems);
-				if ((object)container is CustomizationCollection)
+				if (container is CustomizationCollection)
 				{
-					((CustomizationCollection)(object)container).EndUpdate();
+					((CustomizationCollection)container).EndUpdate();
 				}
 				// Runs after the model move because reOrderNode copies the order the container has
 				// now.
@@ -781,7 +781,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		protected CUITreeNode GetMenusNode()
 		{
-			TreeNode popMenusNode = MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.PopMenus);
+			TreeNode popMenusNode = MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.PopMenus);
 			TreeNodeCollection siblingNodes = null;
 			siblingNodes = ((popMenusNode.Parent != null) ? popMenusNode.Parent.Nodes : popMenusNode.TreeView.Nodes);
 			return (CUIMenusNode)FindNodeOfType(typeof(CUIMenusNode), siblingNodes);
@@ -789,7 +789,7 @@ namespace Autodesk.AutoCAD.Customization
 
 		protected CUITreeNode GetShortcutMenusNode()
 		{
-			TreeNode popMenusNode = MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.PopMenus);
+			TreeNode popMenusNode = MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.PopMenus);
 			TreeNodeCollection siblingNodes = null;
 			siblingNodes = ((popMenusNode.Parent != null) ? popMenusNode.Parent.Nodes : popMenusNode.TreeView.Nodes);
 			return (CUIShortcutMenusNode)FindNodeOfType(typeof(CUIShortcutMenusNode), siblingNodes);
@@ -797,32 +797,32 @@ namespace Autodesk.AutoCAD.Customization
 
 		protected CUITreeNode GetToolbarsNode()
 		{
-			return (CUIToolbarsNode)MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.Toolbars);
+			return (CUIToolbarsNode)MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.Toolbars);
 		}
 
 		protected CUITreeNode GetQATToolbarsNode()
 		{
-			return MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.QuickAccessToolbars) as CUIQATToolbarsNode;
+			return MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.QuickAccessToolbars) as CUIQATToolbarsNode;
 		}
 
 		protected CUITreeNode GetPanelsNode()
 		{
-			return (CUIPanelsNode)MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.DashboardPanelSet.Panels);
+			return (CUIPanelsNode)MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.DashboardPanelSet.Panels);
 		}
 
 		protected CUITreeNode GetRibbonPanelsNode()
 		{
-			return (CUIRootRibbonPanelsNode)MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.RibbonRoot.RibbonPanelSources);
+			return (CUIRootRibbonPanelsNode)MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.RibbonRoot.RibbonPanelSources);
 		}
 
 		protected CUITreeNode GetRibbonTabsNode()
 		{
-			return (CUIRootRibbonTabsNode)MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.RibbonRoot.RibbonTabSources);
+			return (CUIRootRibbonTabsNode)MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.RibbonRoot.RibbonTabSources);
 		}
 
 		protected CUITreeNode GetDoubleClickActionsNode()
 		{
-			return (CUIDoubleClickActionsNode)MSTreeView.FindTreeNodeTag((object)CUIFile.MenuGroup.DoubleClickActions);
+			return (CUIDoubleClickActionsNode)MSTreeView.FindTreeNodeTag(CUIFile.MenuGroup.DoubleClickActions);
 		}
 
 		/// <summary>
@@ -905,13 +905,13 @@ namespace Autodesk.AutoCAD.Customization
 						"InterfaceElements",
 						LocalAPIResources.GetString("TaskDialog_DashboardPanel")
 					}
-				}).Show(((Control)MainForm.mainTab).Handle) : Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.CustomizationComfirmCopytoRibbonPanels, new Dictionary<string, string>
+				}).Show(MainForm.mainTab.Handle) : Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.CustomizationComfirmCopytoRibbonPanels, new Dictionary<string, string>
 				{
 					{
 						"InterfaceElements",
 						LocalAPIResources.GetString("TaskDialog_Toolbar")
 					}
-				}).Show(((Control)MainForm.mainTab).Handle));
+				}).Show(MainForm.mainTab.Handle));
 				if (result != 6)
 				{
 					return;
@@ -1164,7 +1164,7 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			Autodesk.Windows.TaskDialog dialog = Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.QPRestoreDefault, null);
 			dialog.Callback = QPRestoreDefaultTDCallback;
-			int result = dialog.Show(((Control)MainForm.mainTab).Handle);
+			int result = dialog.Show(MainForm.mainTab.Handle);
 			if (result == Autodesk.AutoCAD.Internal.AcadTaskDialogs.QPRestoreDefault_RestorQPeSettingsButon)
 			{
 				CustomizationSection originalSection = new CustomizationSection(UserDataUtil.GetOriginalCustomizationFile(Path.GetFileName(mCUIFile.CUIFileName)));
@@ -1179,7 +1179,7 @@ namespace Autodesk.AutoCAD.Customization
 		/// </summary>
 		private bool QPRestoreDefaultTDCallback(Autodesk.Windows.ActiveTaskDialog taskDialog, Autodesk.Windows.TaskDialogCallbackArgs args, object mpCallbackData)
 		{
-			if (args.Notification == (Autodesk.Windows.TaskDialogNotification)8)
+			if (args.Notification == Autodesk.Windows.TaskDialogNotification.VerificationClicked)
 			{
 				taskDialog.EnableButton(Autodesk.AutoCAD.Internal.AcadTaskDialogs.QPRestoreDefault_KeepQPCustomButon, !args.VerificationFlagChecked);
 			}
@@ -1190,7 +1190,7 @@ namespace Autodesk.AutoCAD.Customization
 		{
 			Autodesk.Windows.TaskDialog dialog = Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.RollOverRestoreDefault, null);
 			dialog.Callback = RollOverRestoreDefaultTDCallback;
-			int result = dialog.Show(((Control)MainForm.mainTab).Handle);
+			int result = dialog.Show(MainForm.mainTab.Handle);
 			if (result == 1001)
 			{
 				CustomizationSection originalSection = new CustomizationSection(UserDataUtil.GetOriginalCustomizationFile(Path.GetFileName(mCUIFile.CUIFileName)));
@@ -1201,7 +1201,7 @@ namespace Autodesk.AutoCAD.Customization
 
 		private bool RollOverRestoreDefaultTDCallback(Autodesk.Windows.ActiveTaskDialog taskDialog, Autodesk.Windows.TaskDialogCallbackArgs args, object mpCallbackData)
 		{
-			if (args.Notification == (Autodesk.Windows.TaskDialogNotification)8)
+			if (args.Notification == Autodesk.Windows.TaskDialogNotification.VerificationClicked)
 			{
 				taskDialog.EnableButton(Autodesk.AutoCAD.Internal.AcadTaskDialogs.RollOverRestoreDefault_KeepCustomButon, !args.VerificationFlagChecked);
 			}
@@ -1211,7 +1211,7 @@ namespace Autodesk.AutoCAD.Customization
 		protected void cm_QPSyncQuickProps_Click(object sender, EventArgs e)
 		{
 			MenuGroup menuGroup = CUIFile.MenuGroup;
-			int result = Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.QPSyncWithTooptip, null).Show(((Control)MainForm.mainTab).Handle);
+			int result = Autodesk.Windows.TaskDialog.CreateFromFile(Autodesk.AutoCAD.Internal.AcadTaskDialogs.Source(), Autodesk.AutoCAD.Internal.AcadTaskDialogs.QPSyncWithTooptip, null).Show(MainForm.mainTab.Handle);
 			if (result == 1001)
 			{
 				((CollectionBase)menuGroup.QuickPropertiesObjectTypes).Clear();
@@ -1833,7 +1833,7 @@ namespace Autodesk.AutoCAD.Customization
 			object insertionNodeTag = getInsertionNodeTag(insertAfter, insertAfter: true);
 			int index = toolbar.ToolbarItems.IndexOf(insertionNodeTag as ToolbarItemBase);
 			ToolbarButton separator = new ToolbarButton(toolbar, index);
-			tbNode.MSTreeView.SelectedNode = tbNode.MSTreeView.FindTreeNodeTag((object)separator, tbNode.Nodes);
+			tbNode.MSTreeView.SelectedNode = tbNode.MSTreeView.FindTreeNodeTag(separator, tbNode.Nodes);
 		}
 
 		/// <summary>
@@ -1889,7 +1889,7 @@ namespace Autodesk.AutoCAD.Customization
 			TreeNode separatorNode = null;
 			if (containerNode != null)
 			{
-				separatorNode = containerNode.MSTreeView.FindTreeNodeTag((object)separator, containerNode.Nodes);
+				separatorNode = containerNode.MSTreeView.FindTreeNodeTag(separator, containerNode.Nodes);
 			}
 			if (separatorNode != null)
 			{
@@ -2022,7 +2022,7 @@ namespace Autodesk.AutoCAD.Customization
 			int index = toolbar.ToolbarItems.IndexOf(insertionItem);
 			Toolbar flyoutToolbar = newToolbarNode.Tag as Toolbar;
 			ToolbarFlyout newFlyout = new ToolbarFlyout(flyoutToolbar.Name, flyoutToolbar.Description, ((ElementBase)flyoutToolbar).CustomizationSection.MenuGroupName, flyoutToolbar.Aliases[0], toolbar, index);
-			TreeNode newFlyoutNode = node.MSTreeView.FindTreeNodeTag((object)newFlyout, node.Nodes);
+			TreeNode newFlyoutNode = node.MSTreeView.FindTreeNodeTag(newFlyout, node.Nodes);
 			node.MSTreeView.SelectedNode = newFlyoutNode;
 		}
 

@@ -74,7 +74,7 @@ namespace Autodesk.AutoCAD.Customization
             {
                 ContextMenuStrip cm = new ContextMenuStrip();
                 addMenuItem(cm, "CM_ExitPopulateWorkspace", this.cm_ExitWorkspaceMode);
-                cm.Show((Control)this.TreeView, loc);
+                cm.Show(this.TreeView, loc);
             }
         }
     }

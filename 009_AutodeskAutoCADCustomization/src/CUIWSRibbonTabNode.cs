@@ -161,13 +161,13 @@ namespace Autodesk.AutoCAD.Customization
             {
                 ContextMenuStrip cm = new ContextMenuStrip();
                 addMenuItem(cm, "CM_ExitPopulateWorkspace", this.cm_ExitWorkspaceMode);
-                cm.Show((Control)this.TreeView, loc);
+                cm.Show(this.TreeView, loc);
             }
             else
             {
                 ContextMenuStrip cm = new ContextMenuStrip();
                 addEditMenuItem(cm, "CM_Remove", this.cm_Remove_Click);
-                cm.Show((Control)this.TreeView, loc);
+                cm.Show(this.TreeView, loc);
             }
         }
 

@@ -223,11 +223,11 @@ namespace Autodesk.AutoCAD.Customization
 		private bool IsSetCurrentAvailable()
 		{
 			bool isAvailable = true;
-			bool isInMainCUI = Document.EnterpriseCUIFile != null && Document.EnterpriseCUIFile.getWorkspace(Workspace.Name) != null;
+			bool isInEnterpriseCUI = Document.EnterpriseCUIFile != null && Document.EnterpriseCUIFile.getWorkspace(Workspace.Name) != null;
 			// The enterprise file itself can always set its workspaces current.
 			if (Document.EnterpriseCUIFile != mCUIFile)
 			{
-				isAvailable = !isInMainCUI;
+				isAvailable = !isInEnterpriseCUI;
 			}
 			return isAvailable;
 		}

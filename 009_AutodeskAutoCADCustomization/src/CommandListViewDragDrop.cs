@@ -20,7 +20,7 @@ namespace Autodesk.AutoCAD.Customization
 public class CommandListViewDragDrop : CommandListView
 {
     private bool mDragToAutoCADToolbar;
-    private bool mIgnoreMouseUp;   // CR: Defect needs double click to fire OK button
+    private bool mIgnoreMouseUp;   // set after a drag, so the mouse-up that follows is not taken as a click
 
     public CommandListViewDragDrop()
     {
@@ -243,7 +243,7 @@ public class CommandListViewDragDrop : CommandListView
         }
         else
         {
-            // US_19581 The Ribbon dragged item was not being cleaned up after a drag operation
+            // The ribbon's dragged item is cleaned up after the drag operation.
 
             // can't use rect.Contains as the rect is recalculated after the mouse button lifted
             // after the mouse button is lifted the tab control is now back to normal settings

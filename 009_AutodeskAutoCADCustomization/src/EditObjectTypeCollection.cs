@@ -77,7 +77,7 @@ namespace Autodesk.AutoCAD.Customization
             string sXref=null;
             Entity dynXref = null;
             string s = "";
-            RXClass xrefClass = (RXClass)RXObject.GetClass(typeof(BlockReference));
+            RXClass xrefClass = RXObject.GetClass(typeof(BlockReference));
             if (xrefClass!=null)
             {
                 // This call may create a sample object in db. Its id is non-null only when that
@@ -109,8 +109,7 @@ namespace Autodesk.AutoCAD.Customization
             }
             else
             {
-                int num = 1;
-                type = new UIObjectType(objectType.ClassName, objectType.DisplayName, num);
+                type = new UIObjectType(objectType.ClassName, objectType.DisplayName, 1);
             }
             List.Add(type);
         }
@@ -128,9 +127,9 @@ namespace Autodesk.AutoCAD.Customization
             {
                 // A scratch database keeps sample objects, created only to read display names, out
                 // of any open drawing. Disposing it discards them.
-                using (Database mdiActiveDocument = new Database())
+                using (Database scratchDatabase = new Database())
                 {
-                    using (Transaction transaction = mdiActiveDocument.TransactionManager.StartTransaction())
+                    using (Transaction transaction = scratchDatabase.TransactionManager.StartTransaction())
                     {
                         Autodesk.AutoCAD.Runtime.Dictionary classDictionary = SystemObjects.ClassDictionary;
                         int count1 = classDictionary.Count;
@@ -180,7 +179,7 @@ namespace Autodesk.AutoCAD.Customization
                                         // dynamic entity it handed back, then from a freshly
                                         // constructed instance.
                                         ObjectId objectId = ObjectPropertyManagerProperties.GiveClassChanceToCreate(rxClass2,
-                                            mdiActiveDocument, ref dynClass, parentClass);
+                                            scratchDatabase, ref dynClass, parentClass);
                                         if (!objectId.IsNull)
                                         {
                                             displayName1 = ObjectPropertyManagerProperties.GetDisplayName(objectId);
@@ -208,7 +207,7 @@ namespace Autodesk.AutoCAD.Customization
                                                             {
                                                                 BlockTable blockTable = (BlockTable)
                                                                     transaction.GetObject(
-                                                                        mdiActiveDocument.BlockTableId,
+                                                                        scratchDatabase.BlockTableId,
                                                                         OpenMode.ForWrite,
                                                                         false);
                                                                 // A block reference needs a block table record
@@ -309,8 +308,7 @@ namespace Autodesk.AutoCAD.Customization
                                         }
                                         else
                                         {
-                                            int num1 = 1;
-                                            uiObjectType = new UIObjectType(objectType.ClassName, objectType.DisplayName, num1);
+                                            uiObjectType = new UIObjectType(objectType.ClassName, objectType.DisplayName, 1);
                                         }
                                         // Loads the property manager extension module when its
                                         // service is not registered, ahead of the subtype query
@@ -391,7 +389,7 @@ namespace Autodesk.AutoCAD.Customization
                             }
                         }
                     }
-                    makeXref(mdiActiveDocument, objectTypes);
+                    makeXref(scratchDatabase, objectTypes);
                 }
             }
             catch (Runtime.Exception)

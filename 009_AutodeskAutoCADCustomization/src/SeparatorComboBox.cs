@@ -112,7 +112,7 @@ namespace Autodesk.AutoCAD.Customization {
             if( false == IsInEdit(e.State)  && drawLineForIndex(index))
             {
                 Pen p = new Pen(e.ForeColor, 1.0f);
-                // CR 329235: Had to adjust the right side by another pixel or two to prevent the line from going all the way to the right.
+                // The right end is pulled in a few pixels so the line does not run all the way to the right.
                 e.Graphics.DrawLine(p, bounds.Left + 2, bounds.Bottom, bounds.Right - 4, bounds.Bottom);
             }
         }
