@@ -44,8 +44,7 @@ namespace Autodesk.AutoCAD.DataExtractionUI
 
         protected override SamplerStatus Sampler(JigPrompts prompts)
         {
-            JigPromptPointOptions jigOpts = m_jigOptions;
-            PromptPointResult res = prompts.AcquirePoint(jigOpts);
+            PromptPointResult res = prompts.AcquirePoint(m_jigOptions);
 
             if(res.Status == PromptStatus.OK)
             {

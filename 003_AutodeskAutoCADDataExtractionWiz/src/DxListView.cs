@@ -497,7 +497,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 				return;
 
 			// turn off the show bit
-			idc.Flags &= (DataExtraction.PropertyFlags)(~DataExtraction.PropertyFlags.Show);
+			idc.Flags &= ~DataExtraction.PropertyFlags.Show;
 
 			DataExtraction.ExColumnHeader c = Columns[index] as DataExtraction.ExColumnHeader;
 			// Sorting on a hidden column is dropped, which also writes an empty sort expression to

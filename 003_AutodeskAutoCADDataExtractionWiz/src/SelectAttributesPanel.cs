@@ -638,7 +638,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
             this.menuEditCell.ShowShortcut = ((bool)(resources.GetObject("menuEditCell.ShowShortcut")));
             this.menuEditCell.Text = resources.GetString("menuEditCell.Text");
             this.menuEditCell.Visible = ((bool)(resources.GetObject("menuEditCell.Visible")));
-            this.menuEditCell.Click += new System.EventHandler(this.menuItem2_Click);
+            this.menuEditCell.Click += new System.EventHandler(this.menuEditCell_Click);
             // 
             // leftPanel
             // 
@@ -1362,7 +1362,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
                     ri.Selected = false;
                     return;
                 }
-                string blockNameText = ri.SubItems[1].Text;
+                string blockNameText = ri.SubItems[BLOCKNAME_COLUMN_INDEX].Text;
 
                 Hashtable blockHashImage =
                     wizardManager.DataExtractionManager.DrawingDataSet.BlockToImageMap;
@@ -1554,7 +1554,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
             DxAliasFormatter formatter = new DxAliasFormatter();
             foreach (ListViewItem lvi in this.BlockList.Items)
             {
-                string blockName = lvi.SubItems[1].Text;
+                string blockName = lvi.SubItems[BLOCKNAME_COLUMN_INDEX].Text;
                 string blockAlias = lvi.SubItems[2].Text;
                 // Only blocks whose alias differs from their name are stored. If no block has a
                 // distinct alias, the formatter is cleared to null instead of being left as an
@@ -1576,7 +1576,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
             }
         }
 
-        private void menuItem2_Click(object sender, System.EventArgs e)
+        private void menuEditCell_Click(object sender, System.EventArgs e)
         {
 			if (!IsCellEditOk())
 				return;
@@ -1599,13 +1599,13 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
 			if (e.KeyCode == Keys.Space)
 				this.blockListHasBeenClicked = true;
             if (e.KeyCode == Keys.F2)
-                menuItem2_Click(sender, e);
+                menuEditCell_Click(sender, e);
         }
 
         private void AttributeList_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F2)
-                menuItem2_Click(sender, e);
+                menuEditCell_Click(sender, e);
         }
 
         private EditData m_ed;

@@ -1042,7 +1042,7 @@ namespace Autodesk.AutoCAD.DataExtractionWizard
                         blockRefEnumerator.Reset();
                         while (blockRefEnumerator.MoveNext())
                         {
-                            objIds.Add((Autodesk.AutoCAD.DatabaseServices.ObjectId)(object)blockRefEnumerator.Current);
+                            objIds.Add((Autodesk.AutoCAD.DatabaseServices.ObjectId)blockRefEnumerator.Current);
                         }
                         // Only the first enumerator in objects mode is read, matching the single
                         // enumerator that IsSelectObjectsMode allows.
