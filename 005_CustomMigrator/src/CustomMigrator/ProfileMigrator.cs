@@ -260,41 +260,41 @@ namespace CustomMigrator
 			UserLogger(sTrace);
 			Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
 
-			string destInstallDir;
+			string rootFolder;
 			string srcInstallDir = Migrator.GetAppInstallDir(m_srcProdInfo.m_regRootKey);
 			sTrace = string.Format(m_LocalResources.GetString("LOG_INSTALL_DIR"), m_srcProdInfo.m_productName, srcInstallDir);
 			UserLogger(sTrace);
 			Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
 			m_SrcEnvVars.Add("InstallDir", srcInstallDir, true);
 
-			// This variable holds source folders here, despite its name. The log line is written
-			// only when a folder differs from the install dir, but the define is always added.
-			destInstallDir = Migrator.GetLocalRootFolder(m_srcProdInfo.m_regRootKey);
-			if (!srcInstallDir.Equals(destInstallDir))
+			// The log line is written only when a folder differs from the install dir, but the
+			// define is always added.
+			rootFolder = Migrator.GetLocalRootFolder(m_srcProdInfo.m_regRootKey);
+			if (!srcInstallDir.Equals(rootFolder))
 			{
-				sTrace = string.Format(m_LocalResources.GetString("LOG_LOCALROOT_DIR"), m_srcProdInfo.m_productName, destInstallDir);
+				sTrace = string.Format(m_LocalResources.GetString("LOG_LOCALROOT_DIR"), m_srcProdInfo.m_productName, rootFolder);
 				UserLogger(sTrace);
 				Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
 			}
-			m_SrcEnvVars.Add("LocalRootFolder", destInstallDir, true);
+			m_SrcEnvVars.Add("LocalRootFolder", rootFolder, true);
 
-			destInstallDir = Migrator.GetRoamableRootFolder(m_srcProdInfo.m_regRootKey);
-			if (!srcInstallDir.Equals(destInstallDir))
+			rootFolder = Migrator.GetRoamableRootFolder(m_srcProdInfo.m_regRootKey);
+			if (!srcInstallDir.Equals(rootFolder))
 			{
-				sTrace = string.Format(m_LocalResources.GetString("LOG_ROAMABLEROOT_DIR"), m_srcProdInfo.m_productName, destInstallDir);
+				sTrace = string.Format(m_LocalResources.GetString("LOG_ROAMABLEROOT_DIR"), m_srcProdInfo.m_productName, rootFolder);
 				UserLogger(sTrace);
 				Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
 			}
-			m_SrcEnvVars.Add("RoamableRootFolder", destInstallDir, true);
+			m_SrcEnvVars.Add("RoamableRootFolder", rootFolder, true);
 
-			destInstallDir = Migrator.GetAllUsersFolder(m_srcProdInfo.m_regRootKey);
-			if (!srcInstallDir.Equals(destInstallDir))
+			rootFolder = Migrator.GetAllUsersFolder(m_srcProdInfo.m_regRootKey);
+			if (!srcInstallDir.Equals(rootFolder))
 			{
-				sTrace = string.Format(m_LocalResources.GetString("LOG_ALLUSERSROOT_DIR"), m_srcProdInfo.m_productName, destInstallDir);
+				sTrace = string.Format(m_LocalResources.GetString("LOG_ALLUSERSROOT_DIR"), m_srcProdInfo.m_productName, rootFolder);
 				UserLogger(sTrace);
 				Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
 			}
-			m_SrcEnvVars.Add("AllUsersRootFolder", destInstallDir, true);
+			m_SrcEnvVars.Add("AllUsersRootFolder", rootFolder, true);
 
 																						
 			m_DestEnvVars = new EnvVar();
@@ -330,11 +330,11 @@ namespace CustomMigrator
 			Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
             m_DestEnvVars.Add("RoamableRootFolder", Migrator.GetRoamableRootFolder(DestRootKey), true);
 
-			destInstallDir = Migrator.GetAllUsersFolder(DestRootKey);
-			sTrace = string.Format (m_LocalResources.GetString("LOG_ALLUSERSROOT_DIR"), strProductInt, destInstallDir);
+			rootFolder = Migrator.GetAllUsersFolder(DestRootKey);
+			sTrace = string.Format (m_LocalResources.GetString("LOG_ALLUSERSROOT_DIR"), strProductInt, rootFolder);
 			UserLogger(sTrace);
 			Migrator.logger.LogXMLElement(LogOperation.Message, LogCategory.GeneralInfo, sTrace);
-			m_DestEnvVars.Add("AllUsersRootFolder", destInstallDir, true);
+			m_DestEnvVars.Add("AllUsersRootFolder", rootFolder, true);
 		
 //
 //          Do the "meat" of the migration!
@@ -620,9 +620,8 @@ namespace CustomMigrator
 				// gives "C:\a;X;Y".
 				if (bFirstValid)
 				{
-					string sDefaultVal = sDefault;
 					char[] trimChars = new char[1] { ';' };
-					sDefault = sDefaultVal.TrimEnd(trimChars);
+					sDefault = sDefault.TrimEnd(trimChars);
 
                     return str + sDefault;
                 }
@@ -635,9 +634,8 @@ namespace CustomMigrator
 					{
 						sDefault = sDefault + ";";
 					}
-					string sKept;
 					char[] trimChars = new char[1] { ';' };
-					str = (sKept = str).TrimEnd(trimChars);
+					str = str.TrimEnd(trimChars);
 					return sDefault + str;
 				}
 			}
