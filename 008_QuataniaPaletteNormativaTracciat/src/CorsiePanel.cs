@@ -51,11 +51,11 @@ namespace Quatania.PaletteNormativaTracciato
       DatoMgd.RES resSx;
       DatoMgd.RES resDx;
       resSx = (DatoMgd.RES)norma.getDato(103, dato);
-      int numCorsieRull = Convert.ToInt32(dato.intero);
+      int numCorsieRull = dato.intero;
       int CorsiaPartenzaIndexRull = 20000;
       int CorsiaIndexTracciatoRull = CorsiaPartenzaIndexRull;
       resDx = (DatoMgd.RES)norma.getDato(104, dato);
-      int numCorsieTrac = Convert.ToInt32(dato.intero);
+      int numCorsieTrac = dato.intero;
       int CorsiaPartenzaIndexTrac = 10000;
       int CorsiaIndexTracciatoTrac = CorsiaPartenzaIndexTrac;
       int CorsiaDisplayRowIndex = -1;

@@ -571,7 +571,7 @@ namespace Quatania.PaletteNormativaTracciato
             while (iter.isValido())
             {
                 // Recupera il valore della progressiva della piattaforma corrente
-                DatoMgd.RES permessi = (DatoMgd.RES)(int)iter.getDato(dato);
+                DatoMgd.RES permessi = (DatoMgd.RES)iter.getDato(dato);
 
                 // Rows.Count - 1 skips the trailing new-row line. Example: with 3 rows (2
                 // platforms plus the new row), platform i = 2 gets a fresh row. Add returns that
@@ -581,7 +581,7 @@ namespace Quatania.PaletteNormativaTracciato
                     i = piattaformeGrid.Rows.Add();
 
                     // Controlla i permessi per la riga corrente e, a seconda di come è specificato, applica il colore alle celle
-                    if ((permessi & (DatoMgd.RES)(int)_readOnlyDato) > 0 )
+                    if ((permessi & (DatoMgd.RES)_readOnlyDato) > 0 )
                     {
                         piattaformeGrid.Rows[i].ReadOnly = true;
                         foreach (DataGridViewCell cella in piattaformeGrid.Rows[i].Cells)
@@ -800,7 +800,7 @@ namespace Quatania.PaletteNormativaTracciato
                     
                     // The second argument is 1 here and in the other writes that commit. In case
                     // 2, 0 is used first to test the road type.
-                    int ris = (int)piatt.setDato(dato, 1);
+                    int ris = piatt.setDato(dato, 1);
                     if ((ris & 1) == 1)
                     {
                         aggiornaPiattaformeGrid();
@@ -813,15 +813,15 @@ namespace Quatania.PaletteNormativaTracciato
                 case 1:
                     // recupero il valore della cella    
                     string tipo = (string)cell.Value;
-                    DataGridViewComboBoxCell textButtonCell = cell as DataGridViewComboBoxCell;
+                    DataGridViewComboBoxCell tipoCell = cell as DataGridViewComboBoxCell;
                     // The position in the combo items equals the position in listaTipi, since the
                     // Tipo items were filled from listaTipi in the same order.
-                    int index = textButtonCell.Items.IndexOf(tipo);
+                    int index = tipoCell.Items.IndexOf(tipo);
                     // setta il tipo di strada nella piattaforma
                    
                     dato.tipo = 101;
                     dato.intero = ((DatoMgd)listaTipi[index]).intero;
-                    int res = (int)piatt.getNorma().setDato(dato, 1);
+                    int res = piatt.getNorma().setDato(dato, 1);
                     if ((res & 1) == 1)
                     {
                         aggiornaPiattaformeGrid();
@@ -833,7 +833,7 @@ namespace Quatania.PaletteNormativaTracciato
                 // col tipoPers
                 case 2:
                     // prende il tipo di norma dalle cella nella stessa riga della progressiva e non dalla corrente
-                    DataGridViewCell tempCell = (DataGridViewCell)piattaformeGrid.Rows[e.RowIndex].Cells["Tipo"];
+                    DataGridViewCell tempCell = piattaformeGrid.Rows[e.RowIndex].Cells["Tipo"];
                     // Uses the road type of this row's Tipo cell, not the cell being edited, to
                     // find the base type code.
                     string nomeTipo = (string)tempCell.Value;
@@ -849,12 +849,12 @@ namespace Quatania.PaletteNormativaTracciato
                     dato.intero = ((DatoMgd)listaTipi[indexTipo]).intero;
                     // The base type is checked with flag 0, and only if it passes is the custom
                     // type string (code 5) written.
-                    if ((((int)piatt.getNorma().setDato(dato, 0)) & 1) == 1)
+                    if ((piatt.getNorma().setDato(dato, 0) & 1) == 1)
                     { 
                         // inserisco nuovo tipo nel dato della piattaforma                    
                         dato.tipo = 5;
                         dato.stringa = valore;
-                        int result = (int)piatt.getNorma().setDato(dato, 1);
+                        int result = piatt.getNorma().setDato(dato, 1);
                         if ((result & 1) == 1)
                         {
                             buttonApplica.Enabled = true;

@@ -65,7 +65,7 @@ namespace Quatania.PaletteNormativaTracciato
         #endregion
 
         private int _tipoTracciato = -1;
-        private string _paletteSettingsIniFileName = "paletteSettings.xml";
+        private string _paletteSettingsXmlFileName = "paletteSettings.xml";
 
         public PaletteNormativa()
         {
@@ -219,9 +219,9 @@ namespace Quatania.PaletteNormativaTracciato
 
         private void collapsibleFlagsFromXML()
         {
-            string settingsIniFileName = CDProjectManager.Utils().GetCDPath() + this._paletteSettingsIniFileName;
+            string settingsXmlFileName = CDProjectManager.Utils().GetCDPath() + this._paletteSettingsXmlFileName;
 
-            if (!System.IO.File.Exists(settingsIniFileName))
+            if (!System.IO.File.Exists(settingsXmlFileName))
             {
                 for (int iSec = 0; iSec < _nSection; iSec++)
                     this._collapsibleControl.Expand(iSec, false);
@@ -229,7 +229,7 @@ namespace Quatania.PaletteNormativaTracciato
                 return;
             }
 
-            ISettingsIO xmlReader = new Xml(settingsIniFileName);
+            ISettingsIO xmlReader = new Xml(settingsXmlFileName);
             String flags = "";
             if (_tipoTracciato == 2)
             {
@@ -246,7 +246,7 @@ namespace Quatania.PaletteNormativaTracciato
 
             if (flags == null)
                 return;
-            if ((String)flags == "")
+            if (flags == "")
                 return;
 
             for (int iSec = 0; iSec < _nSection; iSec++)
@@ -267,8 +267,8 @@ namespace Quatania.PaletteNormativaTracciato
                 collFlagsString += expanded.ToString();
             }
 
-            string settingsIniFileName = CDProjectManager.Utils().GetCDPath() + this._paletteSettingsIniFileName;
-            ISettingsIO xmlWriter = new Xml(settingsIniFileName);
+            string settingsXmlFileName = CDProjectManager.Utils().GetCDPath() + this._paletteSettingsXmlFileName;
+            ISettingsIO xmlWriter = new Xml(settingsXmlFileName);
 
             if (_tipoTracciato == 2)
             {
