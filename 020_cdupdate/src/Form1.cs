@@ -530,12 +530,12 @@ namespace cdupdate
 								progressBar1.Refresh();
 								progressBar1.Maximum = totalSize;
 								writeLog(diz.TrMsg("Copia dei files iniziata"));
-								bool updateOK = false;
+								bool updateInterrupted = false;
 
-                                updateFiles(downloadedFiles, out updateOK);				
+                                updateFiles(downloadedFiles, out updateInterrupted);				
 								
                                 Directory.Delete(destination, true);
-                                if(updateOK)
+                                if(updateInterrupted)
                                 {
                                     restoreProgr();
                                 }
@@ -568,10 +568,10 @@ namespace cdupdate
 									progressBar1.Refresh();
 									progressBar1.Maximum = totalSize;
 									writeLog(diz.TrMsg("Copia dei files iniziata"));
-									bool updateOK = false;
-                                    updateFiles(downloadedFiles, out updateOK);	
+									bool updateInterrupted = false;
+                                    updateFiles(downloadedFiles, out updateInterrupted);	
                                     Directory.Delete(destination, true);
-									if(updateOK)
+									if(updateInterrupted)
 										writeLog(diz.TrMsg("Procedura di aggiornamento completata"));
 								}
 								else
