@@ -102,8 +102,8 @@ namespace Quatania.Normative.Imposta
 		/// Sentinels that pick the dialog mode in Load. When no active norm is given, they are also
 		/// passed to getNorma.
 		/// </summary>
-		private const Norma.TIPONORMA TIPONORMA_STRADE = (Norma.TIPONORMA)999;
-		private const Norma.TIPONORMA TIPONORMA_FERROVIE = (Norma.TIPONORMA)(-1);
+		private const Norma.TIPONORMA TIPONORMA_STRADE = Norma.TIPONORMA.NORMA_STR;
+		private const Norma.TIPONORMA TIPONORMA_FERROVIE = Norma.TIPONORMA.NORMA_FERROVIARIA;
 		private GenericForms.CDDictionaryControl _dcNorma;
 		private Norma.TIPONORMA _tipoNorma = TIPONORMA_STRADE;
 		private ArrayList _tipiDato = new ArrayList();
@@ -826,20 +826,20 @@ namespace Quatania.Normative.Imposta
 				_corsieSx.Clear();
 				_tipiDatoSx.Clear();
 				DatoMgd numsx			= new DatoMgd();
-				DatoMgd.RES resNumsx	= (DatoMgd.RES)_iNorma.getDato( 103, numsx );
+				DatoMgd.RES resNumsx	= (DatoMgd.RES)_iNorma.getDato( (int)STDATO.STCORSIESX, numsx );
 
 				if( (resNumsx & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 				{
-					string desc	= _iNorma.getDescrizioneDato( 103, 2 );
-					string um		= _iNorma.getDescrizioneDato( 103, 4 );
-					string val		= _iNorma.getDescrizioneDato( 103, 5, 3 );
+					string desc	= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIESX, 2 );
+					string um		= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIESX, 4 );
+					string val		= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIESX, 5, 3 );
 
 					row				= _corsieSx.NewRow();
 					row[ "Descrizione" ]= desc;
 					row[ "U.M." ]	= um;
 					row[ "Valore" ]	= val;
 					nCorsie			= Convert.ToInt32( val );
-					_tipiDatoSx.Add( 103 );
+					_tipiDatoSx.Add( (int)STDATO.STCORSIESX );
 					_corsieSx.Rows.Add( row );
 				}
 
@@ -867,20 +867,20 @@ namespace Quatania.Normative.Imposta
 				_corsieDx.Clear();
 				_tipiDatoDx.Clear();
 				DatoMgd numdx	= new DatoMgd();
-				DatoMgd.RES resNumdx	= (DatoMgd.RES)_iNorma.getDato( 104, numdx );
+				DatoMgd.RES resNumdx	= (DatoMgd.RES)_iNorma.getDato( (int)STDATO.STCORSIEDX, numdx );
 
 				if( (resNumdx & DatoMgd.RES.OK ) == DatoMgd.RES.OK )
 				{
-					string desc	= _iNorma.getDescrizioneDato( 104, 2 );
-					string um		= _iNorma.getDescrizioneDato( 104, 4 );
-					string val		= _iNorma.getDescrizioneDato( 104, 5, 3 );
+					string desc	= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIEDX, 2 );
+					string um		= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIEDX, 4 );
+					string val		= _iNorma.getDescrizioneDato( (int)STDATO.STCORSIEDX, 5, 3 );
 
 					row				= _corsieDx.NewRow();
 					row[ "Descrizione" ]= desc;
 					row[ "U.M." ]	= um;
 					row[ "Valore" ]	= val;
 					nCorsie			= Convert.ToInt32( val );
-					_tipiDatoDx.Add( 104 );
+					_tipiDatoDx.Add( (int)STDATO.STCORSIEDX );
 					_corsieDx.Rows.Add( row );
 				}
 
