@@ -32,7 +32,7 @@ namespace Quatania.CDGeomMgd
 		public virtual int getCodici(ArrayList arrayCodici)
 		{
 			IParametri p = null;
-			return getCodici(arrayCodici, ref p, 6999);
+			return getCodici(arrayCodici, ref p, (int)CDCommand.CM_DEFAULT);
 		}
 		public virtual int getCodici(ArrayList arrayCodiciMgd, ref IParametri parametriMgd, int richiedente)
 		{
@@ -104,7 +104,7 @@ namespace Quatania.CDGeomMgd
 		/// description with unit) and hands back the parameters of par: those kept for the requester (a parameter block whose Istanza is its code,
 		/// which also lists the codes it sees), else par's first one, else an all-allowed one.
 		/// </summary>
-		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri, int richiedente = 6999, List<int> codici = null)
+		public static int Codici(EngObj cols, EngObj par, ArrayList list, ref IParametri parametri, int richiedente = (int)CDCommand.CM_DEFAULT, List<int> codici = null)
 		{
 			if (cols == null) return 0;
 			EngObj p = par == null ? null : par.Figli.FirstOrDefault(f => f.Tipo == Engine.OT_PARAMETRI && f.Istanza == richiedente) ?? par.Child(Engine.OT_PARAMETRI);

@@ -59,7 +59,7 @@ namespace Quatania.CDGeomMgd
 				return 0;
 			}
 			else
-				return getCodici(arrayCodiciMgd,ref parametriMgd, 6999);
+				return getCodici(arrayCodiciMgd,ref parametriMgd, (int)CDCommand.CM_DEFAULT);
 		}
 		/// <summary>
 		/// Defaults the description kind to 2; returns null when the wrapper is not valid.

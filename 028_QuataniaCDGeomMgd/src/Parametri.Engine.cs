@@ -19,12 +19,12 @@ namespace Quatania.CDGeomMgd
 		public virtual int getCodici(ArrayList arrayCodici, ref IParametri parametri)
 		{
 			if (P == null || P.Codici == null) return 0;
-			return Eng.Codici(Proprietario() ?? P, null, arrayCodici, ref parametri, 6999, P.Codici);
+			return Eng.Codici(Proprietario() ?? P, null, arrayCodici, ref parametri, (int)CDCommand.CM_DEFAULT, P.Codici);
 		}
 		public virtual int getAllCodici(ArrayList arrayCodiciMgd, ref IParametri parametri)
 		{
 			EngObj owner = P == null ? null : P.Padre;
-			return owner == null ? 0 : Eng.Codici(Proprietario(), null, arrayCodiciMgd, ref parametri, 6999, owner.Codici);
+			return owner == null ? 0 : Eng.Codici(Proprietario(), null, arrayCodiciMgd, ref parametri, (int)CDCommand.CM_DEFAULT, owner.Codici);
 		}
 		/// <summary>Where the values (and their descriptions) are: the owner's first record, else the owner.</summary>
 		private EngObj Proprietario() { return P == null || P.Padre == null ? null : Eng.Records(P.Padre).FirstOrDefault() ?? P.Padre; }

@@ -48,8 +48,7 @@ namespace Quatania.CDGeomMgd.DatiTable
 
 		public override int setDato(DatoMgd datoMgd, int ricalcola_tutto)
 		{
-			int ok = base.setDato(datoMgd,ricalcola_tutto);
-			return ok;
+			return base.setDato(datoMgd,ricalcola_tutto);
 		}
 		/// <summary>
 		/// Default flag 1, the same as the base overload.

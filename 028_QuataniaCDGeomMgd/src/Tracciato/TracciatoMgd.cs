@@ -36,8 +36,7 @@ namespace Quatania.CDGeomMgd.Tracciato
         /// </summary>
         public virtual IntPtr getUnmanagedPtr()
         {
-            IntPtr pointer = new IntPtr(trac);
-            return pointer;
+            return new IntPtr(trac);
         }
         public virtual int AssociaProfiliProgetto(IPolilinea profiloMgd)
         {
@@ -57,7 +56,7 @@ namespace Quatania.CDGeomMgd.Tracciato
         }
         public virtual int aggiornaDisegnoAltro(long enumCDUpdate, int enum_tipo_modifica)
         {
-            return aggiornaDisegnoAltro(enumCDUpdate, enum_tipo_modifica, 6999);
+            return aggiornaDisegnoAltro(enumCDUpdate, enum_tipo_modifica, (int)CDCommand.CM_DEFAULT);
         }
         /// <summary>
         /// Suppresses the later finalizer call and runs the finalization step immediately.
