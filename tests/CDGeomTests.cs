@@ -97,8 +97,7 @@ namespace Quatania.Tests
 			{
 				host.StandardInput.Write(input);
 				host.StandardInput.Close();
-				string output = CadHost.Output(host);
-				return output;
+				return CadHost.Output(host);
 			}
 		}
 

@@ -18,7 +18,7 @@ namespace Quatania.CDChart
         /// <summary>
         /// Code for the type of procedure that is going to be drawn.
         /// </summary>
-        protected ProcedureCode _procedureCode = (ProcedureCode)100;
+        protected ProcedureCode _procedureCode = ProcedureCode.GenericProcedure;
 
         /// <summary>
         /// Cuadrado de dibujo para el procedimiento

@@ -118,7 +118,7 @@ namespace PointCloudForm
                 // A 3D polyline still being drawn is ended before the dialog closes, with the same
                 // call used when a point or vertex click interrupts it. The pixel arguments 10, 10
                 // do not come from a click.
-                _entitySetter.AddEnt2CadMgd(10, 10, _zf_fullpathname, 4,
+                _entitySetter.AddEnt2CadMgd(10, 10, _zf_fullpathname, (int)CmdType.closeEntity,
                                             (int)_applymatrix, ximg, yimg, point);
             }
             this.Close();
@@ -389,7 +389,7 @@ namespace PointCloudForm
                 if (_inEditpoly)
                 {
                     _inEditpoly = false;
-                    _entitySetter.AddEnt2CadMgd(10, 10, _zf_fullpathname, 4,
+                    _entitySetter.AddEnt2CadMgd(10, 10, _zf_fullpathname, (int)CmdType.closeEntity,
                                                 (int)_applymatrix, ximg, yimg, point);
                 }
                 userControlImg1.DrawPoint = true;

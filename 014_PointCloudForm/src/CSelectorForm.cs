@@ -576,7 +576,7 @@ namespace PointCloudForm
             // Filtering starts switched off to match the unchecked checkbox. Box 0 is made active
             // to match the first tab, which is selected by default.
             modelSelector.SetDialogOnOffSelectionMgd(false);
-            modelSelector.SetActiveBoxMgd((int)0);
+            modelSelector.SetActiveBoxMgd(0);
 
 			// Tool tips delle scorciatoie presenti sulla form
 			System.Windows.Forms.ToolTip toolTip1 = new System.Windows.Forms.ToolTip();
@@ -615,7 +615,7 @@ namespace PointCloudForm
             // Setting Value in code does not raise Scroll, so this call runs only when the user
             // drags the slider or uses the keys. The resets to 500 elsewhere in the form do not
             // reach the selector through here.
-            modelSelector.SetTrackBarBoxMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box1.Value), rangeSelected);
+            modelSelector.SetTrackBarBoxMgd(tabControl_Selection.SelectedIndex, trackBar_Box1.Value, rangeSelected);
             modelSelector.RefreshMgd();
 			this.Visible = true;
 		}
@@ -626,7 +626,7 @@ namespace PointCloudForm
             this.Visible = false;
             // This trackbar can only be moved while the second tab page is shown, so SelectedIndex
             // is 1 here.
-            modelSelector.SetTrackBarBoxMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box2.Value), rangeSelected);
+            modelSelector.SetTrackBarBoxMgd(tabControl_Selection.SelectedIndex, trackBar_Box2.Value, rangeSelected);
             modelSelector.RefreshMgd();
 			this.Visible = true;
 		}
@@ -637,7 +637,7 @@ namespace PointCloudForm
             this.Visible = false;
             // This trackbar can only be moved while the third tab page is shown, so SelectedIndex
             // is 2 here.
-            modelSelector.SetTrackBarBoxMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box3.Value), rangeSelected);
+            modelSelector.SetTrackBarBoxMgd(tabControl_Selection.SelectedIndex, trackBar_Box3.Value, rangeSelected);
             modelSelector.RefreshMgd();
 			this.Visible = true;
 		}
@@ -649,19 +649,19 @@ namespace PointCloudForm
             {
                 // The current slider position is sent before the slider is reset. Reversing the
                 // two steps would always send 500 to the selector.
-                modelSelector.SetBoxNewOriginMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box1.Value), rangeSelected);
+                modelSelector.SetBoxNewOriginMgd(tabControl_Selection.SelectedIndex, trackBar_Box1.Value, rangeSelected);
 				// This puts the slider back at the midpoint of 0..1000, and no Scroll event
 				// follows.
 				trackBar_Box1.Value = 500;
 			}
             else if (tabControl_Selection.SelectedIndex == 1)
             {
-                modelSelector.SetBoxNewOriginMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box2.Value), rangeSelected);
+                modelSelector.SetBoxNewOriginMgd(tabControl_Selection.SelectedIndex, trackBar_Box2.Value, rangeSelected);
 				trackBar_Box2.Value = 500;
 			}
             else if (tabControl_Selection.SelectedIndex == 2)
             {
-                modelSelector.SetBoxNewOriginMgd((int)(tabControl_Selection.SelectedIndex), (int)(trackBar_Box3.Value), rangeSelected);
+                modelSelector.SetBoxNewOriginMgd(tabControl_Selection.SelectedIndex, trackBar_Box3.Value, rangeSelected);
 				trackBar_Box3.Value = 500;
 			}
 		}
@@ -747,13 +747,13 @@ namespace PointCloudForm
                 // Zero or negative values fall back to a thickness of 1.0. An empty or non-numeric
                 // entry raises FormatException and gets the same fallback through the catch below.
                 if (tmp <= 0)
-                    modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(1.0));
+                    modelSelector.SetThicknessMgd(tabControl_Selection.SelectedIndex, 1.0);
                 else
-                    modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(tmp));
+                    modelSelector.SetThicknessMgd(tabControl_Selection.SelectedIndex, tmp);
             }
             catch (FormatException)
             {
-                modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), (double)(1.0));
+                modelSelector.SetThicknessMgd(tabControl_Selection.SelectedIndex, 1.0);
             }
             this.Visible = true;
         }
@@ -764,11 +764,11 @@ namespace PointCloudForm
             // The active box is set first, and then the current textbox thickness is applied to
             // it, using the same 1.0 fallback as the TextChanged handler. Switching tabs therefore
             // gives every visited box the thickness shown in the textbox.
-            modelSelector.SetActiveBoxMgd((int)(tabControl_Selection.SelectedIndex));
+            modelSelector.SetActiveBoxMgd(tabControl_Selection.SelectedIndex);
             double thickness;
             if (!double.TryParse(textBox_Thickness.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out thickness) || thickness <= 0)
                 thickness = 1.0;
-            modelSelector.SetThicknessMgd((int)(tabControl_Selection.SelectedIndex), thickness);
+            modelSelector.SetThicknessMgd(tabControl_Selection.SelectedIndex, thickness);
 		}
 
 		// Selezione entita'
@@ -792,7 +792,7 @@ namespace PointCloudForm
 		{
             this.Visible = false;
             // The plane is defined on the box of the active tab.
-            modelSelector.Set3PointPlaneMgd((int)(tabControl_Selection.SelectedIndex));
+            modelSelector.Set3PointPlaneMgd(tabControl_Selection.SelectedIndex);
 			this.Visible = true;
 		}
 

@@ -247,7 +247,7 @@ namespace PointCloudForm
 		public CTriangulatorThreadForm()
 		{
 			// recupero il dizionario multi-lingua
-			diz = (IDizionarioMgd)IDizionarioFactoryMgd.getFactory().getDizionario("PointCloudInterface.dll");
+			diz = IDizionarioFactoryMgd.getFactory().getDizionario("PointCloudInterface.dll");
 			InitializeComponent();
 			// This must follow InitializeComponent, because it writes into the controls created
 			// there, and it also needs diz.
@@ -257,7 +257,7 @@ namespace PointCloudForm
 		public CTriangulatorThreadForm(string selModel, ArrayList indexList)
 		{
 			// recupero il dizionario multi-lingua
-			diz = (IDizionarioMgd)IDizionarioFactoryMgd.getFactory().getDizionario("PointCloudInterface.dll");
+			diz = IDizionarioFactoryMgd.getFactory().getDizionario("PointCloudInterface.dll");
 			InitializeComponent();
 			StringTraduction();
 			// inizializzo modelname e indexList

@@ -354,8 +354,7 @@ namespace cdribbon
                         case @"RibbonSeparator":
                             RibbonSeparator sep = (RibbonSeparator)ribbonItem;
                             RibbonSeparator newSep = new RibbonSeparator(newRow);
-                            RibbonSeparatorStyle newStyle = sep.SeparatorStyle;
-                            newSep.SeparatorStyle = newStyle;
+                            newSep.SeparatorStyle = sep.SeparatorStyle;
                             newRow.Items.Add(newSep);
                             break;
 
@@ -426,8 +425,7 @@ namespace cdribbon
                     {
                         // A button meant to show only a small image but with none is switched to
                         // SmallWithText, so it still shows its name instead of appearing blank.
-                        RibbonButtonStyle tempStyle = RibbonButtonStyle.SmallWithText;
-                        button.ButtonStyle = tempStyle;
+                        button.ButtonStyle = RibbonButtonStyle.SmallWithText;
                         button.Text = menuItemRef.MenuMacroReference.macro.Name;
                     }
                 }

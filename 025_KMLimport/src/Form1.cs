@@ -195,7 +195,7 @@ namespace KMLimport
         {
             lang = SelectLanguage();
             product = "KMLimport";
-            diz = (IDizionarioMgd)IDizionarioFactoryMgd.getFactory().getDizionario(product + ".dll");
+            diz = IDizionarioFactoryMgd.getFactory().getDizionario(product + ".dll");
             translateLabels();
 
             cdpath = CDProjectManager.Utils().GetCDPath();

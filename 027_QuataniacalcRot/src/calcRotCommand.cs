@@ -44,7 +44,7 @@ namespace Quatania.calcRot
 
 		private ArrayList calcRotProcsAndPlan = new ArrayList();
 		private ArrayList calcRotProcsCigli = new ArrayList();
-		private IDizionarioMgd _diz = (IDizionarioMgd)IDizionarioFactoryMgd.getFactory().getDizionario("calcrot.dll");
+		private IDizionarioMgd _diz = IDizionarioFactoryMgd.getFactory().getDizionario("calcrot.dll");
 
 		public calcRotCommand()
 		{
@@ -55,7 +55,7 @@ namespace Quatania.calcRot
 			{
 				// Only road alignments (type 2) are accepted; any other type shows a message and
 				// returns before the form is created.
-				if (tracciato.getTipoTracciato () != 2)
+				if (tracciato.getTipoTracciato () != (int)TipoTracciato.TIPO_TRACCIATO_STRADALE)
 				{
 					MessageBox.Show(_diz.TrMsg("Il tracciato non e' di tipo stradale"));
 					return;

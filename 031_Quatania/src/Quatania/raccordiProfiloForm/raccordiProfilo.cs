@@ -74,7 +74,7 @@ namespace Quatania.raccordiProfiloForm
 			frm.profilo.setCartiglio(cart);
 			INormaFactoryMgd nm = INormaFactoryMgd.getFactory(INormaFactoryMgd.INORMA);
 			INormaMgd normaProfilo =(INormaMgd)nm.getNorma(INormaFactoryMgd.NORMA_RACCORDI);
-			frm.profilo.setNorma((INormaMgd)normaProfilo);
+			frm.profilo.setNorma(normaProfilo);
 			frm.tracciatoAssociato= (ITracciato_0810)frm.profilo.getCartiglio().getTracciatoAssociato() ;
 			frm.profilo.setFlagCoordinateLocali(1);
 			frm.ShowDialog();
@@ -106,10 +106,10 @@ namespace Quatania.raccordiProfiloForm
 						if (iret== 2)
 						{
 							normaProfilo =(INormaMgd)nm.getNorma(INormaFactoryMgd.NORMA_RACCORDI);
-							frm.profilo.setNorma((INormaMgd)normaProfilo);
+							frm.profilo.setNorma(normaProfilo);
 						}
 					
-						IGestioneOggettoMgd myCart = (IGestioneOggettoMgd)frm.profilo.getCartiglio();
+						IGestioneOggettoMgd myCart = frm.profilo.getCartiglio();
 						if (myCart.isValido())
 						{
 							// stToMod is updated as well, so the later trasla(stToMod) returns
