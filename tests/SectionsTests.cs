@@ -132,6 +132,14 @@ namespace Quatania.Tests
 			xy.comboBoxY.SelectedIndex = 0;
 			Assert.Equal("", ultima);
 
+			YControl y = new YControl();   // the superelevation picture shows the side chosen, also after "-" hid it
+			System.Drawing.Bitmap lato = new System.Drawing.Bitmap(2, 1);
+			lato.SetPixel(0, 0, System.Drawing.Color.Black);
+			Campo<PictureBox>(y, "pictureBoxYH").Image = lato;
+			foreach (int i in new[] { 1, 2, 0, 1 })
+				y.comboBoxSopraelevazione.SelectedIndex = i;
+			Assert.Equal(System.Drawing.Color.Black.ToArgb(), lato.GetPixel(0, 0).ToArgb());
+
 			PADControl pad = new PADControl();
 			pad.LeggeChanged += h;
 			pad.comboBoxVertice.Text = "P2";

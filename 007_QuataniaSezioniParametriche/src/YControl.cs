@@ -172,12 +172,12 @@ namespace Quatania.SezioniParametriche
 
         private void comboBoxSopraelevazione_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            // _selectedIndex records the picture state: 0 is hidden, 1 follows +HS or -HS, and 2
-            // follows +HD or -HD.
+            // _selectedIndex records the picture state: 0 is no side chosen yet, 1 follows +HS or
+            // -HS, and 2 follows +HD or -HD. "-" hides the picture and keeps the side, so the
+            // bitmap's mirroring stays matched to it.
             switch(this.comboBoxSopraelevazione.SelectedIndex)
             {
                 case 0:
-                    this._selectedIndex=0;
                     this.pictureBoxYH.Visible=false;
                     break;
                 case 1:
@@ -185,7 +185,7 @@ namespace Quatania.SezioniParametriche
                     if(this._selectedIndex==2)
                     {
                         // RotateFlip mirrors the picture's bitmap in place without repainting. It
-                        // therefore runs only on a direct switch between 1 and 2, and Invalidate
+                        // therefore runs only on a switch between 1 and 2, and Invalidate
                         // follows it.
                         this.pictureBoxYH.Image.RotateFlip(System.Drawing.RotateFlipType.RotateNoneFlipX);
                         this.pictureBoxYH.Invalidate();
