@@ -202,7 +202,8 @@ namespace Quatania.Tests
 				if (passo == "barra")
 					Trascina(Nodo(form.TreeViewControl.TreeView.Nodes, n => n.Tag is Toolbar t && t.Name == "Extra"), standard);
 				else
-					standard.GetType().GetMethod("removeFromWS", Tutti).Invoke(standard, new object[] { null, EventArgs.Empty });
+					foreach (CUITreeNode nodo in new[] { standard, Nodo(contenuto.TreeView.Nodes, n => n.GetType().Name == "CUIWSQuickAccessToolbarReferenceNode") })
+						nodo.GetType().GetMethod("removeFromWS", Tutti).Invoke(nodo, new object[] { null, EventArgs.Empty });
 			}
 			if (passo == "incollatasto")
 			{
@@ -345,8 +346,18 @@ namespace Quatania.Tests
 		[Fact]
 		public void AToolbarRemovedFromAWorkspaceIsSavedHiddenThere()
 		{
-			Assert.Contains("fine", Host("PROVACUI", "togli", "okButton", "CUI"));
-			Assert.Equal(ToolbarDisplay.Hide, new CustomizationSection(main).getWorkspace("Drafting").WorkspaceToolbars.Cast<WSToolbar>().Single().Display);
+			CustomizationSection cs = new CustomizationSection(main);
+			QuickAccessToolbar rapida = new QuickAccessToolbar(cs.MenuGroup) { Name = "Rapida" };
+			cs.MenuGroup.QuickAccessToolbars.Add(rapida);
+			cs.CreateWSQuickAccessToolbar(cs.getWorkspace("Drafting"), rapida, cs);
+			cs.Save();
+			string output = Host("PROVACUI", "togli", "okButton", "CUI");
+			Assert.Contains("fine", output);
+			Assert.DoesNotContain("errore", output);
+			cs = new CustomizationSection(main);
+			Assert.Equal(ToolbarDisplay.Hide, cs.getWorkspace("Drafting").WorkspaceToolbars.Cast<WSToolbar>().Single().Display);
+			// a quick access toolbar removed from the workspace is no longer shown there
+			Assert.Null(cs.getWorkspace("Drafting").WorkspaceQuickAccessToolbar?.ToolbarId);
 		}
 
 		[Fact]

@@ -123,9 +123,12 @@ namespace Autodesk.AutoCAD.Customization
       Workspace ws = Parent.Parent.Tag as Workspace;
       if (ws != null)
       {
-        // The workspace revision is updated before the node is removed from the tree.
+        // The workspace keeps its reference with no toolbar, so it shows none; the revision is
+        // updated before the node is removed from the tree.
+        WorkspaceQuickAccessToolbar.ToolbarId = null;
         ws.UpdateRevision();
       }
+      CUIFile.SetWorkspacesAreModified();
 
       Parent.Nodes.Remove(this);
     }
