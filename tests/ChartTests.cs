@@ -131,6 +131,11 @@ namespace Quatania.Tests
 			Assert.False(Ink(b.GetPixel(X(50, 200), 10)));
 			// an unpaired last point is left out
 			Assert.True(Green(Draw(Named("VERIFICA COMPLESSIVA VELOCITA'"), Proc(CDColor.Black, P(0, state: CDState.OK), P(100), P(100))).GetPixel(X(50, 100), H / 2)));
+			// with labels, each bar's text is written in the empty band next to it
+			ChartProcedure labelled = Named("VERIFICA COMPLESSIVA VELOCITA'");
+			labelled.ChartSubType = CDChartSubType.Desc;
+			Bitmap l = Draw(labelled, Proc(CDColor.Black, P(0, desc: "WWWW", state: CDState.OK), P(200)));
+			Assert.True(Near(l, X(100, 200), 28, Ink));
 		}
 
 		[Fact]

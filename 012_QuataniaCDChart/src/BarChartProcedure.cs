@@ -77,9 +77,9 @@ namespace Quatania.CDChart
         /// </summary>
         public override void PrepareData()
         {
-            // Data points are taken in pairs. The first of each pair supplies the start X and the
-            // colour from its state, and the second supplies the end X. This gives n/2 bars per
-            // series.
+            // Data points are taken in pairs. The first of each pair supplies the start X, the
+            // colour from its state and the label, and the second supplies the end X. This gives
+            // n/2 bars per series.
             if (this.Serie != null)
             {
                 double lastVal = 0;
@@ -87,6 +87,7 @@ namespace Quatania.CDChart
 
                 _barRects = new RectangleF[this.Serie.Count][];
                 _barColors = new CDColor[this.Serie.Count][];
+                _labels = new string[this.Serie.Count][];
 
                 int index = 0;
                 foreach (Quatania.CDGeomMgd.Serie.ISerie serie in this.Serie)
@@ -106,6 +107,7 @@ namespace Quatania.CDChart
 
                     _barRects[index] = new RectangleF[n / 2];
                     _barColors[index] = new CDColor[n / 2];
+                    _labels[index] = new string[n / 2];
 
 
 
@@ -137,6 +139,7 @@ namespace Quatania.CDChart
                             }
 
                             lastVal = currVal;
+                            _labels[index][j] = c.Desc;
 
                             first = false;
                         }
