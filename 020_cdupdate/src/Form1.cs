@@ -843,7 +843,7 @@ namespace cdupdate
 
 				if(fileList[0].Substring(0, 1) == "<")
 				{
-					cleanUp(fileList);
+					fileList = cleanUp(fileList);
 				}
 			
 				bool spTxtPresent = checkExistence(fileList, "currentsp.txt");
